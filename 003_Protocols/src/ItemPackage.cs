@@ -1,0 +1,22 @@
+using System;
+using Google.Protobuf.Reflection;
+namespace Protocols
+{
+    
+    /// <summary>
+    /// An unset package type decodes as Single, zero. The numbers travel on the wire and must stay
+    /// fixed.
+    /// </summary>
+    public enum ItemPackage {
+      /// <summary>
+      /// 购买类型
+      /// </summary>
+      [OriginalName("Single")] Single = 0,
+      /// <summary>
+      /// 物品购买类型
+      /// </summary>
+      [OriginalName("Trial")] Trial = 1,
+      [OriginalName("Suit")] Suit = 2,
+    }
+
+}

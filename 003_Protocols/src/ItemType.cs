@@ -1,0 +1,16 @@
+using Google.Protobuf.Reflection;
+namespace Protocols
+{
+    /// <summary>
+    /// An unset item type decodes as Diamond, zero.
+    /// </summary>
+    public enum ItemType {
+      [OriginalName("Diamond")] Diamond = 0,
+      [OriginalName("Gold")] Gold = 1,
+      [OriginalName("Vehicle")] Vehicle = 2,
+      [OriginalName("Paint")] Paint = 3,
+      [OriginalName("Emoji")] Emoji = 4,
+      [OriginalName("Wingman")] Wingman = 5,
+    }
+
+}

@@ -1,0 +1,39 @@
+using Google.Protobuf.Reflection;
+namespace Protocols
+{
+      /// <summary>
+      /// Zero is success, and an unset field reads as success. Each content and title check has its
+      /// own code, so a caller can tell which field failed.
+      /// </summary>
+      public enum PostError {
+          /// <summary>
+          /// 发帖成功
+          /// </summary>
+          [OriginalName("SuccessPost")] SuccessPost = 0,
+          /// <summary>
+          /// 发帖太过频繁
+          /// </summary>
+          [OriginalName("TooOften")] TooOften = 1,
+          /// <summary>
+          /// 禁止发帖
+          /// </summary>
+          [OriginalName("Banned")] Banned = 2,
+          /// <summary>
+          /// 帖子内容过长
+          /// </summary>
+          [OriginalName("ContentTooLong")] ContentTooLong = 3,
+          /// <summary>
+          /// 敏感词
+          /// </summary>
+          [OriginalName("IllegalContent")] IllegalContent = 4,
+          /// <summary>
+          /// 没有标题
+          /// </summary>
+          [OriginalName("NoTitle")] NoTitle = 5,
+          /// <summary>
+          /// 标题过长
+          /// </summary>
+          [OriginalName("TitleTooLong")] TitleTooLong = 6,
+      }
+  
+}

@@ -1,0 +1,405 @@
+using System;
+using System.Collections.Generic;
+using Configs;
+using UnityEngine;
+using UnityEngineExt;
+
+public partial class Aircraft : Unit
+{
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public static void SetSelf(PlayerAircraft self)
+    {
+        NJYudDd3eX = self;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public virtual void Reset()
+    {
+        // Clearing the stored killer makes Killer return null until another kill is recorded.
+        Y9ru2wQ122 = null;
+        m_throttle = 0;
+        JWOuhmxygD = 0f;
+        // This resets the material to Normal without the priority check, so it also clears effects
+        // ReplaceShaderTo would not override.
+        ApplyShaderFeature(CharacterShaderFeature.Normal);
+        INluVcPVj0();
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public Transform GetBulletSplashTransform()
+    {
+        Transform[] points = m_sparkPoints.GetChildren();
+        // Random.Range with int bounds excludes the upper bound, so the index stays within the
+        // array. With no child points the array is empty and indexing throws.
+        int index = UnityEngine.Random.Range(0, points.Length);
+        return points[index];
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public void TuneEngineAudio(BattleState newState)
+    {
+        switch (newState)
+        {
+            case BattleState.NotFinish:
+            case BattleState.Finish:
+                // Only the local player's engine gets its Doppler level changed; other aircraft
+                // keep theirs.
+                if (IsSelfPlayer())
+                    Qclt7gDMqJ.dopplerLevel = 1;
+                break;
+            case BattleState.PreStart:
+                break;
+            case BattleState.Fly:
+                // The time at which flying starts is recorded here.
+                wvLtPd1xEx = Time.time;
+                if (IsSelfPlayer())
+                    Qclt7gDMqJ.dopplerLevel = 0;
+                Qclt7gDMqJ.Play();
+                break;
+            case BattleState.Knockout:
+                if (IsSelfPlayer())
+                    Qclt7gDMqJ.dopplerLevel = 1;
+                break;
+            case BattleState.EndFormation:
+            case BattleState.Die:
+                // Leaving the formation and dying both stop the engine sound; the other states
+                // leave playback as it is.
+                Qclt7gDMqJ.Stop();
+                break;
+        }
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public bool ReplaceShaderTo(CharacterShaderFeature feature)
+    {
+        if (aiytYCjQfS == null)
+        {
+            Debug.LogError("/gr8/tjz2.Vk751Zfi?nEZh=ya.FAZT.cGA");
+            return false;
+        }
+        // A feature ordered below the one now applied is refused, so a lower-priority effect
+        // cannot override a higher one.
+        if (feature < ubCtqWWXh4)
+            return false;
+
+        ApplyShaderFeature(feature);
+
+        return true;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public bool RestoreShaderFrom(CharacterShaderFeature feature)
+    {
+        if (aiytYCjQfS == null)
+            return false;
+        // Only the feature now applied can be removed; if another effect replaced it, this call
+        // does nothing and returns false.
+        if (ubCtqWWXh4 != feature)
+            return false;
+
+        ApplyShaderFeature(CharacterShaderFeature.Normal);
+
+        return true;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private void ApplyShaderFeature(CharacterShaderFeature feature)
+    {
+
+        switch (feature)
+        {
+            case CharacterShaderFeature.Normal:
+                {
+                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
+                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
+                    aiytYCjQfS.SetInt("_Src", 1);
+                    aiytYCjQfS.SetInt("_Dst", 0);
+                    aiytYCjQfS.SetOverrideTag("ParticleType", "Opac");
+                    aiytYCjQfS.SetInt("_ZWrite", 1);
+                    aiytYCjQfS.DisableKeyword("windLowEnd");
+                    // A render queue of -1 makes the material use the queue from its shader again.
+                    aiytYCjQfS.renderQueue = -1; //恢复渲染队列
+                }
+                break;
+            case CharacterShaderFeature.Stealth:
+                {
+                    // Stealth switches to blended, see-through drawing: depth writes off and the
+                    // transparent render queue of 3000.
+                    aiytYCjQfS.SetInt("_Src", 5);
+                    aiytYCjQfS.SetInt("_Dst", 10);
+                    aiytYCjQfS.SetInt("_ZWrite", 0);
+                    aiytYCjQfS.EnableKeyword("windLowEnd");
+                    aiytYCjQfS.renderQueue = 3000;
+                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
+                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
+                    aiytYCjQfS.SetOverrideTag("ParticleType", "Trans");
+                    aiytYCjQfS.SetTexture("_RemapTex", zDotRT4QCh);
+                }
+                break;
+            case CharacterShaderFeature.CrossTravel:
+                {
+                    // Cross-travel keeps the opaque settings of Normal but enables its own
+                    // keyword.
+                    aiytYCjQfS.SetOverrideTag("ParticleType", "Opac");
+                    aiytYCjQfS.SetInt("_Src", 1);
+                    aiytYCjQfS.SetInt("_Dst", 0);
+                    aiytYCjQfS.SetInt("_ZWrite", 1);
+                    aiytYCjQfS.DisableKeyword("windLowEnd");
+                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
+                    aiytYCjQfS.EnableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
+                    aiytYCjQfS.renderQueue = -1;
+                }
+                break;
+            default:
+                Debug.LogError("wanmwoda.ul253Wls}rLEU.Wu4.immowo4" + feature.ToString());
+                break;
+        }
+        // This is set even for an unknown feature that hits the default case, so the recorded
+        // feature may not match the material.
+        ubCtqWWXh4 = feature;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public HighLightData AddHighLight(Func<float, Color> colorFunction, float duration)
+    {
+        HighLightData data = new HighLightData();
+
+        data.startTime = Time.time;
+        // A zero or negative duration gives an entry that is removed on the first update where
+        // Time.time passes endTime.
+        data.endTime = data.startTime + duration;
+        data.colorFunc = colorFunction;
+
+        HeNtD1fo18.Add(data);
+
+        // The caller keeps this reference, since RemoveHighLight removes by identity before the
+        // entry expires.
+        return data;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public void RemoveHighLight(HighLightData data)
+    {
+        HeNtD1fo18.Remove(data);
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    private void UpdateHighLights()
+    {
+        // With no active highlights the emission colour is set to black, clearing any earlier
+        // glow.
+        Color color = Color.black;
+        for (int i = 0; i < HeNtD1fo18.Count; i++)
+        {
+            HighLightData data = HeNtD1fo18[i];
+
+            if (Time.time > data.endTime)
+            {
+                // Stepping i back after RemoveAt keeps the next entry, which has shifted into slot
+                // i, from being skipped.
+                HeNtD1fo18.RemoveAt(i);
+                i--;
+                continue;
+            }
+
+            // Each active highlight adds its colour for its progress from 0 at start to 1 at end.
+            // Two entries returning (0.5,0,0) and (0,0.5,0) sum to (0.5,0.5,0), and overlapping
+            // glows can exceed 1.
+            color += data.colorFunc(Mathf.InverseLerp(data.startTime, data.endTime, Time.time));
+        }
+
+        // Expired entries are dropped before this check, so the list is still pruned when the
+        // material is missing.
+        if ((bool)aiytYCjQfS == false)
+            return;
+
+        aiytYCjQfS.SetColor("_EmissionColor", color);
+    }
+
+    public Mesh Hull
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return mgRtCt3KFy; }
+    }
+
+    public float Throttle
+    { // 油门0-1
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return m_throttle; }
+    }
+
+    public float TotleTime
+    { // 总耗时
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return j1EuoFChHQ / 1000.0f; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        set { j1EuoFChHQ = value; }
+    }
+
+    public int LapCount
+    { // 当前圈数额
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return U1au3cRSdv; }
+    }
+
+    public int Rank
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return Hxotx2YccZ; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        set
+        {
+            // onRankChanged fires only when the rank really changes, not for repeated sets of the
+            // same value.
+            if (Hxotx2YccZ != value)
+            {
+                Hxotx2YccZ = value;
+                onRankChanged();
+            }
+        }
+    }
+
+    public Aircraft Killer
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return Y9ru2wQ122; }
+    }
+
+    public int Kills
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return xuVttAgwxA; }
+    }
+
+    public int Deaths
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return swktikstud; }
+    }
+
+    public int Impact
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return XS8tFUyegk; }
+    }
+
+    public int Escape
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return BURtOKWKOn; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        set { BURtOKWKOn = value; }
+    }
+
+    public UnityEngineExt.RacePathNew RacePath
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return m_racePath; }
+    }
+
+    public SkillSlot LeftSkillSlot
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return m_leftSkillSlot; }
+    }
+
+    public SkillSlot RightSkillSlot
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return m_rightSkillSlot; }
+    }
+
+    public string AircraftId
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return afXuJMvXjA; }
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public bool HaveSkill(string skillID)
+    {
+        // Equipped slot skills count only while switched on; the aircraft's own skill counts
+        // whenever it is present.
+        if (m_leftSkillSlot.Id == skillID && m_leftSkillSlot.On ||
+            m_rightSkillSlot.Id == skillID && m_rightSkillSlot.On ||
+            m_selfSkill != null && m_selfSkill.ID == skillID)
+            return true;
+        return false;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public override bool IsValid()
+    {
+        return State == BattleState.Fly;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public bool IsFlying()
+    {
+        return State == BattleState.Fly;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public bool IsDead()
+    {
+        // A disconnected aircraft counts as dead as well.
+        return State == BattleState.Die || State == BattleState.Disconnected;
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public bool IsFinished()
+    {
+        // This depends on enum order: Escape and every state declared after it count as finished.
+        return State >= BattleState.Escape;
+    }
+
+    public string SelfSkillID
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return m_selfSkill == null ? null : m_selfSkill.ID; }
+    }
+
+    public Entity Target
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        get { return IO6tJ5qCt4; }
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        set { IO6tJ5qCt4 = value; }
+    }
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+    public void InitWeaponPoints()
+    {
+        EV5thqdvrd = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44260));
+
+        rnNtgqXtQu = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44288));
+        sfktfic88s = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44300));
+        tRotcmnUtl = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44314));
+        uf2tSdaiHr = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44328));
+        JwwtWqDJ6I = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44340));
+        GoRteOHW6S = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44352));
+
+        // Unity's object bool check is false for a missing child, so the count is set to 2 only
+        // when both mounts exist.
+        if (JwwtWqDJ6I && GoRteOHW6S)
+            P2vtbdrff8 = 2;
+
+        // The mount root is hidden after the lookups; Find on a transform still works for inactive
+        // children.
+        EV5thqdvrd.gameObject.SetActive(false);
+
+        YsTtU6QUjq = ConfigManager.GetSkillConfig(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42730)).AttackRange;
+
+        C0WtQ2dvjD = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44364));
+        RZNt30IFnC = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44406));
+
+        // Without both points, RevengePoint keeps whatever value it had before.
+        if (C0WtQ2dvjD == null || RZNt30IFnC == null)
+            return;
+
+        G6ItoQ1uLO = C0WtQ2dvjD.localPosition;
+        UTmtzcDsBW = RZNt30IFnC.localPosition;
+        // A Lerp at 0.5 is the midpoint: points (0,0,2) and (0,0,-2) give (0,0,0).
+        RevengePoint = Vector3.Lerp(G6ItoQ1uLO, UTmtzcDsBW, 0.5f);
+    }
+}

@@ -1,0 +1,372 @@
+using Protocols;
+using System.Collections.Generic;
+using UnityEngine;
+
+
+public partial class Aircraft : Unit
+{
+    #region 被动技能
+    /// <summary>
+    /// With use set, the first wing plane bound to this skill decides the side and is removed, so
+    /// each use spends one wing plane.
+    /// </summary>
+    public override Transform GetWeaponPoint(SkillConfig skillConfig, bool use = false)
+    {
+        WeaponPoint flag = (WeaponPoint)skillConfig.SpawnPoint;
+        Transform InList = null;
+
+        if (use)
+        {
+            for (int i = 0; i < jW9t5cSR7w.Count; i++)
+            {
+                if (jW9t5cSR7w[i].X41iOltpbT == skillConfig.ID)
+                {
+                    flag = jW9t5cSR7w[i].vQgiFcCBL5 ? WeaponPoint.Left : WeaponPoint.Right;
+                    RemoveWingPlane(jW9t5cSR7w[i]);
+                    break;
+                }
+            }
+        }
+
+        switch (flag)
+        {
+            case WeaponPoint.Center:
+                InList = transform;
+                break;
+            case WeaponPoint.Gun1:
+                InList = JwwtWqDJ6I;
+                break;
+            case WeaponPoint.Front:
+                InList = tRotcmnUtl;
+                break;
+            case WeaponPoint.Gun:
+                ++mw8tXMdiFT;
+                // Alternates between the two guns by shot count. With P2vtbdrff8 = 2, odd shots
+                // use GoRteOHW6S and even shots use JwwtWqDJ6I. A P2vtbdrff8 of zero would throw
+                // on the modulo.
+                InList = (mw8tXMdiFT % P2vtbdrff8 == 0) ? JwwtWqDJ6I : GoRteOHW6S;
+                break;
+            case WeaponPoint.Tail:
+                InList = uf2tSdaiHr;
+                break;
+            case WeaponPoint.Gun2:
+                InList = GoRteOHW6S;
+                break;
+            case WeaponPoint.Wings:
+                // Strafe mode alternates sides on each call. Otherwise it fires from the left
+                // unless any wing plane has vQgiFcCBL5 set, then from the right. The flag is reset
+                // every time here.
+                if (GameInfo.StrafeMode)
+                {
+                    InList = rxdt9s67AS ? rnNtgqXtQu : sfktfic88s;
+                    rxdt9s67AS = !rxdt9s67AS;
+                }
+                else
+                {
+                    InList = rnNtgqXtQu;
+                    rxdt9s67AS = true;
+                    foreach (var wing in jW9t5cSR7w)
+                    {
+                        if (wing.vQgiFcCBL5)
+                        {
+                            InList = sfktfic88s;
+                            rxdt9s67AS = false;
+                        }
+                    }
+                }
+                break;
+            case WeaponPoint.Right:
+                InList = sfktfic88s;
+                break;
+            case WeaponPoint.Left:
+                InList = rnNtgqXtQu;
+                break;
+            default:
+                Debug.LogErrorFormat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44450), flag);
+                // An unknown mount point is logged and falls back to the aircraft's own transform,
+                // so callers always get a non-null Transform.
+                InList = transform;
+                break;
+        }
+
+        return InList;
+    }
+
+
+    private void RemoveWingPlane(vxJXGAxQPicFPmZ6iv9 config)
+    {
+        jW9t5cSR7w.Remove(config);
+        // The wing plane is taken off the list before its object is destroyed. The shadow and
+        // light receivers are then unregistered for that object.
+        if (config.E2iiyDs92J)
+        {
+            Destroy(config.E2iiyDs92J);
+            UnityEngineExt.ShadowManager.RemoveReceiver(config.E2iiyDs92J);
+            UnityEngineExt.IndirectLightManager.RemoveReceiver(config.E2iiyDs92J);
+        }
+    }
+    #endregion
+
+    #region 技能
+    /// <summary>
+    /// Returns false only for network-controlled planes. The armor-pack branch heals and returns
+    /// without playing effects or raising onSkillChanged.
+    /// </summary>
+    public bool OnSkill(string skillId, Entity customTarget = null, WingPlane wingplane = null)
+    {
+        if (GameInfo.subMode == (GameSubMode)8)
+        {
+            GameMain.OnResumeGame();
+        }
+
+        if (GetPlayerType() == PlaneType.net)
+        {
+            return false;
+        }
+
+        List<Entity> targets = new List<Entity>();
+        // A custom target that is not valid leaves the list empty rather than falling back to
+        // automatic targeting.
+        if (customTarget)
+        {
+            if (customTarget.IsValid())
+            {
+                targets.Add(customTarget);
+            }
+        }
+        else if (skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44520))
+        {
+            List<Aircraft> aircrafts = Singleton<BattleRoom>.Instance.m_aircrafts;
+            for (int i = 0; i < aircrafts.Count; i++)
+            {
+                // In sub-mode 2 the outer loop repeats the full nearest-foe search once per
+                // aircraft, so the same closest foe can be added several times. Other modes take
+                // the first live enemy in list order. Squared distance is enough for comparing.
+                if (GameInfo.subMode == (GameSubMode)2)
+                {
+                    float minDis = float.PositiveInfinity;
+                    Aircraft closestOne = null;
+                    foreach (var item in aircrafts)
+                    {
+                        if (!item.IsDead() && !item.IsFinished() && item.TeamID != TeamID)
+                        {
+                            Vector3 dir = item.transform.position - transform.position;
+                            float sqrMag = dir.sqrMagnitude;
+                            if (sqrMag < minDis)
+                            {
+                                closestOne = item;
+                                minDis = sqrMag;
+                            }
+                        }
+                    }
+
+                    if (closestOne)
+                    {
+                        targets.Add(closestOne);
+                    }
+                }
+                else
+                {
+                    Aircraft aircraft = aircrafts[i];
+                    if (!aircraft.IsDead() && !aircraft.IsFinished() && aircraft.TeamID != TeamID)
+                    {
+                        targets.Add(aircraft);
+                        break;
+                    }
+                }
+            }
+        }
+        else if (skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42730))
+        {
+            if (IsSelfPlayer())
+            {
+                float distance;
+                Entity aimTarget = (this as PlayerAircraft).AimAt(YsTtU6QUjq, out distance, true, 0.5f);
+                if (aimTarget)
+                {
+                    targets.Add(aimTarget);
+                }
+            }
+        }
+        else if (skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44554)
+            || skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44582)
+            || skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44610))
+        {
+            if (IO6tJ5qCt4)
+            {
+                targets.Add(IO6tJ5qCt4);
+            }
+        }
+        else if (skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42702))
+        {
+            HP += GlobalVar.Const.ArmorPackValue;
+            onAttackedEvent.Invoke(skillId);
+            return true;
+        }
+
+        sfxManager.PlayLocalSkill(skillId, targets, wingplane);
+        onSkillChanged.Invoke(skillId, default(SkillSlot), SkillAction.Use);
+        return true;
+    }
+    #endregion
+
+    #region 受包伤害
+    /// <summary>
+    /// Resolves one incoming skill hit. Returns false only when the hit is ignored (dead, finished,
+    /// or invincible against another owner's skill); every processed hit returns true, even if the
+    /// counter-skill check later bails out.
+    /// </summary>
+    public override bool HitBy(FXBase skill, Protocols.EResultMask resultType)
+    {
+        if (IsDead() || IsFinished())
+        {
+            return false;
+        }
+
+        if (HasState(BufferState.Invincible) && skill.owner != this)
+        {
+            return false;
+        }
+
+        if (IsSelfPlayer() && skill.skillConfig.HitCamMotion > 0)
+        {
+            CameraControl.Instance.Shake(0.015f);
+        }
+
+        bool can_hurt = false;
+        // can_hurt is true when the shield absorbs the hit: a shield is up and either the skill
+        // deals no damage or the shield exceeds the damage. E.g. Shield 50 vs Damage 30 parries;
+        // Shield 30 vs Damage 30 does not. A true value raises Parry instead of the attacked
+        // event.
+        if (Shield > 0 && ((int)skill.skillConfig.Damage <= 0 || Shield > (int)skill.skillConfig.Damage))
+        {
+            can_hurt = true;
+        }
+
+        // When gameType is not 0, the hit is handed off here and none of the shield, energy, buff,
+        // damage or counter-skill steps below run.
+        if ((int)GameInfo.gameType != 0)
+        {
+            if (skill.skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44706))
+            {
+                OnDamage((int)skill.skillConfig.Damage, skill.owner, skill.skillId);
+            }
+            else
+            {
+                JNpu0WpCcm(skill.owner, skill.skillId, skill.skillIndex, resultType, -1);
+            }
+            return true;
+        }
+
+        if (this)
+        {
+            if (can_hurt)
+            {
+                onGeneralEvent.Invoke(GeneralEventType.Parry);
+            }
+            else
+            {
+                onAttackedEvent.Invoke(skill.skillId);
+            }
+        }
+
+        // Bit 2 of the result mask gates energy transfer: the attacker gains EnergyCharge, and
+        // this aircraft loses TargetEnergyLose only while its shield is down.
+        if (skill.skillConfig.EnergyCharge > 0 && ((int)resultType & 2) > 0)
+        {
+            Aircraft air2 = skill.owner as Aircraft;
+            if (air2)
+            {
+                air2.Energy += skill.skillConfig.EnergyCharge;
+            }
+            if (Shield <= 0)
+            {
+                Energy -= skill.skillConfig.TargetEnergyLose;
+            }
+        }
+
+        // Buffs attach for same-team skills, for an unshielded target without AntiMagic, or for
+        // any damaging skill, so a zero-damage enemy skill adds no buffs against a shield or
+        // AntiMagic.
+        if (skill.owner.TeamID == TeamID || (Shield == 0f && !HasState(BufferState.AntiMagic)) || skill.skillConfig.Damage != 0)
+        {
+            for (int i = 0; i < skill.buffConfigs.Count; ++i)
+            {
+                AttachBufferFilterResult(skill, i, resultType);
+            }
+        }
+
+        if (skill.skillConfig.Damage != 0)
+        {
+            // Damage is applied only when bit 1 of the result mask is set; a damaging skill
+            // without that bit still gets its buffs and energy effects.
+            if (((int)resultType & 1) > 0)
+            {
+                OnDamage((int)skill.skillConfig.Damage, skill.owner, skill.skillId);
+            }
+        }
+        else if (skill.owner.TeamID != TeamID)
+        {
+            skill.CancelByShield();
+        }
+
+        // Everything below is the counter-skill. It runs only when this aircraft's own skill has
+        // the matching ID, never for self-hits on the player's own aircraft, and at most once per
+        // CD window.
+        if (m_selfSkill == null || m_selfSkill.ID != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44636))
+        {
+            return true;
+        }
+
+        if (skill.owner == Self && this == Self)
+        {
+            return true;
+        }
+
+        if (HP > 0
+            && !skill.skillId.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44636))
+            && !HasState(BufferState.Imprisoned)
+            && !HasState(BufferState.UnControllable)
+            && skill.skillId != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44682)
+            && skill.skillId != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42938)
+            && UnityEngine.Time.time >= p5ltj9KiSw)
+        {
+            YeQuv0aibv(skill.owner);
+            // CD is in milliseconds; e.g. CD 2500 blocks the next counter until 2.5 s after this
+            // one.
+            p5ltj9KiSw = UnityEngine.Time.time + m_selfSkill.CD / 1000f;
+        }
+
+        return true;
+    }
+
+    public void OnWingPlaneHitBy(FXBase fx, WingPlane wing)
+    {
+        JNpu0WpCcm(fx.owner, fx.skillId, fx.skillIndex, (Protocols.EResultMask)1, GetWingPlaneIndex(wing));
+    }
+
+    private void AttachBufferFilterResult(FXBase skill, int index, Protocols.EResultMask resultType)
+    {
+        BuffConfig config = skill.buffConfigs[index];
+        if (config.Target == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44748) && ((int)resultType & 16) > 0)
+        {
+            // Owner-targeted buffs are created on the attacker's manager, gated by bit 16. The
+            // branch below is for buffs on this aircraft, gated by bit 32. Only buffs with a
+            // negative duration are tied to the skill.
+            int bufferId = skill.owner.bufferManager.CreateBuffer(config.ID, skill.owner, skill.skillId, skill.level, skill.skillIndex);
+            if (config.Duration < 0)
+            {
+                skill.AttachBuffer(skill.owner, bufferId);
+            }
+        }
+        else if (config.Target == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44760) && ((int)resultType & 32) > 0)
+        {
+            int bufferId = bufferManager.CreateBuffer(config.ID, skill.owner, skill.skillId, skill.level, skill.skillIndex);
+            if (config.Duration < 0)
+            {
+                skill.AttachBuffer(this, bufferId);
+            }
+        }
+    }
+    #endregion
+}

@@ -1,0 +1,174 @@
+using Facebook.Unity;
+using Protocols;
+using DG.Tweening;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public partial class BattleOverPanel : UIControllerBase {
+    private void InitPanel() {
+        sI2VzJnCnQ.gameObject.SetActive(true);
+        Transform aircraft = quyD7byGDL;
+        // The layout depends on fightsOfTaday minus score compared with FightsOfTodayAward. For
+        // example, with 5 fights, a score of 2 and an award threshold of 4, 5 - 2 = 3 is below 4,
+        // so the quyD7byGDL layout is used.
+        if (VPNDKPUGNs.fightsOfTaday - VPNDKPUGNs.score < ConfigManager.GetConstConfig().FightsOfTodayAward) {
+            OtfVl9AbWY(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48348), sI2VzJnCnQ);
+            dkXV7IKDUb(true);
+            aircraft = quyD7byGDL;
+        }
+        else {
+            OtfVl9AbWY("WinOverAwardUI", sI2VzJnCnQ);
+            dkXV7IKDUb(true);
+            aircraft = EE6DlO32dW;
+        }
+        // Both panels are looked up under the chosen layout, so each layout must contain its own
+        // WinPanel and LosePanel.
+        Transform cur = aircraft.Find("WinPanel");
+        Transform lose = aircraft.Find("LosePanel");
+        if (GameInfo.teamType == TeamType.Team) {
+            if (tFfDyI6ZiL) {
+                cur.gameObject.SetActive(true);
+                lose.gameObject.SetActive(false);
+                cur.Find("Score").GetComponent<Text>().text = StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50330));
+            }
+            else {
+                cur.gameObject.SetActive(false);
+                lose.gameObject.SetActive(true);
+                lose.Find("Score").GetComponent<Text>().text = StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50358));
+            }
+        }
+        else if (GameInfo.teamType == TeamType.Solo) {
+            // In solo mode, any state other than NotFinish counts as a finished result and shows
+            // the win panel with the score for gJhDuuVl9l.
+            if (bsRDpW2AFl.State != BattleState.NotFinish) {
+                cur.gameObject.SetActive(true);
+                lose.gameObject.SetActive(false);
+                //加载当前战斗积分
+                cur.Find("Score").GetComponent<Text>().text = StringManager.GetString("bag.Score" + gJhDuuVl9l);
+            }
+            else {
+                cur.gameObject.SetActive(false);
+                lose.gameObject.SetActive(true);
+                lose.Find("Score").GetComponent<Text>().text = StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50394));
+            }
+        }
+        TAuD4ebXlN.Clear();
+        // Slot order is fixed: indices 0 to 2 are the PrizeFrame slots, 3 and 4 are the two extra
+        // frames below. Later code picks slots by these indices, so the order of these Add calls
+        // must not change.
+        for (int i = 0; i < 3; i++) {
+            TAuD4ebXlN.Add(aircraft.Find("PrizeFrame" + i).Find("Prize"));
+        }
+        TAuD4ebXlN.Add(aircraft.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50570)).Find("Prize"));
+        TAuD4ebXlN.Add(aircraft.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50652)).Find("Prize"));
+        rnqDxLZsfk = aircraft.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50734));
+        e4vVXXNtwK = aircraft.Find("Exp").GetComponent<Slider>();
+        DR0VbLhqUA = e4vVXXNtwK.transform.Find("ExpCount").GetComponent<Text>();
+        z2MVUTtRhQ = e4vVXXNtwK.transform.Find("LvCount").GetComponent<Text>();
+        GjeV50gwyc = e4vVXXNtwK.transform.Find("UpExp").GetComponent<Text>();
+        Wc8VTKTo14 = e4vVXXNtwK.transform.Find("UpLevel").GetComponent<Text>();
+        Transform awardFrame = e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50926));
+        GjeV50gwyc.gameObject.SetActive(false);
+        awardFrame.gameObject.SetActive(true);
+        V3wDcBEK10 = new List<BattleAwardConfig>();
+        // Only prizes whose config gives experience are kept; the award frame shows the first of
+        // them.
+        foreach (string prize in VPNDKPUGNs.prizes) {
+            BattleAwardConfig config = ConfigManager.GetBattleAwardConfig(prize);
+            if (config.Exp > 0) {
+                V3wDcBEK10.Add(config);
+            }
+        }
+        // With no experience prize the award frame is hidden, so its text is set only when there
+        // is something to show.
+        if (V3wDcBEK10.Count != 0) {
+            //加载本局战斗奖励
+            awardFrame.GetChild(0).GetComponent<Text>().text = GetBattleAwardTitle(V3wDcBEK10[0]);
+            awardFrame.GetChild(0).GetChild(0).GetComponent<Text>().text = "bag.Coin" + V3wDcBEK10[0].Exp.ToString() + "PublicWords0";
+        }
+        else {
+            awardFrame.gameObject.SetActive(false);
+        }
+        List<Transform> transList = new List<Transform>();
+        foreach (string prize in VPNDKPUGNs.prizes) {
+            BattleAwardConfig config = ConfigManager.GetBattleAwardConfig(prize);
+            if (prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50958)) || prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50982))) {
+                for (int x = 0; x < config.Score; x++) {
+                    // Each score prize fills the first config.Score slots of TAuD4ebXlN; a Score
+                    // above 3 would reach the two extra slots at indices 3 and 4, and above 5
+                    // would index past the list.
+                    transList.Add(TAuD4ebXlN[x]);
+                }
+            }
+            else if (prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51002))) {
+                transList.Add(TAuD4ebXlN[3]);
+            }
+            else if (prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51022))) {
+                transList.Add(TAuD4ebXlN[4]);
+            }
+        }
+        StartCoroutine(saxVskn4wE(transList));
+        // The bar starts from the level and experience held before the match, so the animation can
+        // grow from there toward the new values.
+        LevelConfig lvConfig = ConfigManager.GetLevelConfig("player" + Singleton<PlayerManager>.Instance.LastLevel);
+        e4vVXXNtwK.maxValue = lvConfig.UpExp;
+        e4vVXXNtwK.value = Singleton<PlayerManager>.Instance.LastExperience;
+        // The level-up count is the current level minus the level before the match; it is zero
+        // when the player did not level up.
+        TGDVIGS3MJ(Singleton<PlayerManager>.Instance.LastLevel, lvConfig, Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel);
+        // The last character of the level award picks which of the two children of rnqDxLZsfk is
+        // shown. With any other ending, both keep their previous state.
+        if (lvConfig.Award.EndsWith("&")) {
+            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(false);
+            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(true);
+        }
+        else if (lvConfig.Award.EndsWith("#")) {
+            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(true);
+            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(false);
+        }
+        // Only the quyD7byGDL layout plays the animation coroutine; the other layout hands off
+        // through cV4VqWnmMY right away.
+        if (aircraft == quyD7byGDL) {
+            StartCoroutine(uWnVBaZd9g(aircraft));
+        }
+        else {
+            cV4VqWnmMY();
+        }
+    }
+    /// <summary>
+    /// Checks run in order and the first match wins, so the Contains test comes before the prefix
+    /// tests. An ID that matches none of them gives an empty title.
+    /// </summary>
+    private string GetBattleAwardTitle(BattleAwardConfig config) {
+        if (config.ID.Contains(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48600))) {
+            // The title key is built from the last character of the ID.
+            return StringManager.GetString("bag.Score" + config.ID.Substring(config.ID.Length - 1));
+        }
+        if (config.ID.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51106))) {
+            return StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51128));
+        }
+        if (config.ID.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51176))) {
+            return StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51196));
+        }
+        if (config.ID.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51248))) {
+            return StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51272));
+        }
+        if (config.ID.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51002))) {
+            return StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51328));
+        }
+        if (config.ID.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51022))) {
+            return StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51380));
+        }
+        return string.Empty;
+    }
+    /// <summary>
+    /// Hides this panel's content and shows the main panel before W32VjO32w1 is made visible.
+    /// </summary>
+    private void HandleOverPanelHide() {
+        NkHVfWYsmI.gameObject.SetActive(false);
+        OtfVl9AbWY("MainPanel", transform);
+        dkXV7IKDUb(false);
+        W32VjO32w1.gameObject.SetActive(true);
+    }
+}

@@ -1,0 +1,23 @@
+using Protocols;
+using UnityEngine;
+
+public class GameInfo
+{
+    public static GameType gameType;
+    public static TeamType teamType;
+    public static GameSubMode subMode;
+
+    /// <summary>
+    /// True for both strafing sub modes, with or without traits.
+    /// </summary>
+    public static bool StrafeMode 
+    {
+        get 
+        {
+            return subMode == GameSubMode.StrafingModewithTraitited || subMode == GameSubMode.StrafingModewithTraitless;
+        } 
+    }
+
+    public static bool Recoding;
+    public static bool PreviewMode;
+}

@@ -1,0 +1,251 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using DG.Tweening;
+using Google.Protobuf.Collections;
+using Protocols;
+using UnityEngine;
+using UnityEngine.UI;
+using VcTi7a2zy7oRaQljq3F;
+
+public partial class ShopPanel : UIControllerBase
+{
+    private void InitializeButtonEvents()
+    {
+        // initialize button event
+        MQynxA6uk7e.onValueChanged.AddListener(GE7nxZJ9u4j);
+        KssnxkwH4eq.onValueChanged.AddListener(C4knx7wDuXh);
+        YWlnx1TjRmc.onValueChanged.AddListener(hv7nxlA472X);
+        z01nxIl207r.onValueChanged.AddListener(w03nxxH2bBO);
+
+        hYAnsldCQ5x.GetComponent<Button>().onClick.AddListener(esfnxsKZbwq);
+        fPUnsa5Jpth.onClick.AddListener(CMZnxawDECb);
+        TIXnxvgFMss.onClick.AddListener(CjRnxMUJdO3);
+        q6xnxoMBbYj.onClick.AddListener(t37nxPnmeZu);
+        QpRnxz8sdOf.onClick.AddListener(U0WnxHT0Zli);
+        fJLnx2Bdtqt.onClick.AddListener(TJ4nxqvoFcO);
+        bpSnxXY7YN2.onClick.AddListener(hEvnxYISo6J);
+    }
+
+    public override void Show()
+    {
+        base.Show();
+        Utility.PanelTitleAnimation(Y90nsRDDvyB, pNInsSoIy5p, true);
+
+        if (PlayerPrefData.NewBox == "NewBox")
+            vcfnx83m7g4.gameObject.SetActive(true);
+        else
+            vcfnx83m7g4.gameObject.SetActive(false);
+
+        hTlnxCrKjqL();
+
+        if (GlobalData.instance.shopTog == null)
+        {
+            // Setting isOn false then true makes sure the toggle's onValueChanged fires even if it
+            // was already on, so the category view is rebuilt each time the panel opens.
+            MQynxA6uk7e.GetComponent<Toggle>().isOn = false;
+            MQynxA6uk7e.GetComponent<Toggle>().isOn = true;
+        }
+        else
+        {
+            // The last chosen shop toggle is used when one is stored. The same off/on pair forces
+            // its listener to run.
+            GlobalData.instance.shopTog.GetComponent<Toggle>().isOn = false;
+            GlobalData.instance.shopTog.GetComponent<Toggle>().isOn = true;
+        }
+
+        // These listeners are added on every Show and removed in Hide; Show without a matching
+        // Hide would add a handler twice.
+        Singleton<PlayerManager>.Instance.onEmojiData.AddListener(kVmnlzMiTm0);
+        Singleton<PlayerManager>.Instance.onWingmanDataEvent.AddListener(UKQnxmd6DwP);
+    }
+
+    public override void Hide()
+    {
+        base.Hide();
+        Utility.PanelTitleAnimation(Y90nsRDDvyB, -32f, false);
+        Singleton<PlayerManager>.Instance.onEmojiData.RemoveListener(kVmnlzMiTm0);
+        Singleton<PlayerManager>.Instance.onWingmanDataEvent.RemoveListener(UKQnxmd6DwP);
+    }
+
+    // Switch buttons
+    private void RefreshView(bool isOn, bool isOn2, bool isOn3)
+    {
+        n3RnxuA0vXH.gameObject.SetActive(isOn);
+        vcgnxrNRAM3.gameObject.SetActive(isOn2);
+        QOsnxtd5Yn1.gameObject.SetActive(isOn3);
+    }
+
+    private void TweenFontSize(Text text, int fontSize)
+    {
+        int size = text.fontSize;
+        // The tween moves a local copy of the size and writes it back to the Text on each update,
+        // taking 0.2 seconds to reach the target size.
+        DOTween.To(() => size, x => size = x, fontSize, 0.2f).OnUpdate(() => text.fontSize = size);
+    }
+
+    private void SetChildPanel()
+    {
+        Transform parent = null;
+
+        PlayerPrefData.NewBox = eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(67134);
+        vcfnx83m7g4.gameObject.SetActive(false);
+
+        // Three boxes or fewer go under one container and more go under the other. Only the chosen
+        // container stays active.
+        if (Singleton<PlayerManager>.Instance.BoxList.Count <= 3)
+        {
+            parent = jkknxw5MtDI;
+            fdnnxL11TcZ.gameObject.SetActive(false);
+            jkknxw5MtDI.gameObject.SetActive(true);
+        }
+        else
+        {
+            parent = fdnnxL11TcZ;
+            fdnnxL11TcZ.gameObject.SetActive(true);
+            jkknxw5MtDI.gameObject.SetActive(false);
+        }
+
+        var boxList = Singleton<PlayerManager>.Instance.BoxList;
+        VKHns0RSg7W.Clear();
+
+		for (int i = 0; i < boxList.Count; i++)
+		{
+			// The loop variable is copied so each click handler keeps its own index instead of
+			// sharing the final value of i.
+			int index = i;
+			RandItemConfig randItemConfig = ConfigManager.GetRandItemConfig(boxList[index]);
+
+			// Box items are pooled. New ones are made only when the list is longer than the pool,
+			// and existing items are reused in order.
+			if (qaansvtTE7u.Count < boxList.Count)
+			{
+				GameObject obj = Instantiate(LDCnxinxIoi);
+				qaansvtTE7u.Add(obj);
+			}
+
+			qaansvtTE7u[index].transform.SetParent(parent, false);
+            qaansvtTE7u[index].transform.Find("Name").GetComponent<Text>().text = randItemConfig.Name;
+
+			Transform obj1 = qaansvtTE7u[index].transform.Find("ShopItem");
+			Transform obj2 = qaansvtTE7u[index].transform.Find("Image/BigBox");
+			if ("Dice" == boxList[index])
+			{
+				obj1.gameObject.SetActive(false);
+				obj2.gameObject.SetActive(true);
+			}
+			else
+			{
+				obj1.gameObject.SetActive(true);
+				obj2.gameObject.SetActive(false);
+			}
+
+			// Old listeners are removed first so a reused item opens only its current box when
+			// clicked.
+			qaansvtTE7u[index].GetComponent<Button>().onClick.RemoveAllListeners();
+			qaansvtTE7u[index].GetComponent<Button>().onClick.AddListener(() =>
+			{
+				StartCoroutine(GetRandItemInfo(boxList[index]));
+			});
+		}
+
+		// Pooled items past the current box count are hidden rather than destroyed. For example,
+		// with 5 pooled and 2 boxes, items 2 to 4 are hidden.
+		for (int j = boxList.Count; j < qaansvtTE7u.Count; j++)
+		{
+			qaansvtTE7u[j].gameObject.SetActive(false);
+		}
+
+		// When the list is empty, a message item is shown. It is created once and parented only at
+		// creation, so later it stays under its first container.
+		if (boxList.Count == 0)
+		{
+			if (ELonxObQGT4 == null)
+			{
+				ELonxObQGT4 = Instantiate(wFanxFsTS2j);
+				ELonxObQGT4.transform.SetParent(parent, false);
+			}
+			else
+			{
+				ELonxObQGT4.gameObject.SetActive(true);
+			}
+
+			Text text = ELonxObQGT4.transform.Find("Name").GetComponent<Text>();
+			text.text = StringManager.GetString(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(94496));
+		}
+		else if (ELonxObQGT4 != null)
+		{
+			ELonxObQGT4.gameObject.SetActive(false);
+		}
+	}
+
+	private void ShowBoxLockInfo(bool isShow)
+	{
+		sUrnsDo7hQc.gameObject.SetActive(isShow);
+		j4ynsmbyWw2.gameObject.SetActive(isShow);
+		TQMnsKWkTae.gameObject.SetActive(isShow);
+	}
+
+	private void HighlightBoxAnimation()
+	{
+		for (int i = 0; i < dOvnshKmPIT.Length; i++)
+		{
+			dOvnshKmPIT[i].speed = 1f;
+		}
+
+		for (int i = 0; i < D3Ansgxp8yQ.Length; i++)
+		{
+			D3Ansgxp8yQ[i].Play();
+		}
+	}
+
+	// Record the information we've owned
+	private void CacheVehicleSheetData()
+	{
+		RepeatedField<VehicleData> vehicleDataList = Singleton<PlayerManager>.Instance.VehicleDataList;
+		Dictionary<string, VehicleData> dictionaryVehicle = new Dictionary<string, VehicleData>();
+		for (int i = 0; i < vehicleDataList.Count; i++)
+		{
+			// A duplicate id keeps the first entry, because Dictionary.Add would throw on a
+			// repeated key.
+			if (!dictionaryVehicle.ContainsKey(vehicleDataList[i].id))
+				dictionaryVehicle.Add(vehicleDataList[i].id, vehicleDataList[i]);
+		}
+
+		ReqGetAward reqGetAward = new ReqGetAward();
+		reqGetAward.award_id = reInscUJAbg;
+		// The owned-vehicle snapshot is taken before the award request, so the reply can be
+		// compared with what was owned beforehand. The call is passed 5f.
+		Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqGetAward, AckGetAward>(reqGetAward, (AckGetAward obj) =>
+		{
+			StartCoroutine(ShowRandItemInfoPanel(obj.item_list, obj.diamond, obj.gold, dictionaryVehicle));
+		}, 5f);
+	}
+
+	private IEnumerator GetRandItemInfo(string id)
+	{
+		yield return new WaitForSecondsRealtime(0.02f);
+	}
+
+	private IEnumerator ShowRandItemInfoPanel(RepeatedField<AwardItem> awardItemList, int diamond,
+		int gold, Dictionary<string, VehicleData> dictionaryVehicle)
+	{
+		yield return new WaitForSecondsRealtime(0.1f);
+	}
+
+	// Update the cutdown
+	public override void UpdateChild()
+	{
+		base.UpdateChild();
+		for (int i = 0; i < lyInsNSMJND.Count; i++)
+		{
+			// Only positive timers count down. Each frame subtracts Time.deltaTime, so a timer can
+			// end slightly below zero and then stops.
+			if(lyInsNSMJND[i] > 0)
+			{
+				lyInsNSMJND[i] -= Time.deltaTime;
+				o4SnljkIvxp();
+			}
+		}
+	}
+}

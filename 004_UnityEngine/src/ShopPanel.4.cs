@@ -1,0 +1,359 @@
+using System;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using DG.Tweening;
+using Protocols;
+using UnityEngineExt;
+
+public partial class ShopPanel : UIControllerBase
+{
+    private sealed partial class li
+    {
+        public ShopConfig shopConfig;
+        public ShopPanel awd;
+    }
+
+    private sealed partial class lj
+    {
+        public li awe;
+        public string str;
+        public string[] price;
+        public Action action;
+    }
+
+    private sealed partial class lk
+    {
+        public string id;
+        public int count;
+        public int gold;
+        public int diamond;
+        public ShopPanel awj;
+    }
+
+    /// <summary>
+    /// Rebuilds the emoji grid for one pack and sets up its buy button; emojiCount counts only the
+    /// emojis whose id prefix matches the pack.
+    /// </summary>
+    void InitNormalShopItem(ShopConfig cs)
+    {
+        var shop = new li();
+        shop.shopConfig = cs;
+        shop.awd = this;
+        WqbnsIBCkNk.Clear();
+
+        var emojiCount = 0;
+        var emojiIds = ConfigManager.GetEmojiIds();
+        for (var i = 0; i < emojiIds.Length; i++)
+        {
+            // Emoji ids are "<packId>_<suffix>"; everything before the last underscore must equal
+            // the pack's ItemID. An id without '_' gives LastIndexOf -1 and Substring throws.
+            var item1 = emojiIds[i].Substring(0, emojiIds[i].LastIndexOf('_'));
+            if (shop.shopConfig.ItemID != item1)
+            {
+                continue;
+            }
+
+            var emojiConfig = ConfigManager.GetEmojiConfig(emojiIds[i]);
+            var go = Instantiate(DBtnsy4hggM);
+            go.transform.SetParent(DFMnsPeLCp1, false);
+            go.transform.Find("Desc").GetComponent<Text>().text = string.Empty;
+            go.GetComponent<Image>().overrideSprite = AtlasManager.LoadSprite(emojiConfig.Icon);
+            emojiCount++;
+        }
+
+        var pack = ConfigManager.GetEmojiPackConfig(shop.shopConfig.ItemID);
+        dlFnsxwu9kv.text = pack.Desc;
+        Y0mnssXODte.text = pack.Name + String.Format(StringManager.GetString("ui_emoji_pack_count"), emojiCount);
+
+        // Ownership is read before any early return so the button can be hidden at the end. It
+        // depends on RefreshOwnedItems having filled the emoji set first.
+        var owned = v8SnsLc1Vew.Contains(shop.shopConfig.ItemID);
+
+        // Only type 4 (emoji packs) gets a price button; other types keep the description and
+        // count set above and stop here.
+        if (shop.shopConfig.Type != 4)
+        {
+            return;
+        }
+
+        var offer = new lj();
+        offer.awe = shop;
+        offer.action = null;
+        hYAnsldCQ5x.gameObject.SetActive(true);
+        if (!string.IsNullOrEmpty(shop.shopConfig.Price))
+        {
+            HxXnsMDWh2p.gameObject.SetActive(true);
+        }
+
+        offer.price = Utility.GetMoney(shop.shopConfig.Price);
+        offer.str = string.Empty;
+
+        // Price is assumed non-empty here: an empty Price passes the IsNullOrEmpty check above but
+        // indexing [0] throws. The first letter picks the currency, 'G' for gold and 'D' for
+        // diamonds; any other letter leaves str empty and action null.
+        if (shop.shopConfig.Price[0] == 'G')
+        {
+            if (Singleton<PlayerManager>.Instance.PlayerData.gold >= int.Parse(offer.price[0]))
+            {
+                offer.str = String.Format(StringManager.GetString("ui_purchase_confirm"), int.Parse(offer.price[0]), Utility.ColorText(Palette.Yellow_Common, shop.shopConfig.Name));
+                offer.action = offer.awf;
+            }
+            else
+            {
+                offer.str = StringManager.GetString("ui_no_enough_gold");
+                offer.action = q7JnxRqh7RY;
+            }
+
+            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = I1jnsudGKTl;
+            HxXnsMDWh2p.transform.Find("Price").GetComponent<Text>().text = offer.price[0];
+        }
+        else if (shop.shopConfig.Price[0] == 'D')
+        {
+            // The diamond branch reads price[1] from the array returned by Utility.GetMoney, so a
+            // diamond-priced config must produce at least two elements.
+            if (Singleton<PlayerManager>.Instance.PlayerData.gold >= int.Parse(offer.price[1]))
+            {
+                offer.str = String.Format(StringManager.GetString("ui_purchase_confirm_show"), int.Parse(offer.price[1]), Utility.ColorText(Palette.Yellow_Common, shop.shopConfig.Name));
+                offer.action = offer.awg;
+            }
+            else
+            {
+                offer.str = StringManager.GetString("ui_no_enough_diamond");
+                offer.action = vsanx6jMAhn;
+            }
+
+            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = m1ynstPn8Ya;
+            HxXnsMDWh2p.transform.Find("Price").GetComponent<Text>().text = offer.price[1];
+        }
+
+        // Listeners are cleared first because this panel's button is reused for every pack shown;
+        // without this, one click would fire earlier packs' offers too.
+        HxXnsMDWh2p.onClick.RemoveAllListeners();
+        HxXnsMDWh2p.onClick.AddListener(offer.awh);
+
+        // The button is configured even for owned packs and only hidden last, so its listener and
+        // price stay current.
+        if (owned)
+        {
+            HxXnsMDWh2p.gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>
+    /// The purchase record keeps the id, count and prices for the reply handler awm; the request
+    /// waits up to 5 seconds.
+    /// </summary>
+    void BuyItem(string shopId, int count, long type, int gold, int diamond, int currency, ItemPackage package)
+    {
+        var purchase = new lk();
+        purchase.id = shopId;
+        purchase.count = count;
+        purchase.gold = gold;
+        purchase.diamond = diamond;
+        purchase.awj = this;
+
+        var request = new ReqBuyItem
+        {
+            shop_id = purchase.id,
+            type = (ItemType)(int)type,
+            gold_price = purchase.gold,
+            diamond_price = purchase.diamond,
+            currency_price = currency,
+            num = purchase.count
+        };
+        Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqBuyItem, AckBuyItem>(request, purchase.awm, 5f);
+    }
+
+    void InitShopItems()
+    {
+        string s;
+
+        // The shop id list is cached after the first load; the two item lists are not cleared
+        // here, so a second call appends duplicates.
+        if (uoMnsAfwltw == null)
+        {
+            uoMnsAfwltw = ConfigManager.GetShopIds();
+        }
+        for (var d = 0; d < uoMnsAfwltw.Length; d++)
+        {
+            s = uoMnsAfwltw[d];
+            ShopConfig cs = ConfigManager.GetShopConfig(s);
+
+            if (cs.Type == 2)
+            {
+                string version = Utility.GetClientVersion();
+                AircraftConfig ac = ConfigManager.GetAircraftConfig(cs.ItemID);
+                // Vehicles (type 2) are listed only when CompareVersion approves the client
+                // version against the aircraft's Version.
+                if (Utility.CompareVersion(version, ac.Version))
+                {
+                    GLsns4XBFEC.Add(cs);
+                }
+            }
+            else if (cs.Type == 4)
+            {
+                p3TnsBBfeac.Add(cs);
+            }
+        }
+
+        int j = 0;
+        while (j < GLsns4XBFEC.Count)
+        {
+            GameObject item = Instantiate(uOqnsF40TNu);
+            item.transform.SetParent(base.transform.Find("body/SuitBg/ScrollView/Viewport/Content"), false);
+            HgknsCrWJIA.Add(item);
+            j++;
+        }
+
+        int k = 0;
+        while (k < p3TnsBBfeac.Count)
+        {
+            GameObject item = Instantiate(FEinsOLrG5c);
+            item.transform.SetParent(base.transform.Find("body/NormalArea/Activity"), false);
+            NJgnsZL6wiW.Add(item);
+            k++;
+        }
+    }
+
+    void RefreshOwnedItems()
+    {
+        string id;
+        Google.Protobuf.Collections.RepeatedField<VehicleData> vehicleDataList;
+        long time;
+
+        // All ownership sets are cleared first so that repeated refreshes never accumulate stale
+        // ids.
+        mW4ns1p2KM6.Clear();
+        aI2ns8VoFn0.Clear();
+        lyInsNSMJND.Clear();
+        v8SnsLc1Vew.Clear();
+        n08nsw5jrkh.Clear();
+
+        vehicleDataList = Singleton<PlayerManager>.Instance.VehicleDataList;
+        for (int i = 0; i < vehicleDataList.Count; i++)
+        {
+            // Unusable vehicles are skipped entirely, so mW4ns1p2KM6 and lyInsNSMJND stay
+            // index-aligned: entry i of each is the same vehicle.
+            if (!vehicleDataList[i].usable)
+            {
+                continue;
+            }
+
+            id = vehicleDataList[i].id;
+            mW4ns1p2KM6.Add(id);
+
+            // expire_time 0 means no expiry and stores GlobalData.perpetual.
+            if (vehicleDataList[i].expire_time == 0)
+            {
+                time = GlobalData.perpetual;
+            }
+            else
+            {
+                // Millisecond times are converted to whole seconds before subtracting, e.g. 125000
+                // ms expiry with server time 5999 ms gives 125 - 5 = 120 s. Expired vehicles are
+                // clamped to 0, never negative.
+                time = vehicleDataList[i].expire_time / 1000 - Singleton<PlayerManager>.Instance.ServerTime / 1000;
+                if (time <= 0)
+                {
+                    time = 0;
+                }
+            }
+
+            lyInsNSMJND.Add(time);
+        }
+
+        Google.Protobuf.Collections.RepeatedField<EmojiData> EmojiDataList = Singleton<PlayerManager>.Instance.EmojiDataList;
+        for (int i = 0; i < EmojiDataList.Count; i++)
+        {
+            v8SnsLc1Vew.Add(EmojiDataList[i].id);
+        }
+
+        Google.Protobuf.Collections.RepeatedField<WingmanData> wingmanList = Singleton<PlayerManager>.Instance.WingmanDataList;
+        for (int i = 0; i < wingmanList.Count; i++)
+        {
+            n08nsw5jrkh.Add(wingmanList[i].id);
+        }
+    }
+
+    void OnDIYTabChanged(bool isOn)
+    {
+        // Every tab handler records its toggle as the current shop tab, even when it is switching
+        // off; the tab turned on last overwrites it.
+        GlobalData.instance.shopTog = YWlnx1TjRmc;
+        Text text = YWlnx1TjRmc.GetComponentInChildren<Text>();
+        if (isOn)
+        {
+            // The three flags passed to HDvnlW2WSCr are true only in the active tab's position;
+            // the currency tab passes all false.
+            HDvnlW2WSCr(!isOn, !isOn, isOn);
+            text.color = Color.white;
+            // The selected tab label uses size 60 and opaque white; unselected uses 42 at 30%
+            // alpha.
+            tyVnlewjQkh(text, 60);
+            BTVnlQ5ivDA(PanelIndex.DIY);
+        }
+        else
+        {
+            tyVnlewjQkh(text, 42);
+            text.color = new Color(1, 1, 1, 0.3f);
+        }
+    }
+
+    void OnCurrencyTabChanged(bool isOn)
+    {
+        GlobalData.instance.shopTog = z01nxIl207r;
+        mBvnxNpjsSX.gameObject.SetActive(isOn);
+        HDvnlW2WSCr(!isOn, !isOn, !isOn);
+        Text text = z01nxIl207r.GetComponentInChildren<Text>();
+
+        if (isOn)
+        {
+            SSxnl9lVR9C();
+            text.color = Color.white;
+            tyVnlewjQkh(text, 60);
+        }
+        else
+        {
+            tyVnlewjQkh(text, 42);
+            text.color = new Color(1, 1, 1, 0.3f);
+        }
+    }
+
+    void OnNormalTabChanged(bool isOn)
+    {
+        GlobalData.instance.shopTog = MQynxA6uk7e;
+        Text text = MQynxA6uk7e.GetComponentInChildren<Text>();
+        if (isOn)
+        {
+            HDvnlW2WSCr(isOn, !isOn, !isOn);
+            tyVnlewjQkh(text, 60);
+            text.color = Color.white;
+            BTVnlQ5ivDA(PanelIndex.Aircraft);
+        }
+        else
+        {
+            text.color = new Color(1, 1, 1, 0.3f);
+            tyVnlewjQkh(text, 42);
+        }
+    }
+
+    void OnWingmanTabChanged(bool isOn)
+    {
+        GlobalData.instance.shopTog = KssnxkwH4eq;
+        Text text = KssnxkwH4eq.GetComponentInChildren<Text>();
+        if (isOn)
+        {
+            HDvnlW2WSCr(!isOn, isOn, !isOn);
+            tyVnlewjQkh(text, 60);
+            text.color = Color.white;
+            BTVnlQ5ivDA(PanelIndex.Wingman);
+        }
+        else
+        {
+            text.color = new Color(1, 1, 1, 0.3f);
+            tyVnlewjQkh(text, 42);
+        }
+    }
+}
