@@ -831,8 +831,8 @@ public sealed class ReqSingleGameStart : pb::IMessage<ReqSingleGameStart> {
 }
 
 /// <summary>
-/// Reply to a single-player start request. Eok is the default, so a reply carrying Eok serializes
-/// to zero bytes and an empty payload parses as Eok.
+/// Reply to a single-player start request. Success_Battle is the default, so a reply carrying Success_Battle serializes
+/// to zero bytes and an empty payload parses as Success_Battle.
 /// </summary>
 public sealed class AckSingleGameStart : pb::IMessage<AckSingleGameStart> {
   private static readonly pb::MessageParser<AckSingleGameStart> _parser = new pb::MessageParser<AckSingleGameStart>(() => new AckSingleGameStart());
@@ -866,10 +866,10 @@ public sealed class AckSingleGameStart : pb::IMessage<AckSingleGameStart> {
   /// <summary>Field number for the "error_code" field.</summary>
   public const int error_codeFieldNumber = 1;
   /// <summary>
-  /// Eok is the default that WriteTo, CalculateSize, GetHashCode and MergeFrom all test against, so
+  /// Success_Battle is the default that WriteTo, CalculateSize, GetHashCode and MergeFrom all test against, so
   /// these five places must name the same value.
   /// </summary>
-  private global::Protocols.BattleError error_code_ = global::Protocols.BattleError.Eok;
+  private global::Protocols.BattleError error_code_ = global::Protocols.BattleError.Success_Battle;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public global::Protocols.BattleError error_code {
     get { return error_code_; }
@@ -898,7 +898,7 @@ public sealed class AckSingleGameStart : pb::IMessage<AckSingleGameStart> {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public override int GetHashCode() {
     int hash = 1;
-    if (error_code != global::Protocols.BattleError.Eok) hash ^= error_code.GetHashCode();
+    if (error_code != global::Protocols.BattleError.Success_Battle) hash ^= error_code.GetHashCode();
     return hash;
   }
 
@@ -909,8 +909,8 @@ public sealed class AckSingleGameStart : pb::IMessage<AckSingleGameStart> {
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public void WriteTo(pb::CodedOutputStream output) {
-    // Only a code other than Eok goes on the wire.
-    if (error_code != global::Protocols.BattleError.Eok) {
+    // Only a code other than Success_Battle goes on the wire.
+    if (error_code != global::Protocols.BattleError.Success_Battle) {
       output.WriteRawTag(8);
       output.WriteEnum((int) error_code);
     }
@@ -919,7 +919,7 @@ public sealed class AckSingleGameStart : pb::IMessage<AckSingleGameStart> {
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public int CalculateSize() {
     int size = 0;
-    if (error_code != global::Protocols.BattleError.Eok) {
+    if (error_code != global::Protocols.BattleError.Success_Battle) {
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) error_code);
     }
     return size;
@@ -930,8 +930,8 @@ public sealed class AckSingleGameStart : pb::IMessage<AckSingleGameStart> {
     if (other == null) {
       return;
     }
-    // A source holding Eok cannot overwrite a code the target already holds.
-    if (other.error_code != global::Protocols.BattleError.Eok) {
+    // A source holding Success_Battle cannot overwrite a code the target already holds.
+    if (other.error_code != global::Protocols.BattleError.Success_Battle) {
       error_code = other.error_code;
     }
   }

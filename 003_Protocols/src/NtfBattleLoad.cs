@@ -213,7 +213,7 @@ namespace Protocols {
       // With XOR, distance 3 and server_time 5 hash the same as distance 5 and server_time 3;
       // Equals still tells them apart.
       int hash = 1;
-      if (gameSubMode != global::Protocols.GameSubMode.NormalMode) hash ^= gameSubMode.GetHashCode();
+      if (gameSubMode != global::Protocols.GameSubMode.IndividualMode) hash ^= gameSubMode.GetHashCode();
       if (map_id.Length != 0) hash ^= map_id.GetHashCode();
       if (distance != 0) hash ^= distance.GetHashCode();
       if (server_time != 0) hash ^= server_time.GetHashCode();
@@ -235,10 +235,10 @@ namespace Protocols {
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public void WriteTo(pb::CodedOutputStream output) {
-      // A field holding its default (NormalMode, 0, an empty string, false or an empty list) is
+      // A field holding its default (IndividualMode, 0, an empty string, false or an empty list) is
       // not written. A reader cannot tell a zero from an unset field, and a message with every
       // field at its default serializes to zero bytes.
-      if (gameSubMode != global::Protocols.GameSubMode.NormalMode) {
+      if (gameSubMode != global::Protocols.GameSubMode.IndividualMode) {
         // Tag 8 is (1 << 3) | 0: field 1, varint.
         output.WriteRawTag(8);
         output.WriteEnum((int) gameSubMode);
@@ -291,7 +291,7 @@ namespace Protocols {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
     public int CalculateSize() {
       int size = 0;
-      if (gameSubMode != global::Protocols.GameSubMode.NormalMode) {
+      if (gameSubMode != global::Protocols.GameSubMode.IndividualMode) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) gameSubMode);
       }
       if (map_id.Length != 0) {
@@ -331,7 +331,7 @@ namespace Protocols {
       if (other == null) {
         return;
       }
-      if (other.gameSubMode != global::Protocols.GameSubMode.NormalMode) {
+      if (other.gameSubMode != global::Protocols.GameSubMode.IndividualMode) {
         gameSubMode = other.gameSubMode;
       }
       if (other.map_id.Length != 0) {
@@ -706,7 +706,7 @@ namespace Protocols {
       if (battle_id != 0L) hash ^= battle_id.GetHashCode();
       if (token.Length != 0) hash ^= token.GetHashCode();
       if (owner != 0L) hash ^= owner.GetHashCode();
-      if (gameSubMode != global::Protocols.GameSubMode.NormalMode) hash ^= gameSubMode.GetHashCode();
+      if (gameSubMode != global::Protocols.GameSubMode.IndividualMode) hash ^= gameSubMode.GetHashCode();
       if (map_id.Length != 0) hash ^= map_id.GetHashCode();
       if (max_player != 0) hash ^= max_player.GetHashCode();
       if (map_cycle != 0) hash ^= map_cycle.GetHashCode();
@@ -742,7 +742,7 @@ namespace Protocols {
         output.WriteRawTag(24);
         output.WriteInt64(owner);
       }
-      if (gameSubMode != global::Protocols.GameSubMode.NormalMode) {
+      if (gameSubMode != global::Protocols.GameSubMode.IndividualMode) {
         output.WriteRawTag(32);
         output.WriteEnum((int) gameSubMode);
       }
@@ -812,7 +812,7 @@ namespace Protocols {
       if (owner != 0L) {
         size += 1 + pb::CodedOutputStream.ComputeInt64Size(owner);
       }
-      if (gameSubMode != global::Protocols.GameSubMode.NormalMode) {
+      if (gameSubMode != global::Protocols.GameSubMode.IndividualMode) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) gameSubMode);
       }
       if (map_id.Length != 0) {
@@ -871,7 +871,7 @@ namespace Protocols {
       if (other.owner != 0L) {
         owner = other.owner;
       }
-      if (other.gameSubMode != global::Protocols.GameSubMode.NormalMode) {
+      if (other.gameSubMode != global::Protocols.GameSubMode.IndividualMode) {
         gameSubMode = other.gameSubMode;
       }
       if (other.map_id.Length != 0) {

@@ -9,7 +9,7 @@ namespace Protocols {
 
 /// <summary>
 /// Notice that a player began using an item or skill. A scalar field that equals its default (0,
-/// empty string, SkillActive, WingmanSkill) is never written, so a receiver cannot tell a default
+/// empty string, ItemSkill, Start) is never written, so a receiver cannot tell a default
 /// value from an absent one.
 /// </summary>
 public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
@@ -91,10 +91,10 @@ public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
 
   public const int skillTypeFieldNumber = 4;
   /// <summary>
-  /// SkillActive is the default. It is never written, and a parsed message without field 4 reads
-  /// back as SkillActive.
+  /// ItemSkill is the default. It is never written, and a parsed message without field 4 reads
+  /// back as ItemSkill.
   /// </summary>
-  private global::Protocols.SkillType skillType_ = global::Protocols.SkillType.SkillActive;
+  private global::Protocols.SkillType skillType_ = global::Protocols.SkillType.ItemSkill;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public global::Protocols.SkillType skillType {
     get { return skillType_; }
@@ -114,7 +114,7 @@ public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
   }
 
   public const int wingmanActionFieldNumber = 6;
-  private global::Protocols.WingmanAction wingmanAction_ = global::Protocols.WingmanAction.WingmanSkill;
+  private global::Protocols.WingmanAction wingmanAction_ = global::Protocols.WingmanAction.Start;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public global::Protocols.WingmanAction wingmanAction {
     get { return wingmanAction_; }
@@ -198,9 +198,9 @@ public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
     if (idfrom != 0L) hash ^= idfrom.GetHashCode();
     if (skillID.Length != 0) hash ^= skillID.GetHashCode();
     if (skillIndex != 0) hash ^= skillIndex.GetHashCode();
-    if (skillType != global::Protocols.SkillType.SkillActive) hash ^= skillType.GetHashCode();
+    if (skillType != global::Protocols.SkillType.ItemSkill) hash ^= skillType.GetHashCode();
     if (wingmanIndex != 0) hash ^= wingmanIndex.GetHashCode();
-    if (wingmanAction != global::Protocols.WingmanAction.WingmanSkill) hash ^= wingmanAction.GetHashCode();
+    if (wingmanAction != global::Protocols.WingmanAction.Start) hash ^= wingmanAction.GetHashCode();
     hash ^= playerIdTo_.GetHashCode();
     hash ^= itemIdTo_.GetHashCode();
     if (position_ != null) hash ^= position.GetHashCode();
@@ -229,7 +229,7 @@ public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
       output.WriteRawTag(24);
       output.WriteInt32(skillIndex);
     }
-    if (skillType != global::Protocols.SkillType.SkillActive) {
+    if (skillType != global::Protocols.SkillType.ItemSkill) {
       output.WriteRawTag(32);
       output.WriteEnum((int) skillType);
     }
@@ -237,7 +237,7 @@ public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
       output.WriteRawTag(40);
       output.WriteInt32(wingmanIndex);
     }
-    if (wingmanAction != global::Protocols.WingmanAction.WingmanSkill) {
+    if (wingmanAction != global::Protocols.WingmanAction.Start) {
       output.WriteRawTag(48);
       output.WriteEnum((int) wingmanAction);
     }
@@ -269,13 +269,13 @@ public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
     if (skillIndex != 0) {
       size += 1 + pb::CodedOutputStream.ComputeInt32Size(skillIndex);
     }
-    if (skillType != global::Protocols.SkillType.SkillActive) {
+    if (skillType != global::Protocols.SkillType.ItemSkill) {
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) skillType);
     }
     if (wingmanIndex != 0) {
       size += 1 + pb::CodedOutputStream.ComputeInt32Size(wingmanIndex);
     }
-    if (wingmanAction != global::Protocols.WingmanAction.WingmanSkill) {
+    if (wingmanAction != global::Protocols.WingmanAction.Start) {
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) wingmanAction);
     }
     size += playerIdTo_.CalculateSize(_repeated_playerIdTo_codec);
@@ -306,13 +306,13 @@ public sealed class NtfStartUseItem : pb::IMessage<NtfStartUseItem> {
     if (other.skillIndex != 0) {
       skillIndex = other.skillIndex;
     }
-    if (other.skillType != global::Protocols.SkillType.SkillActive) {
+    if (other.skillType != global::Protocols.SkillType.ItemSkill) {
       skillType = other.skillType;
     }
     if (other.wingmanIndex != 0) {
       wingmanIndex = other.wingmanIndex;
     }
-    if (other.wingmanAction != global::Protocols.WingmanAction.WingmanSkill) {
+    if (other.wingmanAction != global::Protocols.WingmanAction.Start) {
       wingmanAction = other.wingmanAction;
     }
     // Lists are appended, not replaced. Merging the same message twice duplicates every target ID.
@@ -772,9 +772,9 @@ public sealed class NtfItemResult : pb::IMessage<NtfItemResult> {
 
   public const int result_maskFieldNumber = 7;
   /// <summary>
-  /// ERM_NONE is the default. It is never written, and it reads back when field 7 is absent.
+  /// EMASH_NONE is the default. It is never written, and it reads back when field 7 is absent.
   /// </summary>
-  private global::Protocols.EResultMask result_mask_ = global::Protocols.EResultMask.ERM_NONE;
+  private global::Protocols.EResultMask result_mask_ = global::Protocols.EResultMask.EMASH_NONE;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public global::Protocols.EResultMask result_mask {
     get { return result_mask_; }
@@ -811,7 +811,7 @@ public sealed class NtfItemResult : pb::IMessage<NtfItemResult> {
     hash ^= idto_.GetHashCode();
     if (itemID.Length != 0) hash ^= itemID.GetHashCode();
     if (index != 0) hash ^= index.GetHashCode();
-    if (result_mask != global::Protocols.EResultMask.ERM_NONE) hash ^= result_mask.GetHashCode();
+    if (result_mask != global::Protocols.EResultMask.EMASH_NONE) hash ^= result_mask.GetHashCode();
     return hash;
   }
 
@@ -836,7 +836,7 @@ public sealed class NtfItemResult : pb::IMessage<NtfItemResult> {
       output.WriteRawTag(40);
       output.WriteInt32(index);
     }
-    if (result_mask != global::Protocols.EResultMask.ERM_NONE) {
+    if (result_mask != global::Protocols.EResultMask.EMASH_NONE) {
       output.WriteRawTag(56);
       output.WriteEnum((int) result_mask);
     }
@@ -856,7 +856,7 @@ public sealed class NtfItemResult : pb::IMessage<NtfItemResult> {
     if (index != 0) {
       size += 1 + pb::CodedOutputStream.ComputeInt32Size(index);
     }
-    if (result_mask != global::Protocols.EResultMask.ERM_NONE) {
+    if (result_mask != global::Protocols.EResultMask.EMASH_NONE) {
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) result_mask);
     }
     return size;
@@ -879,7 +879,7 @@ public sealed class NtfItemResult : pb::IMessage<NtfItemResult> {
     if (other.index != 0) {
       index = other.index;
     }
-    if (other.result_mask != global::Protocols.EResultMask.ERM_NONE) {
+    if (other.result_mask != global::Protocols.EResultMask.EMASH_NONE) {
       result_mask = other.result_mask;
     }
   }

@@ -105,10 +105,10 @@ public sealed partial class NtfDeath : pb::IMessage<NtfDeath> {
   /// <summary>Field number for the "DeathType" field.</summary>
   public const int DeathTypeFieldNumber = 5;
   /// <summary>
-  /// Unkonw is the value treated as the default: WriteTo omits it, and MergeFrom never copies it
+  /// Normal_Death is the value treated as the default: WriteTo omits it, and MergeFrom never copies it
   /// over a set value.
   /// </summary>
-  private global::Protocols.DeathType DeathType_ = global::Protocols.DeathType.Unkonw;
+  private global::Protocols.DeathType DeathType_ = global::Protocols.DeathType.Normal_Death;
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public global::Protocols.DeathType DeathType {
     get { return DeathType_; }
@@ -149,7 +149,7 @@ public sealed partial class NtfDeath : pb::IMessage<NtfDeath> {
     if (position_ != null) hash ^= position.GetHashCode();
     if (time != 0L) hash ^= time.GetHashCode();
     if (medKitID != 0) hash ^= medKitID.GetHashCode();
-    if (DeathType != global::Protocols.DeathType.Unkonw) hash ^= DeathType.GetHashCode();
+    if (DeathType != global::Protocols.DeathType.Normal_Death) hash ^= DeathType.GetHashCode();
     return hash;
   }
 
@@ -161,7 +161,7 @@ public sealed partial class NtfDeath : pb::IMessage<NtfDeath> {
 
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
   public void WriteTo(pb::CodedOutputStream output) {
-    // Fields holding their default (0, null, Unkonw) are never written. A receiver therefore
+    // Fields holding their default (0, null, Normal_Death) are never written. A receiver therefore
     // cannot tell an explicit zero from an absent field, and an empty message writes zero bytes.
     if (idfrom != 0L) {
       output.WriteRawTag(8);
@@ -179,7 +179,7 @@ public sealed partial class NtfDeath : pb::IMessage<NtfDeath> {
       output.WriteRawTag(32);
       output.WriteInt32(medKitID);
     }
-    if (DeathType != global::Protocols.DeathType.Unkonw) {
+    if (DeathType != global::Protocols.DeathType.Normal_Death) {
       output.WriteRawTag(40);
       output.WriteEnum((int) DeathType);
     }
@@ -204,7 +204,7 @@ public sealed partial class NtfDeath : pb::IMessage<NtfDeath> {
       // so medKitID = -1 adds 11.
       size += 1 + pb::CodedOutputStream.ComputeInt32Size(medKitID);
     }
-    if (DeathType != global::Protocols.DeathType.Unkonw) {
+    if (DeathType != global::Protocols.DeathType.Normal_Death) {
       size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) DeathType);
     }
     return size;
@@ -212,7 +212,7 @@ public sealed partial class NtfDeath : pb::IMessage<NtfDeath> {
 
   /// <summary>
   /// Only non-default values of other are copied, so a merge can never reset a field to 0 or
-  /// Unkonw. position is merged field by field into the existing object, or into a new one when
+  /// Normal_Death. position is merged field by field into the existing object, or into a new one when
   /// none is set yet.
   /// </summary>
   [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -235,7 +235,7 @@ public sealed partial class NtfDeath : pb::IMessage<NtfDeath> {
     if (other.medKitID != 0) {
       medKitID = other.medKitID;
     }
-    if (other.DeathType != global::Protocols.DeathType.Unkonw) {
+    if (other.DeathType != global::Protocols.DeathType.Normal_Death) {
       DeathType = other.DeathType;
     }
   }

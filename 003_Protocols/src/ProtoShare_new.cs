@@ -1181,7 +1181,7 @@ namespace Protocols {
     /// This starting value must stay the same default that WriteTo, CalculateSize, GetHashCode and
     /// MergeFrom test against. That way a fresh reply serializes to zero bytes.
     /// </summary>
-    private global::Protocols.RenameError error_code_ = global::Protocols.RenameError.NameNone;
+    private global::Protocols.RenameError error_code_ = global::Protocols.RenameError.Succeed;
     /// <summary>Field number for the "error_result" field.</summary>
     public const int error_resultFieldNumber = 2;
 
@@ -1295,7 +1295,7 @@ namespace Protocols {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public override int GetHashCode() {
       int hash = 1;
-      if (error_code != global::Protocols.RenameError.NameNone) hash ^= error_code.GetHashCode();
+      if (error_code != global::Protocols.RenameError.Succeed) hash ^= error_code.GetHashCode();
       if (error_result.Length != 0) hash ^= error_result.GetHashCode();
       return hash;
     }
@@ -1313,9 +1313,9 @@ namespace Protocols {
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public void WriteTo(pb::CodedOutputStream output) {
-      // NameNone is the default and is left off the wire, so the receiver cannot tell it apart
+      // Succeed is the default and is left off the wire, so the receiver cannot tell it apart
       // from an absent error code.
-      if (error_code != global::Protocols.RenameError.NameNone) {
+      if (error_code != global::Protocols.RenameError.Succeed) {
         // Tag 8 is field 1 with wire type 0 (varint): (1 << 3) | 0 = 8. The enum goes out as its
         // integer value.
         output.WriteRawTag(8);
@@ -1334,7 +1334,7 @@ namespace Protocols {
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     public int CalculateSize() {
       int size = 0;
-      if (error_code != global::Protocols.RenameError.NameNone) {
+      if (error_code != global::Protocols.RenameError.Succeed) {
         size += 1 + pb::CodedOutputStream.ComputeEnumSize((int) error_code);
       }
       if (error_result.Length != 0) {
@@ -1351,9 +1351,9 @@ namespace Protocols {
       if (other == null) {
         return;
       }
-      // Only non-default values are copied. A merge therefore cannot reset error_code to NameNone
+      // Only non-default values are copied. A merge therefore cannot reset error_code to Succeed
       // or error_result to empty.
-      if (other.error_code != global::Protocols.RenameError.NameNone) {
+      if (other.error_code != global::Protocols.RenameError.Succeed) {
         error_code = other.error_code;
       }
       if (other.error_result.Length != 0) {

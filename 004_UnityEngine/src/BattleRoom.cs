@@ -11,18 +11,12 @@ public partial class BattleRoom : Singleton<BattleRoom>
 {
 
 
-    public delegate void CountDownEvent();
-    public CountDownEvent onCountDown;
-    public delegate void SingleGameEndEvent();
-    public SingleGameEndEvent onSingleGameEnd;
-    public delegate void BattleEndEvent();
-    public BattleEndEvent onBattleEnd;
-    public delegate void LoadBattleSceneEvent();
-    public LoadBattleSceneEvent onLoadBattleSceneEvent;
-    public delegate void BattleStartEvent();
-    public BattleStartEvent onBattleStart;
-    public delegate void NewMedalEvent();
-    public NewMedalEvent onNewMedalEvent;
+    public CountDownEvent onCountDown = new CountDownEvent();
+    public SingleGameEndEvent onSingleGameEnd = new SingleGameEndEvent();
+    public BattleEndEvent onBattleEnd = new BattleEndEvent();
+    public LoadBattleSceneEvent onLoadBattleSceneEvent = new LoadBattleSceneEvent();
+    public BattleStartEvent onBattleStart = new BattleStartEvent();
+    public NewMedalEvent onNewMedalEvent = new NewMedalEvent();
     #region MessageDef
     private const string IP_PORT = "203.0.113.10:9000";
     private const int MAX_SENDSIZE = 65536;

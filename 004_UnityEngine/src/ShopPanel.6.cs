@@ -8,7 +8,7 @@ using DG.Tweening;
 using Protocols;
 using UnityEngineExt;
 
-public class ShopPanel : UIControllerBase
+public partial class ShopPanel : UIControllerBase
 {
     /// <summary>
     /// 加载并播放开箱音效，至少等待一秒
