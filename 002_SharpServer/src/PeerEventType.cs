@@ -14,5 +14,17 @@ namespace SharpServer
 		InvokeBegin,
 		InvokeEnd,
 		InvokeTimeout,
+		/// <summary>
+		/// Reconnecting is raised after the Close of a connection lost without a local Close when
+		/// retries are left; Reconnected follows the Connect of the new connection, ReconnectFailed
+		/// the ConnectRefuse of the last failed attempt.
+		/// </summary>
+		Reconnecting,
+		Reconnected,
+		ReconnectFailed,
+		/// <summary>
+		/// A received message could not be decoded as its type; it is dropped.
+		/// </summary>
+		ExceptionCaught,
 	}
 }
