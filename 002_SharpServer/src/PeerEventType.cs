@@ -26,5 +26,11 @@ namespace SharpServer
 		/// A received message could not be decoded as its type; it is dropped.
 		/// </summary>
 		ExceptionCaught,
+		/// <summary>
+		/// Named by VersionCheckClient, which does nothing on Created; neither is raised (frames
+		/// are not encrypted).
+		/// </summary>
+		Created,
+		EncryptionFailed,
 	}
 }
