@@ -184,7 +184,7 @@ public class NetworkTests : IDisposable
     public void ConnectionLostWithRetriesLeftIsMadeAgain()
     {
         var (server, port) = StartServer();
-        StartClient(port, retries: 2, retrySeconds: 0.1f);
+        StartClient(port, retries: 2, retrySeconds: 1f);
         Connected();
         var first = m_clientPeer;
         var firstServerPeer = m_serverPeer;
