@@ -313,6 +313,40 @@ public class ConstConfig
 	/// 总积分轮次最大值
 	/// </summary>
 	public long ScoreRoundAccumulated = 0;
+	/// <summary>
+	/// Aircraft slots: the keeper's (past every player and AI), the first enemy's (plus the seat)
+	/// and the local player's.
+	/// </summary>
+	public long MaxPlayerWithAI = 0;
+	public long FirstPlayIndex = 0;
+	public long AircraftMaxCount = 0;
+	/// <summary>
+	/// Seconds counted down once the first aircraft crosses the finish line.
+	/// </summary>
+	public long FinishCountDown = 0;
+	/// <summary>
+	/// Half size of the armour drone's bounce rectangle.
+	/// </summary>
+	public long ArmorDrone_LocalArmorPath_X = 0;
+	public long ArmorDrone_LocalArmorPath_Y = 0;
+	/// <summary>
+	/// Pool sizes for bullets, bombs and missiles.
+	/// </summary>
+	public long BulletMaxCount = 0;
+	public long BombMaxCount = 0;
+	public long MissileMaxCount = 0;
+	/// <summary>
+	/// Skill id a missile turret fires.
+	/// </summary>
+	public string missleShootingFX;
+	/// <summary>
+	/// Name prefix of a turret's weapon points.
+	/// </summary>
+	public string TurretWeaponPointPrefix;
+	/// <summary>
+	/// Skill id whose turret kills give no energy.
+	/// </summary>
+	public string GameProLightningSkill;
 
 	/// <summary>
 	/// Used by the table loader; constants missing from the row stay 0.

@@ -150,6 +150,10 @@ public class SkillConfig
 	/// 血量
 	/// </summary>
 	public long MaxHP = 0;
+	/// <summary>
+	/// Delay before firing, in milliseconds.
+	/// </summary>
+	public long DelayFire = 0;
 
 	/// <summary>
 	/// Used by the table loader; numeric values left blank stay 0.

@@ -13,6 +13,11 @@ namespace Protocols
           [OriginalName("TargetFriendList_Full")] TargetFriendList_Full = 2,
           [OriginalName("Friend_Exist")] Friend_Exist = 3,
           [OriginalName("InvalidArgument_Friend")] InvalidArgument_Friend = 4,
+          /// <summary>
+          /// 玩家不存在、申请已处理
+          /// </summary>
+          [OriginalName("FriendNameNotExist")] FriendNameNotExist = 5,
+          [OriginalName("Processed")] Processed = 6,
       }
   
 }

@@ -12,6 +12,10 @@ namespace Protocols
       [OriginalName("OnlineNow")] OnlineNow = 1,
       [OriginalName("Chat")] Chat = 2,
       [OriginalName("InviteGame")] InviteGame = 3,
+      /// <summary>
+      /// 新的邮件
+      /// </summary>
+      [OriginalName("Postnews")] Postnews = 4,
     }
 
 }

@@ -48,6 +48,36 @@ namespace Protocols
       /// </summary>
       [OriginalName("EndlessMode")] EndlessMode = 10,
       [OriginalName("BossMode")] BossMode = 11,
+      /// <summary>
+      /// Client-side modes the battle code tests for (turning cost, keeper escapes, AI reactions,
+      /// armour drops, name labels, emojis, keeper EMP radius, timed shield).
+      /// </summary>
+      [OriginalName("AllShoot")] AllShoot = 12,
+      [OriginalName("KeepAircraft")] KeepAircraft = 13,
+      [OriginalName("DeathMatch")] DeathMatch = 14,
+      [OriginalName("Expert")] Expert = 15,
+      [OriginalName("Machine_Duel")] Machine_Duel = 16,
+      [OriginalName("Random")] Random = 17,
+      [OriginalName("BaseGameId")] BaseGameId = 18,
+      [OriginalName("TIMEATTACK")] TIMEATTACK = 19,
+      /// <summary>
+      /// 练习 (practice map set) and 公平 (AI racers may only slow down): client-side modes with no
+      /// counterpart above.
+      /// </summary>
+      [OriginalName("Practice")] Practice = 30,
+      [OriginalName("Fair")] Fair = 31,
+      /// <summary>
+      /// Client-side modes the screens test for (battle royale skill slots, campaign score, contest,
+      /// survival, plunder, timed run, challenge and theft levels); numbered clear of the others.
+      /// </summary>
+      [OriginalName("BattleRoyale")] BattleRoyale = 40,
+      [OriginalName("Campaign")] Campaign = 41,
+      [OriginalName("Contest")] Contest = 42,
+      [OriginalName("ShengCun")] ShengCun = 43,
+      [OriginalName("JunliLveduo")] JunliLveduo = 44,
+      [OriginalName("Skuxu150M")] Skuxu150M = 45,
+      [OriginalName("Challenge")] Challenge = 46,
+      [OriginalName("CAMPAIGN_THEFT")] CAMPAIGN_THEFT = 47,
     }
 
 }

@@ -17,6 +17,13 @@ namespace Protocols
       /// </summary>
       [OriginalName("Trial")] Trial = 1,
       [OriginalName("Suit")] Suit = 2,
+      /// <summary>
+      /// 抵用券、任务材料、新手礼包: shop item kinds GameAnalytics reports apart; numbered clear of
+      /// the ItemType values that ShopConfig.Type holds.
+      /// </summary>
+      [OriginalName("ShopMaterial")] ShopMaterial = 10,
+      [OriginalName("MissionMaterial")] MissionMaterial = 11,
+      [OriginalName("NewbieGift")] NewbieGift = 12,
     }
 
 }

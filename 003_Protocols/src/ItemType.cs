@@ -11,6 +11,10 @@ namespace Protocols
       [OriginalName("Paint")] Paint = 3,
       [OriginalName("Emoji")] Emoji = 4,
       [OriginalName("Wingman")] Wingman = 5,
+      /// <summary>
+      /// 冒险通行证 (the shop item rows ShopPanel wires a buy button for)
+      /// </summary>
+      [OriginalName("AventurePass")] AventurePass = 6,
     }
 
 }

@@ -35,6 +35,10 @@ namespace Protocols
       /// 服务器维护
       /// </summary>
       [OriginalName("Maintaining_Login")] Maintaining_Login = 6,
+      /// <summary>
+      /// 账号已经被禁用
+      /// </summary>
+      [OriginalName("Disable")] Disable = 7,
     }
 
 }

@@ -17,6 +17,10 @@ namespace Protocols
           [OriginalName("NoBattleServer")] NoBattleServer = 2,
           [OriginalName("NumberOfFull")] NumberOfFull = 3,
           [OriginalName("Quit")] Quit = 4,
+          /// <summary>
+          /// 队员离开
+          /// </summary>
+          [OriginalName("MemberLeave")] MemberLeave = 5,
       }
   
 }

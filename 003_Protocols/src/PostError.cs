@@ -34,6 +34,15 @@ namespace Protocols
           /// 标题过长
           /// </summary>
           [OriginalName("TitleTooLong")] TitleTooLong = 6,
+          /// <summary>
+          /// Topic and posting refusals CustomerServicePanel shows apart, each with its own text.
+          /// </summary>
+          [OriginalName("NotAllowInvalidTopic")] NotAllowInvalidTopic = 7,
+          [OriginalName("NotAllowedToInsert_Circle")] NotAllowedToInsert_Circle = 8,
+          [OriginalName("NotAllowedToInsert_Message1")] NotAllowedToInsert_Message1 = 9,
+          [OriginalName("NotAllowedToInsert_Message2")] NotAllowedToInsert_Message2 = 10,
+          [OriginalName("NotAllowedToInsert_Message3")] NotAllowedToInsert_Message3 = 11,
+          [OriginalName("NotAllowedToReply_Topic")] NotAllowedToReply_Topic = 12,
       }
   
 }

@@ -26,6 +26,10 @@ namespace Protocols
          /// 已解决
          /// </summary>
          [OriginalName("Resolved")] Resolved = 4,
+         /// <summary>
+         /// 已关闭: a closed topic takes no more replies
+         /// </summary>
+         [OriginalName("Closed")] Closed = 5,
      }
  
 }

@@ -9,6 +9,12 @@ namespace Protocols
       [OriginalName("Pay_question")] Pay_question = 1,
       [OriginalName("Account_question")] Account_question = 2,
       [OriginalName("Game_question")] Game_question = 3,
+      /// <summary>
+      /// 客服、建议、反馈: the three kinds CustomerServicePanel offers
+      /// </summary>
+      [OriginalName("Service")] Service = 4,
+      [OriginalName("Suggestion")] Suggestion = 5,
+      [OriginalName("Feedback")] Feedback = 6,
     }
 
 }

@@ -28,6 +28,10 @@ namespace Protocols {
     /// 重连进入成功
     /// </summary>
     [pbr::OriginalName("ReconnectSuccess_Connect")] ReconnectSuccess_Connect = 3,
+    /// <summary>
+    /// 服务器维护
+    /// </summary>
+    [pbr::OriginalName("Maintain")] Maintain = 4,
   }
 
   /// <summary>
@@ -66,6 +70,18 @@ namespace Protocols {
     /// 激活码错误
     /// </summary>
     [pbr::OriginalName("CDkeyError_Account")] CDkeyError_Account = 7,
+    /// <summary>
+    /// 账户不存在、账户无效、数据库错误 (the replies Client.cs tells apart)
+    /// </summary>
+    [pbr::OriginalName("AccountNotExist")] AccountNotExist = 8,
+    [pbr::OriginalName("AccountDisabled")] AccountDisabled = 9,
+    [pbr::OriginalName("AccountDBError")] AccountDBError = 10,
+    /// <summary>
+    /// 昵称已被使用、邮箱已被使用、昵称含禁用词 (the register replies RegisterPopup tells apart)
+    /// </summary>
+    [pbr::OriginalName("DuplicateNickname")] DuplicateNickname = 11,
+    [pbr::OriginalName("EmailOverlap")] EmailOverlap = 12,
+    [pbr::OriginalName("NicknameForbidden")] NicknameForbidden = 13,
   }
 
   /// <summary>
@@ -86,6 +102,10 @@ namespace Protocols {
     /// rejected.
     /// </summary>
     [pbr::OriginalName("VerifyCodeError_ChangePwd")] VerifyCodeError_ChangePwd = 3,
+    /// <summary>
+    /// 原密码错误
+    /// </summary>
+    [pbr::OriginalName("WrongOldPassword")] WrongOldPassword = 4,
   }
 
   public enum AccountUpgradeError {
@@ -109,6 +129,10 @@ namespace Protocols {
     /// 有游戏角色
     /// </summary>
     [pbr::OriginalName("GameExist_upgrade")] GameExist_upgrade = 4,
+    /// <summary>
+    /// 数据库错误
+    /// </summary>
+    [pbr::OriginalName("AccountDBError")] AccountDBError = 5,
   }
 
   /// <summary>

@@ -20,6 +20,10 @@ namespace Protocols
           /// </summary>
           [OriginalName("NoneTime")] NoneTime = 3,
           [OriginalName("RoleExist")] RoleExist = 4,
+          /// <summary>
+          /// 意外错误
+          /// </summary>
+          [OriginalName("Unexpected")] Unexpected = 5,
       }
   
 }

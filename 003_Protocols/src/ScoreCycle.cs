@@ -13,6 +13,11 @@ namespace Protocols
       /// 战绩周榜
       /// </summary>
       [OriginalName("ScoreWeek")] ScoreWeek = 1,
+      /// <summary>
+      /// 战绩日榜、月榜
+      /// </summary>
+      [OriginalName("Day")] Day = 2,
+      [OriginalName("Month")] Month = 3,
     }
 
 }

@@ -30,6 +30,12 @@ namespace Protocols
       /// 服务器维护
       /// </summary>
       [OriginalName("ServerMaintaining")] ServerMaintaining = 5,
+      /// <summary>
+      /// 不是队长、有队员未准备、已在匹配中
+      /// </summary>
+      [OriginalName("NotOwner")] NotOwner = 6,
+      [OriginalName("NotAllReady")] NotAllReady = 7,
+      [OriginalName("InMatching")] InMatching = 8,
     }
 
 }

@@ -18,6 +18,16 @@ namespace Protocols
       /// 账号不存在
       /// </summary>
       [OriginalName("AccountNotExist_VerifyCode")] AccountNotExist_VerifyCode = 3,
+      /// <summary>
+      /// 缺少参数、验证码错误
+      /// </summary>
+      [OriginalName("NoParam")] NoParam = 4,
+      [OriginalName("Fault")] Fault = 5,
+      /// <summary>
+      /// 验证码已使用、错误次数过多
+      /// </summary>
+      [OriginalName("Used")] Used = 6,
+      [OriginalName("ErrorTooMuch")] ErrorTooMuch = 7,
     }
 
 }

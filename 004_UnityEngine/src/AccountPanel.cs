@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Koy4yhxn0GRnqPSQgHu;
 using Protocols;
 using UnityEngineExt;
 using Facebook.Unity;
@@ -159,14 +158,14 @@ public class AccountPanel : MonoBehaviour
         {
             txn_logout_facebook.onClick.RemoveAllListeners();
             txn_logout_facebook.transform.Find("Text").GetComponent<Text>().text = StringManager.GetString("406");
-            string _path = string.Format(constconfig.AccountTypeLogo, AccountType.FACEBOOK.ToString());
+            string _path = string.Format(constconfig.AccountTypeLogo, AccountType.Facebook.ToString());
             image_facebook.overrideSprite = AtlasManager.LoadSprite(_path);
             txn_logout_facebook.onClick.AddListener(() => {
                 FacebookLogin();
                 GameMain.PlaySound(GlobalVar.AudioId.Inside);
             });
             txn_logout_selrezo.transform.Find("Text").GetComponent<Text>().text = StringManager.GetString("419");
-            _path = string.Format(constconfig.AccountTypeLogo, AccountType.GOOGLEPLAY.ToString());
+            _path = string.Format(constconfig.AccountTypeLogo, AccountType.GooglePlay.ToString());
             image_selrezo.overrideSprite = AtlasManager.LoadSprite(_path);
             txn_logout_selrezo.onClick.AddListener(OnClickLogin);
         }
@@ -222,7 +221,7 @@ public class AccountPanel : MonoBehaviour
                     avatar.gameObject.SetActive(false);
                     txt_taikhoan.text = Social.localUser.userName;
                 }
-                icon_account.overrideSprite = AtlasManager.LoadSprite(string.Format(constconfig.AccountTypeLogo, AccountType.GOOGLEPLAY.ToString()));
+                icon_account.overrideSprite = AtlasManager.LoadSprite(string.Format(constconfig.AccountTypeLogo, AccountType.GooglePlay.ToString()));
                 // The button's listeners are replaced on each call, so it only ever holds the
                 // sign-out that matches the current account type.
                 txn_changename.onClick.RemoveAllListeners();
@@ -248,7 +247,7 @@ public class AccountPanel : MonoBehaviour
                     avatar.gameObject.SetActive(false);
                     txt_taikhoan.text = GlobalData.FacebookUsername;
                 }
-                icon_account.overrideSprite = AtlasManager.LoadSprite(string.Format(constconfig.AccountTypeLogo, AccountType.FACEBOOK.ToString()));
+                icon_account.overrideSprite = AtlasManager.LoadSprite(string.Format(constconfig.AccountTypeLogo, AccountType.Facebook.ToString()));
                 txn_changename.onClick.RemoveAllListeners();
                 txn_changename.onClick.AddListener(FacebookLogout);
             }
@@ -271,7 +270,7 @@ public class AccountPanel : MonoBehaviour
                     avatar.gameObject.SetActive(false);
                     txt_taikhoan.text = Social.localUser.userName;
                 }
-                icon_account.overrideSprite = AtlasManager.LoadSprite(string.Format(constconfig.AccountTypeLogo, AccountType.Apple.ToString()));
+                icon_account.overrideSprite = AtlasManager.LoadSprite(string.Format(constconfig.AccountTypeLogo, AccountType.GameCenter.ToString()));
                 txn_changename.onClick.RemoveAllListeners();
                 txn_changename.onClick.AddListener(AppleLogout);
             }
@@ -394,7 +393,7 @@ public class AccountPanel : MonoBehaviour
         UIManager.CloseUI(UIInfo.UILockPanelManual);
         // The game server gets the Facebook user id with an empty password. The guest account is
         // passed along so the server can link or upgrade it.
-        SingletonTemplate<AccountMgrCtrller>.Instance.Login(AccessToken.CurrentAccessToken.UserId, string.Empty, AccountType.FACEBOOK, PlayerPrefData.GuestAccount, Singleton<PlayerManager>.Instance.IP, AccountMgrCtrller.LoginType.FIRST_LOGIN);
+        SingletonTemplate<Client>.Instance.SendPreAccountUpgradeMessage(AccessToken.CurrentAccessToken.UserId, string.Empty, AccountType.Facebook, PlayerPrefData.GuestAccount, Singleton<PlayerManager>.Instance.IP, OperationType.Upgrade);
     }
 
     private void ShowLog(string arg0)
@@ -406,7 +405,7 @@ public class AccountPanel : MonoBehaviour
     {
         // Only the username is checked when that field's edit ends, and only the password when the
         // password field's edit ends.
-        if (!SingletonTemplate<AccountMgrCtrller>.Instance.ValidUsername(InputField_UserName.text))
+        if (!SingletonTemplate<Client>.Instance.IsAccountValid(InputField_UserName.text))
         {
             txt_notice.text = "(20,400)ๆอoแfอ/>evr";
         }
@@ -419,7 +418,7 @@ public class AccountPanel : MonoBehaviour
 
     private void CheckNotice(string arg0)
     {
-        if (!SingletonTemplate<AccountMgrCtrller>.Instance.ValidPassword(InputField_PassWord.text))
+        if (!SingletonTemplate<Client>.Instance.IsPasswordValid(InputField_PassWord.text))
         {
             txt_notice.text = "&z̈ukv";
         }
@@ -430,17 +429,17 @@ public class AccountPanel : MonoBehaviour
     {
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
         // The username is checked before the password, so only the first failing rule is shown.
-        if (!SingletonTemplate<AccountMgrCtrller>.Instance.ValidUsername(InputField_UserName.text))
+        if (!SingletonTemplate<Client>.Instance.IsAccountValid(InputField_UserName.text))
         {
             txt_notice.text = "(20,400)ๆอoแfอ/>evr";
             return;
         }
-        if (!SingletonTemplate<AccountMgrCtrller>.Instance.ValidPassword(InputField_PassWord.text))
+        if (!SingletonTemplate<Client>.Instance.IsPasswordValid(InputField_PassWord.text))
         {
             txt_notice.text = "&z̈ukv";
             return;
         }
-        SingletonTemplate<AccountMgrCtrller>.Instance.Login(InputField_UserName.text, InputField_PassWord.text, AccountType.SelreZo, PlayerPrefData.GuestAccount, Singleton<PlayerManager>.Instance.IP, AccountMgrCtrller.LoginType.FIRST_LOGIN);
+        SingletonTemplate<Client>.Instance.SendPreAccountUpgradeMessage(InputField_UserName.text, InputField_PassWord.text, AccountType.SelreZo, PlayerPrefData.GuestAccount, Singleton<PlayerManager>.Instance.IP, OperationType.Upgrade);
     }
 
     /// <summary>
@@ -465,7 +464,7 @@ public class AccountPanel : MonoBehaviour
                 {
                     UIManager.CloseUI(UIInfo.UILockPanelManual);
                     Debug.Log("GPS_LOGIN: " + Social.localUser.id);
-                    SingletonTemplate<AccountMgrCtrller>.Instance.Login(Social.localUser.id, string.Empty, AccountType.GOOGLEPLAY, PlayerPrefData.GuestAccount, Singleton<PlayerManager>.Instance.IP, AccountMgrCtrller.LoginType.FIRST_LOGIN);
+                    SingletonTemplate<Client>.Instance.SendPreAccountUpgradeMessage(Social.localUser.id, string.Empty, AccountType.GooglePlay, PlayerPrefData.GuestAccount, Singleton<PlayerManager>.Instance.IP, OperationType.Upgrade);
                 }
                 else
                 {
@@ -514,12 +513,12 @@ public class AccountPanel : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        SingletonTemplate<AccountMgrCtrller>.Instance.m_OnAccountUpgradSuccess.AddListener(UpgradAccountSuccess);
+        SingletonTemplate<Client>.Instance.onAccountUpgradeSuccess.AddListener(UpgradAccountSuccess);
     }
 
     private void OnDisable()
     {
-        SingletonTemplate<AccountMgrCtrller>.Instance.m_OnAccountUpgradSuccess.RemoveListener(UpgradAccountSuccess);
+        SingletonTemplate<Client>.Instance.onAccountUpgradeSuccess.RemoveListener(UpgradAccountSuccess);
     }
 
 
@@ -527,7 +526,7 @@ public class AccountPanel : MonoBehaviour
     {
         switch (_msg.error_code)
         {
-            case AccountUpgradeError.UPGRADE_SUCCESS:
+            case AccountUpgradeError.Success_upgrade:
                 // After an upgrade the guest content is hidden and GetData(true) shows the panel
                 // for the newly stored account type.
                 content.gameObject.SetActive(false);
@@ -536,7 +535,7 @@ public class AccountPanel : MonoBehaviour
 
             // If the account was already upgraded, Play Games is signed out so the player is not
             // left signed in to it locally. Other error codes are ignored.
-            case AccountUpgradeError.HAD_UPGRADED:
+            case AccountUpgradeError.GameExist_upgrade:
                 if (Social.localUser.authenticated)
                 {
                     ((GooglePlayGames.PlayGamesPlatform)Social.Active).SignOut();

@@ -267,7 +267,7 @@ public class AircraftControl : Aircraft
 			hitLayer = m_forwardHitInfo.collider.gameObject.layer;
 
 		if (hitAhead && (hitLayer == GameLayers.SolidLayer || hitLayer == GameLayers.BoundLayer)
-			&& (GameInfo.subMode != GameSubMode.RouteAttack || this == Aircraft.Self))
+			&& (GameInfo.subMode != GameSubMode.GuidanceMode || this == Aircraft.Self))
 		{
 			MapMaterialConfig material = MapMaterialManager.GetPhysicMaterial(m_forwardHitInfo.collider, m_forwardHitInfo.triangleIndex);
 			bool bounce = false;
@@ -380,7 +380,7 @@ public class AircraftControl : Aircraft
 				}
 				else if (IsAIPlayer())
 				{
-					KillBy(null, null, DeathType.Normal);
+					KillBy(null, null, DeathType.Normal_Death);
 				}
 				else
 				{
@@ -434,7 +434,7 @@ public class AircraftControl : Aircraft
 			{
 				OnDamage((int)GlobalVar.Const.MaxCollisionDamage, null, null);
 				var turret = m_forwardHitInfo.collider.gameObject.GetComponent<Turret>();
-				turret.HitBy(null, EResultMask.All);
+				turret.HitBy(null, EResultMask.EMASK_ALL);
 			}
 
 			UpdateVelocity(positionBefore, transform.position);
@@ -956,7 +956,7 @@ public class AircraftControl : Aircraft
 
 		if (State == BattleState.Fly)
 		{
-			if (m_rolling && GameInfo.subMode != GameSubMode.RouteAttack)
+			if (m_rolling && GameInfo.subMode != GameSubMode.GuidanceMode)
 				return;
 
 			if (GameInfo.gameType == GameType.PVE)
@@ -987,7 +987,7 @@ public class AircraftControl : Aircraft
 
 		// In the paused dodge tutorial, the roll completes the guide step and resumes the game
 		// instead of dodging normally.
-		if (GameInfo.subMode == GameSubMode.RouteAttack && UnityEngine.Time.timeScale == 0f)
+		if (GameInfo.subMode == GameSubMode.GuidanceMode && UnityEngine.Time.timeScale == 0f)
 		{
 			var commond = GetComponent<BattleGuidance>();
 

@@ -284,6 +284,23 @@ public partial class ArmorPackManager
         /// </summary>
         float slope;
 
+        /// <summary>
+        /// The pack bounces inside a maxPos-sized rectangle centred on the origin, starting at the
+        /// corner firstPos on a diagonal into the rectangle; reaching another corner ends the path.
+        /// </summary>
+        public ArmorPackVectorKeeper(Vector2 maxPos, Vector2 firstPos)
+        {
+            this.maxPos = maxPos;
+            this.firstPos = firstPos;
+            firstLineX = -maxPos.x / 2;
+            secondLineX = maxPos.x / 2;
+            firstLineY = -maxPos.y / 2;
+            secondLineY = maxPos.y / 2;
+            stopPoints = new List<Vector2> { new Vector2(firstLineX, firstLineY), new Vector2(firstLineX, secondLineY), new Vector2(secondLineX, firstLineY), new Vector2(secondLineX, secondLineY) };
+            slope = firstPos.x * firstPos.y < 0 ? -1f : 1f;
+            CreateVectorPath();
+        }
+
         void CreateVectorPath()
         {
             List<Vector2> path = new List<Vector2>();

@@ -7,6 +7,12 @@ public class AttrTimeBuffer : TimeBuffer
     public int totalNum;
     public bool destroyClear;
 
+    public AttrTimeBuffer(BufferData data) : base(data)
+    {
+        addPercent = data.addPercent;
+        addNum = data.addNum;
+    }
+
     public override void AddBuffer()
     {
 		// Totals accumulate, so calling AddBuffer twice pushes the running total, not just the

@@ -1,6 +1,5 @@
 using Google.Protobuf.Collections;
 using UnityEngine;
-using Military.proto;
 using Configs;
 /// <summary>
 /// Base for timed effects on a unit; owner must be set before Init, which starts the looped hit
@@ -19,6 +18,20 @@ public abstract class BaseBuffer
     public Unit applier;
     public float createTime;
     private int hitSoundId = 0;
+
+    protected BaseBuffer(BufferData data)
+    {
+        owner = data.owner;
+        buffId = data.ID;
+        buffIndex = data.index;
+        skillID = data.skillID;
+        propertyName = data.propertyName;
+        interval = data.interval;
+        duration = data.duration;
+        skillIndex = data.skillIndex;
+        applier = data.applier;
+    }
+
     // Init前请先初始化owner属性，
     public void Init ()
     {

@@ -137,7 +137,7 @@ public class BattleBroadcast : MonoBehaviour
         {
             return;
         }
-        if(GameInfo.subMode == GameSubMode.Training || GameInfo.subMode == GameSubMode.Tutorial)
+        if(GameInfo.subMode == GameSubMode.GuidanceMode || GameInfo.subMode == GameSubMode.GuidanceMode)
         {
             return;
         }

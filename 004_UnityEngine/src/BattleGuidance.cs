@@ -122,7 +122,7 @@ public class BattleGuidance : MonoBehaviour
             outer.Rotate(0, 0, Time.smoothDeltaTime * 60);
             inner.Rotate(0, 0, -Time.smoothDeltaTime * 30);
         }
-        if (GameInfo.subMode != GameSubMode.GuideBattle)
+        if (GameInfo.subMode != GameSubMode.GuidanceMode)
         {
             return;
         }
@@ -201,7 +201,7 @@ public class BattleGuidance : MonoBehaviour
             if (finishDistance > 0 && finishDistance < Aircraft.Self.Distance)
             {
                 Aircraft.Self.Finish(true);
-                if (GameInfo.subMode == GameSubMode.GuideBattle)
+                if (GameInfo.subMode == GameSubMode.GuidanceMode)
                 {
                     Aircraft.Self.OverloadFactor = 1.2f;
                 }
@@ -330,7 +330,7 @@ public class BattleGuidance : MonoBehaviour
         onTaskStart.Invoke(currentTaskIdIndex);
     }
 
-    private void OnMarkDeath(Aircraft target, Unit attacker, string tipMissile, DeathType type = DeathType.Normal)
+    private void OnMarkDeath(Aircraft target, Unit attacker, string tipMissile, DeathType type = DeathType.Normal_Death)
     {
         // Comparison relies on enum order: any step up to GuideBurnSkill counts. A rival dying
         // with no attacker while targeted sends play back to the missile pickup step.

@@ -6,6 +6,7 @@ using DG.Tweening;
 using UnityEngine;
 using System.IO;
 using System.Collections.Generic;
+using Google.Protobuf;
 using Random = UnityEngine.Random;
 
 
@@ -16,28 +17,28 @@ public partial class BattleRoom : Singleton<BattleRoom>
     {
         Debug.Log("Load battle" + ack.battlesvr_ip + "--" + ack.battlesvr_port);
         // Any existing connection is closed before the new battle server connection is opened.
-        if (thLnkwrm3lZ != null)
-            thLnkwrm3lZ.Close(true);
-        G4unkLWSi7T.Connect(ack.battlesvr_ip, ack.battlesvr_port, 3, 3f);
+        if (m_peer != null)
+            m_peer.Close(true);
+        m_client.Connect(ack.battlesvr_ip, ack.battlesvr_port, 3, 3f);
         GameInfo.gameType = GameType.PVP;
-        YTBnkxenQXo = ack.battle_id;
-        fi8nks6JvVi = ack.token;
+        m_battleId = ack.battle_id;
+        m_token = ack.token;
         // The load notification is kept because StartPvP needs it once the battle is verified.
-        tTVnkaKWH2J = ack;
+        m_reqbeginBattle = ack;
     }
 
     void ReceiveVerifyBattleAck(AckVerifyBattle a)
     {
-        if (a.error_code == BattleError.BATTLE_ERR_NONE)
+        if (a.error_code == BattleError.Success_Battle)
         {
-            SingletonTemplate<MySceneManager>.Instance.StartPvP(tTVnkaKWH2J);
+            SingletonTemplate<MySceneManager>.Instance.StartPvP(m_reqbeginBattle);
         }
-        else if (a.error_code == BattleError.BATTLE_ERR_MATCH_CANCEL)
+        else if (a.error_code == BattleError.Reconnect_Success)
         {
-            // A cancelled match shows no popup and changes no scene.
+            // A successful reconnect shows no popup and changes no scene.
             return;
         }
-        else if (a.error_code == BattleError.BATTLE_ERR_MATCH)
+        else if (a.error_code == BattleError.Reconnect_Fail)
         {
             // Which scene the dialog returns to depends on whether the player is still connected
             // and on the current scene.
@@ -45,16 +46,16 @@ public partial class BattleRoom : Singleton<BattleRoom>
             {
                 if (SingletonTemplate<MySceneManager>.Instance.m_currentSceneType == SceneType.Battle)
                 {
-                    UIManager.ShowPopup(PopupType.DialogPanel, StringManager.GetString("IDS_REAPPEAR_DIALOG_CONTENT3"), () => { SingletonTemplate<MySceneManager>.Instance.SwitchToGameStartScene(); }, null, false);
+                    UIManager.ShowPopup(PopupType.DialogPanel, StringManager.GetString("IDS_REAPPEAR_DIALOG_CONTENT3"), () => { SingletonTemplate<MySceneManager>.Instance.LoadScene(SceneType.Login); }, null, false);
                 }
                 else
                 {
-                    UIManager.ShowPopup(PopupType.DialogPanel, StringManager.GetString("IDS_REAPPEAR_DIALOG_CONTENT2"), () => { SingletonTemplate<MySceneManager>.Instance.SwitchToMainmenu(); }, null, false);
+                    UIManager.ShowPopup(PopupType.DialogPanel, StringManager.GetString("IDS_REAPPEAR_DIALOG_CONTENT2"), () => { SingletonTemplate<MySceneManager>.Instance.LoadScene(SceneType.Main); }, null, false);
                 }
             }
             else
             {
-                UIManager.ShowPopup(PopupType.DialogPanel, StringManager.GetString("IDS_REAPPEAR_DIALOG_CONTENT2"), () => { SingletonTemplate<MySceneManager>.Instance.SwitchToMainmenu(); }, null, false);
+                UIManager.ShowPopup(PopupType.DialogPanel, StringManager.GetString("IDS_REAPPEAR_DIALOG_CONTENT2"), () => { SingletonTemplate<MySceneManager>.Instance.LoadScene(SceneType.Main); }, null, false);
             }
         }
     }
@@ -81,13 +82,28 @@ public partial class BattleRoom : Singleton<BattleRoom>
             // after now gives a count of 5.
             int count = (int)Math.Round((a.next_out_time - Utility.Timestamp)/1000f, 0);
             Debug.LogWarning("Battle enter count down: " + count);
-            StartCoroutine(EnterIn(count));
+            StartCoroutine(WaitTimer(count));
         }
         onBattleStart.Invoke();
         // A heartbeat goes out right after the battle starts in both modes.
         Singleton<PlayerManager>.Instance.SendHeartBeat();
     }
 
+    /// <summary>
+    /// Turns the aircraft component of the player with this id back on.
+    /// </summary>
+    void EnableAircraft(long id)
+    {
+        Aircraft aircraft = GetUnitByID(id) as Aircraft;
+        if (aircraft != null)
+            aircraft.enabled = true;
+    }
+
+    // PreloadSkills, SpawnAircraft, SpawnKeeper and SpawnTurrets name classes of another code base
+    // (GameObjectManager, ResourceConfigManager, DataUtility, AircraftController...); the project
+    // does these jobs in LoadAssets, CreatePlayers, CreateKeeper and CreateTurret, which
+    // MySceneManager calls, so this block stays out of the build.
+#if false
     public IEnumerator PreloadSkills()
     {
         List<AircraftController> controllerList = new List<AircraftController>();
@@ -203,7 +219,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         Keeper aircraft = obj.AddComponent<Keeper>();
         
         aircraft.Init(GlobalVar.Const.MaxPlayerWithAI,item);
-        q9mnkRxAnPu = aircraft;
+        m_keeper = aircraft;
         // The keeper's renderers are turned off and its collider is removed, so it cannot be seen
         // or hit.
         foreach (var r in aircraft.GetComponentsInChildren<Renderer>())
@@ -321,6 +337,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         
         yield break;
     }
+#endif
 
     private void TriggerMapEvent(GameObject otherObj,MapEventType eventType)
     {
@@ -353,7 +370,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
 
                     // The aircraft is killed locally first, then the death is reported with
                     // DieByMap.
-                    otherAircraft.KillBy(null, null, DeathType.DieByField);
+                    otherAircraft.KillBy(null, null, DeathType.MapDynamic_Death);
                     DieByMap(otherAircraft);
                 }
                 break;
@@ -365,7 +382,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // The death notification carries the dead aircraft's id and the field death type.
         NtfDeath deathInfo = new NtfDeath();
         deathInfo.idfrom = aircraft.IdentID;
-        deathInfo.DeathType = DeathType.DieByField;
+        deathInfo.DeathType = DeathType.MapDynamic_Death;
         NotifyMessage(deathInfo);
     }
 
@@ -385,7 +402,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         aircraft.SetSpeedUpLevel (a.boost);
         // The local player's own movement is never overwritten from the network; only its energy
         // and boost come from the message.
-        if (aircraft == h3lnk6bl46M)
+        if (aircraft == m_aircraftControl)
             return;
         // AI players are not moved from network messages.
         if (aircraft.IsAIPlayer())
@@ -417,11 +434,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
         Aircraft aircraft = null;
         // The keeper is removed as soon as any finish notification arrives, and the field is
         // cleared so it is destroyed only once.
-        if (q9mnkRxAnPu)
+        if (m_keeper)
         {
-            q9mnkRxAnPu.gameObject.SetActive(true);
-            UnityEngine.Object.Destroy(q9mnkRxAnPu.gameObject);
-            q9mnkRxAnPu = null;
+            m_keeper.gameObject.SetActive(true);
+            UnityEngine.Object.Destroy(m_keeper.gameObject);
+            m_keeper = null;
         }
         aircraft = GetUnitByID(a.idfrom) as Aircraft;
         if (aircraft != null)
@@ -466,7 +483,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         RaceRank();
 
         // Only these submodes start the leave countdown.
-        if ((GameInfo.subMode == GameSubMode.GAME_SCENARIO) || (GameInfo.subMode == GameSubMode.GAME_SURVIVE) || (GameInfo.subMode == GameSubMode.GAME_BREAK))
+        if ((GameInfo.subMode == GameSubMode.IndividualMode) || (GameInfo.subMode == GameSubMode.EndlessMode) || (GameInfo.subMode == GameSubMode.KnockOutMode))
         {
             if (!isFirstPlayerFinished)
             {
@@ -476,7 +493,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         }
 
         // Training never reports a result, and only the local player's finish ends the campaign.
-        if (airplane.IsSelfPlayer() && (GameInfo.subMode != GameSubMode.GAME_TRAINING))
+        if (airplane.IsSelfPlayer() && (GameInfo.subMode != GameSubMode.GuidanceMode))
         {
             StopCampaign(ok,false);
         }
@@ -529,12 +546,18 @@ public partial class BattleRoom : Singleton<BattleRoom>
 
         System.IO.MemoryStream memoryStream = new System.IO.MemoryStream();
         notify.WriteDelimitedTo(memoryStream);
-        // The length-delimited request is saved in player prefs as a string before it is sent.
-        PlayerPrefData.ReqSingleGameEnd = System.Text.Encoding.Default.GetString(memoryStream.ToArray());
+        // The length-delimited request is saved in player prefs as a string, one Latin-1 character
+        // per byte, before it is sent.
+        PlayerPrefData.ReqSingleGameEnd = System.Text.Encoding.Latin1.GetString(memoryStream.ToArray());
         memoryStream.Close();
         // The reply has 10 seconds to arrive before the panel and menu switch run.
         PlayerManager.Instance.RequestAndReceiveMessage<ReqSingleGameEnd, AckSingleGameEnd>(notify, (ack) =>
         {
+            // The project's handler of this reply clears the stored request, records the gold and
+            // shows the battle-over panel with the result; the lines below it name another code
+            // base's analytics and menus and stay out of the build.
+            PlayerManager.Instance.OnSingleGameEnd(ack);
+#if false
             AnalyticsInterface.LogCommon(CommonEvent.PVE_MATCHEND);
             AnalyticsInterface.LogEvent(AnalyticsInterface.Events.PVE_Failed, new Dictionary<string, string> {
                 { "PVE_Difficulty ","Level_Difficuty_" + SingletonTemplate<MySceneManager>.Instance.m_campaignConfig.Difficulty},
@@ -548,8 +571,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
                 SingletonTemplate<MySceneManager>.Instance.SwitchToAdventureMenu(BattleResult.BalanceData);
 
             });
-           
-            
+#endif
         }, 10f);
     }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using WebSocketAttr;
 using Protocols;
 using UnityEngine.Events;
 
@@ -72,11 +71,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // An end notice whose launch time differs from the stored begin time is ignored. Leaving
         // the battle resets that time to 0, so end notices that arrive after the local player
         // leaves are dropped.
-        if (dWnnkIYUxkw != bat.launch_time)
+        if (m_gameBeginTime != bat.launch_time)
         {
             return;
         }
-        m4bnkNetgTt = true;
+        m_isBattleEnd = true;
         foreach (var b in bat.result)
         {
             Aircraft aircraft = GetUnitByID(b.id) as Aircraft;
@@ -107,14 +106,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public IEnumerator ShowBattleOverPanel(UnityAction dataAction)
     {
-        // The panel waits until no other UI panel is open and the finish lock allows it. The
-        // callback runs before showOverState is set.
-        while (UIPanelManager.Instance.CurrentUIPanel != null)
-        {
-            yield return null;
-        }
-        yield return new WaitUntil(() => BattleFinishController.LockCondition);
-        dataAction();
+        // WaitShowBattleOver waits out the finish animation, shows the panel and then runs the
+        // callback, so the panel is listening before the callback hands it the result.
+        yield return WaitShowBattleOver(dataAction);
         showOverState = true;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -124,7 +118,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         Unit unit = GetUnitByID(bat.player_id);
         if (bat.player_id == PlayerManager.Instance.PlayerID)
         {
-            dWnnkIYUxkw = 0;
+            m_gameBeginTime = 0;
         }
         if (unit != null)
         {
@@ -188,7 +182,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
                 NtfBattleStart st = new NtfBattleStart();
                 st.launch_time = bat.battleBeginTime;
                 st.keeper_id = bat.keeper_id;
-                SetLoadComplete(st);
+                OnNtfBattleStart(st);
             }
             else if (SingletonTemplate<MySceneManager>.Instance.m_BattleProgress == 1f)
             {
@@ -204,16 +198,16 @@ public partial class BattleRoom : Singleton<BattleRoom>
     public void StartGame(long beginTime, long keeperId)
     {
         // This begin time is what rpc_ntf_battle_end compares launch_time against.
-        dWnnkIYUxkw = beginTime;
+        m_gameBeginTime = beginTime;
         GameMain.PlayBackgroundMusic(SingletonTemplate<MySceneManager>.Instance.currentMapConfig.BGMid, true);
         GameMain.SetBackgroundMusicVolume(.5f);
-        q9mnkRxAnPu.Init(StringManager.GetString("405"), keeperId);
+        m_keeper.Init(StringManager.GetString("405"), keeperId);
         KeeperId = keeperId;
         for (int i = 0; i < m_aircrafts.Count; i++)
         {
             m_aircrafts[i].PreStart();
         }
-        StartCoroutine(WaitToStart(beginTime));
+        StartCoroutine(StartCountDown(beginTime));
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     IEnumerator WaitToStart(long beginTime)
@@ -228,7 +222,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
     public void Clear()
     {
         isFirstPlayerFinished = false;
-        h3lnk6bl46M = null;
+        m_aircraftControl = null;
         TkhnkM1tc36.Clear();
         m_aircraftsUnsorted.Clear();
         m_aircrafts.Clear();
@@ -236,29 +230,29 @@ public partial class BattleRoom : Singleton<BattleRoom>
         Aircraft.SetSelf(null);
 
         SingletonTemplate<PVEGameModeManager>.Inst().OnDisable();
-        FdSnkPsNEIc.Clear();
-        q9mnkRxAnPu = null;
+        m_turrets.Clear();
+        m_keeper = null;
         cRcnkF8fb2l.Clear();
 
-        LaUnkHDUcew = 1f;
-        ylhnkq28Luu = 0f;
-        mBynkYYaryY = 0f;
-        dWnnkIYUxkw = 0;
+        m_AIspeedFactor = 1f;
+        m_AIleadTime = 0f;
+        m_AIbehindTime = 0f;
+        m_gameBeginTime = 0;
         Singleton<NpcManager>.Instance.Clear();
         Entity.DestroyAll();
         // Stopping coroutines cancels any pending start wait or result-panel wait from the
         // previous battle.
         StopAllCoroutines();
         // The window is closed only when the current scene is no longer a battle scene.
-        if (thLnkwrm3lZ != null && SingletonTemplate<MySceneManager>.Instance.m_currentSceneType != SceneType.Battle)
+        if (m_peer != null && SingletonTemplate<MySceneManager>.Instance.m_currentSceneType != SceneType.Battle)
         {
-            thLnkwrm3lZ.Close(true);
+            m_peer.Close(true);
         }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void RaceRank()
     {
-        m_aircrafts.Sort(PiDnk76P58R);
+        m_aircrafts.Sort(AircraftComparisonOfRank);
         for (int i = 0; i < m_aircrafts.Count; i++)
         {
             // Ranks are zero-based, so the first place has rank 0.
@@ -268,7 +262,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // The extra PVE calculation runs only when there is more than one aircraft.
         if (GameInfo.gameType == GameType.PVE && m_aircrafts.Count > 1)
         {
-            CalcBattleRankInPVE();
+            TickAI();
         }
     }
     /// <summary>
@@ -315,7 +309,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
     public Unit GetUnitByID(long id)
     {
         // The keeper is checked before the aircraft list. Null is returned when no unit matches.
-        if (q9mnkRxAnPu != null && id == q9mnkRxAnPu.IdentID) { return q9mnkRxAnPu; }
+        if (m_keeper != null && id == m_keeper.IdentID) { return m_keeper; }
         for (int i = 0; i < m_aircrafts.Count; i++)
         {
             if (m_aircrafts[i].IdentID == id) { return m_aircrafts[i]; }

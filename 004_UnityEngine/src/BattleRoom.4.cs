@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Configs;
 using Google.Protobuf;
 using Google.Protobuf.Collections;
 using SharpServer;
@@ -17,7 +16,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
 {
     void OnNewMedal(NtfNewMedal ntf)
     {
-        onNewMedalEvent(ntf);
+        onNewMedalEvent.Invoke(ntf);
     }
 
     void OnAckBurnItem(ReqAckBurnItem ntf)
@@ -50,7 +49,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         {
             if (Aircraft.Self.IdentID == ntf.playerID)
             {
-                Aircraft.Self.onGeneralEvent(GeneralEventType.NotEnoughEnergy);
+                Aircraft.Self.onGeneralEvent.Invoke(GeneralEventType.NotEnoughEnergy);
             }
         }
     }
@@ -117,7 +116,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         }
         // The local unit and AI players are left out here; only other players' skills are replayed
         // from the network.
-        if (unit == h3lnk6bl46M || unit.IsAIPlayer())
+        if (unit == m_aircraftControl || unit.IsAIPlayer())
             return;
         if (unit is Keeper)
         {
@@ -130,7 +129,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         }
         if (ntf.skillType == SkillType.DefaultSkill)
         {
-            mkGnAQvqQVv(ntf);
+            OnAircraftUseItem(ntf);
             return;
         }
         // Wingman air items are dropped, except on a backward-flying aircraft, where they play as
@@ -142,7 +141,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             {
                 ntf.skillType = SkillType.DefaultSkill;
                 ntf.wingmanAction = WingmanAction.None;
-                mkGnAQvqQVv(ntf);
+                OnAircraftUseItem(ntf);
             }
             return;
         }
@@ -180,7 +179,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             return;
         to.OnDamageNet(result.hp, result.shield, result.mp, from, null);
         // Impact effects are skipped for this unit and for vehicle collisions.
-        if (to == h3lnk6bl46M)
+        if (to == m_aircraftControl)
             return;
         CollisionDamageType collisionType = (CollisionDamageType)ntf.collitype;
         if (collisionType == CollisionDamageType.vehicle)
@@ -211,11 +210,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
             return;
         }
         Aircraft unit = GetUnitByID(ntf.idfrom) as Aircraft;
-        // Fly deaths are replayed only for remote human players; the local and AI players are left
-        // out.
-        if (ntf.DeathType == DeathType.Fly && !unit.IsSelfPlayer() && !unit.IsAIPlayer())
+        // Map deaths (reported by DieByMap) are replayed only for remote human players; the local
+        // and AI players are left out.
+        if (ntf.DeathType == DeathType.MapDynamic_Death && !unit.IsSelfPlayer() && !unit.IsAIPlayer())
         {
-            unit.KillBy(null, null, DeathType.Fly);
+            unit.KillBy(null, null, DeathType.MapDynamic_Death);
         }
         MySceneManager.ArmorPackManager.CreateArmorPackNet(unit.transform.position, unit.Distance, ntf.medKitID, ntf.time);
     }
@@ -240,7 +239,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
     public void LeaveBattle()
     {
         NtfLeaveBattle ntf = new NtfLeaveBattle();
-        ntf.battle_id = YTBnkxenQXo;
+        ntf.battle_id = m_battleId;
         ntf.player_id = Singleton<PlayerManager>.Instance.PlayerID;
         NotifyMessage(ntf);
     }
@@ -255,7 +254,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             while (es.MoveNext())
             {
                 var playerMove = es.Current;
-                DoPlayerMove(playerMove, movers.Contains(playerMove.mover));
+                UpdateAircraftMoveInfo(playerMove, movers.Contains(playerMove.mover));
             }
         }
     }
@@ -263,7 +262,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
 	void OnDoAction(NtfDoAction ntf)
     {
         var play = GetUnitByID(ntf.idfrom) as AircraftControl;
-		if (play == null || play == h3lnk6bl46M || play.IsAIPlayer()) return;
+		if (play == null || play == m_aircraftControl || play.IsAIPlayer()) return;
         string actionId = ntf.action_id;
         if (actionId == AISpinCommand.fastSelfRollR)
             play.Roll(true, 1);
@@ -278,7 +277,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         Unit player = GetUnitByID(ntf.idfrom);
         // Logged on every relive, not only when the unit is missing.
         UnityEngine.Debug.LogWarningFormat("OnPlayerRelive unit is null,idfrom {0}", !player ? "null" : player.Name);
-        if (player != null && player != h3lnk6bl46M && !player.IsAIPlayer())
+        if (player != null && player != m_aircraftControl && !player.IsAIPlayer())
         {
             Vector3 vec1 = Utility.PostionToVector3(ntf.position.x, ntf.position.y, ntf.position.z);
             Vector3 vec2 = Utility.PostionToVector3(ntf.direction.x, ntf.direction.y, ntf.direction.z);
@@ -291,9 +290,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
         }
         // This unit is skipped above and relives only through its DummyTest component, when it has
         // one.
-        if (player == h3lnk6bl46M)
+        if (player == m_aircraftControl)
         {
-            DummyTest dummyTest = h3lnk6bl46M.gameObject.GetComponent<DummyTest>();
+            DummyTest dummyTest = m_aircraftControl.gameObject.GetComponent<DummyTest>();
             if (dummyTest)
                 dummyTest.Relive(Utility.PostionToVector3(ntf.position.x, ntf.position.y, ntf.position.z),
                     Utility.PostionToVector3(ntf.direction.x, ntf.direction.y, ntf.direction.z));

@@ -14,7 +14,6 @@ using Debug = UnityEngine.Debug;
 
 using Random = UnityEngine.Random;
 
-using Shared;
 
 using Umeng;
 using UnityEngineExt;
@@ -33,7 +32,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
 
     public class NewMedalEvent : UnityEvent<NtfNewMedal> { }
 
-    IEnumerator LoadAssets()
+    public IEnumerator LoadAssets()
     {
         var skillIDs = ConfigManager.GetSkillIds();
 
@@ -80,9 +79,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
 
     void OnDestroy()
     {
-        if (G4unkLWSi7T != null)
+        if (m_client != null)
         {
-            G4unkLWSi7T.Dispose();
+            m_client.Dispose();
         }
     }
 
@@ -104,7 +103,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // finishes.
         StartCoroutine(ShowBattleOverPanel(() =>
         {
-            SceneLogin.windowType = WindowType.MatchPanel;
+            GlobalData.windowType = WindowType.MatchPanel;
             SingletonTemplate<MySceneManager>.Inst().LoadScene(SceneType.Login);
         }));
     }

@@ -78,11 +78,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
         if (init_PlayerData.playerInfo.id == PlayerManager.Instance.PlayerID)
         {
             aircraft = objPlayer.AddComponent<PlayerAircraft>();
-            m_selfAircraft = aircraft;
-            Aircraft.SetSelf(m_selfAircraft as PlayerAircraft);
+            m_aircraftControl = aircraft;
+            Aircraft.SetSelf(m_aircraftControl as PlayerAircraft);
             objPlayer.tag = "Player";
         }
-        else if (GameInfo.gameType == GameMode.PVE)
+        else if (GameInfo.gameType == GameType.PVE)
         {
             if (GameInfo.StrafeMode)
             {
@@ -93,7 +93,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             {
                 // In the novice sub-mode no controller is added, so this racer is neither
                 // activated nor listed.
-                if (GameInfo.subMode != GameSubMode.PVE_Novice)
+                if (GameInfo.subMode != GameSubMode.GuidanceMode)
                 {
                     aircraft = objPlayer.AddComponent<AircraftControl>();
                     objPlayer.AddComponent<AircraftAI>();
@@ -159,7 +159,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         yield return kp;
 
         kp.SetActive(false);
-        this.keeper = kp.AddComponent<Keeper>();
+        m_keeper = kp.AddComponent<Keeper>();
     }
     public System.Collections.IEnumerator CreateTurret()
     {
@@ -201,7 +201,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             // The course marker is swapped in place for the loaded turret.
             trans.gameObject.ReplaceWith(obj);
             Turret turret = obj.GetComponent<Turret>();
-            // The turret starts disabled and is collected in StartTurrets.
+            // The turret starts disabled and is collected in m_turrets.
             turret.enabled = false;
 
             //暂时将模型作为预制体使用，便于修改参数
@@ -218,7 +218,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
                 TurretPoolDictionary.Add(modelPrefab, pool);
                 turret.Init(modelName, pool);
             }
-            StartTurrets.Add(turret);
+            m_turrets.Add(turret);
         }
 
     }

@@ -35,7 +35,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
 		}
 	}
 
-	IEnumerator FinishTimmer(long baseTime, int count = GlobalVar.Const.FinishCountDown)
+	IEnumerator FinishTimmer(long baseTime, int count)
 	{
 		long time = baseTime + count * 1000;
 		// Count 0 is included, so the last tick both reports 0 and ends racers.
@@ -52,7 +52,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
 				{
 					// Only local aircraft still short of Finish are ended here; net players are
 					// left untouched.
-					if (m_aircrafts[i].State < AircraftState.Finish && !m_aircrafts[i].IsNetPlayer())
+					if (m_aircrafts[i].State < BattleState.Finish && !m_aircrafts[i].IsNetPlayer())
 					{
 						m_aircrafts[i].Finish(false);
 					}
@@ -112,11 +112,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
 				for (int i = 0; i < m_aircrafts.Count; i++)
 				{
 					var identID = m_aircrafts[i].IdentID;
-					// Aircraft whose IdentID is in cRcnkF8fb2l go through EPSnAJXmHnq instead of
+					// Aircraft whose IdentID is in cRcnkF8fb2l go through Destroy instead of
 					// StartFly.
 					if (cRcnkF8fb2l.Contains(identID))
 					{
-						EPSnAJXmHnq(identID);
+						Destroy(identID);
 					}
 					else
 					{

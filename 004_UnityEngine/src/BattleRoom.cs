@@ -4,8 +4,6 @@ using SharpServer;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngineExt.Protobuf;
-using MessageId = global::Protocols.MessageId;
 
 public partial class BattleRoom : Singleton<BattleRoom>
 {
@@ -30,10 +28,10 @@ public partial class BattleRoom : Singleton<BattleRoom>
 
     private List<long> m_onItemDeathIdList;
 
-    public List<Aircraft> m_aircraftsUnsorted;
-	public List<Aircraft> m_aircrafts;
+    public List<Aircraft> m_aircraftsUnsorted = new List<Aircraft>();
+	public List<Aircraft> m_aircrafts = new List<Aircraft>();
 
-    private List<Turret> m_turrets;
+    private List<Turret> m_turrets = new List<Turret>();
 
     private float m_AIspeedFactor;
     private float m_AIleadTime;
@@ -65,13 +63,22 @@ public partial class BattleRoom : Singleton<BattleRoom>
     {
         get { return m_reqbeginBattle == null ? 0 : m_reqbeginBattle.AILevel; }
     }
-    private Client m_client;
+    private SharpServer.Client m_client;
     private IPeer m_peer;
     private float m_HeartBeatTimeRecoded;
     private float m_HeartBeatTimeReceived;
     private float m_HeartBeatTimeRcodedLast;
     public long KeeperId;
     private List<long> m_idList;
+    /// <summary>Ids of players who left the battle; a reconnect takes them out again.</summary>
+    private List<long> TkhnkM1tc36 = new List<long>();
+    /// <summary>Ids of players who left before flying; they are hidden when the start countdown ends.</summary>
+    private List<long> cRcnkF8fb2l = new List<long>();
+    /// <summary>Time.time of the local finish, then the seconds left of the leave countdown.</summary>
+    private float ojxnki7hHk6;
+    private GameObject m_aircraftRoot;
+    private bool showOverState;
+    private GameObject g_shiner_frame;
     #endregion
 
     #region Public Functions
@@ -81,9 +88,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
     {
             // Handlers must be registered on the client before any traffic arrives, so this call
             // comes right after construction.
-            m_client = new Client(IP_PORT, MAX_SENDSIZE, MAX_RECVSIZE, 32000, ClientPeerEventHandler);
+            m_client = new SharpServer.Client(IP_PORT, MAX_SENDSIZE, MAX_RECVSIZE, 32000, ClientPeerEventHandler);
             RegistBattleMessages();
-        BaseDynamic.onMapEvent.AddListener(OnBattleSceneLoaded);
+        BaseDynamic.onMapEvent.AddListener(TriggerMapEvent);
     }
     public bool Request<M>(M message) where M : IMessage
     {
@@ -103,20 +110,20 @@ public partial class BattleRoom : Singleton<BattleRoom>
     {
         switch (peerEvent)
         {
-            case PeerEventType.Established:
+            case PeerEventType.Connect:
                 m_peer = peer;
                 // Clearing both heartbeat stamps makes Update send a fresh heartbeat, rather than
                 // treat the old link's stamps as a missed reply.
                 m_HeartBeatTimeReceived = m_HeartBeatTimeRecoded = 0f;
                 // The battle must be verified with the player id, token and battle id before the
-                // match proceeds. The reply is handled by OnAckVerifyBattle.
+                // match proceeds. The reply is handled by ReceiveVerifyBattleAck.
                 var req = new Protocols.ReqVerifyBattle();
                 req.player_id = PlayerManager.Instance.PlayerID;
                 req.token = this.m_token;
                 req.battle_id = m_battleId;
                 peer.Request(req);
                 break;
-            case PeerEventType.Timeout:
+            case PeerEventType.ConnectRefuse:
                 // Once the battle has ended, timeouts and disconnects raise no popup.
                 if (this.m_isBattleEnd) break;
                 // While the client is retrying, a timeout stays silent. Only a timeout with no
@@ -129,7 +136,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
                     });
                 }
                 break;
-            case PeerEventType.Disconnect:
+            case PeerEventType.Close:
                 Debug.LogWarning("BattleRoom : Connect Failed !");
                 // Clearing the peer makes Request, NotifyMessage and the heartbeat in Update stop
                 // sending.
@@ -174,34 +181,36 @@ public partial class BattleRoom : Singleton<BattleRoom>
     #region Message Listener
     private void RegistBattleMessages()
     {
-        m_client.AddHandler<NtfStartUseItem>(OnNtfStartUseItem);
+        m_client.AddHandler<NtfStartUseItem>(OnNtfSkillAdd);
 
-        m_client.AddHandler<NtfCollision>(OnNtfCollision);
-        m_client.AddHandler<NtfItemDisappear>(OnNtfItemDisappear);
-        m_client.AddHandler<NtfDoAction>(OnNtfDoAction);
+        m_client.AddHandler<NtfCollision>(OnCollision);
+        m_client.AddHandler<NtfItemDisappear>(OnItemDisappear);
+        m_client.AddHandler<NtfDoAction>(OnDoAction);
 
         m_client.AddHandler<NtfBattleStart>(OnNtfBattleStart);
-        m_client.AddHandler<NtfBattleData>(OnNtfBattleData);
-        m_client.AddHandler<NtfLoadReady>(OnNtfLoadReady);
-        m_client.AddHandler<NtfBattleEnd>(OnNtfBattleEnd);
-        m_client.AddHandler<AckVerifyBattle>(OnAckVerifyBattle);
-        m_client.AddHandler<ReqAckBurnItem>(OnReqAckBurnItem);
-        m_client.AddHandler<NtfRelive>(OnNtfRelive);
-        m_client.AddHandler<NtfPickItem>(OnNtfPickItem);
-        m_client.AddHandler<NtfLeaveBattle>(OnNtfLeaveBattle);
+        m_client.AddHandler<NtfBattleData>(OnBattleData);
+        m_client.AddHandler<NtfLoadReady>(OnNtfBattleLoading);
+        m_client.AddHandler<NtfBattleEnd>(rpc_ntf_battle_end);
+        m_client.AddHandler<AckVerifyBattle>(ReceiveVerifyBattleAck);
+        m_client.AddHandler<ReqAckBurnItem>(OnAckBurnItem);
+        m_client.AddHandler<NtfRelive>(OnPlayerRelive);
+        m_client.AddHandler<NtfPickItem>(rpc_ntf_pickitem);
+        m_client.AddHandler<NtfLeaveBattle>(rpc_ntf_leave_battle);
         m_client.AddHandler<NtfEscape>(OnNtfEscape);
-        m_client.AddHandler<NtfNewMedal>(OnNtfNewMedal);
+        m_client.AddHandler<NtfNewMedal>(OnNewMedal);
         m_client.AddHandler<NtfFinishLine>(OnNtfFinishLine);
-        m_client.AddHandler<NtfChangeAIControl>(OnNtfChangeAIControl);
-        m_client.AddHandler<NtfDeath>(OnNtfDeath);
-        m_client.AddHandler<NtfItemResult>(OnNtfItemResult);
-        m_client.AddHandler<NtfReconnectBattle>(OnNtfReconnectBattle);
+        m_client.AddHandler<NtfChangeAIControl>(OnAircraftChangeAIControl);
+        m_client.AddHandler<NtfDeath>(OnDeath);
+        m_client.AddHandler<NtfItemResult>(OnItemResult);
+        m_client.AddHandler<NtfReconnectBattle>(rpc_ntf_reconnect_battle);
         m_client.AddHandler<ReqAckHeartBeat>(OnReqAckHeartBeat);
+        m_client.AddHandler<NtfKnockOutInfo>(rpc_ntf_knock_out_info);
 
     }
 
     public void Update()
     {
+        if (m_client != null) m_client.Update();
         if (Input.GetKeyDown(KeyCode.F8))
         {
             for (int i = 0; i < m_aircrafts.Count; i++)
@@ -232,7 +241,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // scene and once the player's aircraft state value is at least 2.
         if (SingletonTemplate<MySceneManager>.Inst().m_currentSceneType == SceneType.Battle && Aircraft.Self && (int)Aircraft.Self.State >= 2)
         {
-            if (GameInfo.subMode == GameSubMode.Arena)
+            if (GameInfo.subMode == GameSubMode.ArenaMode)
             {
                 if (Time.frameCount % 20 == 0)
                 {

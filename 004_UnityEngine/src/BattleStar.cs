@@ -167,7 +167,7 @@ public class BattleStar : MonoBehaviour
             return;
         }
 
-        if (GameInfo.subMode == Protocols.GameSubMode.Strafe)
+        if (GameInfo.subMode == Protocols.GameSubMode.AssaultMode)
         {
             txtWaveRound.text = string.Format(StringManager.GetString("destroy_lead_time"), Utility.ColorText(Palette.Yellow_Common, "0s"));
             goTip.gameObject.SetActive(false);
@@ -188,7 +188,7 @@ public class BattleStar : MonoBehaviour
             return;
         }
 
-        if (GameInfo.subMode == Protocols.GameSubMode.Boss)
+        if (GameInfo.subMode == Protocols.GameSubMode.BossMode)
         {
             txtWaveRound.text = string.Format(StringManager.GetString("wave_round"), Utility.ColorText(Palette.Green_Common, SingletonTemplate<PVEGameModeManager>.Instance.GetBossHp().ToString()));
             imgBossLife.fillAmount = 1;
@@ -286,7 +286,7 @@ public class BattleStar : MonoBehaviour
                 starImage.gameObject.SetActive(tempInt < SingletonTemplate<PVEGameModeManager>.Instance.GetStars());
             }
         }
-        else if (GameInfo.subMode == Protocols.GameSubMode.Strafe)
+        else if (GameInfo.subMode == Protocols.GameSubMode.AssaultMode)
         {
             txtWaveRound.text = string.Format(StringManager.GetString("destroy_lead_time"), Utility.ColorText(Palette.Yellow_Common, Mathf.Clamp((int)SingletonTemplate<PVEGameModeManager>.Instance.LeadTime, 0f, (float)targetValueList[targetValueList.Length - 1]) + "s"));
 
@@ -328,7 +328,7 @@ public class BattleStar : MonoBehaviour
         }
         else
         {
-            if (GameInfo.subMode == Protocols.GameSubMode.Boss)
+            if (GameInfo.subMode == Protocols.GameSubMode.BossMode)
             {
                 txtWaveRound.text = string.Format(StringManager.GetString("wave_round"), Utility.ColorText(Palette.Green_Common, SingletonTemplate<PVEGameModeManager>.Instance.GetBossHp().ToString()));
                 // If both operands are integers, this is integer division and the value stays at 0

@@ -94,7 +94,7 @@ public class BattleUI:UIControllerBase
 	public override void Create()
 	{
 		base.Create();
-		if (GameInfo.subMode == GameSubMode.NoviceTutorial)
+		if (GameInfo.subMode == GameSubMode.GuidanceMode)
 		{
 			base.gameObject.AddComponent<BattleUiGuidance>();
 		}
@@ -177,7 +177,7 @@ public class BattleUI:UIControllerBase
 			m_distanceTotalText.gameObject.SetActive(true);
 			m_killsText.gameObject.SetActive(false);
 			m_deathsText.gameObject.SetActive(false);
-			if (GameInfo.subMode == GameSubMode.Solo || GameInfo.subMode == GameSubMode.JunliLveduo)
+			if (GameInfo.subMode == GameSubMode.IndividualMode || GameInfo.subMode == GameSubMode.JunliLveduo)
 			{
 				m_enemyIcons.gameObject.SetActive(false);
 			}
@@ -192,7 +192,7 @@ public class BattleUI:UIControllerBase
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	void ShowGuidanceOver()
 	{
-		if (GameInfo.subMode == GameSubMode.NoviceTutorial) 
+		if (GameInfo.subMode == GameSubMode.GuidanceMode) 
 		{
 			UIManager.ShowUI (UIInfo.GuidanceOverPanel,false);
 		}
@@ -288,7 +288,7 @@ public class BattleUI:UIControllerBase
 		{
 			// Integer division to whole kilometres. For example, 12345 gives 12.
 			int maxDistance = (int)MySceneManager.RacePath.MaxDistance / 1000;
-			if (GameInfo.subMode == GameSubMode.JunliLveduo || GameInfo.subMode == GameSubMode.NoviceTutorial)
+			if (GameInfo.subMode == GameSubMode.JunliLveduo || GameInfo.subMode == GameSubMode.GuidanceMode)
 			{
 				m_distanceTotalText.text = string.Format(StringManager.GetString("BattleUI_TotalDistance"), "--");
 			}
@@ -299,7 +299,7 @@ public class BattleUI:UIControllerBase
 
 			if ((int)Aircraft.Self.Distance / 1000 != maxDistance
 				|| GameInfo.subMode == GameSubMode.JunliLveduo
-				|| GameInfo.subMode == GameSubMode.NoviceTutorial)
+				|| GameInfo.subMode == GameSubMode.GuidanceMode)
 			{
 				// One decimal place. For example, 12345 becomes 123 and then 12.3. Once the
 				// whole-kilometre value reaches the maximum, the else branch shows an integer

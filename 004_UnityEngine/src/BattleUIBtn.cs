@@ -198,7 +198,7 @@ public class BattleUIBtn : MonoBehaviour
 
         PlayerPrefData.onChanged.AddListener(OnPlayerPrefDataChanged);
 
-        NitroConsum = ConfigManager.GetSkillConfig(ConstResouccePath.StrafePath).Consume;
+        NitroConsum = ConfigManager.GetSkillConfig(ResourcePath.StrafePath).Consume;
     }
 
     void OnEnable()
@@ -474,7 +474,7 @@ public class BattleUIBtn : MonoBehaviour
 
             // Ordinary skills fire once per click. The gun (StrafePath) fires instead while the
             // button is held: press starts firing and release stops it.
-            if (config.Id != ConstResouccePath.StrafePath)
+            if (config.Id != ResourcePath.StrafePath)
             {
                 target.GetComponent<Button>().onClick.RemoveAllListeners();
                 target.GetComponent<Button>().onClick.AddListener(() =>

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngineExt;
 using Protocols;
-using Configs;
 using UnityEngine.Events;
 
 /// <summary>

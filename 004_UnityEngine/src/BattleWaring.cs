@@ -171,7 +171,7 @@ public class BattleWaring : MonoBehaviour
 
         // The knockout handler is only added in 5v5 and removed under the same check, so both
         // sides must match.
-        if (GameInfo.subMode == GameSubMode.k5v5)
+        if (GameInfo.subMode == GameSubMode.KnockOutMode)
         {
             Singleton<BattleRoom>.Instance.onCountDown.AddListener(OnKnockoutCountdown);
         }
@@ -199,7 +199,7 @@ public class BattleWaring : MonoBehaviour
 
         Singleton<BattleRoom>.Instance.onCountDown.RemoveListener(StartCountdown);
 
-        if (GameInfo.subMode == GameSubMode.k5v5)
+        if (GameInfo.subMode == GameSubMode.KnockOutMode)
         {
             Singleton<BattleRoom>.Instance.onCountDown.RemoveListener(OnKnockoutCountdown);
         }
@@ -239,7 +239,7 @@ public class BattleWaring : MonoBehaviour
                 return;
             }
 
-            if (GameInfo.subMode == GameSubMode.HeroStrafe || GameInfo.subMode == GameSubMode.Contest)
+            if (GameInfo.subMode == GameSubMode.AssaultMode || GameInfo.subMode == GameSubMode.Contest)
             {
                 return;
             }
@@ -349,7 +349,7 @@ public class BattleWaring : MonoBehaviour
         {
             if (cur == BattleState.Finish)
             {
-                if (GameInfo.subMode == GameSubMode.k5v5 || GameInfo.subMode == GameSubMode.Skuxu150M || GameInfo.subMode == GameSubMode.Contest)
+                if (GameInfo.subMode == GameSubMode.KnockOutMode || GameInfo.subMode == GameSubMode.Skuxu150M || GameInfo.subMode == GameSubMode.Contest)
                 {
                     ShowResult(ResultType.Finish, StringManager.GetString("battle.end"));
                 }
@@ -372,7 +372,7 @@ public class BattleWaring : MonoBehaviour
             }
             else if (cur == BattleState.NotFinish || cur == BattleState.Knockout)
             {
-                if (GameInfo.subMode == GameSubMode.k5v5)
+                if (GameInfo.subMode == GameSubMode.KnockOutMode)
                 {
                     ShowResult(ResultType.Failed, StringManager.GetString("knockout.fail"));
                     Debug.Log("Self knocked out");
@@ -394,14 +394,14 @@ public class BattleWaring : MonoBehaviour
         }
         else if (cur == BattleState.Finish)
         {
-            if (GameInfo.subMode != GameSubMode.Practice && GameInfo.subMode != GameSubMode.k5v5)
+            if (GameInfo.subMode != GameSubMode.Practice && GameInfo.subMode != GameSubMode.KnockOutMode)
             {
                 AnnounceFinish(act);
             }
         }
         else if (cur == BattleState.Knockout)
         {
-            if (GameInfo.subMode == GameSubMode.k5v5)
+            if (GameInfo.subMode == GameSubMode.KnockOutMode)
             {
                 AnnounceKnockout(act);
             }
@@ -495,7 +495,7 @@ public class BattleWaring : MonoBehaviour
             {
                 PlayResultAnimation();
 
-                if (GameInfo.subMode == GameSubMode.HeroStrafe)
+                if (GameInfo.subMode == GameSubMode.AssaultMode)
                 {
                     mwin.GetComponent<CanvasGroup>().alpha = 0;
                     mResultInfo.GetComponent<CanvasGroup>().alpha = 0;

@@ -5,7 +5,6 @@ using DG.Tweening;
 using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
-using Sys;
 
 //折线图界面
 
@@ -155,7 +154,7 @@ public class BrokenLinePopup : UIControllerBase
 		int pointNum = 0;
 		// The divisor is one less than the point count, so the first and last points sit on the
 		// two edges of the award panel.
-		if (scoreCycle == ScoreCycle.Week) {
+		if (scoreCycle == ScoreCycle.ScoreWeek) {
 			space = width / 12f;
 			pointNum = 13;
 		} else if (scoreCycle == ScoreCycle.Day) {
@@ -194,7 +193,7 @@ public class BrokenLinePopup : UIControllerBase
 			for (int i = 0; i < createNum; i++) {
 				object_list [i].Find ("text").GetComponent<Text> ().text = GetWeekDay (i + 1);
 			}
-		} else if (scoreCycle == ScoreCycle.Week) {
+		} else if (scoreCycle == ScoreCycle.ScoreWeek) {
 			if (scoreData.history.Count == 0) {
 				for (int i = 0; i < createNum; i++) {
 					// With no history the labels start at the current week of year, taken from
@@ -227,7 +226,7 @@ public class BrokenLinePopup : UIControllerBase
 					award_length.Add (ConfigManager.GetRankAwardConfig (ids [i]));
 				}
 			}
-		} else if (scoreCycle == ScoreCycle.Week) {
+		} else if (scoreCycle == ScoreCycle.ScoreWeek) {
 			lable_top.text = StringManager.GetString ("本赛季");
 			ConstConfig c = ConfigManager.GetConstConfig ();
 			txt_number.text = string.Format (StringManager.GetString ("第{0}赛季"), c.CurrentSeasonNo);

@@ -21,6 +21,14 @@ public class BufferManager
     /// 属性名到buffer类型的映射
     /// </summary>
     private static Dictionary<string, int> parameterStr2Int;
+
+    public BufferManager(Unit owner)
+    {
+        this.owner = owner;
+        buffList = new List<BaseBuffer>();
+        skillHitSoundDic = new Dictionary<int, string>();
+    }
+
     /// <summary>
     /// buffer每帧更新
     /// </summary>

@@ -1,5 +1,3 @@
-using TelsaLia;
-using TelsaLia.UI;
 using System.Collections.Generic;
 using System.Linq;
 using Protocols;

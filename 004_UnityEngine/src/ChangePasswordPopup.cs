@@ -1,4 +1,3 @@
-using GameNetwork;
 using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
@@ -82,7 +81,7 @@ public class ChangePasswordPopup : UIControllerBase
             case ChangePasswordError.WrongOldPassword:
                 mCaptchaWarning.text = "原密碼錯誤";
                 break;
-            case ChangePasswordError.NoError:
+            case ChangePasswordError.Success_ChangePwd:
                 UIManager.CloseUI(panelInfo);
                 break;
         }
@@ -92,8 +91,8 @@ public class ChangePasswordPopup : UIControllerBase
     {
         switch(error)
         {
-            case VerifyCodeError.NoError: break;
-            case VerifyCodeError.NotEqual:
+            case VerifyCodeError.Success_VerifyCode: break;
+            case VerifyCodeError.Fault:
                 mCaptchaWarning.text = "密碼錯誤";
                 break;
             // A Used reply leaves every warning as it is.
@@ -126,20 +125,20 @@ public class ChangePasswordPopup : UIControllerBase
         base.Show();
 
         // Server listeners are attached only while the popup is shown and detached in Hide, so the
-        // PackageManager callbacks never reach a hidden popup and a repeated Show/Hide cycle
+        // account client's callbacks never reach a hidden popup and a repeated Show/Hide cycle
         // leaves one listener per event.
-        SingletonTemplate<PackageManager>.Instance.OnChangePasswordFail.AddListener(ProcessError);
-        SingletonTemplate<PackageManager>.Instance.OnChangePassword.AddListener(ProcessSuccess);
-        SingletonTemplate<PackageManager>.Instance.OnVerifyCode.AddListener(ProcessErrorCaptcha);
+        SingletonTemplate<Client>.Instance.onPreChangePasswordError.AddListener(ProcessError);
+        SingletonTemplate<Client>.Instance.onChangePasswordError.AddListener(ProcessSuccess);
+        SingletonTemplate<Client>.Instance.onGetVerifyCodeError.AddListener(ProcessErrorCaptcha);
     }
 
     public override void Hide()
     {
         base.Hide();
 
-        SingletonTemplate<PackageManager>.Instance.OnChangePasswordFail.RemoveListener(ProcessError);
-        SingletonTemplate<PackageManager>.Instance.OnChangePassword.RemoveListener(ProcessSuccess);
-        SingletonTemplate<PackageManager>.Instance.OnVerifyCode.RemoveListener(ProcessErrorCaptcha);
+        SingletonTemplate<Client>.Instance.onPreChangePasswordError.RemoveListener(ProcessError);
+        SingletonTemplate<Client>.Instance.onChangePasswordError.RemoveListener(ProcessSuccess);
+        SingletonTemplate<Client>.Instance.onGetVerifyCodeError.RemoveListener(ProcessErrorCaptcha);
         ClearAllWarning();
     }
 
@@ -173,7 +172,7 @@ public class ChangePasswordPopup : UIControllerBase
     private void OnOldPassCheck(string value)
     { 
         //check 是否符合密碼規則
-        if (!SingletonTemplate<PackageManager>.Instance.PasswordCheck(value))
+        if (!SingletonTemplate<Client>.Instance.IsPasswordValid(value))
         {
             mOldPassWarning.text = "密碼不符合要求！";
         }
@@ -192,7 +191,7 @@ public class ChangePasswordPopup : UIControllerBase
     private void OnNewPassCheck(string value)
     {
         //check 是否符合密碼規則
-        if (!SingletonTemplate<PackageManager>.Instance.PasswordCheckFormat(value))
+        if (!SingletonTemplate<Client>.Instance.IsPasswordValid(value))
         {
             mNewPassWarning.text = "密碼不符合要求！";
         }
@@ -217,8 +216,8 @@ public class ChangePasswordPopup : UIControllerBase
     {
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
 
-        bool oldPassValid = SingletonTemplate<PackageManager>.Instance.PasswordCheck(mOldPassInput.text);
-        bool newPassValid = SingletonTemplate<PackageManager>.Instance.PasswordCheckFormat(mNewPassInput.text);
+        bool oldPassValid = SingletonTemplate<Client>.Instance.IsPasswordValid(mOldPassInput.text);
+        bool newPassValid = SingletonTemplate<Client>.Instance.IsPasswordValid(mNewPassInput.text);
         // An empty new password and an empty repeat count as a match here; rejecting empty input
         // is left to PasswordCheckFormat.
         bool renewPassMatch = mNewPassInput.text == mRenewPassInput.text;
@@ -227,7 +226,7 @@ public class ChangePasswordPopup : UIControllerBase
         {
             // The verification request goes out only when all three local checks pass; otherwise
             // nothing is sent and every failing field gets its warning.
-            SingletonTemplate<PackageManager>.Instance.Send_CaptchaData(mOldPassInput.text, mCaptchaInput.text, mNewPassInput.text, ip);
+            SingletonTemplate<Client>.Instance.SendRegisterAccountMessage(ip, PlayerPrefData.SelreZoAccount, mNewPassInput.text, AccountType.SelreZo, OperationType.VerifyCode, TemplateEnum.ChangePassword_Template);
             return;
         }
 
@@ -248,7 +247,7 @@ public class ChangePasswordPopup : UIControllerBase
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
 
         //大廳密碼變更必要輸入
-        SingletonTemplate<PackageManager>.Instance.SendChangePassFinal_(ip, mOldPassInput.text, mNewPassInput.text, AccountType.Lobby, PackageManager.Using.LobbyChange_ByPasswordCaptcha, TemplateEnum.NormalChangePassword, string.Empty, string.Empty, string.Empty);
+        SingletonTemplate<Client>.Instance.SendRegisterAccountMessage(ip, PlayerPrefData.SelreZoAccount, mNewPassInput.text, AccountType.SelreZo, OperationType.ChangePassword, TemplateEnum.ChangePassword_Template, string.Empty, string.Empty, mCaptchaInput.text);
     }
     #endregion
 }

@@ -28,17 +28,17 @@ public class ClickUpEvent : MonoBehaviour, IPointerUpHandler
             {
                 // Each changed flag is cleared after applying, so an unchanged channel is never
                 // re-applied.
-                pPlanePaintPanel.OnValueChanged(pPlanePaintPanel.RColor, ColorType.R);
+                pPlanePaintPanel.OnValueChanged(pPlanePaintPanel.RColor, (int)ColorType.R);
                 pPlanePaintPanel.RIsChanged = false;
             }
             if (pPlanePaintPanel.GIsChanged)
             {
-                pPlanePaintPanel.OnValueChanged(pPlanePaintPanel.GColor, ColorType.G);
+                pPlanePaintPanel.OnValueChanged(pPlanePaintPanel.GColor, (int)ColorType.G);
                 pPlanePaintPanel.GIsChanged = false;
             }
             if (pPlanePaintPanel.BIsChanged)
             {
-                pPlanePaintPanel.OnValueChanged(pPlanePaintPanel.BColor, ColorType.B);
+                pPlanePaintPanel.OnValueChanged(pPlanePaintPanel.BColor, (int)ColorType.B);
                 pPlanePaintPanel.BIsChanged = false;
             }
             // Clearing the stored event means later mouse releases do nothing until another

@@ -60,6 +60,12 @@ partial class Client : SingletonTemplate<Client>
     string guestID;
 
     /// <summary>
+    /// Set by Init(true); the login scene then logs in again with the saved account instead of
+    /// showing the login panel.
+    /// </summary>
+    public bool AutoLogin;
+
+    /// <summary>
     /// 初始化，添加消息监听
     /// </summary>
     public void Init()
@@ -68,9 +74,51 @@ partial class Client : SingletonTemplate<Client>
         mainClient.AddHandler<AckCheckVersion>(AckCheckVersionHandler);
     }
 
+    /// <summary>
+    /// Starts the login over again: with autoLogin the login scene logs in with the saved account.
+    /// </summary>
+    public void Init(bool autoLogin)
+    {
+        AutoLogin = autoLogin;
+        SingletonTemplate<MySceneManager>.Inst().LoadScene(SceneType.Login);
+    }
+
+    /// <summary>
+    /// Logs in with the account saved by the last login, the way the login panel's quick start
+    /// does for each account type.
+    /// </summary>
+    public void Login()
+    {
+        AccountType type = (AccountType)PlayerPrefData.AccountType;
+        string account = PlayerPrefData.GuestAccount;
+        string password = string.Empty;
+        if (type == AccountType.SelreZo)
+        {
+            account = PlayerPrefData.SelreZoAccount;
+            password = PlayerPrefData.SelreZoPassword;
+        }
+        else if (type == AccountType.GooglePlay || type == AccountType.GameCenter)
+        {
+            account = UnityEngine.Social.localUser.id;
+        }
+        else if (type == AccountType.Facebook)
+        {
+            account = AccessToken.CurrentAccessToken.UserId;
+        }
+        SendRegisterAccountMessage(PlayerPrefData.Ip, account, password, type, OperationType.Login, default(TemplateEnum));
+    }
+
+    /// <summary>
+    /// Called each frame by GameMain.Update: raises the connection's events and callbacks.
+    /// </summary>
+    public void Update()
+    {
+        if (mainClient != null) mainClient.Update();
+    }
+
     private void AckCheckVersionHandler(AckCheckVersion ack)
     {
-        if (ack.error_code == VersionError.Invalid)
+        if (ack.error_code == VersionError.ForcedUpdate)
         {
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(117), null, null, false);
         }
@@ -150,11 +198,11 @@ partial class Client : SingletonTemplate<Client>
         Debug.Log("SendPreRegisterAccountMessage account: " + req.account);
         SendAndRecieve<ReqPreRegister, AckPreRegister>(req, (ack) =>
         {
-            if (ack.error_code == AccountError.AccountAlreadyExist)
+            if (ack.error_code == AccountError.AccountExist_Account)
             {
                 Debug.Log("账户存在");
             }
-            else if (ack.error_code == AccountError.AccountOk)
+            else if (ack.error_code == AccountError.Success_Account)
             {
                 ReqRegister reqRegister = new ReqRegister();
                 reqRegister.account = account;
@@ -171,16 +219,16 @@ partial class Client : SingletonTemplate<Client>
                     onPreRegisteredFaield.Invoke(ackRegister.error_code);
                     switch (ackRegister.error_code)
                     {
-                        case AccountError.AccountOk:
-                            SendPreLoginMessage(account, password, AccountType.Selrezo);
+                        case AccountError.Success_Account:
+                            SendPreLoginMessage(account, password, AccountType.SelreZo);
                             break;
-                        case AccountError.AccountAlreadyExist:
+                        case AccountError.AccountExist_Account:
                             Debug.Log("账户存在");
                             break;
-                        case AccountError.AccountInvalid:
+                        case AccountError.AccountIllegal_Account:
                             Debug.Log("非法账户");
                             break;
-                        case AccountError.AccountInfoError:
+                        case AccountError.IDcardError_Account:
                             Debug.Log("账户信息错误");
                             break;
                         case AccountError.AccountNotExist:
@@ -195,7 +243,7 @@ partial class Client : SingletonTemplate<Client>
                     }
                 });
             }
-            else if (ack.error_code == AccountError.AccountInvalid)
+            else if (ack.error_code == AccountError.AccountIllegal_Account)
             {
                 UIManager.ShowPopup(PopupType.HintPopup, "非法账户", null, null, false);
             }
@@ -211,11 +259,11 @@ partial class Client : SingletonTemplate<Client>
         Debug.Log("SendPreRegisterAccountMessage account: " + req.account);
         SendAndRecieve<ReqPreRegister, AckPreRegister>(req, (ack) =>
         {
-            if (ack.error_code == AccountError.AccountAlreadyExist)
+            if (ack.error_code == AccountError.AccountExist_Account)
             {
                 Debug.Log("账户存在");
             }
-            else if (ack.error_code == AccountError.AccountOk)
+            else if (ack.error_code == AccountError.Success_Account)
             {
                 ReqRegister reqRegister = new ReqRegister();
                 reqRegister.account = account;
@@ -231,16 +279,16 @@ partial class Client : SingletonTemplate<Client>
                     Debug.Log("ackRegister: " + ackRegister.error_code);
                     switch (ackRegister.error_code)
                     {
-                        case AccountError.AccountOk:
+                        case AccountError.Success_Account:
                             SendPreAccountUpgradeMessage(this.account, this.password, this.accountType, PlayerPrefData.GuestAccount, this.serverIP, OperationType.RegisterUpgrade);
                             break;
-                        case AccountError.AccountAlreadyExist:
+                        case AccountError.AccountExist_Account:
                             UIManager.ShowPopup(PopupType.HintPopup, "账户存在", null, null, false);
                             break;
-                        case AccountError.AccountInvalid:
+                        case AccountError.AccountIllegal_Account:
                             UIManager.ShowPopup(PopupType.HintPopup, "非法账户", null, null, false);
                             break;
-                        case AccountError.AccountInfoError:
+                        case AccountError.IDcardError_Account:
                             UIManager.ShowPopup(PopupType.HintPopup, "账户信息错误", null, null, false);
                             break;
                         case AccountError.AccountNotExist:
@@ -256,7 +304,7 @@ partial class Client : SingletonTemplate<Client>
                     onPreRegisteredFaield.Invoke(ackRegister.error_code);
                 });
             }
-            else if (ack.error_code == AccountError.AccountInvalid)
+            else if (ack.error_code == AccountError.AccountIllegal_Account)
             {
                 UIManager.ShowPopup(PopupType.HintPopup, "非法账户", null, null, false);
             }
@@ -304,7 +352,7 @@ partial class Client : SingletonTemplate<Client>
             switch (ack.error_code)
             {
                 //账户升级
-                case AccountUpgradeError.Ok:
+                case AccountUpgradeError.Success_upgrade:
                     ReqAccountUpgrade reqAccountUpgrade = new ReqAccountUpgrade();
                     reqAccountUpgrade.account_id = accountID;
                     reqAccountUpgrade.account_digest = BCrypt.Net.BCrypt.HashPassword(password, ack.salt);
@@ -315,23 +363,23 @@ partial class Client : SingletonTemplate<Client>
                     SendAndRecieve<ReqAccountUpgrade, AckAccountUpgrade>(reqAccountUpgrade, (ackAccountUpgrade) =>
                     {
                         Debug.Log("AckAccountUpgrade: " + ackAccountUpgrade.error_code);
-                        if (ackAccountUpgrade.error_code == AccountUpgradeError.Ok)
+                        if (ackAccountUpgrade.error_code == AccountUpgradeError.Success_upgrade)
                         {
                             //账户升级成功
                             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(509), null, null, false);
                             PlayerPrefData.GuestAccount = string.Empty;
                             PlayerPrefData.AccountType = (int)accountType;
-                            if (accountType == AccountType.Selrezo)
+                            if (accountType == AccountType.SelreZo)
                             {
                                 PlayerPrefData.SelreZoAccount = accountID;
                                 PlayerPrefData.SelreZoPassword = password;
                                 PlayerPrefData.AccountUserName = accountID;
                             }
-                            else if (accountType == AccountType.GameCenter || accountType == AccountType.GuestToApple)
+                            else if (accountType == AccountType.GameCenter || accountType == AccountType.GameCenter)
                             {
                                 PlayerPrefData.AccountUserName = UnityEngine.Social.localUser.userName;
                             }
-                            else if (accountType == AccountType.FaceBook)
+                            else if (accountType == AccountType.Facebook)
                             {
                                 PlayerPrefData.AccountUserName = GlobalData.FacebookUsername;
                             }
@@ -391,7 +439,7 @@ partial class Client : SingletonTemplate<Client>
         SendAndRecieve<ReqPreChangePassword, AckPreChangePassword>(req, (ackPreChangePassword) =>
         {
             Debug.Log("ackPreChangePassword: " + ackPreChangePassword.error_code);
-            if (ackPreChangePassword.error_code == ChangePasswordError.Ok)
+            if (ackPreChangePassword.error_code == ChangePasswordError.Success_ChangePwd)
             {
                 ReqChangePassword reqChangePassword = new ReqChangePassword();
                 reqChangePassword.account_id = accountID;
@@ -401,7 +449,7 @@ partial class Client : SingletonTemplate<Client>
                 SendAndRecieve<ReqChangePassword, AckChangePassword>(reqChangePassword, (ackChangePassword) =>
                 {
                     Debug.Log("ackChangePassword: " + ackChangePassword.error_code);
-                    if (ackChangePassword.error_code == ChangePasswordError.Ok)
+                    if (ackChangePassword.error_code == ChangePasswordError.Success_ChangePwd)
                     {
                         PlayerPrefData.SelreZoAccount = accountID;
                         PlayerPrefData.SelreZoPassword = newPassword;  // when the password is changed, the password will be saved.
@@ -424,10 +472,10 @@ partial class Client : SingletonTemplate<Client>
         this.SendAndRecieve<ReqPreLogin, AckPreLogin>(req, (ackPreLogin) =>
         {
             onPreLoginSuccess.Invoke(ackPreLogin);
-            if (ackPreLogin.error_code == LoginError.Ok)
+            if (ackPreLogin.error_code == LoginError.Success_Login)
             {
                 ReqLogin reqLogin = new ReqLogin();
-                if (ackPreLogin.accountType == AccountType.GuestAccess || ackPreLogin.accountType == AccountType.None)
+                if (ackPreLogin.accountType == AccountType.Guest || ackPreLogin.accountType == AccountType.Test)
                 {
                     account = ackPreLogin.guest_id;
                     Debug.Log("guest_id: " + ackPreLogin.guest_id);
@@ -444,52 +492,52 @@ partial class Client : SingletonTemplate<Client>
                     switch (ack.error_code)
                     {
                         //游戏登陆
-                        case LoginError.Ok:
+                        case LoginError.Success_Login:
                             Singleton<PlayerManager>.Instance.Connect(ack.worldsvr_ip, ack.worldsvr_port, ack.id, ack.token, ackPreLogin.accountType);
                             Debug.Log("账户升级响应：OK,  waldIp : " + ack.worldsvr_ip + "   port : " + ack.worldsvr_port);
                             PlayerPrefData.AccountType = (int)ackPreLogin.accountType;
                             PlayerPrefData.AccountUserName = account;
-                            if (ackPreLogin.accountType == AccountType.Selrezo)
+                            if (ackPreLogin.accountType == AccountType.SelreZo)
                             {
                                 PlayerPrefData.SelreZoAccount = account;
                                 PlayerPrefData.SelreZoPassword = password;
                             }
-                            else if (ackPreLogin.accountType == AccountType.GameCenter || ackPreLogin.accountType == AccountType.GuestToApple)
+                            else if (ackPreLogin.accountType == AccountType.GameCenter || ackPreLogin.accountType == AccountType.GameCenter)
                             {
                                 PlayerPrefData.AccountUserName = UnityEngine.Social.localUser.userName;
                             }
-                            else if (ackPreLogin.accountType == AccountType.FaceBook)
+                            else if (ackPreLogin.accountType == AccountType.Facebook)
                             {
                                 PlayerPrefData.AccountUserName = GlobalData.FacebookUsername;
                             }
-                            else if (ackPreLogin.accountType == AccountType.GuestAccess)
+                            else if (ackPreLogin.accountType == AccountType.Guest)
                             {
                                 PlayerPrefData.GuestAccount = ackPreLogin.guest_id;
                             }
                             mainPeer.Close(true);
                             break;
-                        case LoginError.NoAccount:
+                        case LoginError.AccountNotExist_Login:
                             Debug.Log("账户不存在");
                             break;
                         //账号已经被禁用
                         case LoginError.Disable:
                             Debug.Log("账号已经被禁用");
                             break;
-                        case LoginError.WrongPassword:
+                        case LoginError.AccountOrPasswordError_Login:
                             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(108), null, null, false);
                             break;
                         //系统错误
-                        case LoginError.SystemError:
+                        case LoginError.NoneWorldServer_Login:
                             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(107), null, null, false);
                             break;
                         //无效的版本号
-                        case LoginError.InvalidVersion:
+                        case LoginError.Version_Login:
                             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(117), null, null, false);
                             break;
                     }
                 });
             }
-            else if (ackPreLogin.error_code == LoginError.NoAccount)
+            else if (ackPreLogin.error_code == LoginError.AccountNotExist_Login)
             {
                 Debug.Log("账户不存在");
             }
@@ -508,7 +556,7 @@ partial class Client : SingletonTemplate<Client>
             this.onGetVerifyCodeError.Invoke(ack.error_code);
             switch (ack.error_code)
             {
-                case VerifyCodeError.Ok:
+                case VerifyCodeError.Success_VerifyCode:
                     Debug.Log("error_code" + ack.error_code);
                     break;
                 case VerifyCodeError.NoParam:
@@ -517,7 +565,7 @@ partial class Client : SingletonTemplate<Client>
                 case VerifyCodeError.Fault:
                     Debug.Log("error_code" + ack.error_code);
                     break;
-                case VerifyCodeError.Expired:
+                case VerifyCodeError.Notime_VerifyCode:
                     Debug.Log("error_code" + ack.error_code);
                     break;
             }
@@ -551,6 +599,15 @@ partial class Client : SingletonTemplate<Client>
         return result;
     }
 
+    /// <summary>
+    /// True when the text holds only English letters and digits (the register form's ID and
+    /// nickname).
+    /// </summary>
+    public bool IsOnlyEnglish(string text)
+    {
+        return Regex.IsMatch(text, @"^[a-zA-Z0-9]+$");
+    }
+
     private string ComputeDigest(string password, long timestamp, string salt)
     {
         string hashed = BCrypt.Net.BCrypt.HashPassword(password, salt);
@@ -569,13 +626,13 @@ partial class Client : SingletonTemplate<Client>
 
     private void OnAccountPeerEvent(PeerEventType type, IPeer peer)
     {
-        if (type == PeerEventType.Connected)
+        if (type == PeerEventType.Connect)
         {
             mainPeer = peer;
             SendOperationMessage();
             UIManager.CloseUI(UIInfo.UILockPanel);
         }
-        else if (type == PeerEventType.ConnectFailed)
+        else if (type == PeerEventType.ConnectRefuse)
         {
             if (!mainClient.IsRetrying())
             {
@@ -583,7 +640,7 @@ partial class Client : SingletonTemplate<Client>
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(100), null, null, false);
             }
         }
-        else if (type == PeerEventType.Disconnected)
+        else if (type == PeerEventType.Close)
         {
             mainPeer = null;
         }
@@ -595,7 +652,7 @@ partial class Client : SingletonTemplate<Client>
         {
             UIManager.CloseUI(UIInfo.UILockPanel);
         }
-        else if (type == PeerEventType.Timeout)
+        else if (type == PeerEventType.InvokeTimeout)
         {
             UIManager.CloseUI(UIInfo.UILockPanel);
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(109), null, null, false);

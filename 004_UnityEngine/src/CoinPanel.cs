@@ -72,17 +72,17 @@ public class CoinPanel : UIControllerBase
         {
             switch (ack.error_code)
             {
-                case ItemError.NoEnoughDiamond:
+                case ItemError.LackOfDiamond:
                     UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ui_purchase_result_fail"), null, null);
                     break;
-                case ItemError.NoItemInShop:
+                case ItemError.InvalidID:
                     UnityEngine.Debug.Log("没有找到对应商品");
                     break;
-                case ItemError.None:
+                case ItemError.Success:
                     {
                         UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ui_purchase_result_success"), null, null);
                         ShopConfig shopConfig = ConfigManager.GetShopConfig(itemID);
-                        if (xData.type == ItemType.Item)
+                        if (xData.type == ItemType.Diamond)
                         {
                             // For store items, the number after "_" in ItemID is reported as the
                             // pay amount.
@@ -430,11 +430,11 @@ public class CoinPanel : UIControllerBase
         ReqValidatingReceipt xData = new ReqValidatingReceipt();
         if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
-            xData.paymentPlatform = PaymentPlatform.AppStore;
+            xData.paymentPlatform = PaymentPlatform.Apple;
         }
         else if (Application.platform == RuntimePlatform.Android)
         {
-            xData.paymentPlatform = PaymentPlatform.GooglePlay;
+            xData.paymentPlatform = PaymentPlatform.Google;
         }
         xData.receiptData = receipt;
         xData.orderFormID_client = PlayerPrefData.ReceiptOrderId;
@@ -446,11 +446,11 @@ public class CoinPanel : UIControllerBase
             {
                 return;
             }
-            if (ack.transactionState == TransactionState.Success)
+            if (ack.transactionState == TransactionState.Success_transaction)
             {
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ui_purchase_result_success"), null, null);
             }
-            else if (ack.transactionState == TransactionState.Repeated)
+            else if (ack.transactionState == TransactionState.Old_transaction)
             {
                 UIManager.ShowPopup(PopupType.InformPopup, StringManager.GetString("ui_purchase_receipt_repeat"), delegate
                 {
@@ -574,7 +574,7 @@ public class CoinPanel : UIControllerBase
                     {
                         // The ShopConfig price splits into [gold, diamond, currency], and each
                         // part must be an int string.
-                        BuyItem(iapInfo.ID, 1, iapInfo.Type, int.Parse(money[0]), int.Parse(money[1]), int.Parse(money[2]), ItemPackage.None);
+                        BuyItem(iapInfo.ID, 1, iapInfo.Type, int.Parse(money[0]), int.Parse(money[1]), int.Parse(money[2]), ItemPackage.Single);
                     };
                 }
             }
@@ -586,7 +586,7 @@ public class CoinPanel : UIControllerBase
                     str = string.Format(StringManager.GetString("ui_purchase_confirm2"), price, Utility.ColorText(Palette.Yellow_Common, num + StringManager.GetString("ui_diamond")));
                     onConfirm = delegate
                     {
-                        BuyItem(iapInfo.ID, 1, iapInfo.Type, int.Parse(money[0]), int.Parse(money[1]), int.Parse(money[2]), ItemPackage.None);
+                        BuyItem(iapInfo.ID, 1, iapInfo.Type, int.Parse(money[0]), int.Parse(money[1]), int.Parse(money[2]), ItemPackage.Single);
                     };
                 }
                 else if (PlayerPrefData.LastReceipt != string.Empty)
@@ -608,7 +608,7 @@ public class CoinPanel : UIControllerBase
                     orderForm.shopID = iapInfo.ID;
                     Singleton<PlayerManager>.Instance.RequestAndReceiveMessage(orderForm, delegate (AckOrderForm ack)
                     {
-                        if (ack.transactionState == TransactionState.Pending)
+                        if (ack.transactionState == TransactionState.New_transaction)
                         {
                             go.GetComponent<IAPButton>().PurchaseProduct();
                             // The order id is saved so that ValidateReceipt can send it along with

@@ -2,8 +2,7 @@ using UnityEngine.UI;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using Configs;
-using GlobalVar;
+using static GlobalVar;
 using Protocols;
 using DG.Tweening;
 using System;
@@ -142,7 +141,7 @@ public partial class CreatRolePanel : UIControllerBase
         {
             userName = PlayerPrefData.AccountUserName;
         }
-        else if (Singleton<PlayerManager>.Instance.AccountType == AccountType.Apple)
+        else if (Singleton<PlayerManager>.Instance.AccountType == AccountType.GameCenter)
         {
             userName = PlayerPrefData.AccountUserName;
         }
@@ -265,11 +264,11 @@ public partial class CreatRolePanel : UIControllerBase
         AckCreateRole tmp = (AckCreateRole)ack;
 
         // Only None and Other get a reaction. Any other code is only logged.
-        if (tmp.error_code == RenameError.None)
+        if (tmp.error_code == RenameError.Succeed)
         {
             SingletonTemplate<MySceneManager>.Instance.StartGuidance();
         }
-        else if (tmp.error_code == RenameError.Other)
+        else if (tmp.error_code == RenameError.Unexpected)
         {
             UIManager.ShowPopup(PopupType.HintPopup, tmp.error_result, null, null, false);
         }

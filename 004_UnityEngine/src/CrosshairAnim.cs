@@ -4,6 +4,10 @@ using UnityEngine;
 
 public partial class CrosshairAnim : MonoBehaviour
 {
+    /// <summary>
+    /// The slot skill (the lock-on missile) whose changes show the enlarged outer circle.
+    /// </summary>
+    const string SpecialSkillId = GlobalVar.SkillMissile;
     List<Transform> crosshairComponents = new List<Transform>();
     private Vector2 
         normalSize, finalSize, currentSize;

@@ -38,26 +38,26 @@ public class CrosshairControl : MonoBehaviour
 	void Start()
 	{
 		lockMark = transform.Find("LockMark");
-		markIcon = transform.Find(StringTable.Get(58838));
-		diffuseIcon = transform.Find(StringTable.Get(58884));
+		markIcon = transform.Find(StringManager.GetString(58838));
+		diffuseIcon = transform.Find(StringManager.GetString(58884));
 		frontSight = transform.Find("FrontSight");
 		frontSightSize = frontSight.GetComponent<RectTransform>().sizeDelta;
-		strafeSight = frontSight.Find(StringTable.Get(58982));
+		strafeSight = frontSight.Find(StringManager.GetString(58982));
 		targetName = frontSight.Find("TargetName").GetComponent<Text>();
 		// Reparented out of the front sight so the name does not inherit the sight's roll and
 		// per-frame resize, and can sit above the target.
 		targetName.transform.parent = frontSight.parent;
-		gunReload = frontSight.Find(StringTable.Get(59012));
-		gunSight = frontSight.Find(StringTable.Get(59044));
+		gunReload = frontSight.Find(StringManager.GetString(59012));
+		gunSight = frontSight.Find(StringManager.GetString(59044));
 		gunReloadText = gunReload.Find("Text").GetComponent<Text>();
-		secondarySight = frontSight.Find(StringTable.Get(59076));
+		secondarySight = frontSight.Find(StringManager.GetString(59076));
 		canvasScaler = GetComponentInParent<CanvasScaler>();
 		canvas = Utility.FindInParents<Canvas>(gameObject);
-		uiCamera = GameObject.Find(StringTable.Get(55478)).transform.GetComponent<Camera>();
+		uiCamera = GameObject.Find(StringManager.GetString(55478)).transform.GetComponent<Camera>();
 		cameraControl = Camera.main.GetComponent<CameraControl>();
 
 		var a = SingletonTemplate<MySceneManager>.Instance.currentMapConfig.ID;
-		if (a.EndsWith("03") || a.EndsWith(StringTable.Get(59112)))
+		if (a.EndsWith("03") || a.EndsWith(StringManager.GetString(59112)))
 		{
 			lockMark.GetComponent<Image>().color = new Color(1f, 1f, 0f);
 		}
@@ -83,7 +83,7 @@ public class CrosshairControl : MonoBehaviour
 			gunSight.gameObject.SetActive(true);
 			gunReload.gameObject.SetActive(false);
 			gunReloadText.gameObject.SetActive(false);
-			gunReload.Find(StringTable.Get(59126)).GetComponent<Image>().fillAmount = 0.15f;
+			gunReload.Find(StringManager.GetString(59126)).GetComponent<Image>().fillAmount = 0.15f;
 		}
 		else
 		{
@@ -166,7 +166,7 @@ public class CrosshairControl : MonoBehaviour
 			return;
 		}
 
-		Image fill = gunReload.Find(StringTable.Get(59126)).GetComponent<Image>();
+		Image fill = gunReload.Find(StringManager.GetString(59126)).GetComponent<Image>();
 		if (GameInfo.subMode == SubModeWithoutTargetInfo)
 		{
 			fill.fillAmount = 0.15f;

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngineExt;
 using Protocols;
-using Configs;
 
 public class CustomerServicePanel : MonoBehaviour
 {
@@ -253,13 +252,13 @@ public class CustomerServicePanel : MonoBehaviour
     {
         switch (state)
         {
-            case PostState.On:
+            case PostState.Unsolved:
                 type.text = StringManager.GetString(109);
                 break;
-            case PostState.Processing:
+            case PostState.Feedback:
                 type.text = StringManager.GetString(110);
                 break;
-            case PostState.Solved:
+            case PostState.Resolved:
                 type.text = StringManager.GetString(286);
                 break;
             case PostState.Closed:
@@ -351,15 +350,15 @@ public class CustomerServicePanel : MonoBehaviour
         Image icon = data.transform.Find("IconMask/Image").GetComponent<Image>();
         // Posters that are neither Player nor Admin keep the icon and tag left over from the
         // pooled item.
-        if (info.posterType == PosterType.Player)
+        if (info.posterType == PosterType.NormalPoster)
         {
             // A player post always shows the local player's avatar, not the avatar of posterID.
-            PlayerInformation playerInfo = PlayerManager.Instance.PlayerInfo;
+            PlayerInfo playerInfo = PlayerManager.Instance.PlayerInfo;
             AvatarConfig Aconfig = ConfigManager.GetAvatarConfig(playerInfo.avatar);
             icon.overrideSprite = AtlasManager.LoadSprite(Aconfig.IcoPath);
             tag.text = string.Empty;
         }
-        else if (info.posterType == PosterType.Admin)
+        else if (info.posterType == PosterType.OfficialPoster)
         {
             AvatarConfig Aconfig = ConfigManager.GetAvatarConfig("icon_GMicon");
             icon.overrideSprite = AtlasManager.LoadSprite(Aconfig.IcoPath);
@@ -426,7 +425,7 @@ public class CustomerServicePanel : MonoBehaviour
         req.topicID = Tid;
         req.pageStart = pageStart;
         req.pageCount = pageCount;
-        req.section = Protocols.PostSection.CustomerService;
+        req.section = Protocols.PostSection.OrderSection;
         req.playerID = PlayerManager.Instance.PlayerID;
         PlayerManager.Instance.RequestAndReceiveMessage(req, delegate (AckListPosts ack)
         {
@@ -519,11 +518,11 @@ public class CustomerServicePanel : MonoBehaviour
         post.title = title;
         post.brief = content;
         post.posterID = PlayerManager.Instance.PlayerID;
-        post.posterType = Protocols.PosterType.Player;
-        post.section = Protocols.PostSection.CustomerService;
+        post.posterType = Protocols.PosterType.NormalPoster;
+        post.section = Protocols.PostSection.OrderSection;
         // New topics always start in the On state; only replies (where replyToID is not -1) carry
         // the state chosen by the toggles.
-        post.postState = Protocols.PostState.On;
+        post.postState = Protocols.PostState.Unsolved;
         post.topicID = topicID;
         post.replyToID = replyToID;
         post.posterName = PlayerManager.Instance.PlayerInfo.name;
@@ -683,7 +682,7 @@ public class CustomerServicePanel : MonoBehaviour
         Text tog = SolvedToggle.transform.Find("Label").GetComponent<Text>();
         if (value == true)
         {
-            PostingState = Protocols.PostState.Solved;
+            PostingState = Protocols.PostState.Resolved;
             tog.color = new Color(90 / 255F, 90 / 255F, 90 / 255F);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         }

@@ -46,7 +46,7 @@ public class DestroySkill : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
     {
         // In this tutorial mode the drag is ignored until the guidance task index reaches 7, so no
         // trail is created and the later handlers find none.
-        if (GameInfo.subMode == GameSubMode.Role7XR)
+        if (GameInfo.subMode == GameSubMode.GuidanceMode)
         {
             if ((int)Aircraft.Self.GetComponent<BattleGuidance>().currentTaskIdIndex < 7)
             {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Military.proto;
 using Configs;
 public class DynamicAttrBuffer : AttrTimeBuffer
 {

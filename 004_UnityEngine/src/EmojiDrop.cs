@@ -110,7 +110,7 @@ public class EmojiDrop : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoi
 
     private void OnSetEmojis(AckSetEmojis _Ack)
     {
-        if (_Ack.error_code == ItemError.NoError)
+        if (_Ack.error_code == ItemError.Success)
         {
             EmojiPanel _Panel = Utility.FindInParents<EmojiPanel>(this.gameObject);
             _Panel.UpdataEmojiSet();

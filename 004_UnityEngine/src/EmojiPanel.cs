@@ -207,7 +207,7 @@ public class EmojiPanel : MonoBehaviour
                             // The panel is rebuilt from PlayerManager only when the server accepts
                             // the change. On any other result the local field stays cleared until
                             // the next refresh.
-                            if (ackSetEmojis.error_code == ItemError.ItemSuccess)
+                            if (ackSetEmojis.error_code == ItemError.Success)
                             {
                                 UpdataEmojiSet();
                             }

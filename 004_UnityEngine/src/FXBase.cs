@@ -667,7 +667,7 @@ public class FXBase : Entity
         return isEscaped;
     }
 
-    protected void Apply(Entity customTarget, bool ok = true, Protocols.EResultMask resultType = EResultMask.EResultMask_All)
+    protected void Apply(Entity customTarget, bool ok = true, Protocols.EResultMask resultType = EResultMask.EMASK_ALL)
     {
         if (ok)
         {

@@ -190,7 +190,7 @@ public class FXBolt : FXBase {
             }
         }
         foreach (Entity entity in entities) {
-            Apply(entity, true, EResultMask.All);
+            Apply(entity, true, EResultMask.EMASK_ALL);
         }
     }
 

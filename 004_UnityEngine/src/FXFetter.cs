@@ -151,7 +151,7 @@ public class FXFetter : FXBase
 			{
 				float sqrDistance = Vector3.ProjectOnPlane(v_to_target, next_forward).sqrMagnitude;
 				bool inRange = sqrDistance < hitRadiusSqr;
-				Apply(target, inRange, EResultMask.All);
+				Apply(target, inRange, EResultMask.EMASK_ALL);
 				BegainAnimBreak();
 				if (inRange)
 				{

@@ -243,7 +243,7 @@ public class FXImplosion : FXBase
 
         foreach (var entity in list)
         {
-            Apply(entity, true, Protocols.EResultMask.PositiveEffect | Protocols.EResultMask.NegativeEffect);
+            Apply(entity, true, Protocols.EResultMask.EMASK_BUFF_SELF | Protocols.EResultMask.EMASK_BUFF_ENEMY);
         }
     }
 

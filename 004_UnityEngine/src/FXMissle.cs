@@ -42,7 +42,7 @@ public class FXMissle : FXBase
             // fires at two thirds speed.
             m_normalSpeed *= 1.5f;
         }
-        else if (GameInfo.subMode == GameSubMode.GameSubModeTutoOverTake && owner is Keeper)
+        else if (GameInfo.subMode == GameSubMode.GuidanceMode && owner is Keeper)
         {
             m_normalSpeed *= 2f / 3f;
         }
@@ -151,11 +151,11 @@ public class FXMissle : FXBase
             {
                 Vector3 vector5 = Vector3.ProjectOnPlane(toTarget, vector4);
                 bool flag = vector5.sqrMagnitude < m_force;
-                Apply(target, flag, EResultMask.All);
+                Apply(target, flag, EResultMask.EMASK_ALL);
             }
         }
         // In dive practice, terrain is ignored while the target is still live and not escaped.
-        if (GameInfo.subMode != GameSubMode.GameSubModeDivePractice || !IsTargetActive() || IsEscaped())
+        if (GameInfo.subMode != GameSubMode.GuidanceMode || !IsTargetActive() || IsEscaped())
         {
             RaycastHit hitInfo;
             if (Physics.Linecast(base.transform.position, vector6, out hitInfo, GameLayers.SolidMask))

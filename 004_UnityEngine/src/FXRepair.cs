@@ -35,7 +35,7 @@ public class FXRepair : FXBase
         // owner.
         if (owner.IsNetPlayer())
         {
-            owner.HitBy(this, EResultMask.ALL);
+            owner.HitBy(this, EResultMask.EMASK_ALL);
         }
         else
         {

@@ -218,7 +218,7 @@ public class FXTrap : FXBase
         if (damageTimer >= skillConfig.DamageInterval / 1000f)
         {
             damageTimer = 0f;
-            Apply(target, true, Protocols.EResultMask.All);
+            Apply(target, true, Protocols.EResultMask.EMASK_ALL);
             if (!target.IsValid())
             {
                 this.StopAttack();

@@ -33,7 +33,7 @@ m_isChildOfEntity = true;
     }
     [MethodImpl(MethodImplOptions.NoInlining)]protected override void BeginAnimUpdate(float progress, float relativeProgress) {
         if (progress >= 1f) {
-            Apply(owner, true, EResultMask.PositiveEffect);
+            Apply(owner, true, EResultMask.EMASK_BUFF_SELF);
         }
     }
 

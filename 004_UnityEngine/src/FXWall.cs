@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Runtime.CompilerServices;
+using Protocols;
 
 public class FXWall : FXBase
 {
@@ -100,7 +101,7 @@ public class FXWall : FXBase
 
                 list[i].StartSparks(-1f);
 
-                Apply(list[i], true, EResultMask.PositiveEffect);
+                Apply(list[i], true, EResultMask.EMASK_BUFF_SELF);
             }
 
             // Front marking needs the craft heading the same way as the wall and inside its box,
@@ -149,7 +150,7 @@ public class FXWall : FXBase
                         continue;
 
                     m_bulletProcessedList.Add(fx);
-                    Apply(fx, true, EResultMask.PositiveEffect);
+                    Apply(fx, true, EResultMask.EMASK_BUFF_SELF);
                 }
             }
         }

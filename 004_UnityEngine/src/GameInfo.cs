@@ -14,7 +14,7 @@ public class GameInfo
     {
         get 
         {
-            return subMode == GameSubMode.StrafingModewithTraitited || subMode == GameSubMode.StrafingModewithTraitless;
+            return subMode == GameSubMode.AssaultMode || subMode == GameSubMode.AssaultMode;
         } 
     }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Configs;
 using NFCoreEx;
 using Protocols;
 using SharpServer;
@@ -148,6 +147,8 @@ public class GameMain : MonoBehaviour
 	void Start()
 	{
 		SingletonTemplate<CSharpCommandRegister>.Instance.Register(false);
+		// The version check opens the start-up: its reply starts UpdataAssets.
+		SingletonTemplate<Modules.Network.VersionCheckClient>.Instance.StartConnect();
 	}
 
 	// Update is called once per frame
@@ -159,6 +160,8 @@ public class GameMain : MonoBehaviour
 			SingletonTemplate<MySceneManager>.Inst().StartPVETest();
 		}
 		SingletonTemplate<MySceneManager>.Inst().Update();
+		SingletonTemplate<Client>.Instance.Update();
+		SingletonTemplate<Modules.Network.VersionCheckClient>.Instance.Update();
 		InputKey();
 	}
 
@@ -242,6 +245,7 @@ public class GameMain : MonoBehaviour
 		gameObject.AddComponent<UIManager>();
 		gameObject.AddComponent<GlobalData>();
 		SingletonTemplate<ConfigDataManager>.Instance.LoadAll();
+		SingletonTemplate<Client>.Instance.Init();
 		Singleton<PlayerManager>.Instance.Init();
 		Singleton<BattleRoom>.Instance.Init();
 		SingletonTemplate<MySceneManager>.Instance.LoadScene(SceneType.Login);

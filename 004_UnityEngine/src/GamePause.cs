@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Configs;
 using Protocols;
 using UnityEngineExt;
 using UnityEngine.EventSystems;
@@ -137,7 +136,7 @@ public class GamePause : UIControllerBase
         // reloads only on Success, and any other result or a timeout after 5 seconds leaves the
         // panel as it is.
         Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqSingleGameStart,AckSingleGameStart>(req,(AckSingleGameStart ackMSg) => {
-            if (ackMSg.error_code == Protocols.BattleError.Success)
+            if (ackMSg.error_code == Protocols.BattleError.Success_Battle)
             {
                 SingletonTemplate<MySceneManager>.Instance.LoadScene(SceneType.Battle);
             }

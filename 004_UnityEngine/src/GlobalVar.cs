@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GlobalVar
+public partial class GlobalVar
 {
     public static SoundConfig AudioId;
     public static ConstConfig Const;

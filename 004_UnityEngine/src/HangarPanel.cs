@@ -613,10 +613,10 @@ public class HangarPanel : UIControllerBase
         // Only NoError changes the shown aircraft; every other code leaves the panel as it was.
         switch (ack.error_code)
         {
-            case ItemError.NoError:
+            case ItemError.Success:
                 OnSelectVehicleSuccess();
                 break;
-            case ItemError.NoItem:
+            case ItemError.InvalidID:
                 Debug.Log(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(75756));
                 break;
             default:

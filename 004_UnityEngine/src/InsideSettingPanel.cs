@@ -1,4 +1,3 @@
-using protocols;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngineExt;

@@ -3,6 +3,7 @@ using Google.Protobuf.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 using Protocols;
+using UnityEngineExt;
 
 public class InvitePanel : UIControllerBase {
 	private Transform mTransFriendItem;
@@ -137,7 +138,7 @@ public class InvitePanel : UIControllerBase {
 	private void InitFriendsData()
 	{
 		ReqFriendList req = new ReqFriendList ();
-		req.list_type = FriendListType.FriendListUsable;
+		req.list_type = FriendListType.Friend_List;
 		// The reply arrives later in FriendListCallback, which rebinds every row.
 		Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqFriendList,AckFriendList> (req, FriendListCallback);
 	}
@@ -174,7 +175,7 @@ public class InvitePanel : UIControllerBase {
 	{
 		ReqProcessFriend req = new ReqProcessFriend ();
 		req.id = playerId;
-		req.operation = FriendOperation.FriendAdd;
+		req.operation = FriendOperation.NewRequest;
 		Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqProcessFriend, AckProcessFriend> (req, AckProcessFriendRoomCallBack);
 	}
 
@@ -183,16 +184,16 @@ public class InvitePanel : UIControllerBase {
 		// Error codes without a case produce no message.
 		switch (ack.error_code)
 		{
-		case FriendError.OperationSucc:
+		case FriendError.Success_Friend:
 			InitFriendsData ();
 			break;
-		case FriendError.FriendAlreadyIn:
+		case FriendError.Friend_Exist:
 			UIManager.ShowPopup(PopupType.HintPopup, "对方已经是您的好友");
 			break;
 		case FriendError.FriendNameNotExist:
 			UIManager.ShowPopup(PopupType.HintPopup, "错误的战队码");
 			break;
-		case FriendError.FriendSame:
+		case FriendError.InvalidArgument_Friend:
 			UIManager.ShowPopup(PopupType.HintPopup, "不可以添加自己");
 			break;
 		}
@@ -200,7 +201,7 @@ public class InvitePanel : UIControllerBase {
 
 	private void FriendListCallback(AckFriendList ack) {
 		// Ignores replies for any other list type.
-		if (ack.list_type == FriendListType.FriendListUsable) {
+		if (ack.list_type == FriendListType.Friend_List) {
 			BindData(ack.friend_list);
 		}
 	}
@@ -227,8 +228,8 @@ public class InvitePanel : UIControllerBase {
 		int cnt_effective = 0;//合法的可以邀请组队的人数
 		for (int ii = 0; ii < friend_list.Count; ii++)
 		{
-			if (friend_list[ii].info.state == PlayerState.PlayerStateInGame
-				|| friend_list[ii].info.state == PlayerState.PlayerStateMatching)
+			if (friend_list[ii].info.state == PlayerState.Online
+				|| friend_list[ii].info.state == PlayerState.Matching)
 				cnt_effective++;
 		}
 
@@ -252,8 +253,8 @@ public class InvitePanel : UIControllerBase {
 		for (int ii = 0; ii < friend_list.Count; ii++)
 		{
 			var playerInfo = friend_list[ii].info;
-			if (playerInfo.state == PlayerState.PlayerStateInGame
-				|| playerInfo.state == PlayerState.PlayerStateMatching)
+			if (playerInfo.state == PlayerState.Online
+				|| playerInfo.state == PlayerState.Matching)
 			{
 				mFriendItemList[i].gameObject.SetActive(true);
 
@@ -328,16 +329,16 @@ public class InvitePanel : UIControllerBase {
 					req.player_id = playerId;
 					Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqInviteFriend, AckInviteFriend>(req, ack =>
 												{
-													if (ack.msg == TeamError.Succeed)
+													if (ack.msg == TeamError.Success_Team)
 													{
 														CheckFriendItemState();
 													}
-													else if (ack.msg == TeamError.SceneError)
+													else if (ack.msg == TeamError.NoPlayer_Team)
 													{
 														UIManager.ShowPopup(PopupType.HintPopup, "好友不在线");
 														InitFriendsData();
 													}
-													else if (ack.msg == TeamError.TeamMemberFull)
+													else if (ack.msg == TeamError.Full_Team)
 													{
 														UIManager.ShowPopup(PopupType.HintPopup, "您的战队已满员");
 														InitFriendsData();

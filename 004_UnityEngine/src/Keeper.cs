@@ -143,7 +143,7 @@ public class Keeper : Unit
         // The keeper starts inactive. ActivateAfter or Respawn turns it on later.
         gameObject.SetActive(false);
 
-        isKeperBOSS = GameInfo.subMode == GameSubMode.PVE_BOSS;
+        isKeperBOSS = GameInfo.subMode == GameSubMode.BossMode;
         if (isKeperBOSS)
         {
             maxHP = ConfigManager.GetConstConfig().KeeperBossHP;
@@ -382,7 +382,7 @@ public class Keeper : Unit
 
         // For the boss, the first shot after a respawn waits a fresh random cooldown instead of
         // firing at once.
-        if (GameInfo.subMode == GameSubMode.PVE_BOSS)
+        if (GameInfo.subMode == GameSubMode.BossMode)
             lastRetrieveTime = CalcNextRetrieveTime();
     }
 
@@ -716,7 +716,7 @@ public class Keeper : Unit
             .OnComplete(() =>
             {
                 // The boss fades but never spins; only regular keepers play the 360° idle turn.
-                if (GameInfo.subMode == GameSubMode.PVE_BOSS)
+                if (GameInfo.subMode == GameSubMode.BossMode)
                     return;
                 isPlayingIdleRot = true;
                 float rotY = transform.eulerAngles.y;

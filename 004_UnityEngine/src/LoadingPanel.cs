@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Configs;
 
 public class LoadingPanel : MonoBehaviour
 {

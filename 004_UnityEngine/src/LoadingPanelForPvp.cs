@@ -41,7 +41,7 @@ public class LoadingPanelForPvp : MonoBehaviour
     /// <summary>
     /// 玩家的进度哈希表
     /// </summary>
-    private Dictionary<long, int> m_PlayerProgresses;
+    private Dictionary<long, int> m_PlayerProgresses = new Dictionary<long, int>();
     /// <summary>
     /// 进度动画及隐藏面板的延迟时长
     /// </summary>

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Configs;
 using Facebook.MiniJSON;
 using Facebook.Unity;
 using Protocols;
@@ -113,9 +112,9 @@ public class LoginPanel : UIControllerBase
 
         string Serverpath = m_constConfig.AccountTypeLogo;
         string serverlogo = null;
-        serverlogo = string.Format(Serverpath, AccountType.SelrezoAccount.ToString());
+        serverlogo = string.Format(Serverpath, AccountType.SelreZo.ToString());
         SelreZoSprite = UnityEngineExt.AtlasManager.LoadSprite(serverlogo);
-        serverlogo = string.Format(Serverpath, AccountType.GuestAccount.ToString());
+        serverlogo = string.Format(Serverpath, AccountType.Guest.ToString());
         GuestSprite = UnityEngineExt.AtlasManager.LoadSprite(serverlogo);
         serverlogo = string.Format(Serverpath, AccountType.Facebook.ToString());
         FacebookSprite = UnityEngineExt.AtlasManager.LoadSprite(serverlogo);
@@ -195,7 +194,7 @@ public class LoginPanel : UIControllerBase
             Background.gameObject.SetActive(true);
             return;
         }
-        if (PlayerPrefData.AccountType == (int)AccountType.SelrezoAccount)
+        if (PlayerPrefData.AccountType == (int)AccountType.SelreZo)
         {
             QuickStartBackground.gameObject.SetActive(true);
             UINewAvatar.overrideSprite = SelreZoSprite;
@@ -203,7 +202,7 @@ public class LoginPanel : UIControllerBase
             UITopname.text = name + StringManager.GetString(24863) + PlayerPrefData.SelreZoAccount[10];
             UIQuickStartButton.onClick.AddListener(QuickStartAccount);
         }
-        else if (PlayerPrefData.AccountType == (int)AccountType.GuestAccount)
+        else if (PlayerPrefData.AccountType == (int)AccountType.Guest)
         {
             QuickStartBackground.gameObject.SetActive(true);
             UINewAvatar.overrideSprite = GuestSprite;
@@ -237,18 +236,18 @@ public class LoginPanel : UIControllerBase
         }
     }
 
-    private void Login(string account, string password, AccountType accountType, LoginManager.LoginReferral loginRef, TemplateEnum template, string param1 = "", string param2 = "", string param3 = "")
+    private void Login(string account, string password, AccountType accountType, OperationType loginRef, TemplateEnum template, string param1 = "", string param2 = "", string param3 = "")
     {
-        SingletonTemplate<LoginManager>.Instance.Login(PlayerPrefData.Ip, account, password, accountType, loginRef, template, param1, param2, param3);
+        SingletonTemplate<Client>.Instance.SendRegisterAccountMessage(PlayerPrefData.Ip, account, password, accountType, loginRef, template, param1, param2, param3);
     }
 
     private void OnPreLoginAck(AckPreLogin ack)
     {
-        if (ack.accountType == AccountType.GuestAccount && ack.error_code == LoginError.AccountNotFound)
+        if (ack.accountType == AccountType.Guest && ack.error_code == LoginError.AccountNotExist_Login)
         {
             PlayerPrefData.GuestAccount = string.Empty;
         }
-        if (ack.error_code == LoginError.AccountNotFound)
+        if (ack.error_code == LoginError.AccountNotExist_Login)
         {
             if (AccountLoginBackground.gameObject.activeSelf)
                 UIErrorText.text = StringManager.GetString(73656);
@@ -259,14 +258,14 @@ public class LoginPanel : UIControllerBase
 
     private void OnLoginError(LoginError error)
     {
-        if (error == LoginError.AccountNotFound)
+        if (error == LoginError.AccountNotExist_Login)
         {
             if (AccountLoginBackground.gameObject.activeSelf)
                 UIErrorText.text = StringManager.GetString(73656);
             else
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString(73656));
         }
-        else if (error == LoginError.PasswordError)
+        else if (error == LoginError.AccountOrPasswordError_Login)
         {
             if (AccountLoginBackground.gameObject.activeSelf)
                 UIErrorText.text = StringManager.GetString(73702);
@@ -279,16 +278,16 @@ public class LoginPanel : UIControllerBase
     {
         base.Show();
         GlobalData.windowType = WindowType.MainPanel;
-        SingletonTemplate<LoginManager>.Instance.PreLoginAckEvent.AddListener(OnPreLoginAck);
-        SingletonTemplate<LoginManager>.Instance.LoginErrorEvent.AddListener(OnLoginError);
+        SingletonTemplate<Client>.Instance.onPreLoginSuccess.AddListener(OnPreLoginAck);
+        SingletonTemplate<Client>.Instance.onLoginError.AddListener(OnLoginError);
     }
 
     public override void Hide()
     {
         base.Hide();
         AccountLoginBackground.gameObject.SetActive(false);
-        SingletonTemplate<LoginManager>.Instance.PreLoginAckEvent.RemoveListener(OnPreLoginAck);
-        SingletonTemplate<LoginManager>.Instance.LoginErrorEvent.RemoveListener(OnLoginError);
+        SingletonTemplate<Client>.Instance.onPreLoginSuccess.RemoveListener(OnPreLoginAck);
+        SingletonTemplate<Client>.Instance.onLoginError.RemoveListener(OnLoginError);
     }
 
     public override void UpdateChild()
@@ -393,7 +392,7 @@ public class LoginPanel : UIControllerBase
             }
         }
         UIManager.CloseUI(UIInfo.UILockPanelManual);
-        Login(AccessToken.CurrentAccessToken.UserId, string.Empty, AccountType.Facebook, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+        Login(AccessToken.CurrentAccessToken.UserId, string.Empty, AccountType.Facebook, OperationType.Login, default(TemplateEnum));
     }
 
     private void SetLoginTypeButtons()
@@ -441,11 +440,11 @@ public class LoginPanel : UIControllerBase
 
         if (!string.IsNullOrEmpty((PlayerPrefData.GuestAccount)))
         {
-            Login(PlayerPrefData.GuestAccount, string.Empty, AccountType.GuestAccount, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(PlayerPrefData.GuestAccount, string.Empty, AccountType.Guest, OperationType.Login, default(TemplateEnum));
         }
         else
         {
-            Login(string.Empty, string.Empty, AccountType.GuestAccount, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(string.Empty, string.Empty, AccountType.Guest, OperationType.Login, default(TemplateEnum));
         }
     }
 
@@ -468,7 +467,7 @@ public class LoginPanel : UIControllerBase
 
     private void OnUserNameEndEdit(string newstr)
     {
-        if (!SingletonTemplate<LoginManager>.Instance.ValidateUserName(newstr))
+        if (!SingletonTemplate<Client>.Instance.IsAccountValid(newstr))
         {
             UIErrorText.text = StringManager.GetString(23878);
         }
@@ -481,7 +480,7 @@ public class LoginPanel : UIControllerBase
 
     private void OnPasswordEndEdit(string newstr)
     {
-        if (!SingletonTemplate<LoginManager>.Instance.ValidatePassword(newstr))
+        if (!SingletonTemplate<Client>.Instance.IsPasswordValid(newstr))
         {
             UIErrorText.text = StringManager.GetString(23879);
         }
@@ -494,19 +493,19 @@ public class LoginPanel : UIControllerBase
 
     private void LoginUsernameButton()
     {
-        if (!SingletonTemplate<LoginManager>.Instance.ValidateUserName(InputFlieldUserName.text))
+        if (!SingletonTemplate<Client>.Instance.IsAccountValid(InputFlieldUserName.text))
         {
             UIErrorText.text = StringManager.GetString(23878);
             return;
         }
 
-        if (!SingletonTemplate<LoginManager>.Instance.ValidatePassword(InputFlieldPassword.text))
+        if (!SingletonTemplate<Client>.Instance.IsPasswordValid(InputFlieldPassword.text))
         {
             UIErrorText.text = StringManager.GetString(23879);
             return;
         }
 
-        Login(InputFlieldUserName.text, InputFlieldPassword.text, AccountType.SelrezoAccount, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+        Login(InputFlieldUserName.text, InputFlieldPassword.text, AccountType.SelreZo, OperationType.Login, default(TemplateEnum));
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
     }
 
@@ -551,13 +550,13 @@ public class LoginPanel : UIControllerBase
 
     private void QuickStartAccount()
     {
-        Login(PlayerPrefData.SelreZoAccount, PlayerPrefData.SelreZoPassword, AccountType.SelrezoAccount, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+        Login(PlayerPrefData.SelreZoAccount, PlayerPrefData.SelreZoPassword, AccountType.SelreZo, OperationType.Login, default(TemplateEnum));
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
     }
 
     private void QuickStartGuest()
     {
-        Login(PlayerPrefData.GuestAccount, string.Empty, AccountType.GuestAccount, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+        Login(PlayerPrefData.GuestAccount, string.Empty, AccountType.Guest, OperationType.Login, default(TemplateEnum));
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
     }
 
@@ -568,7 +567,7 @@ public class LoginPanel : UIControllerBase
         if (Social.localUser.authenticated)
         {
             UIManager.CloseUI(UIInfo.UILockPanelManual);
-            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, OperationType.Login, default(TemplateEnum));
         }
         else
         {
@@ -583,7 +582,7 @@ public class LoginPanel : UIControllerBase
         if (Social.localUser.authenticated)
         {
             UIManager.CloseUI(UIInfo.UILockPanelManual);
-            Login(Social.localUser.id, string.Empty, AccountType.GameCenter, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(Social.localUser.id, string.Empty, AccountType.GameCenter, OperationType.Login, default(TemplateEnum));
         }
         else
         {
@@ -645,7 +644,7 @@ public class LoginPanel : UIControllerBase
         if (Social.localUser.authenticated)
         {
             UIManager.CloseUI(UIInfo.UILockPanelManual);
-            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, OperationType.Login, default(TemplateEnum));
         }
         else
         {
@@ -659,7 +658,7 @@ public class LoginPanel : UIControllerBase
         {
             UIManager.CloseUI(UIInfo.UILockPanelManual);
             Debug.Log(StringManager.GetString(74454) + Social.localUser.id);
-            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, OperationType.Login, default(TemplateEnum));
         }
         else
         {
@@ -675,7 +674,7 @@ public class LoginPanel : UIControllerBase
         {
             UIManager.CloseUI(UIInfo.UILockPanelManual);
             Debug.Log(StringManager.GetString(74454) + Social.localUser.id);
-            Login(Social.localUser.id, string.Empty, AccountType.GameCenter, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(Social.localUser.id, string.Empty, AccountType.GameCenter, OperationType.Login, default(TemplateEnum));
         }
         else
         {
@@ -691,7 +690,7 @@ public class LoginPanel : UIControllerBase
         {
             UIManager.CloseUI(UIInfo.UILockPanelManual);
             Debug.Log(StringManager.GetString(74454) + Social.localUser.id);
-            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, LoginManager.LoginReferral.Manual, default(TemplateEnum));
+            Login(Social.localUser.id, string.Empty, AccountType.GooglePlay, OperationType.Login, default(TemplateEnum));
         }
         else
         {

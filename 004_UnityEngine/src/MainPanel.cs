@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Protocols;
 using UnityEngine.Events;
 using DG.Tweening;
-using Configs;
 
 public class MainPanel : UIControllerBase
 {
@@ -403,7 +402,7 @@ public class MainPanel : UIControllerBase
         {
             // Only the normal-mode season score counts. A rank percent of exactly 100 hides the
             // top-rank label.
-            if (scoreList[i].sub_mode != GameSubMode.Normal || scoreList[i].score_cycle != ScoreCycle.Season)
+            if (scoreList[i].sub_mode != GameSubMode.IndividualMode || scoreList[i].score_cycle != ScoreCycle.ScoreSeason)
             {
                 continue;
             }
@@ -546,11 +545,11 @@ public class MainPanel : UIControllerBase
             {
                 // On success the whole aircraft display is rebuilt from the player data. When the
                 // aircraft cannot be equipped, a hint popup is shown instead.
-                if (s.error_code==ItemError.Ok)
+                if (s.error_code==ItemError.Success)
                 {
                     ShowAircraftDetails();
                 }
-                else if(s.error_code== ItemError.NotemEquipped)
+                else if(s.error_code== ItemError.InvalidID)
                 {
                     UIManager.ShowPopup(PopupType.HintPopup, "ChooseOtherPlannes", null, null, false);
                 }
@@ -569,7 +568,7 @@ public class MainPanel : UIControllerBase
     {
         GameMain.PlaySound(GlobalVar.AudioId.Appear);
         ReqCreateTeam req = new ReqCreateTeam();
-        req.gameSubMode = GameSubMode.Normal;
+        req.gameSubMode = GameSubMode.IndividualMode;
         Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqCreateTeam, AckCreateTeam>(req, (ack) =>
         {
             m_exchangePanel.gameObject.SetActive(false);
@@ -577,7 +576,7 @@ public class MainPanel : UIControllerBase
             // This uses the non-popup current controller, because MultiplayerReadyPanel is opened
             // as a full panel.
             MultiplayerReadyPanel readyPanel = UIManager.Instance.m_NoPopcurrentController.GetComponent<MultiplayerReadyPanel>();
-            readyPanel.GetTeamData(ack.teamID, ack.owner, ack.battle_info, GameSubMode.Normal);
+            readyPanel.GetTeamData(ack.teamID, ack.owner, ack.battle_info, GameSubMode.IndividualMode);
         }, 5f);
     }
     private void ClickPersonalGame()

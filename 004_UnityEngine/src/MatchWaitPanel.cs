@@ -1,20 +1,12 @@
 using DG.Tweening;
-using Plugin;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngineExt;
-using ALBaseData;
-using CrossBridge.Cluster;
-using CrossBridge;
 using UnityEngine.Events;
 using Protocols;
-using Plugin.PluginObj.catnap;
-using SharpServer.Generated.Protocols;
 using UnityEngine.SceneManagement;
-using PluginObj.MGrowAlly;
 using System.IO;
-using Configs;
 using Google.Protobuf;
 
 public class MatchWaitPanel : UIControllerBase
@@ -87,7 +79,7 @@ public class MatchWaitPanel : UIControllerBase
         }
         // Elapsed time keeps counting every frame, even after the cancel button appears.
         mTimeCount += Time.smoothDeltaTime;
-        txt_Time.text = LanguageItem.GetString(201) + Utility.ColorText(Palette.Yellow_Common, Utility.GetTimeStr(mTimeCount, true, true));
+        txt_Time.text = StringManager.GetString(201) + Utility.ColorText(Palette.Yellow_Common, Utility.GetTimeStr(mTimeCount, true, true));
     }
 
     private IEnumerator<object> RenewUGCTeam()

@@ -330,7 +330,7 @@ public class MedalPanel :UIControllerBase {
                     AchieveMedal(medalConfig.ID);
                     GameMain.PlaySound(GlobalVar.AudioId.Coin);
                 }
-                else if (ack.error_code == ItemError.Fail)
+                else if (ack.error_code == ItemError.InvalidArgument)
                 {
                     Debug.Log("已领取");
                 }

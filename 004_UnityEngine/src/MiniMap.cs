@@ -19,7 +19,7 @@ public class MiniMap : MonoBehaviour
         // Markers are built even in modes that then hide the map.
         Create();
         //特殊模式，没有小地图
-        if (GameInfo.subMode == Protocols.GameSubMode._CONTEST || GameInfo.subMode == Protocols.GameSubMode._GUIDANCE)
+        if (GameInfo.subMode == Protocols.GameSubMode.ArenaMode || GameInfo.subMode == Protocols.GameSubMode.GuidanceMode)
         {
             gameObject.SetActive(false);
         }
@@ -54,8 +54,8 @@ public class MiniMap : MonoBehaviour
             float tarY = (1 - Mathf.Clamp01((l[0].Distance - p.Distance) / m_constConfig.PowerUpDisFactor)) * cPanelHeight;
             t.GetComponent<RectTransform>().anchoredPosition = new Vector2(v.x, tarY);
 
-            // Markers show only for states up to _READY_TO_FLY.
-            if (p.State <= Aircraft._eAircraftState._READY_TO_FLY)
+            // Markers show only for states up to Fly.
+            if (p.State <= BattleState.Fly)
             {
                 m_objs[p.IdentID].gameObject.SetActive(true);
             }

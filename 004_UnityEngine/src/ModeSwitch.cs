@@ -54,15 +54,15 @@ public class ModeSwitch : MonoBehaviour
 		ResetCount();
 		s_DebugPanel.gameObject.SetActive(!s_DebugPanel.gameObject.activeSelf);
 		s_DebugPanel.GetComponent<CanvasGroup>().alpha = 1;
-		// The flag is set from the panel state after the toggle, so DebugMgr becomes false while
+		// The flag is set from the panel state after the toggle, so DebugMgr becomes "Off" while
 		// the panel is shown.
 		if(s_DebugPanel.gameObject.activeSelf)
 		{
-			PlayerPrefData.DebugMgr = false;
+			PlayerPrefData.DebugMgr = "Off";
 		}
 		else
 		{
-			PlayerPrefData.DebugMgr = true;
+			PlayerPrefData.DebugMgr = "On";
 		}
 	}
 

@@ -1,18 +1,11 @@
 using DG.Tweening;
-using Plugin;
-using Plugin.PluginObj.catnap;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngineExt;
-using ALBaseData;
-using Configs;
-using CrossBridge.Cluster;
-using CrossBridge;
 using UnityEngine.Events;
 using Google.Protobuf;
-using SharpServer.Generated.Protocols;
 
 public class MultiplayerPanel : UIControllerBase
 {
@@ -54,7 +47,7 @@ public class MultiplayerPanel : UIControllerBase
 
             // Selecting hides the item's select image, shows its selected overlay and fills the
             // shared tips panel with this mode's text.
-            EventTriggerListener.GetObjectComponent(item).onClick = (ctrl) =>
+            EventTriggerListener.GetObjectComponent(item).onClick = () =>
             {
                 GameMain.PlaySound(GlobalVar.AudioId.Inside);
                 Image image = item.transform.GetComponent<Image>();
@@ -65,7 +58,7 @@ public class MultiplayerPanel : UIControllerBase
             };
 
             // Clicking the overlay undoes the selection and hides the shared tips panel.
-            EventTriggerListener.GetObjectComponent(_tra.gameObject).onClick = (ctrl) =>
+            EventTriggerListener.GetObjectComponent(_tra.gameObject).onClick = () =>
             {
                 Image image = item.transform.GetComponent<Image>();
                 image.enabled = true;

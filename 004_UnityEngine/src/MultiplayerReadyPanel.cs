@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Configs;
 using Google.Protobuf.Collections;
 using Protocols;
 using UnityEngineExt;
@@ -311,7 +310,7 @@ public class MultiplayerReadyPanel : UIControllerBase
                 _dayBattleCountText.text = scoreData.battle_nr.ToString();
             }
 
-            if (scoreData.score_cycle == ScoreCycle.Week)
+            if (scoreData.score_cycle == ScoreCycle.ScoreWeek)
             {
                 Utility.SetTOPTextColor(_weekRankText, Utility.GetPercent(scoreData.rating), Utility.GetRankString(scoreData.rating));
                 _weekScoreText.text = scoreData.score.ToString();
@@ -569,13 +568,13 @@ public class MultiplayerReadyPanel : UIControllerBase
             button.onClick.AddListener(() =>
             {
                 ReqFriendList reqFriendList = new ReqFriendList();
-                reqFriendList.list_type = FriendListType.Friend;
+                reqFriendList.list_type = FriendListType.Friend_List;
                 // The friend list is requested on each click with a 5 second wait. The menu always
                 // starts with show-info. Friends add chat and delete. Others add an add-friend
                 // entry.
                 Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqFriendList, AckFriendList>(reqFriendList, (ack) =>
                 {
-                    if (ack.list_type == FriendListType.Friend)
+                    if (ack.list_type == FriendListType.Friend_List)
                     {
                         _eventList.Clear();
                         bool isFriend = false;
@@ -707,7 +706,7 @@ public class MultiplayerReadyPanel : UIControllerBase
     {
         // Only the classic sub mode sends a match request. Other modes only reset the battle-end
         // flag and play a sound.
-        if (gameSubMode == GameSubMode.GSM_Classic)
+        if (gameSubMode == GameSubMode.IndividualMode)
         {
             EnterSingleMatch();
         }
@@ -782,7 +781,7 @@ public class MultiplayerReadyPanel : UIControllerBase
             // On success the leader's match button hides, hangar and chat lock, and the cancel
             // button starts hidden until the delay in UpdateChild runs out. Setting the flag makes
             // UpdateChild start the progress animation.
-            case TeamError.Success:
+            case TeamError.Success_Team:
                 _isMatching = true;
                 if (_isOwner)
                 {
@@ -805,13 +804,13 @@ public class MultiplayerReadyPanel : UIControllerBase
             case TeamError.NotAllReady:
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_teamError_NotAllReady"), null, null);
                 break;
-            case TeamError.TeamNotExist:
+            case TeamError.NoTeam_Team:
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_teamError_TeamNotExist"), null, null);
                 break;
             case TeamError.InMatching:
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_teamError_InMatching"), null, null);
                 break;
-            case TeamError.InBattle:
+            case TeamError.StartGame_Team:
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_teamError_InBattle"), null, null);
                 break;
         }
@@ -876,16 +875,16 @@ public class MultiplayerReadyPanel : UIControllerBase
             Debug.Log("Match stopped: a member left");
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_matchError_MemberLeave"), null, null);
         }
-        else if (quitMatch.failError == MatchError.MatchTimeout)
+        else if (quitMatch.failError == MatchError.TimeOut)
         {
             Debug.Log("Match stopped: timeout");
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_matchError_MatchTimeout"), null, null);
         }
-        else if (quitMatch.failError == MatchError.PlayerCancel)
+        else if (quitMatch.failError == MatchError.Quit)
         {
             Debug.Log("Match stopped: cancelled");
         }
-        else if (quitMatch.failError == MatchError.ServerError)
+        else if (quitMatch.failError == MatchError.NoBattleServer)
         {
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_matchError_ServerError"), null, null);
         }
@@ -926,7 +925,7 @@ public class MultiplayerReadyPanel : UIControllerBase
         ReqTeamMatch teamMatch = new ReqTeamMatch();
         teamMatch.team_id = QuestTeamTeamId;
         teamMatch.player_id = Singleton<PlayerManager>.Instance.PlayerID;
-        teamMatch.gameSubMode = GameSubMode.GSM_Classic;
+        teamMatch.gameSubMode = GameSubMode.IndividualMode;
         // A map id is sent only if a map toggle was switched on. Otherwise the field keeps its
         // protobuf default.
         if (_mapChooseConfig != null)
@@ -943,7 +942,7 @@ public class MultiplayerReadyPanel : UIControllerBase
         ReqTeamMatch teamMatch = new ReqTeamMatch();
         teamMatch.team_id = QuestTeamTeamId;
         teamMatch.player_id = Singleton<PlayerManager>.Instance.PlayerID;
-        teamMatch.gameSubMode = GameSubMode.GSM_Score;
+        teamMatch.gameSubMode = GameSubMode.ArenaMode;
         Singleton<PlayerManager>.Instance.RequestMessage(teamMatch);
     }
 
@@ -1001,7 +1000,7 @@ public class MultiplayerReadyPanel : UIControllerBase
         // exists.
         QuestTeamBattleInfoList = arg0.battle_info;
         RefreshQuestTeam(arg0.battle_info);
-        if (arg0.teamState == TeamState.NoTeam)
+        if (arg0.teamState == TeamState.Close_team)
         {
             UIManager.CloseUI(panelInfo);
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("ID_InviteCanceled"), null, null);
@@ -1026,7 +1025,7 @@ public class MultiplayerReadyPanel : UIControllerBase
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnClickButton_WeekChart()
     {
-        ShowScoreChart(CurSubMode, ScoreCycle.Week);
+        ShowScoreChart(CurSubMode, ScoreCycle.ScoreWeek);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

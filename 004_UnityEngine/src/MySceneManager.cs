@@ -40,7 +40,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
     public static Quaternion DiamondRotation;
     public float BaseSpeed;
 
-    public Dictionary<SceneType, string> sceneTypeDic;
+    public Dictionary<SceneType, string> sceneTypeDic = new Dictionary<SceneType, string> { { SceneType.Login, "Login" }, { SceneType.Main, "Main" }, { SceneType.Battle, "Battle" } };
     public bool Test;
     public bool TestOver;
     private float m_lastReportTime;
@@ -243,11 +243,11 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
 
         if (m_currentSceneType == SceneType.Login)
         {
-            UIManager.Instance.loadingProgress(1f, 0.5f);
-            if (SingletonTemplate<AccountLogin>.Instance.AutoLogin)
+            UIManager.Instance.loadingProgress.Invoke(1f, 0.5f);
+            if (SingletonTemplate<Client>.Instance.AutoLogin)
             {
-                SingletonTemplate<AccountLogin>.Instance.Login();
-                SingletonTemplate<AccountLogin>.Instance.AutoLogin = false;
+                SingletonTemplate<Client>.Instance.Login();
+                SingletonTemplate<Client>.Instance.AutoLogin = false;
             }
             else
             {
@@ -342,10 +342,10 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
             MapMaterialManager.Init(gameMapInstant.transform);
             yield return ReportProgress(0.58f);
 
-            yield return Singleton<BattleRoom>.Instance.PreloadSkills();
+            yield return Singleton<BattleRoom>.Instance.LoadAssets();
             yield return ReportProgress(0.6f);
 
-            yield return Singleton<BattleRoom>.Instance.SpawnTurrets();
+            yield return Singleton<BattleRoom>.Instance.CreateTurret();
 
             // Create Player
             int count = SingletonTemplate<MySceneManager>.Inst().playerList.Count;
@@ -363,16 +363,16 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
 
             for (int i = 0; i < count; i++)
             {
-                yield return Singleton<BattleRoom>.Instance.SpawnAircraft(i, playerList[i].camp != ownCamp, playerList[i]);
+                yield return Singleton<BattleRoom>.Instance.CreatePlayers(playerList[i], i, playerList[i].camp != ownCamp);
                 Resources.UnloadUnusedAssets();
                 // Aircraft spawning fills 0.6 to 0.9; with 4 players the reports are 0.675, 0.75,
                 // 0.825 and 0.9. An empty list skips the loop, so there is no divide by zero.
                 yield return ReportProgress(0.6f + 0.3f * (i + 1) / count);
             }
 
-            yield return Singleton<BattleRoom>.Instance.SpawnKeeper();
+            yield return Singleton<BattleRoom>.Instance.CreateKeeper();
 
-            if (GameInfo.subMode == GameSubMode.GSM_PASSLEVEL)
+            if (GameInfo.subMode == GameSubMode.GuidanceMode)
             {
                 Aircraft.Self.gameObject.AddComponent<BattleGuidance>();
             }
@@ -406,7 +406,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
     private IEnumerator LoadHomeScene()
     {
         float time = Time.realtimeSinceStartup;
-        UIManager.Instance.loadingProgress(0.3f, 0.5f);
+        UIManager.Instance.loadingProgress.Invoke(0.3f, 0.5f);
         AssetRequest homeRequest = AssetManager.LoadAsync("Prefabs/Home/HomeMap.prefab");
         while (!homeRequest.isDone)
         {
@@ -478,9 +478,9 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
         }
 
         Debug.Log("Home init " + (Time.realtimeSinceStartup - time));
-        UIManager.Instance.loadingProgress(0.9f, 0.5f);
+        UIManager.Instance.loadingProgress.Invoke(0.9f, 0.5f);
         GameMain.PlayBackgroundMusic(GlobalVar.AudioId.Intro, true);
-        UIManager.Instance.loadingProgress(1f, 0.5f);
+        UIManager.Instance.loadingProgress.Invoke(1f, 0.5f);
 
         if (GlobalData.isLostConnectinBattle)
         {
@@ -522,7 +522,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
             {
                 yield return new WaitForSeconds(0.1f);
                 // Progress runs through 0.5 to 0.8, split evenly over the maps other than M000.
-                UIManager.Instance.loadingProgress(0.5f + 0.3f / (mapIds.Length - 1) * i, 0.5f);
+                UIManager.Instance.loadingProgress.Invoke(0.5f + 0.3f / (mapIds.Length - 1) * i, 0.5f);
             }
 
             if (!m_dicPlanets.ContainsKey(mapIds[i]))
@@ -544,7 +544,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
                 m_lastReportTime = Time.time;
             }
         }
-        UIManager.Instance.loadingProgress(progress, 0.5f);
+        UIManager.Instance.loadingProgress.Invoke(progress, 0.5f);
         m_BattleProgress = progress;
         yield return new WaitForEndOfFrame();
     }
@@ -607,9 +607,9 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
         MapSpecialType result = MapSpecialType.None;
         switch (GameInfo.subMode)
         {
-            case GameSubMode.GSM_DEFAULT:
-            case GameSubMode.GSM_TEAMBATTLE:
-            case GameSubMode.GSM_RIVAL:
+            case GameSubMode.IndividualMode:
+            case GameSubMode.TeamMode:
+            case GameSubMode.ArenaMode:
                 result = MapSpecialType.Building | MapSpecialType.PowerUp | MapSpecialType.Bound | MapSpecialType.Cuckoo | MapSpecialType.Diamond | MapSpecialType.Item | MapSpecialType.Boost;
                 if (GameInfo.Recoding)
                 {
@@ -617,28 +617,28 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
                     result = MapSpecialType.Building | MapSpecialType.PowerUp | MapSpecialType.Bound | MapSpecialType.Diamond | MapSpecialType.Item;
                 }
                 break;
-            case GameSubMode.GSM_ENDLESS:
+            case GameSubMode.EndlessMode:
                 result = MapSpecialType.Building | MapSpecialType.PowerUp | MapSpecialType.Bound | MapSpecialType.Cuckoo | MapSpecialType.Diamond | MapSpecialType.Item | MapSpecialType.Boost;
                 break;
-            case GameSubMode.GSM_BATTLEROYALE:
+            case GameSubMode.KnockOutMode:
                 result = MapSpecialType.Building | MapSpecialType.PowerUp;
                 break;
-            case GameSubMode.GSM_PVPRANK:
+            case GameSubMode.SpeedUpMode:
                 result = MapSpecialType.Building | MapSpecialType.Bound | MapSpecialType.SpeedUp | MapSpecialType.Diamond;
                 break;
-            case GameSubMode.GSM_PVERANK:
+            case GameSubMode.PioneerMode:
                 result = MapSpecialType.Building | MapSpecialType.PowerUp | MapSpecialType.Bound | MapSpecialType.Cuckoo | MapSpecialType.Item | MapSpecialType.Boost;
                 break;
-            case GameSubMode.GSM_BOSSCHALLENGE:
+            case GameSubMode.BossMode:
                 result = MapSpecialType.Building | MapSpecialType.Bound | MapSpecialType.Cuckoo | MapSpecialType.Turret | MapSpecialType.Diamond;
                 break;
-            case GameSubMode.GSM_PASSLEVEL:
+            case GameSubMode.GuidanceMode:
                 result = MapSpecialType.Building | MapSpecialType.Bound | MapSpecialType.Cuckoo;
                 break;
-            case GameSubMode.GSM_DEFENSE:
+            case GameSubMode.AssaultMode:
                 result = MapSpecialType.Building | MapSpecialType.Bound | MapSpecialType.Cuckoo | MapSpecialType.Turret;
                 break;
-            case GameSubMode.GSM_PRACTICE:
+            case GameSubMode.Practice:
                 result = MapSpecialType.Building | MapSpecialType.Bound | MapSpecialType.Cuckoo;
                 break;
             default:
@@ -695,7 +695,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
         Reverse = ack.mapReverse;
         GameInfo.subMode = ack.gameSubMode;
         GameInfo.gameType = GameType.PVP;
-        if (GameInfo.subMode == GameSubMode.GSM_TEAMBATTLE)
+        if (GameInfo.subMode == GameSubMode.TeamMode)
             GameInfo.teamType = TeamType.Team;
         else
             GameInfo.teamType = TeamType.Solo;
@@ -743,7 +743,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
         GameInfo.subMode = (GameSubMode)Enum.Parse(typeof(GameSubMode), m_campaignConfig.SubMode);
         Reverse = m_campaignConfig.Reverse == 1;
 
-        if (GameInfo.subMode == GameSubMode.GSM_PASSLEVEL)
+        if (GameInfo.subMode == GameSubMode.GuidanceMode)
         {
             // A fixed seed gives the pass level mode the same map layout each time; other PVE
             // modes seed from the clock.
@@ -754,7 +754,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
             randomSeed = (int)DateTime.Now.ToFileTime();
         }
 
-        if (GameInfo.subMode == GameSubMode.GSM_TEAMBATTLE)
+        if (GameInfo.subMode == GameSubMode.TeamMode)
             GameInfo.teamType = TeamType.Team;
         else
             GameInfo.teamType = TeamType.Solo;

@@ -41,7 +41,7 @@ public class NewCustomGamePanel : UIControllerBase
             items.Add(item);
             
             var tra = obj.transform.Find("tips");
-            EventTriggerListener.GetObjectComponent(item).onClick = delegate(GameObject e) 
+            EventTriggerListener.GetObjectComponent(item).onClick = delegate 
             {
                 GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
                 // Hiding the select image while the tile's tips object is shown; the tips click
@@ -51,7 +51,7 @@ public class NewCustomGamePanel : UIControllerBase
                 this.battleTypes.transform.parent.gameObject.SetActive(true);
                 this.battleTypes.transform.Find("name").GetComponent<Text>().text = gameConfigList[temp].Tips;
             };
-            EventTriggerListener.GetObjectComponent(tra.gameObject).onClick = delegate(GameObject e)
+            EventTriggerListener.GetObjectComponent(tra.gameObject).onClick = delegate
             {
                 item.transform.GetComponent<Image>().enabled = true;
                 tra.gameObject.SetActive(false);

@@ -1,4 +1,4 @@
-using GlobalVar;
+using static GlobalVar;
 using ProtoMsg;
 using System;
 using System.Text;

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngineExt;
+using GameNpc;
 
 /// <summary>
 /// Spawns rivals from a fixed pool during a battle on the strafe course; each pooled aircraft is
@@ -15,7 +16,7 @@ public class NpcManager : Singleton<NpcManager>
     /// Index-aligned with datas: Create adds to both, and PickNpcIndex indexes both with the same
     /// value.
     /// </summary>
-    List<GameObject> npcList;
+    List<GameObject> npcList = new List<GameObject>();
 
     public List<GameObject> ExistInScene
     {
@@ -23,9 +24,9 @@ public class NpcManager : Singleton<NpcManager>
         set { existInScene = value; }
     }
 
-    List<GameObject> existInScene;
+    List<GameObject> existInScene = new List<GameObject>();
 
-    List<Player_InitData> datas;
+    List<Player_InitData> datas = new List<Player_InitData>();
 
     float npcTime = 0;
 
@@ -37,10 +38,10 @@ public class NpcManager : Singleton<NpcManager>
 
     int CurrentNPCIndex = 1;
 
-    List<GameObject> randomNPCs;
+    List<GameObject> randomNPCs = new List<GameObject>();
 
     /// <summary>
-    /// Registers a pooled rival. The FlyControl is added here, but the rival stays unplaced until
+    /// Registers a pooled rival. The NpcAircraft is added here, but the rival stays unplaced until
     /// it is picked.
     /// </summary>
     public void Create(GameObject go, Player_InitData initData)
@@ -55,7 +56,7 @@ public class NpcManager : Singleton<NpcManager>
         initData.index = -1;
         initData.playerInfo.id = 1L;
 
-        var flyControl = go.AddComponent<FlyControl>();
+        var flyControl = go.AddComponent<NpcAircraft>();
         flyControl.Init(initData);
 
         datas.Add(initData);
@@ -148,9 +149,9 @@ public class NpcManager : Singleton<NpcManager>
         GameObject npc = go;
         npc.transform.position = position;
         npc.transform.rotation = rotation;
-        FlyControl flyControl = npc.GetComponent<FlyControl>();
+        NpcAircraft flyControl = npc.GetComponent<NpcAircraft>();
         npc.gameObject.SetActive(true);
-        flyControl.SetNpcIndex(CurrentNPCIndex, false);
+        flyControl.Spawn(CurrentNPCIndex, false);
         FollowPath follow = npc.gameObject.AddComponent<FollowPath>();
         follow.Init(Aircraft.Self.m_racePath.PathNodes, start, null, false);
         flyControl.State = BattleState.Fly;
@@ -185,9 +186,9 @@ public class NpcManager : Singleton<NpcManager>
         GameObject npc = go;
         npc.transform.position = position;
         npc.transform.rotation = Quaternion.LookRotation(rotation *Vector3.back);
-        FlyControl flyControl = npc.GetComponent<FlyControl>();
+        NpcAircraft flyControl = npc.GetComponent<NpcAircraft>();
         npc.gameObject.SetActive(true);
-        flyControl.SetNpcIndex(CurrentNPCIndex, true);
+        flyControl.Spawn(CurrentNPCIndex, true);
         FollowPath follow = npc.gameObject.AddComponent<FollowPath>();
         follow.Init(Aircraft.Self.m_racePath.PathNodes, start, null, true);
         flyControl.State = BattleState.Fly;

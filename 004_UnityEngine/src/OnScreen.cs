@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ProtoBuf;
-using WXMiniProtocol;
 using UnityEngine.Events;
 using Configs;
 using DG.Tweening;

@@ -88,7 +88,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 		this.m_keeperReliveTime = 0f;
 		switch (GameInfo.subMode)
 		{
-			case GameSubMode.GSM_PVENPCDESTROY:
+			case GameSubMode.AssaultMode:
 			{
 				this.m_destructionRate = 0f;
 				this.m_KillCount = 0;
@@ -101,17 +101,17 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 				}
 				break;
 			}
-			case GameSubMode.GSM_PVEKNOCKOUT:
+			case GameSubMode.KnockOutMode:
 				// The constants are in milliseconds; the first round waits for prewarm, round and
 				// start wait combined, in seconds.
 				this.m_knockOutTime = (GlobalVar.Const.KnockoutPrewarmTime + GlobalVar.Const.KnockoutRoundTime + GlobalVar.Const.StartWaitTime) / 1000f;
 				Singleton<BattleRoom>.Instance.KnockOutCoutDown(Singleton<PlayerManager>.Instance.ServerTime, true);
 				break;
-			case GameSubMode.GSM_BOSSMODE:
+			case GameSubMode.BossMode:
 				this.m_keeperReliveTime = Time.time + GlobalVar.Const.StartWaitTime / 1000L;
 				this.m_bossSkillAdded = false;
 				break;
-			case GameSubMode.GSM_PVENPCDOMINATE:
+			case GameSubMode.PioneerMode:
 				this.m_isLeading = false;
 				this.m_leadTime = 0f;
 				this.m_maxLeadTime = 0f;
@@ -151,7 +151,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 		}
 		switch (GameInfo.subMode)
 		{
-			case GameSubMode.GSM_PVEKNOCKOUT:
+			case GameSubMode.KnockOutMode:
 				// The timer counts down to the next elimination; nothing is ranked until it
 				// reaches zero.
 				if (this.m_knockOutTime > 0f)
@@ -209,7 +209,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 					}
 				}
 				break;
-			case GameSubMode.GSM_PVENPCDOMINATE:
+			case GameSubMode.PioneerMode:
 			{
 				// Reads indices 0 and 1, so at least two aircraft must be in the list.
 				Aircraft first = Singleton<BattleRoom>.Instance.m_aircrafts[0];
@@ -247,7 +247,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 				}
 				break;
 			}
-			case GameSubMode.GSM_PVENPCDESTROY:
+			case GameSubMode.AssaultMode:
 			{
 				if ((int)Aircraft.Self.State < 2)
 				{
@@ -272,7 +272,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 				this.m_destructionRate = (float)this.m_KillCount / (float)this.m_TotalCount;
 				break;
 			}
-			case GameSubMode.GSM_BOSSMODE:
+			case GameSubMode.BossMode:
 				if (this.m_Keeper && !this.m_bossSkillAdded)
 				{
 					Aircraft.Self.AddBossModeSkill();
@@ -298,7 +298,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void BossModeWin()
 	{
-		if (GameInfo.subMode != GameSubMode.GSM_BOSSMODE)
+		if (GameInfo.subMode != GameSubMode.BossMode)
 		{
 			return;
 		}
@@ -323,7 +323,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 		{
 		// Thresholds are checked in order and counting stops at the first unmet one, so they
 		// should ascend; a lead of 12 against 5, 10, 15 earns 2 stars.
-		case GameSubMode.GSM_PVENPCDOMINATE:
+		case GameSubMode.PioneerMode:
 			if (this.m_maxLeadTime < this.m_campaignConfig.Value1)
 			{
 				return num;
@@ -350,7 +350,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 			}
 			num++;
 			return num;
-		case GameSubMode.GSM_PVENPCDESTROY:
+		case GameSubMode.AssaultMode:
 			// Compared as a whole percentage, so thresholds are in percent.
 			if (this.DestructionRate < this.m_campaignConfig.Value1)
 			{

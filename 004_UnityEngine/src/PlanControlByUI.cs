@@ -2,7 +2,6 @@ using Protocols;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Configs;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;

@@ -646,7 +646,7 @@ public class PlaneDetailPanel : UIControllerBase
         {
             // The closure holds this call's shopConfig and parsed price, so the click buys the
             // aircraft shown when the buttons were last set.
-            BuyItem(shopConfig.ID, 1, shopConfig.Type, int.Parse(price[0]), int.Parse(price[1]), int.Parse(price[2]), ItemPackage.Normal);
+            BuyItem(shopConfig.ID, 1, shopConfig.Type, int.Parse(price[0]), int.Parse(price[1]), int.Parse(price[2]), ItemPackage.Single);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
 
@@ -654,7 +654,7 @@ public class PlaneDetailPanel : UIControllerBase
         buyButton.onClick.AddListener(() =>
         {
             string[] suitPrice = Utility.GetMoney(shopConfig.SuitPrice);
-            BuyItem(shopConfig.ID, 1, shopConfig.Type, int.Parse(suitPrice[0]), int.Parse(suitPrice[1]), int.Parse(suitPrice[2]), ItemPackage.Full);
+            BuyItem(shopConfig.ID, 1, shopConfig.Type, int.Parse(suitPrice[0]), int.Parse(suitPrice[1]), int.Parse(suitPrice[2]), ItemPackage.Suit);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
 
@@ -685,7 +685,7 @@ public class PlaneDetailPanel : UIControllerBase
         Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqBuyItem, AckBuyItem>(req,
             (ack) =>
             {
-                if (ack.error_code == ItemError.Ok)
+                if (ack.error_code == ItemError.Success)
                 {
                     UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("mtBuySuccessTips"), null, null, false);
                     OnBuySuccess();
@@ -696,7 +696,7 @@ public class PlaneDetailPanel : UIControllerBase
                     // its index from the player's vehicle dictionary.
                     SelectPlane(boughtConfig.ItemID, Singleton<PlayerManager>.Instance.DictionaryVehicle[boughtConfig.ItemID]);
                 }
-                else if (ack.error_code == ItemError.DiamondNotEnough)
+                else if (ack.error_code == ItemError.LackOfDiamond)
                 {
                     UIManager.ShowPopup(PopupType.ChoosePopup, StringManager.GetString("mtPurchaseFailureDiamondNotEnoughTips"), () =>
                     {
@@ -704,7 +704,7 @@ public class PlaneDetailPanel : UIControllerBase
                         UIManager.ShowUI(UIInfo.CoinPanel, true);
                     }, null, false);
                 }
-                else if (ack.error_code == ItemError.GoldNotEnough)
+                else if (ack.error_code == ItemError.LackOfGold)
                 {
                     UIManager.ShowPopup(PopupType.ChoosePopup, StringManager.GetString("mtPurchaseFailureGoldNotEnoughTips"), () =>
                     {
@@ -726,11 +726,11 @@ public class PlaneDetailPanel : UIControllerBase
         Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqSelectVehicle, AckSelectVehicle>(req,
             ackSelectVehicle =>
             {
-                if (ackSelectVehicle.error_code == ItemError.Ok)
+                if (ackSelectVehicle.error_code == ItemError.Success)
                 {
                     Debug.Log(string.Format("飞机{0}切换成功", vehicleId));
                 }
-                else if (ackSelectVehicle.error_code == ItemError.NotOwned)
+                else if (ackSelectVehicle.error_code == ItemError.InvalidID)
                 {
                     Debug.Log(string.Format("飞机{0}切换失败", vehicleId));
                 }

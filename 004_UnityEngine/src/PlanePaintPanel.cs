@@ -1121,7 +1121,7 @@ public class PlanePaintPanel : UIControllerBase
             useButton.interactable = false;
             ResetSliders();
         }
-        else if (ack.error_code == Protocols.ItemError.Fail)
+        else if (ack.error_code == Protocols.ItemError.InvalidArgument)
         {
             Debug.Log("Set vehicle paint failed");
         }
@@ -1163,7 +1163,7 @@ public class PlanePaintPanel : UIControllerBase
             GameAnalytics.Buy(id, count, gold != 0 ? gold : diamond);
             previewTransform.GetComponent<AircraftPreview>().AckBuySkin();
         }
-        else if (ack.error_code == Protocols.ItemError.DiamondNotEnough)
+        else if (ack.error_code == Protocols.ItemError.LackOfDiamond)
         {
             UIManager.ShowPopup(PopupType.ChoosePopup, StringManager.GetString("钻石不足"), () =>
             {
@@ -1171,7 +1171,7 @@ public class PlanePaintPanel : UIControllerBase
                 UIManager.ShowUI(UIInfo.CoinPanel, true);
             }, null, false);
         }
-        else if (ack.error_code == Protocols.ItemError.GoldNotEnough)
+        else if (ack.error_code == Protocols.ItemError.LackOfGold)
         {
             UIManager.ShowPopup(PopupType.ChoosePopup, StringManager.GetString("金币不足"), () =>
             {

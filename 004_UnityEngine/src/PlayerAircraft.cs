@@ -858,7 +858,7 @@ public class PlayerAircraft : AircraftControl {
 		}
 		Transform shootPos;
 		float num;
-		if (GetPlayerType() == PlayerType.Human) {
+		if (GetPlayerType() == PlaneType.self) {
 			shootPos=UnityEngine.Camera.main.transform;
 			// For the human player distance is measured from a point 15 units ahead of the
 			// aircraft along the camera axis.

@@ -8,12 +8,12 @@ using System.Text;
 using System.Collections.Generic;
 using System.IO;
 using Google.Protobuf;
-using GlobalVar;
+using static GlobalVar;
 using DG.Tweening;
 
 public class PlayerManager : Singleton<PlayerManager>
 {
-    private Client m_client;
+    private SharpServer.Client m_client;
     private IPeer m_peer;
 
     /// <summary>
@@ -422,7 +422,7 @@ public class PlayerManager : Singleton<PlayerManager>
 
     public void Init()
     {
-        m_client = new Client("k2uU", 65536, 65536, 32000, OnPeerEvent);
+        m_client = new SharpServer.Client("k2uU", 65536, 65536, 32000, OnPeerEvent);
 
         m_client.AddHandler<NtfPlayerInfo>(OnPlayerInfo);
         m_client.AddHandler<NtfVehicleList>(OnVehicleList);
@@ -476,6 +476,7 @@ public class PlayerManager : Singleton<PlayerManager>
 
     public void Update()
     {
+        if (m_client != null) m_client.Update();
         if (m_peer != null && (Time.realtimeSinceStartup - m_lastReqHeartBeatTime) > 10.0f)
         {
             // Runs at most every 10 seconds of real time. If no reply has arrived since the last
@@ -563,7 +564,7 @@ public class PlayerManager : Singleton<PlayerManager>
         m_IP = adress;
         m_accountType = accountType;
 
-        if (accountType == AccountType.Visitor)
+        if (accountType == AccountType.Guest)
         {
             // Guest ids are saved in prefs so the same guest account can be reused.
             PlayerPrefData.GuestPlayerID = id.ToString();
@@ -589,16 +590,16 @@ public class PlayerManager : Singleton<PlayerManager>
                 case RenameError.Unexpected:
                     errorMsg = StringManager.GetString("UI_Error_Unexpected");
                     break;
-                case RenameError.InvalidName:
+                case RenameError.IllegalName:
                     errorMsg = StringManager.GetString("UI_Error_InvalidName");
                     break;
-                case RenameError.Rename:
+                case RenameError.RoleExist:
                     errorMsg = ack.error_result;
                     break;
-                case RenameError.Success:
+                case RenameError.Succeed:
                     errorMsg = StringManager.GetString("UI_Error_Success");
                     break;
-                case RenameError.Changeh:
+                case RenameError.NoneTime:
                     errorMsg = StringManager.GetString("UI_Error_Changeh");
                     break;
                 default:
@@ -749,7 +750,7 @@ public class PlayerManager : Singleton<PlayerManager>
 
         for (int i = 0; i < message.list.Count; i++)
         {
-            if (message.list[i].score_cycle == ScoreCycle.AllTime)
+            if (message.list[i].score_cycle == ScoreCycle.ScoreSeason)
             {
                 m_totalScoreData.Add(message.list[i]);
 
@@ -760,14 +761,14 @@ public class PlayerManager : Singleton<PlayerManager>
                     continue;
                 }
 
-                if (message.list[i].sub_mode == GameSubMode.VerusAi
+                if (message.list[i].sub_mode == GameSubMode.IndividualMode
                     && message.list[i].scoreRoundPerDayUsed == message.list[i].scoreRoundPerDay)
                 {
                     NoScore = true;
                     m_isNoScore = true;
                 }
             }
-            else if (message.list[i].score_cycle == ScoreCycle.Weekly)
+            else if (message.list[i].score_cycle == ScoreCycle.ScoreWeek)
             {
                 m_weekScoreData.Add(message.list[i]);
             }
@@ -820,14 +821,14 @@ public class PlayerManager : Singleton<PlayerManager>
     {
         switch (ntf.news)
         {
-            case FriendNews.Updateinfo://更新好友信息
+            case FriendNews.FriendChange://更新好友信息
                 {
                     switch (ntf.friend_operation)
                     {
-                        case FriendOperation.RequestBecomeFriend:
+                        case FriendOperation.NewRequest:
                             PlayerPrefData.FriendApplySign = "true";
                             break;
-                        case FriendOperation.BecomeFriend:
+                        case FriendOperation.AcceptRequst:
                             PlayerPrefData.FriendSign = "true";
                             break;
                         default:
@@ -840,7 +841,7 @@ public class PlayerManager : Singleton<PlayerManager>
                     UIManager.ShowPopup(PopupType.HintPopup, string.Format(StringManager.GetString("UI_Mail_NewMail"), ntf.name), null, null, false);
                     break;
                 }
-            case FriendNews.Chatnews://新的聊天内容
+            case FriendNews.Chat://新的聊天内容
                 {
                     if (!m_chatData.ContainsKey(ntf.player_id))
                     {
@@ -870,7 +871,7 @@ public class PlayerManager : Singleton<PlayerManager>
                     }
                     break;
                 }
-            case FriendNews.Friendapplynews://组队邀请
+            case FriendNews.InviteGame://组队邀请
                 {
                     string hintMsg = string.Format(StringManager.GetString("UI_Feedback_4"), ntf.name);
 
@@ -880,8 +881,8 @@ public class PlayerManager : Singleton<PlayerManager>
                     if (SingletonTemplate<MySceneManager>.Instance.m_currentSceneType == SceneType.Battle)
                     {
                         if (Aircraft.Self != null
-                            && Aircraft.Self.State >= AircraftState.Alive
-                            && Aircraft.Self.State < AircraftState.Die)//如果我是活着的，暂停游戏
+                            && Aircraft.Self.State >= BattleState.Alive
+                            && Aircraft.Self.State < BattleState.Die)//如果我是活着的，暂停游戏
                         {
                             GameMain.OnPauseGame();
                         }
@@ -982,7 +983,7 @@ public class PlayerManager : Singleton<PlayerManager>
     /// <param name="a"></param>
     private void OnRepeatLogin(NtfRepeatLogin a)
     {
-        if (a.error_code == ConnectError.RepeatLogin)
+        if (a.error_code == ConnectError.RepeatLogin_Connect)
         {
             ClearData();
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Error_RepeatLogin"), null, null, false);
@@ -1214,22 +1215,22 @@ public class PlayerManager : Singleton<PlayerManager>
     {
         ReqProcessFriend friend = new ReqProcessFriend();
         friend.id = targetid;
-        friend.operation = FriendOperation.RequestBecomeFriend;
+        friend.operation = FriendOperation.NewRequest;
         Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqProcessFriend, AckProcessFriend>(friend, (AckProcessFriend ak) =>
         {
             FriendError erro = ak.error_code;
             switch (erro)
             {
-                case FriendError.Success:
+                case FriendError.Success_Friend:
 
                     break;
-                case FriendError.NoReason:
+                case FriendError.InvalidArgument_Friend:
                     UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Error_Super"), null, null, false);
                     break;
-                case FriendError.AlreadyFriend:
+                case FriendError.Friend_Exist:
                     UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Error_Aready"), null, null, false);
                     break;
-                case FriendError.OverMaxFriend:
+                case FriendError.SelfFriendList_Full:
                     UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Error_Over"), null, null, false);
                     break;
                 default:
@@ -1247,7 +1248,7 @@ public class PlayerManager : Singleton<PlayerManager>
         req.teamID = teamId;
         this.RequestAndReceiveMessage<ReqJoinTeam, AckJoinTeam>(req, (AckJoinTeam ack) =>
         {
-            if (ack.msg == TeamError.Success)
+            if (ack.msg == TeamError.Success_Team)
             {
                 if (SingletonTemplate<MySceneManager>.Instance.m_currentSceneType != SceneType.Battle)
                 {
@@ -1270,15 +1271,15 @@ public class PlayerManager : Singleton<PlayerManager>
                     SingletonTemplate<MySceneManager>.Inst().LoadScene(SceneType.Main);//进入大厅
                 }
             }
-            else if (ack.msg == TeamError.Nofullplayer)
+            else if (ack.msg == TeamError.NoTeam_Team)
             {
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Room_No"), null, null, false);
             }
-            else if (ack.msg == TeamError.Nofluctuate)
+            else if (ack.msg == TeamError.StartGame_Team)
             {
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Room_No_in"), null, null, false);
             }
-            else if (ack.msg == TeamError.Bantime)
+            else if (ack.msg == TeamError.Full_Team)
             {
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Room_No_namber"), null, null, false);
             }
@@ -1315,14 +1316,14 @@ public class PlayerManager : Singleton<PlayerManager>
 
     void OnPeerEvent(PeerEventType evt, IPeer peer)
     {
-        if (evt == PeerEventType.Connected)
+        if (evt == PeerEventType.Connect)
         {
             ReqVerifyWorld req = new ReqVerifyWorld();
             req.id = m_id;
             req.token = m_token;
             peer.RequestAndReceive<ReqVerifyWorld, AckVerifyWorld>(req, (AckVerifyWorld ack) =>
             {
-                if (ack.error_code == ConnectError.Success)
+                if (ack.error_code == ConnectError.Success_Connect)
                 {
                     // m_peer is set only once verification succeeds, or for Maintain. Until then
                     // RequestMessage and the heartbeat treat the client as disconnected, even
@@ -1361,7 +1362,7 @@ public class PlayerManager : Singleton<PlayerManager>
                 //补发未完成的单机结算
                 if (PlayerPrefData.ReqSingleGameEnd != string.Empty)
                 {
-                    byte[] data = Encoding.Default.GetBytes(PlayerPrefData.ReqSingleGameEnd);
+                    byte[] data = Encoding.Latin1.GetBytes(PlayerPrefData.ReqSingleGameEnd);
                     MemoryStream stream = new MemoryStream(data);
                     ReqSingleGameEnd reqSingle = ReqSingleGameEnd.Parser.ParseDelimitedFrom(stream);
                     stream.Close();
@@ -1369,7 +1370,7 @@ public class PlayerManager : Singleton<PlayerManager>
                 }
             }, 10.0f);
         }
-        else if (evt == PeerEventType.Closed)
+        else if (evt == PeerEventType.Close)
         {
             m_peer = null;
 
@@ -1396,7 +1397,7 @@ public class PlayerManager : Singleton<PlayerManager>
             {
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Circuit_Error"), () =>
                 {
-                    SingletonTemplate<LoginController>.Instance.Init(true);
+                    SingletonTemplate<Client>.Instance.Init(true);
                 }, null, false);
             }
             else
@@ -1404,7 +1405,7 @@ public class PlayerManager : Singleton<PlayerManager>
                 SingletonTemplate<MySceneManager>.Inst().LoadScene(SceneType.Login);
             }
         }
-        else if (evt == PeerEventType.ConnectError)
+        else if (evt == PeerEventType.ConnectRefuse)
         {
             if (m_client.IsRetrying())
             {
@@ -1436,7 +1437,7 @@ public class PlayerManager : Singleton<PlayerManager>
     /// 单机结算应答
     /// </summary>
     /// <param name="ack"></param>
-    private void OnSingleGameEnd(AckSingleGameEnd ack)
+    public void OnSingleGameEnd(AckSingleGameEnd ack)
     {
         // Cleared before the scene check, so an ack received outside battle still consumes the
         // pending settlement, without showing the result panel.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using UnityEngine.Events;
-using Configs;
 using System.Collections.Generic;
 
 public class PlayerPrefData

@@ -39,7 +39,7 @@ public class PowerUpManager
 		m_rereIDs = new Dictionary<int, List<string>>();
 		m_eatenFxPool = new InstancePool(AssetManager.Load<GameObject>("Prefabs/FX/FX_Single/Item/FX_item_gain"), 6);
 		m_destroyingFxPool = new InstancePool(AssetManager.Load<GameObject>("Prefabs/FX/FX_Single/Item/FX_item_diamond_gain"), 2);
-		if (GameInfo.gameType == GameInfo.GameType.Campaign)
+		if (GameInfo.gameType == GameType.PVE)
 		{
 			InitSkillProbabilitie();
 		}
@@ -118,7 +118,7 @@ public class PowerUpManager
 				return;
 		}
 
-		if (GameInfo.gameType == GameInfo.GameType.Campaign)
+		if (GameInfo.gameType == GameType.PVE)
 		{
 			// While recording, pickups are ignored completely. The item stays active and no skill
 			// is granted.

@@ -197,7 +197,7 @@ public class RankPanel : UIControllerBase {
     private void RequestFriendList()
     {
         Protocols.ReqFriendList request = new Protocols.ReqFriendList();
-        request.list_type = Protocols.FriendListType.Friend;
+        request.list_type = Protocols.FriendListType.Friend_List;
         Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<Protocols.ReqFriendList, Protocols.AckFriendList>(request, OnReceiveAckFriendList, 5f);
     }
 
@@ -206,12 +206,12 @@ public class RankPanel : UIControllerBase {
     {
         Protocols.FriendNews news = ntfFriendNews.news;
         // Only friend-apply news with an add or remove operation triggers a refetch.
-        if (news != Protocols.FriendNews.FriendApply)
+        if (news != Protocols.FriendNews.FriendChange)
         {
             return;
         }
         Protocols.FriendOperation operation = ntfFriendNews.friend_operation;
-        if (operation == Protocols.FriendOperation.Add || operation == Protocols.FriendOperation.Remove)
+        if (operation == Protocols.FriendOperation.AcceptRequst || operation == Protocols.FriendOperation.Unfriend)
         {
             RequestFriendList();
         }
@@ -268,15 +268,15 @@ public class RankPanel : UIControllerBase {
         if (rankType == RankType.Global)
         {
             RepeatedField<Protocols.TopRankInfo> topRank = new RepeatedField<Protocols.TopRankInfo>();
-            if (subMode == Protocols.GameSubMode.Cupper)
+            if (subMode == Protocols.GameSubMode.ArenaMode)
             {
                 // Asks for fresh global data. OnReceivedRankList redraws when it arrives, while
                 // any cached list is drawn now.
-                Singleton<PlayerManager>.Instance.UpdateTopRank(Protocols.GameSubMode.Cupper, cycle);
-                if (Singleton<PlayerManager>.Instance.TopRank.ContainsKey(Protocols.GameSubMode.Cupper))
+                Singleton<PlayerManager>.Instance.UpdateTopRank(Protocols.GameSubMode.ArenaMode, cycle);
+                if (Singleton<PlayerManager>.Instance.TopRank.ContainsKey(Protocols.GameSubMode.ArenaMode))
                 {
-                    topRank = Singleton<PlayerManager>.Instance.TopRank[Protocols.GameSubMode.Cupper];
-                    SetFriend(topRank, Protocols.GameSubMode.Cupper, cycle);
+                    topRank = Singleton<PlayerManager>.Instance.TopRank[Protocols.GameSubMode.ArenaMode];
+                    SetFriend(topRank, Protocols.GameSubMode.ArenaMode, cycle);
                 }
             }
             else
@@ -289,13 +289,13 @@ public class RankPanel : UIControllerBase {
         }
         else if (rankType == RankType.Friend)
         {
-            if (cycle == Protocols.ScoreCycle.Season)
+            if (cycle == Protocols.ScoreCycle.ScoreSeason)
             {
                 // The friend lists already include the player, because OnReceiveAckFriendList adds
                 // the player's own entry before sorting.
                 SetFriendList(_seasonFriendRank, cycle);
             }
-            else if (cycle == Protocols.ScoreCycle.Week)
+            else if (cycle == Protocols.ScoreCycle.ScoreWeek)
             {
                 SetFriendList(_weekFriendRank, cycle);
             }
@@ -387,7 +387,7 @@ public class RankPanel : UIControllerBase {
             }
             avatarPath = info.avatar;
 
-            if (cycle == ScoreCycle.Week)
+            if (cycle == ScoreCycle.ScoreWeek)
             {
                 score = friendList[i].scoreDataOfWeek.score;
                 int r = friendList[i].scoreDataOfWeek.rating;
@@ -403,7 +403,7 @@ public class RankPanel : UIControllerBase {
                     Utility.SetTOPTextColor(scoreText, Utility.GetPercent(r), Utility.GetRankString(r));
                 }
             }
-            else if (cycle == ScoreCycle.Season)
+            else if (cycle == ScoreCycle.ScoreSeason)
             {
                 score = friendList[i].scoreDataOfSeason.score;
                 int r = friendList[i].scoreDataOfSeason.rating;
@@ -526,7 +526,7 @@ public class RankPanel : UIControllerBase {
         avatarPath = Singleton<PlayerManager>.Instance.PlayerInfo.avatar;
         // Defaults to season totals. Week mode switches to the weekly list.
         RepeatedField<ScoreData> tmp = Singleton<PlayerManager>.Instance.TotalScoreDataList;
-        if (cycle == ScoreCycle.Week)
+        if (cycle == ScoreCycle.ScoreWeek)
         {
             tmp = Singleton<PlayerManager>.Instance.WeekScoreDataList;
         }
@@ -718,9 +718,9 @@ public class RankPanel : UIControllerBase {
             // Every cycle or type switch scrolls back to the top before the list is rebuilt.
             _sc.value = 1;
             _currentCycleToggle = _season;
-            _currentScoreCycle = Protocols.ScoreCycle.Season;
+            _currentScoreCycle = Protocols.ScoreCycle.ScoreSeason;
             Utility.SetFontSizeAnimAndColor(_seasonTexts, 60, new Color(1f, 1f, 1f, 1f));
-            RefreshRank(Protocols.GameSubMode.Cupper, _currentScoreCycle, _currentRankType);
+            RefreshRank(Protocols.GameSubMode.ArenaMode, _currentScoreCycle, _currentRankType);
         }
         else
         {
@@ -735,10 +735,10 @@ public class RankPanel : UIControllerBase {
         if (used)
         {
             _sc.value = 1;
-            _currentScoreCycle = Protocols.ScoreCycle.Week;
+            _currentScoreCycle = Protocols.ScoreCycle.ScoreWeek;
             _currentCycleToggle = _week;
             Utility.SetFontSizeAnimAndColor(_weekTexts, 60, new Color(1f, 1f, 1f, 1f));
-            RefreshRank(Protocols.GameSubMode.Cupper, _currentScoreCycle, _currentRankType);
+            RefreshRank(Protocols.GameSubMode.ArenaMode, _currentScoreCycle, _currentRankType);
         }
         else
         {
@@ -756,7 +756,7 @@ public class RankPanel : UIControllerBase {
             _currentRankType = RankType.Global;
             _currentTypeToggle = _great;
             Utility.SetFontSizeAnimAndColor(_greatTexts, 60, new Color(1f, 1f, 1f, 1f));
-            RefreshRank(Protocols.GameSubMode.Cupper, _currentScoreCycle, _currentRankType);
+            RefreshRank(Protocols.GameSubMode.ArenaMode, _currentScoreCycle, _currentRankType);
         }
         else
         {
@@ -774,7 +774,7 @@ public class RankPanel : UIControllerBase {
             _currentRankType = RankType.Friend;
             _currentTypeToggle = _wine;
             Utility.SetFontSizeAnimAndColor(_wineTexts, 60, new Color(1f, 1f, 1f, 1f));
-            RefreshRank(Protocols.GameSubMode.Cupper, _currentScoreCycle, _currentRankType);
+            RefreshRank(Protocols.GameSubMode.ArenaMode, _currentScoreCycle, _currentRankType);
         }
         else
         {
@@ -786,7 +786,7 @@ public class RankPanel : UIControllerBase {
     private void OnReceiveAckFriendList(Protocols.AckFriendList ack)
     {
         // Ignores replies for other list types.
-        if (ack.list_type != Protocols.FriendListType.Friend)
+        if (ack.list_type != Protocols.FriendListType.Friend_List)
         {
             return;
         }
@@ -811,14 +811,14 @@ public class RankPanel : UIControllerBase {
         // If there are several Cupper entries, the last one wins.
         for (int i = 0; i < _weeklyScores.Count; i++)
         {
-            if (_weeklyScores[i].sub_mode == GameSubMode.Cupper)
+            if (_weeklyScores[i].sub_mode == GameSubMode.ArenaMode)
             {
                 weekData = _weeklyScores[i];
             }
         }
         for (int i = 0; i < _seasonScores.Count; i++)
         {
-            if (_seasonScores[i].sub_mode == GameSubMode.Cupper)
+            if (_seasonScores[i].sub_mode == GameSubMode.ArenaMode)
             {
                 seasonData = _seasonScores[i];
             }

@@ -4,7 +4,8 @@ using System.Runtime.CompilerServices;
 
 public class ReflectManager
 {
-	private const string TargetAssemblyName = "UNREADABLE_ASSEMBLY_NAME";
+	// The game scripts' own assembly, where the skill and wingman Script names live.
+	private const string TargetAssemblyName = "Assembly-CSharp";
 
 	private static Assembly cachedAssembly;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GlobalVar;
-using AccountControl;
-using DataValidation;
+using static GlobalVar;
 using Protocols;
 
 public class RegisterPopup : UIControllerBase
@@ -34,6 +32,17 @@ public class RegisterPopup : UIControllerBase
     private string mTemporaryAccountName;
     private string uuid;
     private string uuidHashedEncrypted;
+
+    //입력 확인 메시지
+    private const string EMAIL_ID_USED = "This email ID is already in use.";
+    private const string EMAIL_USED = "This email address is already in use.";
+    private const string EMAIL_INVALIDATION = "Please enter a valid email address.";
+    private const string ID_INVALIDATION = "The user ID may only contain English letters and digits.";
+    private const string ID_BLANK_PW_BLANK_INVALIDATION = "The password may not be blank or contain spaces.";
+    private const string SAME_WRONG = "The passwords do not match.";
+    private const string NICKNAME_ACCOUNT_USED = "This nickname is already in use.";
+    private const string NICKNAME_FORBIDDEN = "This nickname contains forbidden words.";
+    private const string NICKNAME_INVALIDATION = "The nickname may only contain English letters and digits.";
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public override void Create()
@@ -78,11 +87,11 @@ public class RegisterPopup : UIControllerBase
         // Each Show adds the listeners and Hide removes them, so Show and Hide must alternate. A
         // second Show without a Hide registers every callback twice, and the server errors would
         // be handled twice.
-        SingletonTemplate<CreateAccountController>.Instance.onPreRegister.AddListener(CallbackPreRegister);
-        SingletonTemplate<CreateAccountController>.Instance.onCreateAccountAccount.AddListener(GetRegisterErrorCode);
-        SingletonTemplate<CreateAccountController>.Instance.onResendVerifyCode.AddListener(CallbackResendVerifyCode);
-        SingletonTemplate<CreateAccountController>.Instance.onAccountUpgrade.AddListener(CallbackAccountUpgrade);
-        SingletonTemplate<CreateAccountController>.Instance.onAccountUpgradePreCheck.AddListener(CallbackAccountUpgradePreCheck);
+        SingletonTemplate<Client>.Instance.onPreRegisterSuccess.AddListener(CallbackPreRegister);
+        SingletonTemplate<Client>.Instance.onPreRegisteredFaield.AddListener(GetRegisterErrorCode);
+        SingletonTemplate<Client>.Instance.onGetVerifyCodeError.AddListener(CallbackResendVerifyCode);
+        SingletonTemplate<Client>.Instance.onAccountUpgradeSuccess.AddListener(CallbackAccountUpgrade);
+        SingletonTemplate<Client>.Instance.onPreAccountUpgradeSuccess.AddListener(CallbackAccountUpgradePreCheck);
     } //function Show()
 
 
@@ -91,11 +100,11 @@ public class RegisterPopup : UIControllerBase
     public override void Hide()
     {
         base.Hide();
-        SingletonTemplate<CreateAccountController>.Instance.onPreRegister.RemoveListener(CallbackPreRegister);
-        SingletonTemplate<CreateAccountController>.Instance.onCreateAccountAccount.RemoveListener(GetRegisterErrorCode);
-        SingletonTemplate<CreateAccountController>.Instance.onResendVerifyCode.RemoveListener(CallbackResendVerifyCode);
-        SingletonTemplate<CreateAccountController>.Instance.onAccountUpgrade.RemoveListener(CallbackAccountUpgrade);
-        SingletonTemplate<CreateAccountController>.Instance.onAccountUpgradePreCheck.RemoveListener(CallbackAccountUpgradePreCheck);
+        SingletonTemplate<Client>.Instance.onPreRegisterSuccess.RemoveListener(CallbackPreRegister);
+        SingletonTemplate<Client>.Instance.onPreRegisteredFaield.RemoveListener(GetRegisterErrorCode);
+        SingletonTemplate<Client>.Instance.onGetVerifyCodeError.RemoveListener(CallbackResendVerifyCode);
+        SingletonTemplate<Client>.Instance.onAccountUpgradeSuccess.RemoveListener(CallbackAccountUpgrade);
+        SingletonTemplate<Client>.Instance.onPreAccountUpgradeSuccess.RemoveListener(CallbackAccountUpgradePreCheck);
         // This runs after the listeners are removed. Clearing the fields still fires their
         // onValueChanged handlers, which only blank the message texts. Turning the toggle off also
         // makes the register button non-interactable again.
@@ -167,7 +176,7 @@ public class RegisterPopup : UIControllerBase
     {
         string id = mInputFieldSignupEmailId.text;
         string pw = mInputFieldSignupEmailPw.text;
-        AccountType kind = AccountType.Email;
+        AccountType kind = AccountType.SelreZo;
         string nickname = mInputFieldNickname.text;
         string userId = mInputFieldId.text;
         string email = mInputFieldSignupEmailAddress.text;
@@ -178,10 +187,10 @@ public class RegisterPopup : UIControllerBase
         switch (uuidHashedEncrypted == "-1")
         {
             case true:
-                SingletonTemplate<CreateAccountController>.Instance.SendAccountRequest(mTemporaryAccountName, id, pw, kind, CreateAccountController.RequestKind.PreRegister, TemplateEnum.None, nickname, userId, email);
+                SingletonTemplate<Client>.Instance.SendRegisterAccountMessage(PlayerPrefData.Ip, id, pw, kind, OperationType.Register, TemplateEnum.Regist_Template, nickname, userId, email);
                 break;
             case false:
-                SingletonTemplate<CreateAccountController>.Instance.SendAccountRequest(mTemporaryAccountName, id, pw, kind, CreateAccountController.RequestKind.AccountUpgrade, TemplateEnum.None, nickname, userId, email);
+                SingletonTemplate<Client>.Instance.SendRegisterAccountMessage(PlayerPrefData.Ip, id, pw, kind, OperationType.RegisterUpgrade, TemplateEnum.Regist_Template, nickname, userId, email);
                 break;
         }  //switch (uuidHashedEncrypted == "-1")
     } //function SendRegister()
@@ -192,7 +201,7 @@ public class RegisterPopup : UIControllerBase
     private void CallbackPreRegister(AckPreRegister ack)
     {
         // Only AlreadyUsed is shown. Other pre-register results change nothing here.
-        if (ack.error_code == AccountError.AlreadyUsed)
+        if (ack.error_code == AccountError.AccountExist_Account)
             mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
     } //function CallbackPreRegister()
 
@@ -207,7 +216,7 @@ public class RegisterPopup : UIControllerBase
                 mTextNicknameMessage.text = NICKNAME_ACCOUNT_USED;
                 break;
 
-            case AccountError.AlreadyUsed:
+            case AccountError.AccountExist_Account:
                 mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
                 break;
 
@@ -216,7 +225,7 @@ public class RegisterPopup : UIControllerBase
                 break;
 
             // This code is reported on the email ID field.
-            case AccountError.EmailNotVerifiedatePassword:
+            case AccountError.AccountIllegal_Account:
                 mTextSignupEmailIdMessage.text = EMAIL_INVALIDATION;
                 break;
 
@@ -232,7 +241,7 @@ public class RegisterPopup : UIControllerBase
     private void CallbackResendVerifyCode(VerifyCodeError Error)
     {
         // Only AlreadyUsed is shown. Other resend results change nothing here.
-        if (Error == VerifyCodeError.AlreadyUsed)
+        if (Error == VerifyCodeError.AccountExist_VerifyCode)
             mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
     } //function CallbackResendVerifyCode()
 
@@ -245,11 +254,11 @@ public class RegisterPopup : UIControllerBase
         // other codes leave the popup open with no message.
         switch (ack.error_code)
         {
-            case AccountUpgradeError.None:
+            case AccountUpgradeError.Success_upgrade:
                 UIManager.CloseUI(panelInfo);
                 break;
 
-            case AccountUpgradeError.AlreadyUsed:
+            case AccountUpgradeError.GameExist_upgrade:
                 mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
                 break;
 
@@ -264,7 +273,7 @@ public class RegisterPopup : UIControllerBase
     private void CallbackAccountUpgradePreCheck(AckPreAccountUpgrade ack)
     {
         // The pre-check shares the "email ID used" message with the other AlreadyUsed callbacks.
-        if (ack.error_code == AccountUpgradeError.AlreadyUsed)
+        if (ack.error_code == AccountUpgradeError.GameExist_upgrade)
             mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
     } //function CallbackAccountUpgradePreCheck()
 
@@ -304,7 +313,7 @@ public class RegisterPopup : UIControllerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InputEventEmailEndEdit(string text)
     {
-        if (false == SingletonTemplate<CreateAccountController>.Instance.IsEmail(text))
+        if (false == SingletonTemplate<Client>.Instance.IsAccountValid(text))
             mTextSignupEmailIdMessage.text = EMAIL_INVALIDATION;
     } //function InputEventEmailEndEdit()
 
@@ -313,7 +322,7 @@ public class RegisterPopup : UIControllerBase
     private void InputEventPwEndEdit(string text)
     {
         // A failing password shows the ID_BLANK_PW_BLANK_INVALIDATION message.
-        if (false == SingletonTemplate<CreateAccountController>.Instance.CheckPasswordCondition(text))
+        if (false == SingletonTemplate<Client>.Instance.IsPasswordValid(text))
             mTextSignupEmailPwMessage.text = ID_BLANK_PW_BLANK_INVALIDATION;
     } //function InputEventPwEndEdit()
 
@@ -334,7 +343,7 @@ public class RegisterPopup : UIControllerBase
     private void InputEventIdEndEdit(string text)
     {
         // The ID field is checked with IsKeyContainsOnlyEnglish.
-        if (false == SingletonTemplate<ValidateDataCheck>.Instance.IsKeyContainsOnlyEnglish(text))
+        if (false == SingletonTemplate<Client>.Instance.IsOnlyEnglish(text))
             mTextIdMessage.text = ID_INVALIDATION;
     } //function InputEventIdEndEdit()
 
@@ -352,7 +361,7 @@ public class RegisterPopup : UIControllerBase
     private void InputEventNicknameEndEdit(string text)
     {
         // The nickname is checked with IsIdContainsOnlyEnglish.
-        if (false == SingletonTemplate<ValidateDataCheck>.Instance.IsIdContainsOnlyEnglish(text))
+        if (false == SingletonTemplate<Client>.Instance.IsOnlyEnglish(text))
         {
             mTextNicknameMessage.text = NICKNAME_INVALIDATION;
         }
@@ -405,15 +414,15 @@ public class RegisterPopup : UIControllerBase
         // The email-only signup sends the email ID and the password with empty nickname, user ID
         // and address. The password here is not checked against CheckPasswordCondition or the
         // repeated entry.
-        switch (SingletonTemplate<CreateAccountController>.Instance.IsEmail(mInputFieldSignupEmailId.text))
+        switch (SingletonTemplate<Client>.Instance.IsAccountValid(mInputFieldSignupEmailId.text))
         {
             case false:
                 mTextSignupEmailIdMessage.text = EMAIL_INVALIDATION;
                 break;
             case true:
-                SingletonTemplate<CreateAccountController>.Instance.SendAccountRequest(mTemporaryAccountName, mInputFieldSignupEmailId.text, mInputFieldSignupEmailPw.text, AccountType.Email, CreateAccountController.RequestKind.EmailSignup, TemplateEnum.None, string.Empty, string.Empty, string.Empty);
+                SingletonTemplate<Client>.Instance.SendRegisterAccountMessage(PlayerPrefData.Ip, mInputFieldSignupEmailId.text, mInputFieldSignupEmailPw.text, AccountType.SelreZo, OperationType.Register, TemplateEnum.Regist_Template, string.Empty, string.Empty, string.Empty);
                 break;
-        } //switch (SingletonTemplate<CreateAccountController>.Instance.IsEmail(mInputFieldSignupEmailId.text))
+        } //switch (SingletonTemplate<Client>.Instance.IsAccountValid(mInputFieldSignupEmailId.text))
 
         // The sound plays whether or not the request was sent.
         GameMain.PlaySound(AudioId.Inside);
@@ -426,8 +435,8 @@ public class RegisterPopup : UIControllerBase
     {
         // All three checks run before any message is set, so every failing field shows its error
         // at once instead of only the first.
-        bool isEmail = SingletonTemplate<CreateAccountController>.Instance.IsEmail(mInputFieldSignupEmailId.text);
-        bool isPassword = SingletonTemplate<CreateAccountController>.Instance.CheckPasswordCondition(mInputFieldSignupEmailPw.text);
+        bool isEmail = SingletonTemplate<Client>.Instance.IsAccountValid(mInputFieldSignupEmailId.text);
+        bool isPassword = SingletonTemplate<Client>.Instance.IsPasswordValid(mInputFieldSignupEmailPw.text);
         bool isSamePassword = mInputFieldSignupEmailPw.text == mInputFieldSignupEmailPwAgain.text;
 
         // The user ID and nickname are checked only when their fields finish editing, not here.

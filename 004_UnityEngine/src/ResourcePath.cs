@@ -9,6 +9,9 @@ public class ResourcePath : MonoBehaviour
     #region UI
 
     public static readonly string UIItemPath = "UI/ApplicationItem";
+
+    /// <summary>Id of the gun skill, fired while its button is held.</summary>
+    public static readonly string StrafePath = GlobalVar.SkillBaseAttack;
     
     #endregion UI
 
@@ -54,6 +57,13 @@ public class ResourcePath : MonoBehaviour
         string icoPath = "Battle/BattleCommon/" + ico;
         return icoPath;
     }
+
+    /// <summary>
+    /// Fonts of the battle broadcast banner: the title line and the player names.
+    /// </summary>
+    public static readonly string BattleInfoTitle = "Font/DBCYuT W7";
+
+    public static readonly string BattleInfoName = "Font/Heiti SC|STHeiti Medium";
 
     #region 总目录
 

@@ -29,7 +29,7 @@ public class ServicePanel : UIControllerBase {
     private Button m_backHomeBtn;
     private Button m_backBtn;
     private Button m_sureBtn;
-    public List<Button> m_buttonList;
+    public List<Button> m_buttonList = new List<Button>();
     private SetHelpPanel m_helpController;
     private Transform m_customerServicePanel;
     private Transform m_contactText;
@@ -97,8 +97,7 @@ public class ServicePanel : UIControllerBase {
         m_helpButtons = m_helpPanel.Find("HelpButtons");
 
         m_backHomeBtn = m_helpButtons.Find("BackHomeBtn").GetComponent<Button>();
-        // m_buttonList must already be non-null here, or Add throws. Entries go in as back-home,
-        // back, then the popup's confirm button.
+        // Entries go in as back-home, back, then the popup's confirm button.
         m_buttonList.Add(m_backHomeBtn);
         m_backBtn = m_backHomeBtn.transform.Find("BackButton").GetComponent<Button>();
         m_buttonList.Add(m_backBtn);

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngineExt;
 using Protocols;
-using Configs;
 using System.Linq;
 
 public class SfxManager
@@ -16,6 +15,14 @@ public class SfxManager
     List<FXBase> owner_Weapons;
     public List<FXBase> OwnerWeapons { get { return owner_Weapons; } }
     #endregion
+
+    public SfxManager(Unit owner)
+    {
+        m_Owner = owner;
+        m_FxObjs = new Dictionary<int, GameObject>();
+        m_IndexToWingplanes = new Dictionary<int, WingPlane>();
+        owner_Weapons = new List<FXBase>();
+    }
 
     #region Local Operations
 

@@ -13,31 +13,31 @@ public partial class ShopPanel : UIControllerBase
     private void InitializeButtonEvents()
     {
         // initialize button event
-        MQynxA6uk7e.onValueChanged.AddListener(GE7nxZJ9u4j);
-        KssnxkwH4eq.onValueChanged.AddListener(C4knx7wDuXh);
-        YWlnx1TjRmc.onValueChanged.AddListener(hv7nxlA472X);
-        z01nxIl207r.onValueChanged.AddListener(w03nxxH2bBO);
+        MQynxA6uk7e.onValueChanged.AddListener(OnNormalTabChanged);
+        KssnxkwH4eq.onValueChanged.AddListener(OnWingmanTabChanged);
+        YWlnx1TjRmc.onValueChanged.AddListener(OnDIYTabChanged);
+        z01nxIl207r.onValueChanged.AddListener(OnCurrencyTabChanged);
 
-        hYAnsldCQ5x.GetComponent<Button>().onClick.AddListener(esfnxsKZbwq);
-        fPUnsa5Jpth.onClick.AddListener(CMZnxawDECb);
-        TIXnxvgFMss.onClick.AddListener(CjRnxMUJdO3);
-        q6xnxoMBbYj.onClick.AddListener(t37nxPnmeZu);
-        QpRnxz8sdOf.onClick.AddListener(U0WnxHT0Zli);
-        fJLnx2Bdtqt.onClick.AddListener(TJ4nxqvoFcO);
-        bpSnxXY7YN2.onClick.AddListener(hEvnxYISo6J);
+        hYAnsldCQ5x.GetComponent<Button>().onClick.AddListener(OnRewardCloseClick);
+        fPUnsa5Jpth.onClick.AddListener(OnRewardOkClick);
+        TIXnxvgFMss.onClick.AddListener(HideItemDetails);
+        q6xnxoMBbYj.onClick.AddListener(CloseBoxPreview);
+        QpRnxz8sdOf.onClick.AddListener(OnOpenBoxClick);
+        fJLnx2Bdtqt.onClick.AddListener(CloseListPanel);
+        bpSnxXY7YN2.onClick.AddListener(ClosePreviewPanel);
     }
 
     public override void Show()
     {
         base.Show();
-        Utility.PanelTitleAnimation(Y90nsRDDvyB, pNInsSoIy5p, true);
+        Utility.PanelTitleAnimation(titleText, panelAnimY, true);
 
         if (PlayerPrefData.NewBox == "NewBox")
             vcfnx83m7g4.gameObject.SetActive(true);
         else
             vcfnx83m7g4.gameObject.SetActive(false);
 
-        hTlnxCrKjqL();
+        RefreshOwnedItems();
 
         if (GlobalData.instance.shopTog == null)
         {
@@ -56,16 +56,16 @@ public partial class ShopPanel : UIControllerBase
 
         // These listeners are added on every Show and removed in Hide; Show without a matching
         // Hide would add a handler twice.
-        Singleton<PlayerManager>.Instance.onEmojiData.AddListener(kVmnlzMiTm0);
-        Singleton<PlayerManager>.Instance.onWingmanDataEvent.AddListener(UKQnxmd6DwP);
+        Singleton<PlayerManager>.Instance.onEmojiData.AddListener(AddCounponItemStatus);
+        Singleton<PlayerManager>.Instance.onWingmanDataEvent.AddListener(OnReceiveItemPriceResponse);
     }
 
     public override void Hide()
     {
         base.Hide();
-        Utility.PanelTitleAnimation(Y90nsRDDvyB, -32f, false);
-        Singleton<PlayerManager>.Instance.onEmojiData.RemoveListener(kVmnlzMiTm0);
-        Singleton<PlayerManager>.Instance.onWingmanDataEvent.RemoveListener(UKQnxmd6DwP);
+        Utility.PanelTitleAnimation(titleText, -32f, false);
+        Singleton<PlayerManager>.Instance.onEmojiData.RemoveListener(AddCounponItemStatus);
+        Singleton<PlayerManager>.Instance.onWingmanDataEvent.RemoveListener(OnReceiveItemPriceResponse);
     }
 
     // Switch buttons
@@ -120,7 +120,7 @@ public partial class ShopPanel : UIControllerBase
 			// and existing items are reused in order.
 			if (qaansvtTE7u.Count < boxList.Count)
 			{
-				GameObject obj = Instantiate(LDCnxinxIoi);
+				GameObject obj = Instantiate(giftPrefab);
 				qaansvtTE7u.Add(obj);
 			}
 
@@ -188,14 +188,14 @@ public partial class ShopPanel : UIControllerBase
 
 	private void HighlightBoxAnimation()
 	{
-		for (int i = 0; i < dOvnshKmPIT.Length; i++)
+		for (int i = 0; i < anims.Length; i++)
 		{
-			dOvnshKmPIT[i].speed = 1f;
+			anims[i].speed = 1f;
 		}
 
-		for (int i = 0; i < D3Ansgxp8yQ.Length; i++)
+		for (int i = 0; i < vfxs.Length; i++)
 		{
-			D3Ansgxp8yQ[i].Play();
+			vfxs[i].Play();
 		}
 	}
 
@@ -218,19 +218,22 @@ public partial class ShopPanel : UIControllerBase
 		// compared with what was owned beforehand. The call is passed 5f.
 		Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqGetAward, AckGetAward>(reqGetAward, (AckGetAward obj) =>
 		{
-			StartCoroutine(ShowRandItemInfoPanel(obj.item_list, obj.diamond, obj.gold, dictionaryVehicle));
+			StartCoroutine(ShowRandItemInfoPanel(obj.award_list, obj.diamond, obj.gold, dictionaryVehicle));
 		}, 5f);
 	}
 
 	private IEnumerator GetRandItemInfo(string id)
 	{
 		yield return new WaitForSecondsRealtime(0.02f);
+		var boxList = Singleton<PlayerManager>.Instance.BoxList;
+		new BoxSelection { index = boxList.IndexOf(id), randItemConfig = ConfigManager.GetRandItemConfig(id), scope = new BoxListScope { boxList = boxList, panel = this } }.Select();
 	}
 
 	private IEnumerator ShowRandItemInfoPanel(RepeatedField<AwardItem> awardItemList, int diamond,
 		int gold, Dictionary<string, VehicleData> dictionaryVehicle)
 	{
 		yield return new WaitForSecondsRealtime(0.1f);
+		yield return CoShow(new List<AwardItem>(awardItemList), diamond, gold, dictionaryVehicle);
 	}
 
 	// Update the cutdown
@@ -244,7 +247,7 @@ public partial class ShopPanel : UIControllerBase
 			if(lyInsNSMJND[i] > 0)
 			{
 				lyInsNSMJND[i] -= Time.deltaTime;
-				o4SnljkIvxp();
+				UpdateShopItemStatus();
 			}
 		}
 	}

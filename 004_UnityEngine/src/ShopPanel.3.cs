@@ -1,4 +1,3 @@
-using Configs;
 using Protocols;
 using System;
 using UnityEngine;
@@ -11,7 +10,7 @@ public partial class ShopPanel : UIControllerBase
     {
         // Only the default panel's item rows are handled here. For any other panel index the
         // method does nothing.
-        PanelIndex index = zZTnsiSnBvB;
+        PanelIndex index = panelIndex;
         if (index != default(PanelIndex))
         {
             return;
@@ -95,8 +94,8 @@ public partial class ShopPanel : UIControllerBase
 
     void AddCounponItemStatus()
     {
-        // hTlnxCrKjqL runs before the loop because the loop reads v8SnsLc1Vew.
-        hTlnxCrKjqL();
+        // RefreshOwnedItems runs before the loop because the loop reads v8SnsLc1Vew.
+        RefreshOwnedItems();
         for (int i = 0; i < p3TnsBBfeac.Count; i++)
         {
             if (v8SnsLc1Vew.Contains(p3TnsBBfeac[i].ItemID))
@@ -119,7 +118,7 @@ public partial class ShopPanel : UIControllerBase
     {
         // This is stored before anything else because UpdateShopItemStatus reads it and returns
         // early unless it is the default index.
-        zZTnsiSnBvB = lastIndex;
+        panelIndex = lastIndex;
         hYAnsldCQ5x.gameObject.SetActive(false);
         xEFnsY5DcNJ.alpha = 0;
         if (lastIndex == default(PanelIndex))
@@ -128,14 +127,14 @@ public partial class ShopPanel : UIControllerBase
             {
                 // AddItemClick runs before the status pass, so each row has its name, price and
                 // icon set before its buy state is shown.
-                AddItemClick(GLsns4XBFEC[i], HgknsCrWJIA[i], ItemType.Aircraft);
+                AddItemClick(GLsns4XBFEC[i], HgknsCrWJIA[i], ItemType.Vehicle);
             }
             UpdateShopItemStatus();
             return;
         }
         if (lastIndex == PanelIndex.DIY)
         {
-            if (zZTnsiSnBvB != PanelIndex.DIY)
+            if (panelIndex != PanelIndex.DIY)
             {
                 return;
             }
@@ -156,7 +155,7 @@ public partial class ShopPanel : UIControllerBase
                     NJgnsZL6wiW[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = false;
                     NJgnsZL6wiW[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(true);
                 }
-                AddItemClick(p3TnsBBfeac[i], NJgnsZL6wiW[i], ItemType.Weapon);
+                AddItemClick(p3TnsBBfeac[i], NJgnsZL6wiW[i], ItemType.Emoji);
             }
         }
     }
@@ -169,7 +168,7 @@ public partial class ShopPanel : UIControllerBase
         WingmanConfig wingmanConfig;
         Sprite sigh;
         string[] money;
-        if (type == ItemType.Aircraft)
+        if (type == ItemType.Vehicle)
         {
             shopItem.transform.Find(StringManager.AVATAR).gameObject.SetActive(true);
             aircraftConfig = ConfigManager.GetAircraftConfig(shopConfig.ItemID);
@@ -196,14 +195,14 @@ public partial class ShopPanel : UIControllerBase
         if (shopConfig.Price[0] == 'D')
         {
             shopItem.transform.Find(StringManager.LABLE).GetComponent<Text>().text = money[1];
-            shopItem.transform.Find(StringManager.CURRENCY_IMG).GetComponent<Image>().overrideSprite = m1ynstPn8Ya;
+            shopItem.transform.Find(StringManager.CURRENCY_IMG).GetComponent<Image>().overrideSprite = blueIcon;
         }
         else
         {
             if (shopConfig.Price[0] == 'G')
             {
                 shopItem.transform.Find(StringManager.LABLE).GetComponent<Text>().text = money[0];
-                shopItem.transform.Find(StringManager.CURRENCY_IMG).GetComponent<Image>().overrideSprite = I1jnsudGKTl;
+                shopItem.transform.Find(StringManager.CURRENCY_IMG).GetComponent<Image>().overrideSprite = goldIcon;
             }
         }
         icon = UnityEngineExt.AtlasManager.LoadSprite(shopConfig.Icon);
@@ -211,7 +210,7 @@ public partial class ShopPanel : UIControllerBase
         // Rows are reused on each refresh, so the old listeners are cleared first. Without this,
         // one click would fire several buy calls.
         shopItem.transform.Find(StringManager.BUY_BTN).GetComponent<Button>().onClick.RemoveAllListeners();
-        if (type == ItemType.Aircraft)
+        if (type == ItemType.Vehicle)
         {
             // The handler captures shopConfig, so each button buys the item it was set up for.
             shopItem.transform.Find(StringManager.BUY_BTN).GetComponent<Button>().onClick.AddListener(
@@ -221,7 +220,7 @@ public partial class ShopPanel : UIControllerBase
                 });
             return;
         }
-        if (type == ItemType.Weapon)
+        if (type == ItemType.Emoji)
         {
             shopItem.transform.Find(StringManager.BUY_BTN).GetComponent<Button>().onClick.AddListener(
                 delegate ()

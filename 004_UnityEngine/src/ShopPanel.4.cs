@@ -56,7 +56,7 @@ public partial class ShopPanel : UIControllerBase
             }
 
             var emojiConfig = ConfigManager.GetEmojiConfig(emojiIds[i]);
-            var go = Instantiate(DBtnsy4hggM);
+            var go = Instantiate(emojiPrefab);
             go.transform.SetParent(DFMnsPeLCp1, false);
             go.transform.Find("Desc").GetComponent<Text>().text = string.Empty;
             go.GetComponent<Image>().overrideSprite = AtlasManager.LoadSprite(emojiConfig.Icon);
@@ -103,10 +103,10 @@ public partial class ShopPanel : UIControllerBase
             else
             {
                 offer.str = StringManager.GetString("ui_no_enough_gold");
-                offer.action = q7JnxRqh7RY;
+                offer.action = OpenGoldPanel;
             }
 
-            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = I1jnsudGKTl;
+            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = goldIcon;
             HxXnsMDWh2p.transform.Find("Price").GetComponent<Text>().text = offer.price[0];
         }
         else if (shop.shopConfig.Price[0] == 'D')
@@ -121,10 +121,10 @@ public partial class ShopPanel : UIControllerBase
             else
             {
                 offer.str = StringManager.GetString("ui_no_enough_diamond");
-                offer.action = vsanx6jMAhn;
+                offer.action = OpenDiamondPanel;
             }
 
-            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = m1ynstPn8Ya;
+            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = blueIcon;
             HxXnsMDWh2p.transform.Find("Price").GetComponent<Text>().text = offer.price[1];
         }
 
@@ -201,7 +201,7 @@ public partial class ShopPanel : UIControllerBase
         int j = 0;
         while (j < GLsns4XBFEC.Count)
         {
-            GameObject item = Instantiate(uOqnsF40TNu);
+            GameObject item = Instantiate(aircraftPrefab);
             item.transform.SetParent(base.transform.Find("body/SuitBg/ScrollView/Viewport/Content"), false);
             HgknsCrWJIA.Add(item);
             j++;
@@ -210,7 +210,7 @@ public partial class ShopPanel : UIControllerBase
         int k = 0;
         while (k < p3TnsBBfeac.Count)
         {
-            GameObject item = Instantiate(FEinsOLrG5c);
+            GameObject item = Instantiate(weaponPrefab);
             item.transform.SetParent(base.transform.Find("body/NormalArea/Activity"), false);
             NJgnsZL6wiW.Add(item);
             k++;
@@ -285,18 +285,18 @@ public partial class ShopPanel : UIControllerBase
         Text text = YWlnx1TjRmc.GetComponentInChildren<Text>();
         if (isOn)
         {
-            // The three flags passed to HDvnlW2WSCr are true only in the active tab's position;
+            // The three flags passed to RefreshView are true only in the active tab's position;
             // the currency tab passes all false.
-            HDvnlW2WSCr(!isOn, !isOn, isOn);
+            RefreshView(!isOn, !isOn, isOn);
             text.color = Color.white;
             // The selected tab label uses size 60 and opaque white; unselected uses 42 at 30%
             // alpha.
-            tyVnlewjQkh(text, 60);
-            BTVnlQ5ivDA(PanelIndex.DIY);
+            TweenFontSize(text, 60);
+            Refresh(PanelIndex.DIY);
         }
         else
         {
-            tyVnlewjQkh(text, 42);
+            TweenFontSize(text, 42);
             text.color = new Color(1, 1, 1, 0.3f);
         }
     }
@@ -305,18 +305,18 @@ public partial class ShopPanel : UIControllerBase
     {
         GlobalData.instance.shopTog = z01nxIl207r;
         mBvnxNpjsSX.gameObject.SetActive(isOn);
-        HDvnlW2WSCr(!isOn, !isOn, !isOn);
+        RefreshView(!isOn, !isOn, !isOn);
         Text text = z01nxIl207r.GetComponentInChildren<Text>();
 
         if (isOn)
         {
-            SSxnl9lVR9C();
+            SetChildPanel();
             text.color = Color.white;
-            tyVnlewjQkh(text, 60);
+            TweenFontSize(text, 60);
         }
         else
         {
-            tyVnlewjQkh(text, 42);
+            TweenFontSize(text, 42);
             text.color = new Color(1, 1, 1, 0.3f);
         }
     }
@@ -327,15 +327,15 @@ public partial class ShopPanel : UIControllerBase
         Text text = MQynxA6uk7e.GetComponentInChildren<Text>();
         if (isOn)
         {
-            HDvnlW2WSCr(isOn, !isOn, !isOn);
-            tyVnlewjQkh(text, 60);
+            RefreshView(isOn, !isOn, !isOn);
+            TweenFontSize(text, 60);
             text.color = Color.white;
-            BTVnlQ5ivDA(PanelIndex.Aircraft);
+            Refresh(PanelIndex.Aircraft);
         }
         else
         {
             text.color = new Color(1, 1, 1, 0.3f);
-            tyVnlewjQkh(text, 42);
+            TweenFontSize(text, 42);
         }
     }
 
@@ -345,15 +345,15 @@ public partial class ShopPanel : UIControllerBase
         Text text = KssnxkwH4eq.GetComponentInChildren<Text>();
         if (isOn)
         {
-            HDvnlW2WSCr(!isOn, isOn, !isOn);
-            tyVnlewjQkh(text, 60);
+            RefreshView(!isOn, isOn, !isOn);
+            TweenFontSize(text, 60);
             text.color = Color.white;
-            BTVnlQ5ivDA(PanelIndex.Wingman);
+            Refresh(PanelIndex.Wingman);
         }
         else
         {
             text.color = new Color(1, 1, 1, 0.3f);
-            tyVnlewjQkh(text, 42);
+            TweenFontSize(text, 42);
         }
     }
 }

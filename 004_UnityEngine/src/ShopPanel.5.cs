@@ -48,15 +48,15 @@ public partial class ShopPanel : UIControllerBase
         QpRnxz8sdOf.enabled = false;
         pRvnxeyih9o.gameObject.SetActive(true);
         MqqnxQyMgX0.gameObject.SetActive(true);
-        jRVnl54WNdb();
+        CacheVehicleSheetData();
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
     }
 
     private void CloseBoxPreview()
     {
         MNrnx3jVuUd.gameObject.SetActive(false);
-        WulnsVSQGIU.gameObject.SetActive(false);
-        wc2nlXB5co3(false);
+        targetAircraftA.gameObject.SetActive(false);
+        ShowBoxLockInfo(false);
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
     }
 
@@ -64,10 +64,10 @@ public partial class ShopPanel : UIControllerBase
     {
         // This is Unity's null test, so it is false for a missing or destroyed object and closing
         // still works.
-        if (WulnsVSQGIU)
+        if (targetAircraftA)
         {
-            WulnsVSQGIU.SetActive(false);
-            wc2nlXB5co3(false);
+            targetAircraftA.SetActive(false);
+            ShowBoxLockInfo(false);
         }
 
         onsnxKvxElf.gameObject.SetActive(false);
@@ -76,10 +76,10 @@ public partial class ShopPanel : UIControllerBase
 
     private void ClosePreviewPanel()
     {
-        if (WulnsVSQGIU)
+        if (targetAircraftA)
         {
-            WulnsVSQGIU.SetActive(false);
-            wc2nlXB5co3(false);
+            targetAircraftA.SetActive(false);
+            ShowBoxLockInfo(false);
         }
 
         yqZnx9miV9v.gameObject.SetActive(false);
@@ -153,9 +153,9 @@ public partial class ShopPanel : UIControllerBase
             scope.panel.QpRnxz8sdOf.enabled = true;
             scope.panel.MNrnx3jVuUd.gameObject.SetActive(true);
             scope.panel.q6xnxoMBbYj.gameObject.SetActive(true);
-            scope.panel.wc2nlXB5co3(true);
+            scope.panel.ShowBoxLockInfo(true);
             // Only the Select path starts this preview routine, and closing calls
-            // wc2nlXB5co3(false).
+            // ShowBoxLockInfo(false).
             scope.panel.StartCoroutine(scope.panel.EPTnlbKHwOR(scope.panel.reInscUJAbg));
             scope.panel.iqvnsnZaQqp.text = randItemConfig.Name;
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
@@ -215,20 +215,20 @@ public partial class ShopPanel : UIControllerBase
                 case 0:
                     // Every lookup runs once, in this first step, so a missing child throws here
                     // before any material has been changed.
-                    baseRenderer = panel.WulnsVSQGIU.transform
+                    baseRenderer = panel.targetAircraftA.transform
                         .Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(121948)).GetComponent<MeshRenderer>();
-                    boxTransform = panel.WulnsVSQGIU.transform
+                    boxTransform = panel.targetAircraftA.transform
                         .Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(121994));
                     boxRenderer = boxTransform.GetComponent<MeshRenderer>();
                     boxAnimator = boxRenderer.transform.GetComponent<Animator>();
                     boxAnimation = boxRenderer.transform.GetComponent<Animation>();
-                    partRendererA = panel.WulnsVSQGIU.transform
+                    partRendererA = panel.targetAircraftA.transform
                         .Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(122042)).GetComponent<MeshRenderer>();
-                    partRendererB = panel.WulnsVSQGIU.transform
+                    partRendererB = panel.targetAircraftA.transform
                         .Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(122092)).GetComponent<MeshRenderer>();
-                    partRendererC = panel.WulnsVSQGIU.transform
+                    partRendererC = panel.targetAircraftA.transform
                         .Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(122146)).GetComponent<MeshRenderer>();
-                    partRendererD = panel.WulnsVSQGIU.transform
+                    partRendererD = panel.targetAircraftA.transform
                         .Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(122200)).GetComponent<MeshRenderer>();
                     childRendererA = partRendererA.transform
                         .Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(122250)).GetComponent<MeshRenderer>();
@@ -241,45 +241,45 @@ public partial class ShopPanel : UIControllerBase
 
                     if (VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(94456) == id)
                     {
-                        baseRenderer.material = panel.gConsdD8IKm;
+                        baseRenderer.material = panel.skullBlueMaterial;
                         // The materials getter hands back per-renderer instances. Copying
                         // properties onto each slot keeps that slot's own material while taking
                         // the shared look, so the shared asset is not changed.
                         for (var b = 0; b < boxRenderer.materials.Length; b++)
                         {
-                            boxRenderer.materials[b].CopyPropertiesFromMaterial(panel.gConsdD8IKm);
+                            boxRenderer.materials[b].CopyPropertiesFromMaterial(panel.skullBlueMaterial);
                         }
 
-                        partRendererA.material = panel.xgynsE4AFhj;
-                        partRendererB.material = panel.xgynsE4AFhj;
-                        partRendererC.material = panel.xgynsE4AFhj;
-                        partRendererD.material = panel.xgynsE4AFhj;
-                        childRendererA.material = panel.olJnsJ1DB3W;
-                        childRendererB.material = panel.olJnsJ1DB3W;
-                        childRendererC.material = panel.olJnsJ1DB3W;
-                        childRendererD.material = panel.olJnsJ1DB3W;
+                        partRendererA.material = panel.skullYellowMaterial;
+                        partRendererB.material = panel.skullYellowMaterial;
+                        partRendererC.material = panel.skullYellowMaterial;
+                        partRendererD.material = panel.skullYellowMaterial;
+                        childRendererA.material = panel.aquaBlueMaterial;
+                        childRendererB.material = panel.aquaBlueMaterial;
+                        childRendererC.material = panel.aquaBlueMaterial;
+                        childRendererD.material = panel.aquaBlueMaterial;
                     }
                     else
                     {
-                        baseRenderer.material = panel.q7Ans2kUH51;
+                        baseRenderer.material = panel.aquaGreenMaterial;
                         for (var d = 0; d < boxRenderer.materials.Length; d++)
                         {
-                            boxRenderer.materials[d].CopyPropertiesFromMaterial(panel.q7Ans2kUH51);
+                            boxRenderer.materials[d].CopyPropertiesFromMaterial(panel.aquaGreenMaterial);
                         }
 
-                        partRendererA.material = panel.q7Ans2kUH51;
-                        partRendererB.material = panel.q7Ans2kUH51;
-                        partRendererC.material = panel.q7Ans2kUH51;
-                        partRendererD.material = panel.q7Ans2kUH51;
-                        childRendererA.material = panel.q7Ans2kUH51;
-                        childRendererB.material = panel.q7Ans2kUH51;
-                        childRendererC.material = panel.q7Ans2kUH51;
-                        childRendererD.material = panel.q7Ans2kUH51;
+                        partRendererA.material = panel.aquaGreenMaterial;
+                        partRendererB.material = panel.aquaGreenMaterial;
+                        partRendererC.material = panel.aquaGreenMaterial;
+                        partRendererD.material = panel.aquaGreenMaterial;
+                        childRendererA.material = panel.aquaGreenMaterial;
+                        childRendererB.material = panel.aquaGreenMaterial;
+                        childRendererC.material = panel.aquaGreenMaterial;
+                        childRendererD.material = panel.aquaGreenMaterial;
                         boxAnimator.enabled = true;
                         boxAnimation.enabled = true;
                     }
 
-                    panel.WulnsVSQGIU.SetActive(true);
+                    panel.targetAircraftA.SetActive(true);
                     // This short wait lets the animators and animations run for a moment before
                     // the next step freezes them.
                     current = new WaitForSeconds(0.05f);
@@ -293,14 +293,14 @@ public partial class ShopPanel : UIControllerBase
                     return true;
                 case 1:
                     // Speed 0 keeps each animator on its current pose rather than resetting it.
-                    for (var e = 0; e < panel.dOvnshKmPIT.Length; e++)
+                    for (var e = 0; e < panel.anims.Length; e++)
                     {
-                        panel.dOvnshKmPIT[e].speed = 0f;
+                        panel.anims[e].speed = 0f;
                     }
 
-                    for (var g = 0; g < panel.D3Ansgxp8yQ.Length; g++)
+                    for (var g = 0; g < panel.vfxs.Length; g++)
                     {
-                        panel.D3Ansgxp8yQ[g].Stop();
+                        panel.vfxs[g].Stop();
                     }
 
                     // For this id the box animation is switched off only after the frozen frame is
@@ -357,16 +357,16 @@ public partial class ShopPanel : UIControllerBase
         {
             // Only the ok and fail codes are handled. Any other code leaves the panel as it is,
             // with nothing logged.
-            if (ack.error_code == ItemError.ItemErrorOk)
+            if (ack.error_code == ItemError.Success)
             {
                 panel.q6xnxoMBbYj.gameObject.SetActive(false);
                 // The award list is shown and also sent to analytics. Both read the same list, so
                 // neither should change it.
-                panel.StartCoroutine(panel.OZynlGuAWCv(ack.award_list, ack.diamond, ack.gold, dictionaryVehicle));
+                panel.StartCoroutine(panel.ShowRandItemInfoPanel(ack.award_list, ack.diamond, ack.gold, dictionaryVehicle));
                 GameAnalytics.GetAward(ack.award_list);
-                panel.SSxnl9lVR9C();
+                panel.SetChildPanel();
             }
-            else if (ack.error_code == ItemError.ErrorFail)
+            else if (ack.error_code == ItemError.InvalidArgument)
             {
                 UnityEngine.Debug.LogError(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(122314));
             }

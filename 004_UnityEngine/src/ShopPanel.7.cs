@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using GameConfig;
 using Protocols;
 using UnityEngine;
 using UnityEngineExt;
-using Utils;
 
 public partial class ShopPanel : UIControllerBase
 {

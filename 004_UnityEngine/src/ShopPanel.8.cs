@@ -2,7 +2,6 @@ using Protocols;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Configs;
 
 /// <summary>
 /// 商店

@@ -1,4 +1,3 @@
-using Config;
 using DG.Tweening;
 using Google.Protobuf.Protocol;
 using System;
@@ -134,7 +133,7 @@ public partial class ShopPanel : UIControllerBase
     private Animator[] anims;
     private ParticleSystem[] vfxs;
 
-    private AircraftPreview aircraftPreivew;
+    private AircraftPreview aircraftPreview;
 
     //类型 道具/捆绑商品
     private string curType;
@@ -188,11 +187,11 @@ public partial class ShopPanel : UIControllerBase
         //买按键
         buyBigBtn = weaponTab.GetComponent<Button>();
         //战机预览
-        aircraftPreivew = weaponTab.Find("SpacePanel/BgImg").GetComponent<AircraftPreview>();
+        aircraftPreview = weaponTab.Find("SpacePanel/BgImg").GetComponent<AircraftPreview>();
         //c币颜色
         buyGoldImage = weaponTab.Find("GoldImage").GetComponent<Image>();
         //价格
-        buyPriceText = aircraftPreivew.transform.Find("PriceText").GetComponent<Text>();
+        buyPriceText = aircraftPreview.transform.Find("PriceText").GetComponent<Text>();
         //介绍
         cDescText = weaponTab.Find("DesPanel/Describe/CText").GetComponent<Text>();
         // The name text is looked up under the description text's own transform, not under the
@@ -284,6 +283,7 @@ public partial class ShopPanel : UIControllerBase
         // Item setup runs after the templates, materials and hidden models are loaded, but before
         // the currency icons, so nothing it calls during Create can rely on goldIcon or blueIcon
         // yet.
+        FindChildren();
         InitShopItems();
 
         goldIcon = AtlasManager.LoadSprite(ResourcePath.CommonIco(CommonIcoID.Gold));
@@ -291,7 +291,7 @@ public partial class ShopPanel : UIControllerBase
 
         // Listeners are attached only after every field above is assigned, so a handler never sees
         // an unset reference.
-        AddListeners();
+        InitializeButtonEvents();
 
         // These panels are handed to the UI manager as pop-ups, which it shows and hides apart
         // from the main screen.

@@ -6,7 +6,8 @@ using UnityEngine;
 /// </summary>
 public struct SkillSlot
 {
-    private const string ClipSkillId = "UNREADABLE_SKILL_ID";
+    // The gun pickup, whose charges Aircraft.PowerUp counts in clips.
+    private static readonly string ClipSkillId = VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42730);
 
     public bool On;
     public string Id;
@@ -69,7 +70,7 @@ public struct SkillSlot
         }
         // Id is already empty when the last charge was spent, so the callback then receives an
         // empty Id.
-        owner.onSkillChanged(Id, this, SkillAction.Use);
+        owner.onSkillChanged.Invoke(Id, this, SkillAction.Use);
     }
 
 
@@ -98,7 +99,7 @@ public struct SkillSlot
         AimLocked = false;
         Id = string.Empty;
         AttackRange = 0;
-        owner.onSkillChanged(Id, this, SkillAction.Burn);
+        owner.onSkillChanged.Invoke(Id, this, SkillAction.Burn);
         return true;
     }
 
@@ -110,7 +111,7 @@ public struct SkillSlot
         AimLocked = false;
         Id = string.Empty;
         AttackRange = 0;
-        owner.onSkillChanged(Id, this, SkillAction.Lose);
+        owner.onSkillChanged.Invoke(Id, this, SkillAction.Lose);
     }
 
     public void Set(string id, int count = 1)
@@ -143,7 +144,7 @@ public struct SkillSlot
         sightBead = (SightBead)config.SightBead;
         Count += count;
         SetTime = Time.time;
-        owner.onSkillChanged(Id, this, SkillAction.Eat);
+        owner.onSkillChanged.Invoke(Id, this, SkillAction.Eat);
     }
 
     public void SetAimLocked(bool locked)
@@ -151,6 +152,6 @@ public struct SkillSlot
         if (AimLocked == locked)
             return;
         AimLocked = locked;
-        owner.onSkillChanged(Id, this, SkillAction.Lock);
+        owner.onSkillChanged.Invoke(Id, this, SkillAction.Lock);
     }
 }

@@ -177,7 +177,7 @@ public class SocialPanel : UIControllerBase
         yield return new WaitForSeconds(0.1f);
 
         // 请求好友申请列表
-        ReqFriendList message = new ReqFriendList() { list_type = FriendListType.FriendApply };
+        ReqFriendList message = new ReqFriendList() { list_type = FriendListType.Friend_ApplyList };
         Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqFriendList, AckFriendList>(message, (ack) =>
         {
             if (ack.friend_list.Count > PlayerPrefData.FriendApplyCount)
@@ -218,18 +218,18 @@ public class SocialPanel : UIControllerBase
         switch (sync.news)
         {
             // 好友操作
-            case FriendNews.Operation:
+            case FriendNews.FriendChange:
                 if (recentlyPanel.gameObject.activeSelf)
                 {
-                    RequestList(FriendListType.RecentlyPlayed);
+                    RequestList(FriendListType.Friend_MatchList);
                 }
                 else if (friendPanel.gameObject.activeSelf)
                 {
-                    RequestList(FriendListType.Friend);
+                    RequestList(FriendListType.Friend_List);
                 }
                 else if (requestPanel.gameObject.activeSelf)
                 {
-                    RequestList(FriendListType.FriendApply);
+                    RequestList(FriendListType.Friend_ApplyList);
                 }
 
                 // 刷新当前面板
@@ -237,15 +237,15 @@ public class SocialPanel : UIControllerBase
                 break;
 
             // 好友状态变化
-            case FriendNews.StateChanged:
+            case FriendNews.OnlineNow:
                 if (friendPanel.gameObject.activeSelf)
                 {
-                    RequestList(FriendListType.Friend);
+                    RequestList(FriendListType.Friend_List);
                 }
                 break;
 
             // 新消息
-            case FriendNews.NewMessage:
+            case FriendNews.Chat:
                 if (!friendPanel.gameObject.activeSelf)
                 {
                     return;
@@ -276,7 +276,7 @@ public class SocialPanel : UIControllerBase
         switch (type)
         {
             // 好友申请
-            case FriendOperation.Request:
+            case FriendOperation.NewRequest:
                 if (requestPanel.gameObject.activeSelf)
                 {
                     PlayerPrefData.FriendApplySign = "<sprite=1> ";
@@ -289,7 +289,7 @@ public class SocialPanel : UIControllerBase
                 }
                 break;
             // 成为好友
-            case FriendOperation.Agree:
+            case FriendOperation.AcceptRequst:
                 if (friendPanel.gameObject.activeSelf)
                 {
                     PlayerPrefData.FriendSign = "<sprite=1> ";
@@ -316,12 +316,12 @@ public class SocialPanel : UIControllerBase
     {
         if (friendPanel.gameObject.activeSelf)
         {
-            RequestList(FriendListType.Friend);
+            RequestList(FriendListType.Friend_List);
         }
         else if (recentlyPanel.gameObject.activeSelf)
         {
             ReqFriendList message = new ReqFriendList();
-            message.list_type = FriendListType.Friend;
+            message.list_type = FriendListType.Friend_List;
             Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqFriendList, AckFriendList>(message, OnFriendListForRecently, 5f);
         }
     }
@@ -356,7 +356,7 @@ public class SocialPanel : UIControllerBase
         }
 
         long id = long.Parse(input);
-        AgreeAndRefuse(FriendOperation.Request, id);
+        AgreeAndRefuse(FriendOperation.NewRequest, id);
 
         if (searchFriendPanel.gameObject.activeSelf)
         {
@@ -422,13 +422,13 @@ public class SocialPanel : UIControllerBase
     // 同意好友
     private void ProcessFriendAgreeConfirmed(long id)
     {
-        AgreeAndRefuse(FriendOperation.Agree, id);
+        AgreeAndRefuse(FriendOperation.AcceptRequst, id);
     }
 
     // 拒绝好友
     private void ProcessFriendRefuseConfirmed(long id)
     {
-        AgreeAndRefuse(FriendOperation.Refuse, id);
+        AgreeAndRefuse(FriendOperation.RefuseRequest, id);
     }
 
     // 处理好友操作
@@ -443,41 +443,41 @@ public class SocialPanel : UIControllerBase
 
             switch (ack.error_code)
             {
-                case FriendError.Success:
-                    if (type == FriendOperation.Agree || type == FriendOperation.Refuse)
+                case FriendError.Success_Friend:
+                    if (type == FriendOperation.AcceptRequst || type == FriendOperation.RefuseRequest)
                     {
                         RefreshRequestPanel();
                     }
-                    else if (type == FriendOperation.Delete)
+                    else if (type == FriendOperation.Unfriend)
                     {
                         if (friendPanel.gameObject.activeSelf)
                         {
-                            RequestList(FriendListType.Friend);
+                            RequestList(FriendListType.Friend_List);
                         }
                         if (recentlyContent.gameObject.activeSelf)
                         {
-                            RequestList(FriendListType.RecentlyPlayed);
+                            RequestList(FriendListType.Friend_MatchList);
                         }
                     }
                     break;
-                case FriendError.SelfException:
+                case FriendError.InvalidArgument_Friend:
                     UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("121600"), null, null, false);
                     break;
                 case FriendError.Processed:
                     {
                         string str = string.Empty;
-                        if (type == FriendOperation.Request)
+                        if (type == FriendOperation.NewRequest)
                         {
                             str = StringManager.GetString("121650");
                         }
-                        else if (type == FriendOperation.Agree)
+                        else if (type == FriendOperation.AcceptRequst)
                         {
                             str = StringManager.GetString("Social_FriendAgreed");
                         }
                         UIManager.ShowPopup(PopupType.HintPopup, str, null, null, false);
                     }
                     break;
-                case FriendError.AlreadyFriend:
+                case FriendError.Friend_Exist:
                     UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("121632"), null, null, false);
                     break;
             }
@@ -489,7 +489,7 @@ public class SocialPanel : UIControllerBase
     {
         if (requestPanel.gameObject.activeSelf)
         {
-            RequestList(FriendListType.FriendApply);
+            RequestList(FriendListType.Friend_ApplyList);
         }
     }
 
@@ -587,7 +587,7 @@ public class SocialPanel : UIControllerBase
         friendPanel.gameObject.SetActive(false);
         recentlyPanel.gameObject.SetActive(false);
         searchFriendPanel.gameObject.SetActive(false);
-        RequestList(FriendListType.FriendApply);
+        RequestList(FriendListType.Friend_ApplyList);
         Debug.Log("ShowRequestPanel");
     }
 
@@ -598,7 +598,7 @@ public class SocialPanel : UIControllerBase
         friendPanel.gameObject.SetActive(false);
         searchFriendPanel.gameObject.SetActive(false);
         recentlyPanel.gameObject.SetActive(true);
-		RequestList(FriendListType.RecentlyPlayed);
+		RequestList(FriendListType.Friend_MatchList);
 		Debug.Log("shit");
 	}
 
@@ -619,7 +619,7 @@ public class SocialPanel : UIControllerBase
     // 请求好友列表
     private void RequestFriendList()
     {
-		RequestList(FriendListType.Friend);
+		RequestList(FriendListType.Friend_List);
         Debug.Log("ShowFriendPanel");
     }
 
@@ -636,15 +636,15 @@ public class SocialPanel : UIControllerBase
     {
         switch (response.list_type)
         {
-            case FriendListType.Friend:
+            case FriendListType.Friend_List:
                 RefreshFriendList(response.friend_list);
                 friendsDatas = response.friend_list;
                 break;
-            case FriendListType.FriendApply:
+            case FriendListType.Friend_ApplyList:
                 RefreshRequestItems(response.friend_list);
                 PlayerPrefData.FriendApplyCount = response.friend_list.Count;
                 break;
-            case FriendListType.RecentlyPlayed:
+            case FriendListType.Friend_MatchList:
                 RefreshRecentlyList(response.friend_list);
                 recentlyFriendsDatas = response.friend_list;
                 break;
@@ -655,20 +655,20 @@ public class SocialPanel : UIControllerBase
 	private void OnFriendListForRecently(AckFriendList message)
 	{
 		friendsDatas = message.friend_list;
-		Refresh(recentlyContent, recentlyFriendsDatas, FriendListType.RecentlyPlayed);
+		Refresh(recentlyContent, recentlyFriendsDatas, FriendListType.Friend_MatchList);
 	}
 
     // 好友列表
     private void RefreshFriendList(RepeatedField<FriendData> datas)
     {
         botDict.Clear();
-        Refresh(friendContent, datas, FriendListType.Friend);
+        Refresh(friendContent, datas, FriendListType.Friend_List);
 	}
 	
     // 最近列表
     private void RefreshRecentlyList(RepeatedField<FriendData> datas)
     {
-        Refresh(recentlyContent, datas, FriendListType.RecentlyPlayed);
+        Refresh(recentlyContent, datas, FriendListType.Friend_MatchList);
 	}
 
 	// 展示好友申请列表
@@ -752,11 +752,11 @@ public class SocialPanel : UIControllerBase
 		{
 			friendPanel.Find("NoResultText").GetComponent<Text>().text = string.Empty;
 
-			if (listType == FriendListType.Friend)
+			if (listType == FriendListType.Friend_List)
 			{
 				friendNumberText.text = StringManager.GetString("121573");
 			}
-			else if (listType == FriendListType.RecentlyPlayed)
+			else if (listType == FriendListType.Friend_MatchList)
 			{
 				recentlyNumberText.text = StringManager.GetString("Social_NoRecentlyPlayed");
 			}
@@ -770,7 +770,7 @@ public class SocialPanel : UIControllerBase
             {
                 continue;
             }
-            if (data.info.state == PlayerState.PsOffline)
+            if (data.info.state == PlayerState.Offline)
             {
                 offlineFriends.Add(data);
             }
@@ -853,7 +853,7 @@ public class SocialPanel : UIControllerBase
 
         Text onlineText = go.transform.Find("Lv/BgOnline/Text").GetComponent<Text>();
 
-        if (playerInfo.state == PlayerState.PsOffline)
+        if (playerInfo.state == PlayerState.Offline)
         {
             colorTune.Satruation = 0.3f;
             colorTune.Brightness = 0.7f;
@@ -872,19 +872,19 @@ public class SocialPanel : UIControllerBase
         {
             onlineText.color = Color.white;
             string stateStr = string.Empty;
-            if (playerInfo.state == PlayerState.PsOnlineBattle)
+            if (playerInfo.state == PlayerState.PvpGaming)
             {
                 stateStr = StringManager.GetString("121488");
             }
-            else if (playerInfo.state == PlayerState.PsOnlineRoom)
+            else if (playerInfo.state == PlayerState.InTeam)
             {
                 stateStr = StringManager.GetString("121490");
             }
-            else if (playerInfo.state == PlayerState.PsOnlineCooperation)
+            else if (playerInfo.state == PlayerState.PveGaming)
             {
                 stateStr = StringManager.GetString("121486");
             }
-            else if (playerInfo.state == PlayerState.PsOnlineMatching)
+            else if (playerInfo.state == PlayerState.Matching)
             {
                 stateStr = StringManager.GetString("121484");
             }
@@ -901,7 +901,7 @@ public class SocialPanel : UIControllerBase
         
         go.GetComponent<Button>().onClick.RemoveAllListeners();
 
-        if (listType == FriendListType.Friend)
+        if (listType == FriendListType.Friend_List)
         {
             botDict.Add(playerInfo.id, go);
 
@@ -940,7 +940,7 @@ public class SocialPanel : UIControllerBase
                 {
                     UIManager.ShowUI(UIInfo.UserEventPopup, true);
                     UserEventPopup popup = UIManager.GetController(UIInfo.UserEventPopup).GetComponent<UserEventPopup>();
-                    if (playerInfo.state == PlayerState.PsOffline)
+                    if (playerInfo.state == PlayerState.Offline)
                     {
                         popup.GetData(offlineFriendPopupOptions, playerInfo, go.transform.position + new Vector3(2.5f, 0.45f, 0), 0L, this);
                     }
@@ -957,7 +957,7 @@ public class SocialPanel : UIControllerBase
             newMsg.gameObject.SetActive(false);
         }
         
-        if (listType == FriendListType.RecentlyPlayed)
+        if (listType == FriendListType.Friend_MatchList)
         {
             bool isFriend = false;
             foreach (FriendData item in friendsDatas)
@@ -986,7 +986,7 @@ public class SocialPanel : UIControllerBase
                 {
                     popup.GetData(recentlyFriendPopupOptions, playerInfo, position, 0L, null);
                 }
-                else if (playerInfo.state == PlayerState.PsOffline)
+                else if (playerInfo.state == PlayerState.Offline)
                 {
                     popup.GetData(offlineFriendPopupOptions, playerInfo, position, 0L, this);
                 }

@@ -52,7 +52,7 @@ public class SpaceDynamic2 : BaseDynamic
         // frame while the vehicle stays in the path.
         if (Physics.SphereCast(m_tf1.position, 10f, offset, out rh, offset.magnitude, VehicleLayerMask))
         {
-            onMapEvent(rh.collider.gameObject, MapEventType.Hit);
+            onMapEvent.Invoke(rh.collider.gameObject, MapEventType.Hit);
 
             Debug.Log(rh.collider.gameObject.name + "被" + MapEventType.Hit);
         }

@@ -4,6 +4,19 @@ using Configs;
 public class StateTimeBuffer : TimeBuffer
 {
     public BufferState bufferState;
+
+    /// <summary>
+    /// The state comes from the config value, a BufferState name or number.
+    /// </summary>
+    public StateTimeBuffer(BufferData data) : this(data, (BufferState)System.Enum.Parse(typeof(BufferState), data.state))
+    {
+    }
+
+    public StateTimeBuffer(BufferData data, BufferState state) : base(data)
+    {
+        bufferState = state;
+    }
+
     public override void AddBuffer()
     {
          owner.SetState(bufferState);

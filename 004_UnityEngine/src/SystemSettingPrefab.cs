@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Configs;
 using DG.Tweening;
 /// <summary>
 /// Settings panel that reads from and writes to PlayerPrefData. Each control saves its value as
@@ -14,11 +13,11 @@ public class SystemSettingPrefab : MonoBehaviour
     private Transform bottomPanel;
     private Button systemBtn;
     private Transform seniorPanel;
-    private Button[] controlBtns;
-    private Button[] invertPitchBtns;
-    private Toggle[] systemToggle_Resolution;
-    private Toggle[] systemToggle_Picture;
-    private List<Transform> seniorSearch;
+    private Button[] controlBtns = new Button[2];
+    private Button[] invertPitchBtns = new Button[2];
+    private Toggle[] systemToggle_Resolution = new Toggle[3];
+    private Toggle[] systemToggle_Picture = new Toggle[3];
+    private List<Transform> seniorSearch = new List<Transform>();
     private Toggle[] controlToggle;
 
     private Slider touchSensitive_Slider;
@@ -26,18 +25,18 @@ public class SystemSettingPrefab : MonoBehaviour
     private Slider backgroundMusic_Slider;
     private Slider soundEffet_Slider;
     private Slider fov_Slider;
-    private Button[] calibration;
-    private Button[] guidanceBtns;
-    private Toggle[] avoidModeToggle;
+    private Button[] calibration = new Button[2];
+    private Button[] guidanceBtns = new Button[2];
+    private Toggle[] avoidModeToggle = new Toggle[2];
     private Transform timeAcceleration;
-    private Toggle[] speedUpMode;
+    private Toggle[] speedUpMode = new Toggle[3];
     private Button setControlBtn;
     private Text touchSensitive_Text;
     private Text dynamicLens_Text;
     private Text backgroundMusic_Text;
     private Text soundEffet_Text;
     private Text fov_Text;
-    private Button[] backBtns;
+    private Button[] backBtns = new Button[2];
     private UIControllerBase baseSystem;
     LanguagePanel languagePanel;
 

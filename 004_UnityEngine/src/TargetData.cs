@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using XIV_FXSystem;
 
 public class TargetData
 {

@@ -6,6 +6,10 @@ public class TimeBuffer : BaseBuffer
 
     private float curTime;
 
+    public TimeBuffer(BufferData data) : base(data)
+    {
+    }
+
     public override bool Update(float delta)
     {
         curTime += delta;

@@ -23,8 +23,8 @@ public class TitlePanel : UIControllerBase
     private Image m_loadingIco;
     private Text m_loadingText;
     private bool isConnected;
-    private Sprite[] wifiSpriteArry;
-    private Sprite[] moblieSpriteArry;
+    private Sprite[] wifiSpriteArry = new Sprite[3];
+    private Sprite[] moblieSpriteArry = new Sprite[3];
 
     public override void Create()
     {
@@ -50,7 +50,7 @@ public class TitlePanel : UIControllerBase
             GameMain.PlaySound(GlobalVar.AudioId.Inside);
             // Guests are offered a login. The second callback still opens the diamond top-up after
             // closing the prompt.
-            if (PlayerPrefData.AccountType == RankType.Guest)
+            if (PlayerPrefData.AccountType == (int)Protocols.AccountType.Guest)
             {
                 UIManager.ShowPopup(PopupType.Choose, StringManager.GetString("游客账号无法进行此操作，现在登录吗？"), delegate
                 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngineExt;
-using Data;
 using UnityEngine.UI;
 using System.Collections.Generic;
 

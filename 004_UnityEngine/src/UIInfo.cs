@@ -86,6 +86,12 @@ public class UIInfo
     public static UIPanelData  MedalTipPopup;
 
     public static UIPanelData UILockPanelManual;
+
+    public static UIPanelData Loading;
+
+    public static UIPanelData LoadingPve;
+
+    public static UIPanelData LoadingPvp;
     public UIInfo()
     {
     }
@@ -137,6 +143,9 @@ public class UIInfo
         UILockPanel = new UIPanelData("Panles/UILockPanel", UIType.Pop, false, true);
         MedalTipPopup = new UIPanelData("Panles/MedalTipPopup", UIType.Pop, false, true);
         UILockPanelManual = new UIPanelData("Panles/UILockPanelManual", UIType.Pop, false, true);
+        Loading = new UIPanelData("Panles/LoadingPanel", UIType.Pop, false, true);
+        LoadingPve = new UIPanelData("Panles/LoadingPanelForPve", UIType.Pop, false, true);
+        LoadingPvp = new UIPanelData("Panles/LoadingPanelForPvp", UIType.Pop, false, true);
 
         // Starts empty; nothing here adds entries.
         DicUIName = new Dictionary<string, UIPanelData>();

@@ -35,22 +35,22 @@ public class UIManager : MonoBehaviour
     public Transform m_StartUpPanel;//  放置打开每个面板时的加载Panel的父对象
 
 
-    public UIchanged uiChanged;//UI改变时触发的事件
+    public UIchanged uiChanged = new UIchanged();//UI改变时触发的事件
 
 
     private Transform m_tBasePanel;     //  Base面板的父对象
     private Transform m_tPopPanel;      //  Pop面板的父对象
     private Transform m_tTopPanel;      //  Top面板的父对象
-    private Dictionary<string, UIControllerBase> m_ActiveUIForBase;//  当前界面重的基层UI
-    private Dictionary<string, UIControllerBase> m_ActiveUIForPop;//  当前界面中的弹层UI
-    private Dictionary<string, UIControllerBase> m_ActiveUIForTop;//  当前界面中最上层的UI
-    private Stack<UIControllerBase> m_stkUIHistory;         //  存储在pop面板中UI的操作记录
+    private Dictionary<string, UIControllerBase> m_ActiveUIForBase = new Dictionary<string, UIControllerBase>();//  当前界面重的基层UI
+    private Dictionary<string, UIControllerBase> m_ActiveUIForPop = new Dictionary<string, UIControllerBase>();//  当前界面中的弹层UI
+    private Dictionary<string, UIControllerBase> m_ActiveUIForTop = new Dictionary<string, UIControllerBase>();//  当前界面中最上层的UI
+    private Stack<UIControllerBase> m_stkUIHistory = new Stack<UIControllerBase>();         //  存储在pop面板中UI的操作记录
 
     [HideInInspector]
     public UIControllerBase m_currentController;    //  当前面板的脚本
     [HideInInspector]
     public UIControllerBase m_NoPopcurrentController;    //  没有弹窗面板的脚本
-    public LoadingProgress loadingProgress;//  加载进度，用于Progress的播放。
+    public LoadingProgress loadingProgress = new LoadingProgress();//  加载进度，用于Progress的播放。
 
     private GameObject m_HintPopup;//提示弹窗prefab
     private GameObject m_HintPopupInstance;//提示弹窗实例
@@ -63,7 +63,7 @@ public class UIManager : MonoBehaviour
     private void Awake()
     {
         Instance = this;
-        m_StartUpPanel = this.transform.Find("StartupPanel");
+        m_StartUpPanel = this.transform.Find("StartUpPanel");
         m_tPopPanel = this.transform.Find("2-PopPanel");
         m_tTopPanel = this.transform.Find("3-TopPanel");
         UICamera = this.transform.Find("UICamera").GetComponent<Camera>();
@@ -116,7 +116,13 @@ public class UIManager : MonoBehaviour
         switch (popupType)
         {
             
+            // Inform, single-confirm, dialog and mid popups are the one-button ErrorPopup screen;
+            // their callbacks close it.
             case PopupType.ErrorPopup:
+            case PopupType.InformPopup:
+            case PopupType.SingleConfirmPopup:
+            case PopupType.DialogPanel:
+            case PopupType.Mid:
                 {
                     ShowUI(UIInfo.ErrorPopup,true);
                     ErrorPopup ep = Instance.m_ActiveUIForPop[UIInfo.ErrorPopup.name].GetComponent<ErrorPopup>();
@@ -124,6 +130,8 @@ public class UIManager : MonoBehaviour
                     break;
                 }
             case PopupType.ChoosePopup:
+            case PopupType.Choose:
+            case PopupType.Info:
                 {
                     ShowUI(UIInfo.ChoosePopup, true);
                     ChoosePopup cp = Instance.m_ActiveUIForPop[UIInfo.ChoosePopup.name].GetComponent<ChoosePopup>();

@@ -8,4 +8,13 @@ public class UIPanelData
     public string name;
     public bool bRecord;
     public bool bCache;
+
+    public UIPanelData(string path, UIType uiType, bool bRecord, bool bCache)
+    {
+        this.path = path;
+        this.name = path.Substring(path.LastIndexOf('/') + 1);
+        this.uiType = uiType;
+        this.bRecord = bRecord;
+        this.bCache = bCache;
+    }
 }

@@ -37,7 +37,7 @@ public class UserEventPopup : UIControllerBase
 		btnDic[UserEventPopupType.AddFriend].GetComponent<Button>().onClick.AddListener(delegate
 		{
 			GameMain.PlaySound(GlobalVar.AudioId.Inside);
-			ReqFriendOperation(FriendOperation.FriendOperation_Apply, halfPlayerId);
+			ReqFriendOperation(FriendOperation.NewRequest, halfPlayerId);
 			UIManager.CloseUI(UIInfo.UserEventPopup, null);
 		});
 		btnDic[UserEventPopupType.DeleteFriend].GetComponent<Button>().onClick.AddListener(delegate
@@ -47,7 +47,7 @@ public class UserEventPopup : UIControllerBase
 			// once either way.
 			UIManager.ShowPopup(PopupType.ChoosePopup, StringManager.GetString("删除好友后彼此都不能查看对方数据"), delegate
 			{
-				ReqFriendOperation(FriendOperation.FriendOperation_Delete, halfPlayerId);
+				ReqFriendOperation(FriendOperation.Unfriend, halfPlayerId);
 			}, null, true);
 			UIManager.CloseUI(UIInfo.UserEventPopup, null);
 		});
@@ -152,12 +152,12 @@ public class UserEventPopup : UIControllerBase
 			switch (ack.error_code)
 			{
 			// AlreadyExist shows an empty hint for operations other than Apply and Agree.
-			case FriendError.FriendError_AlreadyExist:
-				if (type == FriendOperation.FriendOperation_Apply)
+			case FriendError.Friend_Exist:
+				if (type == FriendOperation.NewRequest)
 				{
 					text = StringManager.GetString("已发送请求");
 				}
-				else if (type == FriendOperation.FriendOperation_Agree)
+				else if (type == FriendOperation.AcceptRequst)
 				{
 					text = StringManager.GetString("您输入的ID已是好友");
 				}
@@ -165,16 +165,16 @@ public class UserEventPopup : UIControllerBase
 				break;
 			// After a successful delete the social panel reloads so the removed friend disappears;
 			// other successes show nothing.
-			case FriendError.FriendError_Success:
-				if ((bool)m_socialPanel && type == FriendOperation.FriendOperation_Delete)
+			case FriendError.Success_Friend:
+				if ((bool)m_socialPanel && type == FriendOperation.Unfriend)
 				{
 					m_socialPanel.SendReq();
 				}
 				break;
-			case FriendError.FriendError_NotFound:
+			case FriendError.FriendNameNotExist:
 				UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("您输入的ID不存在，请重新输入"));
 				break;
-			case FriendError.FriendError_System:
+			case FriendError.InvalidArgument_Friend:
 				UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("申请无效,将删除该申请"));
 				break;
 			}

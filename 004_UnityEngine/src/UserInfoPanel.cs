@@ -520,7 +520,7 @@ public class UserInfoPanel : UIControllerBase
 		m_TxtPlayerID.text = string.Concat("ID: ", m_PlayerInfo.id);
 		for (int i = 0; i < m_ScoreDataList.Count; i++)
 		{
-			if (m_ScoreDataList[i].sub_mode == GameSubMode.GSM_GROUND_DOUBLE && m_ScoreDataList[i].score_cycle == ScoreCycle.SCORE_CYCLE_SEASON)
+			if (m_ScoreDataList[i].sub_mode == GameSubMode.TeamMode && m_ScoreDataList[i].score_cycle == ScoreCycle.ScoreSeason)
 			{
 				int rating = m_ScoreDataList[i].rating;
 				// A percent of exactly 100 hides the rank row. Only the first double-mode season
@@ -583,7 +583,7 @@ public class UserInfoPanel : UIControllerBase
 		// If several campaign season entries exist, the last one wins.
 		for (int i = 0; i < m_ScoreDataList.Count; i++)
 		{
-			if (m_ScoreDataList[i].sub_mode == GameSubMode.GSM_CAMPAIGN && m_ScoreDataList[i].score_cycle == ScoreCycle.SCORE_CYCLE_SEASON)
+			if (m_ScoreDataList[i].sub_mode == GameSubMode.Campaign && m_ScoreDataList[i].score_cycle == ScoreCycle.ScoreSeason)
 			{
 				score = m_ScoreDataList[i].score;
 			}
@@ -627,18 +627,18 @@ public class UserInfoPanel : UIControllerBase
 		for (int i = 0; i < m_ScoreDataList.Count; i++)
 		{
 			ScoreData scoreData = m_ScoreDataList[i];
-			if (scoreData.sub_mode != GameSubMode.GSM_GROUND_DOUBLE)
+			if (scoreData.sub_mode != GameSubMode.TeamMode)
 			{
 				continue;
 			}
-			if (scoreData.score_cycle == ScoreCycle.SCORE_CYCLE_SEASON)
+			if (scoreData.score_cycle == ScoreCycle.ScoreSeason)
 			{
 				playTime = scoreData.play_time;
 				battleCount = scoreData.battle_nr;
 				seasonScore = scoreData.score;
 				seasonRating = scoreData.rating;
 			}
-			else if (scoreData.score_cycle == ScoreCycle.SCORE_CYCLE_MONTH)
+			else if (scoreData.score_cycle == ScoreCycle.Month)
 			{
 				monthScore = scoreData.score;
 				monthRating = scoreData.rating;
@@ -691,17 +691,17 @@ public class UserInfoPanel : UIControllerBase
 		for (int i = 0; i < m_ScoreDataList.Count; i++)
 		{
 			ScoreData scoreData = m_ScoreDataList[i];
-			if (scoreData.sub_mode != GameSubMode.GSM_GROUND_SINGLE)
+			if (scoreData.sub_mode != GameSubMode.IndividualMode)
 			{
 				continue;
 			}
-			if (scoreData.score_cycle == ScoreCycle.SCORE_CYCLE_SEASON)
+			if (scoreData.score_cycle == ScoreCycle.ScoreSeason)
 			{
 				playTime = scoreData.play_time;
 				battleCount = scoreData.battle_nr;
 				score = scoreData.score;
 			}
-			else if (scoreData.score_cycle == ScoreCycle.SCORE_CYCLE_MONTH)
+			else if (scoreData.score_cycle == ScoreCycle.Month)
 			{
 				monthScore = scoreData.score;
 			}
@@ -951,24 +951,24 @@ public class UserInfoPanel : UIControllerBase
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnDoubleSeasonRankClick()
 	{
-		ShowBrokenLinePopup(GameSubMode.GSM_GROUND_DOUBLE, ScoreCycle.SCORE_CYCLE_SEASON);
+		ShowBrokenLinePopup(GameSubMode.TeamMode, ScoreCycle.ScoreSeason);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnDoubleMonthRankClick()
 	{
-		ShowBrokenLinePopup(GameSubMode.GSM_GROUND_DOUBLE, ScoreCycle.SCORE_CYCLE_MONTH);
+		ShowBrokenLinePopup(GameSubMode.TeamMode, ScoreCycle.Month);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnSingleSeasonRankClick()
 	{
-		ShowBrokenLinePopup(GameSubMode.GSM_GROUND_SINGLE, ScoreCycle.SCORE_CYCLE_SEASON);
+		ShowBrokenLinePopup(GameSubMode.IndividualMode, ScoreCycle.ScoreSeason);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnSingleMonthRankClick()
 	{
-		ShowBrokenLinePopup(GameSubMode.GSM_GROUND_SINGLE, ScoreCycle.SCORE_CYCLE_MONTH);
+		ShowBrokenLinePopup(GameSubMode.IndividualMode, ScoreCycle.Month);
 	}
 }

@@ -6,7 +6,6 @@ using UnityEngine.UI;
 using Protocols;
 using BehaviorDesigner.Runtime;
 using DG.Tweening;
-using Configs;
 using UnityEngine.EventSystems;
 using UnityEngineExt;
 using UnityEngine.Purchasing;

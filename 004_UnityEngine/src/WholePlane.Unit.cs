@@ -25,14 +25,14 @@ public abstract class Unit : Entity
     private AudioSourcePool m_soundPool;
     
     // buff属性值附加
-    private Dictionary<string, int> m_buffedIProperty;
-    private Dictionary<string, float> m_buffedFProperty;
+    private Dictionary<string, int> m_buffedIProperty = new Dictionary<string, int>();
+    private Dictionary<string, float> m_buffedFProperty = new Dictionary<string, float>();
 
     // buff附加的状态标记
     private int m_buffedState;
     public class BufferStateChangedEvent : UnityEngine.Events.UnityEvent<BufferState, bool> { }
 
-    public BufferStateChangedEvent onBuferStateChanged;
+    public BufferStateChangedEvent onBuferStateChanged = new BufferStateChangedEvent();
 
     public abstract Transform GetWeaponPoint(SkillConfig skillConfig, bool use = false);
 

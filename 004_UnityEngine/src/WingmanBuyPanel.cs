@@ -1,18 +1,12 @@
 using System.ComponentModel.Design;
 using System;
-using Configs;
 using DG.Tweening;
 using Google.Protobuf.Collections;
 using Google.Protobuf;
-using Net;
 using Protocols;
-using RuntimeScene;
-using Packet;
-using Resource;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
-using Hotfix;
 
 /// <summary>
 /// Shop panel for one wingman item: fills name, description, badge, preview and price from a
@@ -124,17 +118,17 @@ public class WingmanBuyPanel : MonoBehaviour
             {
                 // Only NONE, MONEYERR and DIAMONDERR get a popup; any other error code closes
                 // silently.
-                if (res.error_code == ItemError.NONE)
+                if (res.error_code == ItemError.Success)
                 {
                     UIManager.ShowPopup (PopupType.HintPopup, "购买成功!", null);
                     limitLock.gameObject.SetActive(true);
                     buy_btn.gameObject.SetActive(false);
                 }
-                else if (res.error_code == ItemError.MONEYERR)
+                else if (res.error_code == ItemError.LackOfGold)
                 {
                     UIManager.ShowPopup (PopupType.HintPopup, "巧克力不够哦!", null);
                 }
-                else if (res.error_code == ItemError.DIAMONDERR)
+                else if (res.error_code == ItemError.LackOfDiamond)
                 {
                     UIManager.ShowPopup (PopupType.HintPopup, "砖石不够哦!", null);
                 }

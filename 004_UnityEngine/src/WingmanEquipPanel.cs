@@ -219,7 +219,7 @@ public class WingmanEquipPanel : MonoBehaviour
             {
                 UIManager.ShowPopup(PopupType.HintPopup, "ÜÈÊÓßâÓÍâÑÙÙáÍÓêÌÐÜÒÈĩæÑÈÙÛÉßÊÇÌÞêÑÈáĩæÈÌÌáÊÀÕÙÀÌÎ±ÚÑÊÛÕßÊĩØÚÊÊÑÉÌÈÄ", null, null, false);
             }
-            else if (ack.error_code == ItemError.InfoDistortion)
+            else if (ack.error_code == ItemError.InvalidArgument)
             {
                 Debug.Log("êíÐÜÏÛñäÝÞæÏÝÐçáÞàÝïÛÓàÞÎÛÞ");
             }

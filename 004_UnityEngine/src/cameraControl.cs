@@ -213,7 +213,7 @@ public class CameraControl : MonoBehaviour
                 {
                     deadVelocity = targetAircraft.Velocity;
                 }
-                else if (targetAircraft.SelfSkillID == 42938)
+                else if (targetAircraft.SelfSkillID == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42938))
                 {
                     deadVelocity = -targetAircraft.BasicMaxSpeed * targetAircraft.transform.forward / 2f;
                 }

@@ -100,7 +100,7 @@ namespace EYyKs2xluDNI8wlj1ZR
             {
                 return;
             }
-            if (aircraft.Index % 2 == 0 && GameInfo.subMode != Protocols.GameSubMode.EliminationOfSpeedRun && !GameInfo.StrafeMode)
+            if (aircraft.Index % 2 == 0 && GameInfo.subMode != Protocols.GameSubMode.KnockOutMode && !GameInfo.StrafeMode)
             {
                 CameraControl.Instance.Shake(0.01f);
             }

@@ -21,6 +21,12 @@ namespace mvg3lyxe90IBf0Yybgv
 		private readonly GlfrYHVy9ClMiU9uME5 services;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
+		internal NativeVideoManager(GlfrYHVy9ClMiU9uME5 services)
+		{
+			this.services = services;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
 		[SpecialName]
 		internal int CaptureModeCount()
 		{

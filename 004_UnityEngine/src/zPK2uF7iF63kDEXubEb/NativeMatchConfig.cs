@@ -28,7 +28,7 @@ namespace zPK2uF7iF63kDEXubEb
 		{
 			// The delegate fills a caller-supplied byte buffer of the given size for the player at
 			// this index; the helper turns that buffer into a managed string.
-			return i6drJo7DqnY7LD1OFe6.NEOIwqKREP(new i6drJo7DqnY7LD1OFe6.evDuij7umYrLntXWsIi(delegate(byte[] out_string, UIntPtr size)
+			return NativeInterop.InteropUtil.ReadString(new NativeInterop.InteropUtil.StringCallback(delegate(byte[] out_string, UIntPtr size)
 			{
 				return JvTNN4Nay240vPjdd5O.mJyaeDidrS(ab2Y559Cj3(), index, out_string, size);
 			}));
@@ -39,7 +39,7 @@ namespace zPK2uF7iF63kDEXubEb
 		{
 			// Enumerates indices from zero up to the native invited-player count, producing each
 			// id lazily through InvitedPlayerIdAt.
-			return i6drJo7DqnY7LD1OFe6.ITFIipoIKY<string>(JvTNN4Nay240vPjdd5O.aQraWBJdXP(ab2Y559Cj3()), new Func<UIntPtr, string>(InvitedPlayerIdAt));
+			return NativeInterop.InteropUtil.GetEnumerator<string>(JvTNN4Nay240vPjdd5O.aQraWBJdXP(ab2Y559Cj3()), new Func<UIntPtr, string>(InvitedPlayerIdAt));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -9,7 +9,7 @@ namespace Modules.Network
 {
     class VersionCheckClient: SingletonTemplate<VersionCheckClient>
     {
-        private Client _client;
+        private SharpServer.Client _client;
         private IPeer _peer;
         GameObject _versionHintPopup;
         GameObject _versionHintObj;
@@ -35,7 +35,7 @@ namespace Modules.Network
             }
             // The client is built before the empty-address check, so _client always exists, even
             // when no connection is tried.
-            _client = new Client(PlayerPrefData.Ip, 65536, 65536, 32000, OnPeerEvent);
+            _client = new SharpServer.Client(PlayerPrefData.Ip, 65536, 65536, 32000, OnPeerEvent);
             if (string.IsNullOrEmpty(PlayerPrefData.Ip)) {
                 return;
             }
@@ -46,6 +46,14 @@ namespace Modules.Network
             }
             Debug.Log("NotReachable:" + PlayerPrefData.Ip);
             ConnectTo(PlayerPrefData.Ip);
+        }
+
+        /// <summary>
+        /// Called each frame by GameMain.Update: raises the connection's events and callbacks.
+        /// </summary>
+        public void Update()
+        {
+            if (_client != null) _client.Update();
         }
 
         private void ShowServerHint(string str)
@@ -95,21 +103,21 @@ namespace Modules.Network
             Debug.Log(type.ToString());
             switch (type)
             {
-                case PeerEventType.Opened:
+                case PeerEventType.Connect:
                     HideMask();
                     // _peer is set before CheckVersion because Request refuses to send while _peer
                     // is null.
                     _peer = peer;
                     CheckVersion();
                     break;
-                case PeerEventType.Closed:
+                case PeerEventType.Close:
                     _peer = null;
                     break;
                 case PeerEventType.Created:
-                case PeerEventType.RetryAccepted:
-                case PeerEventType.RetryComplete:
+                case PeerEventType.Reconnecting:
+                case PeerEventType.Reconnected:
                     break;
-                case PeerEventType.FailedToConnect:
+                case PeerEventType.ConnectRefuse:
                     // A failed attempt that still has retries left is ignored. The mask stays up,
                     // and the error shows only after the last retry fails.
                     if (!_client.IsRetrying())
@@ -118,7 +126,7 @@ namespace Modules.Network
                         ShowServerHint(StringManager.GetString("7210005"));
                     }
                     break;
-                case PeerEventType.Received:
+                case PeerEventType.Receive:
                     // The mask comes back on each received message and is not hidden again here.
                     // Only Opened, a final connect failure, an encryption failure or an exception
                     // removes it.
@@ -147,7 +155,7 @@ namespace Modules.Network
             Request<ReqCheckVersion, AckCheckVersion>(req, new Action<AckCheckVersion>(ack =>
             {
                 Debug.LogFormat("", ack.oldestVersion, ack.currentVersion, ack.error_code, ack.maintainingTime, ack.durationTime);
-                if (ack.error_code == VersionError.None)
+                if (ack.error_code == VersionError.Success_Version)
                 {
                     GameMain.Instance.m_maintainingTime = ack.maintainingTime;
                     GameMain.Instance.m_durationTime = ack.durationTime;

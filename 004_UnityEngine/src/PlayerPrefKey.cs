@@ -1,0 +1,105 @@
+/// <summary>
+/// Names each PlayerPrefData setting; PlayerPrefData.onChanged carries the key of the setting that
+/// changed.
+/// </summary>
+public enum PlayerPrefKey
+{
+    Ip,
+    GuestAccount,
+    GuestPlayerID,
+    SelreZoAccount,
+    SelreZoPassword,
+    AccountType,
+    AccountUserName,
+    ServerIndex,
+    Resolution,
+    Quality,
+    InvertPitch,
+    TouchSensitive,
+    DynamicLens,
+    BackgroundMusicVolume,
+    SoundEffectVolume,
+    FOV,
+    ControlMode,
+    Gravity,
+    ShowGuidance,
+    SpeedUpMode,
+    AvoidMode,
+    AutoDrive,
+    LeftControlLeftPos,
+    LeftControlRightPos,
+    LeftControlRockerPos,
+    LeftControlSpeedUpPos,
+    RightControlLeftPos,
+    RightControlRightPos,
+    RightControlRockerPos,
+    RightControlSpeedUpPos,
+    SpeedUp2_ControlLeftPos0,
+    SpeedUp2_ControlLeftPos1,
+    SpeedUp2_ControlRightPos0,
+    SpeedUp2_ControlRightPos1,
+    SpeedUp2_ControlSpeedUpLeftPos,
+    SPeedUp2_ControlSpeedUpRightPos,
+    SpeedUp1_ControlLeftPos,
+    SpeedUp1_ControlRightPos,
+    SpeedUp1_ControlSpeedUpLeftPos,
+    SPeedUp1_ControlSpeedUpRightPos,
+    StandardSpeedUp1_ControlLeftPos,
+    StandardSpeedUp1_ControlRightPos,
+    StandardSpeedUp1_ControlSpeedUpLeftPos,
+    StandardSpeedUp1_ControlSpeedUpRightPos,
+    StandardSpeedUp2_ControlLeftPos0,
+    StandardSpeedUp2_ControlRightPos0,
+    StandardSpeedUp2_ControlLeftPos1,
+    StandardSpeedUp2_ControlRightPos1,
+    StandardSpeedUp2_ControlSpeedUpLeftPos,
+    StandardSpeedUp2_ControlSpeedUpRightPos,
+    StandardLeftControlLeftPos,
+    StandardLeftControlRightPos,
+    StandardLeftControlRockerPos,
+    StandardLeftControlSpeedUpPos,
+    StandardRightControlLeftPos,
+    StandardRightControlRightPos,
+    StandardRightControlRockerPos,
+    StandardRightControlSpeedUpPos,
+    NewPaintOrAircraft1,
+    NewPaintOrAircraft2,
+    NewBox,
+    FriendChatSign,
+    FriendSign,
+    FriendApplySign,
+    FriendApplyCount,
+    NewMedal,
+    ServiceHint,
+    NewPost,
+    PVPCountToday,
+    PVPCountDay,
+    LastReceipt,
+    ReceiptOrderId,
+    Language,
+    ServiceVersion,
+    Debug,
+    MapIndex,
+    MapID,
+    ConsentAgreement,
+    ReqSingleGameEnd,
+}
+
+/// <summary>Picture quality, lowest first; the settings toggles are in this order.</summary>
+public enum QualityLevel
+{
+    Normal,
+    Good,
+    Fantastic,
+}
+
+/// <summary>
+/// Render resolution as a divisor of the screen's, lowest first; the settings toggles are in this
+/// order and the default (1) is the middle one.
+/// </summary>
+public enum ResolutionLevel
+{
+    Div1_5,
+    Div1_33_3,
+    Div1_25,
+}

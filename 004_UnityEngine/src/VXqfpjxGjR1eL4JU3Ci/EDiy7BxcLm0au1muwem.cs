@@ -1,0 +1,10 @@
+namespace VXqfpjxGjR1eL4JU3Ci
+{
+	/// <summary>
+	/// Element type of DebugMgr's Interactions list. Nothing reads or fills that list, so the type
+	/// has no members.
+	/// </summary>
+	public class EDiy7BxcLm0au1muwem
+	{
+	}
+}

@@ -1,0 +1,152 @@
+// Stand-in for the game's servers (version, account, world; battle later): options, the shared log and the loop.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using Google.Protobuf;
+using SharpServer;
+
+/// <summary>
+/// Every option, from the command line (<c>--name value</c>, or <c>--name</c> alone for true) or from
+/// a settings file (<c>--settings FILE</c>: <c>name=value</c> lines, <c>#</c> comments). Later ones win.
+/// </summary>
+class Settings
+{
+	public string Host = "127.0.0.1";
+	public int VersionPort = 20000, AccountPort = 20010, WorldPort = 20020, BattlePort = 20030;
+	/// <summary>AckCheckVersion: at or above current is up to date, at or above oldest an optional update, below it a forced one.</summary>
+	public string CurrentVersion = "1.0.0", OldestVersion = "1.0.0";
+	/// <summary>Maintaining answers VersionError.Maintaining and refuses log-ins; MaintenanceIn announces one N minutes ahead.</summary>
+	public bool Maintaining;
+	public int MaintenanceIn, MaintenanceDuration = 60;
+	/// <summary>Empty: a random 4-digit code per request, printed in the log.</summary>
+	public string VerifyCode = "";
+	public int VerifyCodeInterval = 30, PostInterval, StartGold = 1000, StartDiamond = 100, MaxFriends = 50, RandomSeed = 1;
+	/// <summary>Receipts the billing stand-in paid; ReqValidatingReceipt refuses every other one.</summary>
+	public HashSet<string> PaidReceipts = new HashSet<string>();
+	/// <summary>The folder holding Config/LogicClass.xml (the client's Assets/StreamingAssets/1).</summary>
+	public string ConfigRoot;
+	public bool Seed = true, Quiet;
+
+	public static Settings Parse(string[] args)
+	{
+		var s = new Settings();
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (!args[i].StartsWith("--")) throw new ArgumentException("unknown argument " + args[i]);
+			string name = args[i].Substring(2);
+			string value = i + 1 < args.Length && !args[i + 1].StartsWith("--") ? args[++i] : "true";
+			if (name == "settings")
+			{
+				foreach (string raw in File.ReadAllLines(value))
+				{
+					string line = raw.Trim();
+					int eq = line.IndexOf('=');
+					if (line.Length > 0 && !line.StartsWith("#") && eq > 0) s.Set(line.Substring(0, eq).Trim(), line.Substring(eq + 1).Trim());
+				}
+			}
+			else s.Set(name, value);
+		}
+		return s;
+	}
+
+	void Set(string name, string value)
+	{
+		switch (name)
+		{
+			case "host": Host = value; break;
+			case "version-port": VersionPort = int.Parse(value); break;
+			case "account-port": AccountPort = int.Parse(value); break;
+			case "world-port": WorldPort = int.Parse(value); break;
+			case "battle-port": BattlePort = int.Parse(value); break;
+			case "current-version": CurrentVersion = value; break;
+			case "oldest-version": OldestVersion = value; break;
+			case "maintaining": Maintaining = bool.Parse(value); break;
+			case "maintenance-in": MaintenanceIn = int.Parse(value); break;
+			case "maintenance-duration": MaintenanceDuration = int.Parse(value); break;
+			case "verify-code": VerifyCode = value; break;
+			case "verify-code-interval": VerifyCodeInterval = int.Parse(value); break;
+			case "post-interval": PostInterval = int.Parse(value); break;
+			case "start-gold": StartGold = int.Parse(value); break;
+			case "start-diamond": StartDiamond = int.Parse(value); break;
+			case "max-friends": MaxFriends = int.Parse(value); break;
+			case "random-seed": RandomSeed = int.Parse(value); break;
+			case "paid-receipt": PaidReceipts.Add(value); break;
+			case "config": ConfigRoot = value; break;
+			case "seed": Seed = bool.Parse(value); break;
+			case "quiet": Quiet = bool.Parse(value); break;
+			default: throw new ArgumentException("unknown option --" + name);
+		}
+	}
+}
+
+/// <summary>
+/// One listening server with its log: handlers are logged with what they get, answers and pushes
+/// with what they send.
+/// </summary>
+class Host
+{
+	public static Settings Settings;
+	public static long Now => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
+	public readonly Server Server;
+	readonly string m_name;
+
+	public Host(string name, int port, PeerEventHandler handler)
+	{
+		m_name = name;
+		Server = new Server(name, 65536, 65536, 32000, handler);
+		int bound = Server.Listen(Settings.Host, port);
+		Log("listening on " + Settings.Host + ":" + bound);
+	}
+
+	public void Log(string text)
+	{
+		if (!Settings.Quiet) Console.WriteLine("[" + m_name + "] " + text);
+	}
+
+	public void On<T>(Action<IPeer, T, ushort> handler) where T : IMessage<T>, new()
+	{
+		Server.AddHandler<T>((peer, message, reqid) =>
+		{
+			Log(peer.Address + " <- " + typeof(T).Name + " " + message);
+			handler(peer, message, reqid);
+		});
+	}
+
+	public void Reply<T>(IPeer peer, T message, ushort reqid) where T : IMessage
+	{
+		Log(peer.Address + " -> " + typeof(T).Name + " " + message);
+		peer.Response(message, reqid);
+	}
+
+	public void Push<T>(IPeer peer, T message) where T : IMessage
+	{
+		if (peer == null) return;
+		Log(peer.Address + " => " + typeof(T).Name + " " + message);
+		peer.Notify(message);
+	}
+}
+
+static class Program
+{
+	static void Main(string[] args)
+	{
+		Settings settings = Settings.Parse(args);
+		Host.Settings = settings;
+		SharpServerConfig.MessageTable = Protocols.MessageTable.Get();
+		var tables = new Tables(settings.ConfigRoot);
+		var accounts = new AccountServer(tables);
+		var world = new WorldServer(accounts, tables);
+		var version = new VersionServer();
+		if (settings.Seed) world.SeedTestAccounts();
+		while (true)
+		{
+			version.Host.Server.Update();
+			accounts.Host.Server.Update();
+			world.Host.Server.Update();
+			world.Tick();
+			Thread.Sleep(5);
+		}
+	}
+}

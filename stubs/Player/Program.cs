@@ -1,0 +1,107 @@
+// Stand-in for the engine's player: points the engine's data paths at Assets/, creates the start
+// scene's one object with GameMain on it, runs frames and takes typed commands on standard input.
+using System;
+using System.IO;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+static class Program
+{
+	static int Main(string[] args)
+	{
+		string root = Directory.GetCurrentDirectory();
+		while (root != null && !Directory.Exists(Path.Combine(root, "Assets")))
+			root = Path.GetDirectoryName(root);
+		if (root == null)
+		{
+			Console.Error.WriteLine("no Assets folder above " + Directory.GetCurrentDirectory());
+			return 1;
+		}
+		string assets = Path.Combine(root, "Assets");
+		string persistent = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "game-player");
+		Directory.CreateDirectory(persistent);
+		EngineHost.SetPaths(assets, Path.Combine(assets, "StreamingAssets"), persistent);
+
+		GameObject start = EngineHost.CreatePlaceholder("GameMain");
+		start.AddComponent(Type.GetType("GameMain, Assembly-CSharp", true));
+		Frames(30);
+
+		string line;
+		while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#"))
+				continue;
+			Console.WriteLine("> " + line.Trim());
+			switch (words[0])
+			{
+				case "click":
+					if (!UIHost.Click(Find(words, 2)))
+						Console.WriteLine("nothing to click at " + words[1]);
+					Frames(1);
+					break;
+				case "type":
+					if (!UIHost.Type(Find(words, 3), words[2]))
+						Console.WriteLine("no input field at " + words[1]);
+					Frames(1);
+					break;
+				case "key":
+					EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
+					Frames(2);
+					break;
+				case "wait":
+					Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
+					break;
+				case "show":
+					foreach (GameObject go in EngineHost.RootObjects())
+						Show(go.transform, "");
+					break;
+				case "quit":
+					return 0;
+				default:
+					Console.WriteLine("commands: click PATH | type PATH TEXT | key KEYCODE | wait N | show | quit");
+					break;
+			}
+		}
+		return 0;
+	}
+
+	static GameObject Find(string[] words, int count)
+	{
+		if (words.Length < count)
+			return null;
+		GameObject go = EngineHost.Find(words[1]);
+		if (go == null)
+			Console.WriteLine("no object at " + words[1]);
+		return go;
+	}
+
+	/// <summary>Runs frames at the engine's fixed step, in real time, so that network answers can arrive.</summary>
+	static void Frames(int count)
+	{
+		for (int i = 0; i < count && !EngineHost.QuitRequested; i++)
+		{
+			EngineHost.Step();
+			Thread.Sleep((int)(EngineHost.FrameTime * 1000));
+		}
+	}
+
+	static void Show(Transform t, string indent)
+	{
+		if (!t.gameObject.activeSelf)
+			return;
+		// GetComponents, not GetComponent: on a placeholder the latter would add the component.
+		string text = "";
+		InputField[] fields = t.GetComponents<InputField>();
+		Text[] labels = t.GetComponents<Text>();
+		if (fields.Length > 0)
+			text = " [" + fields[0].text + "]";
+		else if (labels.Length > 0 && labels[0].text.Length > 0)
+			text = " \"" + labels[0].text.Replace("\n", "\\n") + "\"";
+		Console.WriteLine(indent + t.name + text);
+		foreach (Transform child in t)
+			Show(child, indent + "  ");
+	}
+}
