@@ -78,6 +78,13 @@ namespace Protocols
       [OriginalName("Skuxu150M")] Skuxu150M = 45,
       [OriginalName("Challenge")] Challenge = 46,
       [OriginalName("CAMPAIGN_THEFT")] CAMPAIGN_THEFT = 47,
+      /// <summary>
+      /// Client-side modes the aircraft tests for (totem start line-up, migration volley, power-ups
+      /// ignored); numbered clear of the others.
+      /// </summary>
+      [OriginalName("TotemMode")] TotemMode = 50,
+      [OriginalName("Migration")] Migration = 51,
+      [OriginalName("Super")] Super = 52,
     }
 
 }

@@ -192,6 +192,10 @@ namespace Protocols {
     /// 地图死亡
     /// </summary>
     [pbr::OriginalName("MapDynamic_Death")] MapDynamic_Death = 1,
+    /// <summary>
+    /// Client-side: an aircraft that destroyed itself, with no killer.
+    /// </summary>
+    [pbr::OriginalName("Suicide")] Suicide = 2,
   }
 
   #endregion

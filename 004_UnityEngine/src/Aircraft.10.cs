@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngineExt;
 using Protocols;
-using Protocols.ExtendDataProtocol;
 using Configs;
 using DG.Tweening;
 using System;
@@ -19,7 +18,7 @@ public partial class Aircraft : Unit
     {
         if (damage > 0)
         {
-            if (GameInfo.subMode == GameSubMode.NormalBoss)
+            if (GameInfo.subMode == GameSubMode.BossMode)
             {
                 if (attacker != null && string.IsNullOrEmpty(skillID))
                     return;
@@ -40,7 +39,7 @@ public partial class Aircraft : Unit
             else if (m_selfSkill != null && m_selfSkill.ID == "behit_40" && attacker is Aircraft)
             {
                 OnSkill(m_selfSkill.ID);
-                HitBy(sfxManager.GetLastSkill(), EResultMask.All);
+                HitBy(sfxManager.GetLastSkill(), EResultMask.EMASK_ALL);
             }
             if (damage > 0 && damage < HP && attacker != null)
             {
@@ -51,11 +50,11 @@ public partial class Aircraft : Unit
             {
                 if (Shield > 0)
                 {
-                    armor.onGeneralEvent(GeneralEventType.Parry);
+                    armor.onGeneralEvent.Invoke(GeneralEventType.Parry);
                 }
                 else if (damage >= armor.MaxHP / 2f)
                 {
-                    armor.onAttackedEvent(null);
+                    armor.onAttackedEvent.Invoke(null);
                 }
             }
             Aircraft killer = attacker as Aircraft;
@@ -97,11 +96,11 @@ public partial class Aircraft : Unit
         {
             if (Shield > 0)
             {
-                armor.onGeneralEvent(GeneralEventType.Parry);
+                armor.onGeneralEvent.Invoke(GeneralEventType.Parry);
             }
             else if (HP - newHP >= armor.MaxHP / 2f)
             {
-                armor.onAttackedEvent(null);
+                armor.onAttackedEvent.Invoke(null);
             }
         }
 
@@ -165,7 +164,7 @@ public partial class Aircraft : Unit
             AowtTOf9UH = true;
             if (!used)
             {
-                onTracked(this, TrackState.Track, -3f, null);
+                onTracked.Invoke(this, TrackState.Track, -3f, null);
             }
             return;
         }

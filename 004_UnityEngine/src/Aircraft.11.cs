@@ -29,7 +29,7 @@ public partial class Aircraft : Unit
             {
                 for (int j = 0; j < fx.buffConfigs.Count; ++j)
                 {
-                    AddBuff(fx, j, type);
+                    AttachBufferFilterResult(fx, j, type);
                 }
             }
 
@@ -38,9 +38,9 @@ public partial class Aircraft : Unit
             if (this)
             {
                 if (Shield > 0)
-                    onGeneralEvent(GeneralEventType.Parry);
+                    onGeneralEvent.Invoke(GeneralEventType.Parry);
                 else
-                    onAttackedEvent(fx.skillId);
+                    onAttackedEvent.Invoke(fx.skillId);
             }
 
             // Uses the shield value from the network result, not the local Shield, so cancelling
@@ -81,7 +81,7 @@ public partial class Aircraft : Unit
         }
 
         if (skillId == SkillLoader.ParrySkill)
-            onAttackedEvent(skillId);
+            onAttackedEvent.Invoke(skillId);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -204,8 +204,8 @@ public partial class Aircraft : Unit
         req.skillID = m_selfSkill.ID;
         
         req.skillIndex = skillindex;
-        req.skillType = SkillType.Wingman;
-        req.wingmanAction = WingmanAction.Attack;
+        req.skillType = SkillType.WingmanSkill;
+        req.wingmanAction = WingmanAction.Start;
         req.position = Utility.Vector3ToPostion(position.x, position.y, position.z);
         req.rotation = Utility.Vector3ToPostion(rotation.eulerAngles.x, rotation.eulerAngles.y, rotation.eulerAngles.z);
 
@@ -223,8 +223,8 @@ public partial class Aircraft : Unit
         req.playerIdTo.Add(targetID);
         req.itemIdTo.Add(targetSkillindex);
         req.skillID = m_selfSkill.ID;
-        req.skillType = SkillType.Wingman;
-        req.wingmanAction = WingmanAction.Release;
+        req.skillType = SkillType.WingmanSkill;
+        req.wingmanAction = WingmanAction.Effect;
         // A release carries no placement, so zero position and rotation are sent.
         req.position = Utility.Vector3ToPostion(0, 0, 0);
         req.rotation = Utility.Vector3ToPostion(0, 0, 0);
@@ -253,7 +253,7 @@ public partial class Aircraft : Unit
         // Skill type comes from the id prefix. Ids that match neither prefix leave skillType at
         // its protobuf default.
         if (type.StartsWith("Aircraft"))
-            req.skillType = SkillType.Aircraft;
+            req.skillType = SkillType.AircraftSkill;
         else if (type.StartsWith(VerifyConfig.vinrlw))
             req.skillType = SkillType.Ultimate;
 

@@ -343,7 +343,7 @@ public void RequireMove(Vector3 position, Quaternion rotation, Vector3 velocity,
 public bool NotifyMessage<M>(M message) where M : IMessage
     {
         // In single-player games nothing goes to the room server and callers get false.
-        if (GameInfo.gameType == GameType.Single)
+        if (GameInfo.gameType == GameType.PVE)
         {
             return false;
         }
@@ -354,7 +354,7 @@ public bool NotifyMessage<M>(M message) where M : IMessage
     [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 public bool Request<M>(M message) where M : IMessage
     {
-        if (GameInfo.gameType == GameType.Single)
+        if (GameInfo.gameType == GameType.PVE)
         {
             return false;
         }

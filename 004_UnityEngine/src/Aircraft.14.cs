@@ -1,11 +1,7 @@
-using Common.Anim;
-using Common.Ntt;
-using Common.Unity;
 using Protocols;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Config;
 
 /// <summary>
 /// 飞机(蜻蜓)
@@ -35,7 +31,7 @@ public partial class Aircraft : Unit
             // Count runs 5 down to 1, so dashes alternate right, left, right, left, right.
             dashInfo.isLeft = count % 2 == 0;
             dashInfo.skillId = "45014";
-            jW9t5cSR7w.Add(dashInfo);
+            jW9t5cSR7w.Add(new vxJXGAxQPicFPmZ6iv9 { vQgiFcCBL5 = dashInfo.isLeft, X41iOltpbT = dashInfo.skillId, E2iiyDs92J = dashInfo.dash });
             OnSkill("45014", target);
             count--;
         }

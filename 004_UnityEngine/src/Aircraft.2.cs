@@ -39,14 +39,14 @@ public partial class Aircraft : Unit
         Qclt7gDMqJ.minDistance = 5;
         Qclt7gDMqJ.maxDistance = 1000;
 
-        if (data.config.SkillIDRef != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.SGSLittle)
+        if (data.config.SkillIDRef != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.EndlessMode)
         {
             m_selfSkill = ConfigManager.GetSkillConfig(data.config.SkillIDRef);
         }
 
-        // Wingmen are never spawned for NPCs, in the SGSLittle sub-mode or in strafe mode. The
+        // Wingmen are never spawned for NPCs, in the endless sub-mode or in strafe mode. The
         // wingman's skill replaces any skill loaded from SkillIDRef above.
-        if (data.config.WingmanID != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.SGSLittle && !GameInfo.StrafeMode)
+        if (data.config.WingmanID != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.EndlessMode && !GameInfo.StrafeMode)
         {
             WingmanConfig wingmanConfig = ConfigManager.GetWingmanConfig(data.config.WingmanID);
             ioiuEM84Mo = new List<WingPlane>();
@@ -92,12 +92,12 @@ public partial class Aircraft : Unit
         nNJuQAINkg = 0;
         if (MySceneManager.PathRoot != null)
         {
-            // In the two SGS sub-modes the lap limit is int.MaxValue, so the path loops with no
-            // finish. m_racePath stays null when PathRoot is null, yet the SGS branch below and
+            // In the endless and boss sub-modes the lap limit is int.MaxValue, so the path loops with no
+            // finish. m_racePath stays null when PathRoot is null, yet the loopback branch below and
             // the AI branch further down use it.
-            m_racePath = new RacePathNew(MySceneManager.PathRoot, transform, GameInfo.subMode != GameSubMode.SGSLittle && GameInfo.subMode != GameSubMode.SGSBoss ? 1 : int.MaxValue);
+            m_racePath = new RacePathNew(MySceneManager.PathRoot, transform, GameInfo.subMode != GameSubMode.EndlessMode && GameInfo.subMode != GameSubMode.BossMode ? 1 : int.MaxValue);
         }
-        if (GameInfo.subMode == GameSubMode.SGSLittle || GameInfo.subMode == GameSubMode.SGSBoss)
+        if (GameInfo.subMode == GameSubMode.EndlessMode || GameInfo.subMode == GameSubMode.BossMode)
         {
             m_racePath.SetLoopback(true);
         }

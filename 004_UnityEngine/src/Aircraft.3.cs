@@ -46,7 +46,7 @@ public partial class Aircraft : Unit
         // Input handling runs only for the local human player.
         if (!IsNetPlayer() && !IsNpc())
         {
-            if (GameInfo.subMode == GameSubMode.Assault)
+            if (GameInfo.subMode == GameSubMode.AssaultMode)
             {
                 YocuAYewGh();
             }
@@ -207,7 +207,7 @@ public partial class Aircraft : Unit
                 a1fiLtnNnx--;
             }
         }
-        onActionEvent(TaskID.GuideSpeedUP);
+        onActionEvent.Invoke(TaskID.GuideSpeedUP);
         return true;
     }
 
@@ -332,30 +332,19 @@ public partial class Aircraft : Unit
     [MethodImpl(MethodImplOptions.NoInlining)]
     IEnumerator LeftShoot(Unit customTarget, int AI)
     {
-        var routine = new ef();
-        routine.customTarget = customTarget;
-        routine.AI = AI;
-        routine.xi = this;
-        return routine;
+        return FireLeftSkillRoutine(customTarget, AI);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     IEnumerator RightShoot(Unit customTarget, int AI)
     {
-        var routine = new eg();
-        routine.customTarget = customTarget;
-        routine.AI = AI;
-        routine.xo = this;
-        return routine;
+        return FireRightSkillRoutine(customTarget, AI);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     IEnumerator ShootAtTarget(Unit target)
     {
-        var routine = new eh();
-        routine.target = target;
-        routine.xu = this;
-        return routine;
+        return CartwheelCoroutine(target);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -431,9 +420,6 @@ public partial class Aircraft : Unit
     [MethodImpl(MethodImplOptions.NoInlining)]
     IEnumerator NormalShoot(Unit customTarget)
     {
-        var routine = new ei();
-        routine.customTarget = customTarget;
-        routine.xz = this;
-        return routine;
+        return PerformSkillSlotCoroutine(customTarget);
     }
 }

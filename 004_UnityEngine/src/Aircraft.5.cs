@@ -14,7 +14,7 @@ using Random = UnityEngine.Random;
 public partial class Aircraft : Unit
 {
     [MethodImpl(MethodImplOptions.NoInlining)]
-    public void KillBy(Unit killer, string skillID, DeathType deathType = DeathType.Normal)
+    public void KillBy(Unit killer, string skillID, DeathType deathType = DeathType.Normal_Death)
     {
         // Only a flying aircraft can die; a second kill in the same frame, or a kill during the
         // start sequence or after death, is logged and ignored.
@@ -41,6 +41,7 @@ public partial class Aircraft : Unit
         if (Y9ru2wQ122 != null)
         {
             Y9ru2wQ122.xuVttAgwxA++;
+            Y9ru2wQ122.kickedTime = Time.time;
 
             // A kill with no skill ID increments a separate counter as well as the general kill
             // counter.
@@ -54,7 +55,7 @@ public partial class Aircraft : Unit
                 GameMain.PlaySound(GlobalVar.AudioId.Killing);
             }
 
-            if (GameInfo.gameType == GameTypeEnum.QuickMatch && skillID != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42904))
+            if (GameInfo.gameType == GameType.PVE && skillID != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42904))
             {
                 Y9ru2wQ122.Energy += (int)GlobalVar.Const.KillingEnergyCharge;
             }
@@ -312,7 +313,7 @@ public partial class Aircraft : Unit
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Finish(bool ok)
     {
-        if (GameInfo.gameType != GameTypeEnum.QuickMatch)
+        if (GameInfo.gameType != GameType.PVE)
         {
             return;
         }
@@ -375,6 +376,7 @@ public partial class Aircraft : Unit
         // On a new lap the path follower restarts from the next node.
         if (result.newLap)
         {
+            U1au3cRSdv++;
             FollowPath controll = GetComponent<FollowPath>();
             if ((bool)controll)
             {

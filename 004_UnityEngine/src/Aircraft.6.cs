@@ -37,8 +37,8 @@ public partial class Aircraft : Unit
 
         if (ok)
         {
-            // In Tournament2 the rank passed in is ignored and the existing Rank is kept.
-            if (GameInfo.subMode != Protocols.GameSubMode.Tournament2)
+            // In knockout mode the rank passed in is ignored and the existing Rank is kept.
+            if (GameInfo.subMode != Protocols.GameSubMode.KnockOutMode)
             {
                 Rank = rank;
             }
@@ -50,7 +50,7 @@ public partial class Aircraft : Unit
             State = BattleState.Finish;
             Debug.LogFormat("{0} finish", name);
         }
-        else if (GameInfo.subMode == Protocols.GameSubMode.Tournament2)
+        else if (GameInfo.subMode == Protocols.GameSubMode.KnockOutMode)
         {
             State = BattleState.Knockout;
         }
@@ -60,7 +60,7 @@ public partial class Aircraft : Unit
             Debug.LogFormat("{0} not finish", name);
         }
 
-        if (GameInfo.gameType == GameType.Normal)
+        if (GameInfo.gameType == GameType.PVP)
         {
             // Elapsed race time is measured from the battle start on server time; SetResult later
             // overwrites it with the total time from the result.
@@ -82,7 +82,7 @@ public partial class Aircraft : Unit
 
         // In these modes every aircraft keeps flying along the race path, continuing from its
         // current distance if it has no FollowPath yet.
-        if (GameInfo.subMode == Protocols.GameSubMode.Challenge || GameInfo.subMode == Protocols.GameSubMode.Tournament2)
+        if (GameInfo.subMode == Protocols.GameSubMode.Challenge || GameInfo.subMode == Protocols.GameSubMode.KnockOutMode)
         {
             FollowPath path = gameObject.GetComponent<FollowPath>();
             if (!path)
@@ -92,7 +92,7 @@ public partial class Aircraft : Unit
                 path.Init(m_racePath.PathNodes, m_racePath.NextNode, null, false);
             }
             // Only the local player's knocked-out aircraft stays on the path after battle.
-            if (GameInfo.subMode == Protocols.GameSubMode.Tournament2 && this == Self && !ok)
+            if (GameInfo.subMode == Protocols.GameSubMode.KnockOutMode && this == Self && !ok)
             {
                 path.StayAfterBattle();
             }
@@ -270,40 +270,8 @@ public partial class Aircraft : Unit
     [MethodImpl(MethodImplOptions.NoInlining)]
     public IEnumerator CheckRespawn()
     {
-        // DelayFire is in milliseconds; 1500 waits 1.5 s before spawning the replacement.
-        yield return new WaitForSeconds(m_selfSkill.DelayFire / 1000f);
-        var player = MySceneManager.AIGenerator.CreatePlayer();
-        var aircraft = player.GetComponent<Aircraft>();
-        // Kept disabled while it is set up, then given this aircraft's state at the end.
-        aircraft.State = BattleState.Disable;
-
-        MySceneManager.AIConfig.InitAI(player);
-        aircraft.m_racePath = ScriptableObject.CreateInstance<RacePathNew>();
-        aircraft.m_racePath.Init(m_racePath.PathNodes);
-
-        aircraft.ManualInit();
-        aircraft.End();
-        aircraft.User = this.User;
-        aircraft.Id = this.Id;
-        aircraft.Name = this.Name;
-        aircraft.Position = this.Position;
-        aircraft.FinTypeInt = this.FinTypeInt;
-        aircraft.CorpsNameInt = this.CorpsNameInt;
-        aircraft.ExpressString = ExpressString;
-        aircraft.Legion = this.Legion;
-        aircraft.Skin = this.Skin;
-        aircraft.CorspProprety = this.CorspProprety;
-        aircraft.SkillID = this.SkillID;
-        aircraft.UnlockedSkillID = this.UnlockedSkillID;
-        aircraft.Speed = this.Speed;
-        aircraft.MaxSpeed = this.MaxSpeed;
-        aircraft.Grow = this.Grow;
-
-        // Copied last so the new aircraft only becomes active once all of its data is in place.
-        aircraft.State = State;
-
-        var pathController = player.GetComponent<FarAroundAppearController>();
-        pathController.SetPath(m_racePath);
+        // Waits ReliveTime, then respawns at the stored respawn pose.
+        return DoRelive();
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

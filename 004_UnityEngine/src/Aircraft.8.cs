@@ -254,7 +254,7 @@ public partial class Aircraft : Unit
             if (Hxotx2YccZ != value)
             {
                 Hxotx2YccZ = value;
-                onRankChanged();
+                onRankChanged.Invoke();
             }
         }
     }

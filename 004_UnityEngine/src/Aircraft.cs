@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using DG.Tweening;
@@ -12,15 +13,15 @@ public partial class Aircraft : Unit {
     /// Listener hooks for other game parts; each holds the delegates attached to it, and only
     /// onStateChanged is raised in the code shown here.
     /// </summary>
-    public Aircraft.KilledEvent onKilled;
-    public Aircraft.StateChangedEvent onStateChanged;
-    public Aircraft.TrackedEvent onTracked;
-    public Aircraft.RankChangedEvent onRankChanged;
-    public Aircraft.GeneralEvent onGeneralEvent;
-    public Aircraft.SkillChangedEvent onSkillChanged;
-    public Aircraft.AttackedEvent onAttackedEvent;
-    public Aircraft.ActionEvent onActionEvent;
-    public Aircraft.TrackAlarmEvent onTrackAlarm;
+    public Aircraft.KilledEvent onKilled = new Aircraft.KilledEvent();
+    public Aircraft.StateChangedEvent onStateChanged = new Aircraft.StateChangedEvent();
+    public Aircraft.TrackedEvent onTracked = new Aircraft.TrackedEvent();
+    public Aircraft.RankChangedEvent onRankChanged = new Aircraft.RankChangedEvent();
+    public Aircraft.GeneralEvent onGeneralEvent = new Aircraft.GeneralEvent();
+    public Aircraft.SkillChangedEvent onSkillChanged = new Aircraft.SkillChangedEvent();
+    public Aircraft.AttackedEvent onAttackedEvent = new Aircraft.AttackedEvent();
+    public Aircraft.ActionEvent onActionEvent = new Aircraft.ActionEvent();
+    public Aircraft.TrackAlarmEvent onTrackAlarm = new Aircraft.TrackAlarmEvent();
     private BattleState m_state;
     /// <summary>
     /// Setting State always raises onStateChanged and retunes the engine sound, even when the new
@@ -32,10 +33,7 @@ public partial class Aircraft : Unit {
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        // onStateChanged is invoked without a null check, so at least one listener must be
-        // attached before State is first set, or the setter throws before the audio is retuned or
-        // the state stored.
-        this.onStateChanged(this, this.m_state, value);
+        this.onStateChanged.Invoke(this, this.m_state, value);
         TuneEngineAudio(value);
         // The field is written last, so listeners receive the old state from m_state and the new
         // one as value, and TuneEngineAudio sees the new state while m_state still holds the old
@@ -81,7 +79,7 @@ public partial class Aircraft : Unit {
     /// </summary>
     public GameObject Shadow {
       [MethodImpl(MethodImplOptions.NoInlining)]
-      get { return this.m_shadow; }
+      get { return this.D3buzoAqoU; }
     }
 
     private Material m_shadowMaterial;
@@ -129,7 +127,7 @@ public partial class Aircraft : Unit {
     private AircraftTitle m_airplaneTitle;
     public AircraftTitle AirplaneTitle {
       [MethodImpl(MethodImplOptions.NoInlining)]
-      get { return this.m_airplaneTitle; }
+      get { return this.RQKtkQFeJh; }
     }
 
     private ParticleSystem m_trailFx;
@@ -209,4 +207,185 @@ public partial class Aircraft : Unit {
     /// Shared across all aircraft, like the other static fields.
     /// </summary>
     private static Dictionary<string, int> s_skillIndexes;
+
+    /// <summary>
+    /// Arena score (the kill count) and the time of the last kill, which breaks ties in the arena
+    /// ranking in favour of the earlier one.
+    /// </summary>
+    public int Score { get { return xuVttAgwxA; } }
+    public float kickedTime;
+
+    /// <summary>Boost level above normal flight (0).</summary>
+    private enum kJcEZwxKAhCg8gP3B0X
+    {
+        Level1 = 1,
+        Level2 = 2,
+    }
+
+    /// <summary>A weapon model or dash on a wing: its object, its skill ID, and whether it is on the left.</summary>
+    private struct vxJXGAxQPicFPmZ6iv9
+    {
+        public GameObject E2iiyDs92J;
+        public string X41iOltpbT;
+        public bool vQgiFcCBL5;
+    }
+
+    /// <summary>The skill the counter-strike wings fire.</summary>
+    private const string empskillID = SkillNameType.EMP;
+
+    // Shared by every aircraft: the local player's aircraft, the winner, the finish order handed
+    // out as rank, and the preview cases by self-skill ID.
+    private static PlayerAircraft NJYudDd3eX;
+    private static Aircraft bdjtaOKPr3;
+    private static int p1uts5hNYQ;
+    private static Dictionary<string, int> uSkiirdj1A;
+
+    // Identity and attributes (InitProperty).
+    private string afXuJMvXjA;
+    private int C9PimBUSC7;
+    private string baPinME2GL;
+    private int ix9i4ZwhdQ;
+    private float fWxiCXmD9s;
+    private float MAZiNteEA2;
+    private float u0aiZA2hcr;
+    private int lKSiBApWk2;
+    private float YVlixaMFyg;
+    private float C3vilcoAhZ;
+    private Vector3 RQOi7yNNvJ;
+    private float unuisuTXbr;
+    private int eN0iax8t7a;
+    private float OlxiMHbFVy;
+    private float kHViPGAq0s;
+    private int NX0iH68FoJ;
+    private int CuoiqjO4XW;
+    private Dictionary<string, int> vTLitmw27g = new Dictionary<string, int>();
+
+    // Flight values behind the properties of the same role.
+    private float nR1iYLraUF;
+    private float faUiIGjgXc;
+    private float C4tiRMG0Lu;
+    private float TZWi6R1GJy;
+    private float FtuiAMp0od;
+    private float drbikL2LcD;
+    private float HSbi1T71Fy;
+    private float AnsiuZKebZ;
+    private Vector2 joGi8D0kPX;
+    private float Vpsiwd4yc1;
+    private kJcEZwxKAhCg8gP3B0X a1fiLtnNnx;
+    private int Yh5tE8c6Qd;
+    private float l2DtVdurLV;
+    /// <summary>The state OnStateChanged resets from: the State's own field.</summary>
+    private BattleState GBBuKJdx46 { get { return m_state; } }
+
+    // Body, sound and effects built in Init.
+    private AudioSource Qclt7gDMqJ;
+    private Material aiytYCjQfS;
+    private Texture2D zDotRT4QCh;
+    private MeshRenderer kVJuSWMaQ6;
+    private CharacterShaderFeature ubCtqWWXh4;
+    private InstancePool qTjtZ5gQVm;
+    private Transform keIuciGuZg;
+    private LiveLightning ubTuf0LRi9;
+    private List<MeshRenderer> fv2uW9LB5S = new List<MeshRenderer>();
+    private Material[] fRsueogs98;
+    private Color n7Su9Lx3QY;
+    private GameObject D3buzoAqoU;
+    private Material BhYtmP9W8R;
+    private float ecetneRUNs;
+    private Vector3 yo5t4PoDPs;
+    private Vector3 hs8tB1ZLK4;
+    private ParticleSystem Ogct1lOJ9D;
+    private float HYStIfSqE1;
+    private float vYwt8ryvCh;
+    private Mesh mgRtCt3KFy;
+    private GameObject PV8tNGX885;
+    private GameObject miKtAtVfn1;
+    private AircraftTitle RQKtkQFeJh;
+    private ParticleSystem rKCt21CTWT;
+    private float h4VtdLiWpD;
+    private float JWOuhmxygD;
+    private float ObTugHnPev;
+    private Tween dMFtredWKV;
+    private List<HighLightData> HeNtD1fo18 = new List<HighLightData>();
+    private string[] OKHtyZIOfR;
+    private int nNJuQAINkg;
+
+    // Spawn pose, respawn pose and the wrong-way watch.
+    private Vector3 AKQtLG7XXT;
+    private Vector3 Sw6twsCfUX;
+    private float yA7tusF9kK;
+    private Vector3 AjHuXeF86B;
+    private Vector3 wdqubS4Jhn;
+    private Vector3 GjRuUhyYYs;
+    private Vector3 SAxu52eSiV;
+    private float o0nuTQc3ay;
+    private float wvLtPd1xEx;
+    private bool EUDtHXdphS;
+
+    // Weapon points, weapon models, shooting and skills.
+    private Transform EV5thqdvrd;
+    private Transform rnNtgqXtQu;
+    private Transform sfktfic88s;
+    private Transform tRotcmnUtl;
+    private Transform uf2tSdaiHr;
+    private Transform JwwtWqDJ6I;
+    private Transform GoRteOHW6S;
+    private int P2vtbdrff8;
+    private int mw8tXMdiFT;
+    private bool rxdt9s67AS;
+    private float YsTtU6QUjq;
+    private Transform C0WtQ2dvjD;
+    private Transform RZNt30IFnC;
+    private Vector3 G6ItoQ1uLO;
+    private Vector3 UTmtzcDsBW;
+    private List<vxJXGAxQPicFPmZ6iv9> jW9t5cSR7w = new List<vxJXGAxQPicFPmZ6iv9>();
+    private List<WingPlane> ioiuEM84Mo;
+    private bool ICKtKMPkck;
+    private Coroutine joWtp60H7O;
+    private Coroutine kQ4t0C0GNl;
+    private Coroutine rp8tvs6hwQ;
+    private float p5ltj9KiSw;
+    private float XC5uGqfuai;
+    private bool AowtTOf9UH;
+    private FXBase cHEtGgANEH;
+    private Entity IO6tJ5qCt4;
+
+    // Battle record.
+    private Aircraft Y9ru2wQ122;
+    private int xuVttAgwxA;
+    private int swktikstud;
+    private int XS8tFUyegk;
+    private int BURtOKWKOn;
+    private int Hxotx2YccZ;
+    private int U1au3cRSdv;
+    private float j1EuoFChHQ;
+
+    // The steps of the same roles under their obfuscated names.
+    private void RsYuih9hcj() { UpdateHighLights(); }
+    private void R5PuwLfon0(bool force) { UpdateVisibility(force); }
+    private void xfgu8u6Udb() { UpdateEngineGlow(); }
+    private void EZQuN5PpUT() { UpdateHideObjects(); }
+    private void Ig8uuMXsIJ() { UpdateDamageEffects(); }
+    private void YocuAYewGh() { Drift(); }
+    private void vlku63vxsy() { UpdateProgress(); }
+    private void ihGupJCEqU() { UpdateSkill(); }
+    private void lJhuIf4p1k() { UpdateShadow(); }
+    private void INluVcPVj0() { RefreshVisibility(); }
+    private void OuduD9vZF6() { ApplyBaseValue(); }
+    private void aW7ut0udUR(CharacterShaderFeature feature) { ApplyShaderFeature(feature); }
+    private void p9BuRMsm22(BufferState state, bool isAdd) { UpdateEnginColor(state, isAdd); }
+    private void WEkuyLPHXY(Aircraft track, TrackState type, float distance, FXBase useSkill) { UseSkillsByEvent(track, type, distance, useSkill); }
+    private void YeQuv0aibv(Entity target) { PlayWingCounterAttack(target); }
+    private void JNpu0WpCcm(Unit source, string skillID, int value, EResultMask resultMask, int wingmanIndex) { SendItemResult(source, skillID, value, resultMask, wingmanIndex); }
+    private void gLQuFFD716(vxJXGAxQPicFPmZ6iv9 config) { RemoveWingPlane(config); }
+    private WingPlane OMyuPmGEk8() { return NextWingPlane(); }
+    private float aH3uHxWsbp() { return GetWingPlaneFactor(); }
+    private IEnumerator VN2uM8L82d(Unit target) { return ShootAtTarget(target); }
+    private Vector3 uwDu1iIoGj() { return RandomDirection(); }
+
+    /// <summary>Plays a skill of this aircraft at the given targets.</summary>
+    public void PlaySkill(string skillID, List<Entity> targets)
+    {
+        sfxManager.PlayLocalSkill(skillID, targets);
+    }
 }

@@ -244,9 +244,9 @@ public class AircraftAI : MonoBehaviour
             //前方路线偏转不大时释放
             moveDistance = m_aircraftControl.MaxSpeed * config.Duration / 1000f * 0.3f;
             Vector3 pos = Vector3.zero;
-            Quaternion rot;
-            int index;
-            m_aircraftControl.m_racePath.PositionFromDistance(m_aircraftControl.Distance + moveDistance, out pos, out rot, out index);
+            Quaternion rot = Quaternion.identity;
+            int index = 0;
+            m_aircraftControl.m_racePath.PositionFromDistance(m_aircraftControl.Distance + moveDistance, ref pos, ref rot, ref index);
             Vector3 tarForward = pos - transform.position;
             Vector3 forward = transform.forward;
             float angle = Vector3.Angle(tarForward, forward);
@@ -536,8 +536,8 @@ public class AircraftAI : MonoBehaviour
         float speed;
 
         Vector3 pos;
-        Quaternion rot;
-        int index;
+        Quaternion rot = Quaternion.identity;
+        int index = 0;
 
         Vector3 tarForward;
         Vector3 forward;
@@ -551,7 +551,7 @@ public class AircraftAI : MonoBehaviour
             speed = m_aircraftControl.MaxSpeed * (m_aircraftControl.MaxEnergy * 0.2f / GlobalVar.Const.BoostEnergyConsumPerSecond1);
 
             pos = Vector3.zero;
-            m_aircraftControl.m_racePath.PositionFromDistance(m_aircraftControl.Distance + speed, out pos, out rot, out index);
+            m_aircraftControl.m_racePath.PositionFromDistance(m_aircraftControl.Distance + speed, ref pos, ref rot, ref index);
 
             tarForward = pos - transform.position;
             forward = transform.forward;

@@ -35,7 +35,7 @@ public partial class ArmorPackManager
 
     void OnBattleStateChange(Aircraft a, BattleState lastState, BattleState changedState)
     {
-        // Only a transition into Die spawns a pack. Expert, strafe and non-Normal matches never
+        // Only a transition into Die spawns a pack. Expert, strafe and non-PVP matches never
         // drop one from here.
         if (changedState != BattleState.Die)
             return;
@@ -46,7 +46,7 @@ public partial class ArmorPackManager
         if (GameInfo.StrafeMode == true)
             return;
 
-        if (GameInfo.gameType == Protocols.GameType.Normal)
+        if (GameInfo.gameType == GameType.PVP)
             CreateNetArmor(a);
     }
 

@@ -13,13 +13,13 @@ public partial class BattleOverPanel : UIControllerBase {
         // example, with 5 fights, a score of 2 and an award threshold of 4, 5 - 2 = 3 is below 4,
         // so the quyD7byGDL layout is used.
         if (VPNDKPUGNs.fightsOfTaday - VPNDKPUGNs.score < ConfigManager.GetConstConfig().FightsOfTodayAward) {
-            OtfVl9AbWY(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48348), sI2VzJnCnQ);
-            dkXV7IKDUb(true);
+            LoadResultPrefab(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48348), sI2VzJnCnQ);
+            BindGameObject(true);
             aircraft = quyD7byGDL;
         }
         else {
-            OtfVl9AbWY("WinOverAwardUI", sI2VzJnCnQ);
-            dkXV7IKDUb(true);
+            LoadResultPrefab("WinOverAwardUI", sI2VzJnCnQ);
+            BindGameObject(true);
             aircraft = EE6DlO32dW;
         }
         // Both panels are looked up under the chosen layout, so each layout must contain its own
@@ -27,7 +27,7 @@ public partial class BattleOverPanel : UIControllerBase {
         Transform cur = aircraft.Find("WinPanel");
         Transform lose = aircraft.Find("LosePanel");
         if (GameInfo.teamType == TeamType.Team) {
-            if (tFfDyI6ZiL) {
+            if (m_isWin) {
                 cur.gameObject.SetActive(true);
                 lose.gameObject.SetActive(false);
                 cur.Find("Score").GetComponent<Text>().text = StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50330));
@@ -40,12 +40,12 @@ public partial class BattleOverPanel : UIControllerBase {
         }
         else if (GameInfo.teamType == TeamType.Solo) {
             // In solo mode, any state other than NotFinish counts as a finished result and shows
-            // the win panel with the score for gJhDuuVl9l.
-            if (bsRDpW2AFl.State != BattleState.NotFinish) {
+            // the win panel with the score for m_rank.
+            if (m_selfAircraft.State != BattleState.NotFinish) {
                 cur.gameObject.SetActive(true);
                 lose.gameObject.SetActive(false);
                 //加载当前战斗积分
-                cur.Find("Score").GetComponent<Text>().text = StringManager.GetString("bag.Score" + gJhDuuVl9l);
+                cur.Find("Score").GetComponent<Text>().text = StringManager.GetString("bag.Score" + m_rank);
             }
             else {
                 cur.gameObject.SetActive(false);
@@ -108,7 +108,7 @@ public partial class BattleOverPanel : UIControllerBase {
                 transList.Add(TAuD4ebXlN[4]);
             }
         }
-        StartCoroutine(saxVskn4wE(transList));
+        StartCoroutine(ShowStars(transList));
         // The bar starts from the level and experience held before the match, so the animation can
         // grow from there toward the new values.
         LevelConfig lvConfig = ConfigManager.GetLevelConfig("player" + Singleton<PlayerManager>.Instance.LastLevel);
@@ -116,7 +116,7 @@ public partial class BattleOverPanel : UIControllerBase {
         e4vVXXNtwK.value = Singleton<PlayerManager>.Instance.LastExperience;
         // The level-up count is the current level minus the level before the match; it is zero
         // when the player did not level up.
-        TGDVIGS3MJ(Singleton<PlayerManager>.Instance.LastLevel, lvConfig, Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel);
+        UpdateLevelText(Singleton<PlayerManager>.Instance.LastLevel, lvConfig, Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel);
         // The last character of the level award picks which of the two children of rnqDxLZsfk is
         // shown. With any other ending, both keep their previous state.
         if (lvConfig.Award.EndsWith("&")) {
@@ -130,7 +130,7 @@ public partial class BattleOverPanel : UIControllerBase {
         // Only the quyD7byGDL layout plays the animation coroutine; the other layout hands off
         // through cV4VqWnmMY right away.
         if (aircraft == quyD7byGDL) {
-            StartCoroutine(uWnVBaZd9g(aircraft));
+            StartCoroutine(ShowOtherReward(aircraft));
         }
         else {
             cV4VqWnmMY();
@@ -167,8 +167,8 @@ public partial class BattleOverPanel : UIControllerBase {
     /// </summary>
     private void HandleOverPanelHide() {
         NkHVfWYsmI.gameObject.SetActive(false);
-        OtfVl9AbWY("MainPanel", transform);
-        dkXV7IKDUb(false);
+        LoadResultPrefab("MainPanel", transform);
+        BindGameObject(false);
         W32VjO32w1.gameObject.SetActive(true);
     }
 }

@@ -53,9 +53,9 @@ public partial class BattleOverPanel : UIControllerBase
             this.yl8VoaMOqt = this.W32VjO32w1.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51610)).GetComponent<Button>();
             // Listeners are added on every call, so calling this more than once would run each
             // handler several times per click.
-            L3aVQ9SLL4.onClick.AddListener(nVkVdmwVuE);
-            fF5V3uG5cA.onClick.AddListener(bUvVEVNPYJ);
-            yl8VoaMOqt.onClick.AddListener(KZ3VJWiSac);
+            L3aVQ9SLL4.onClick.AddListener(OnOKClick);
+            fF5V3uG5cA.onClick.AddListener(OnBackClick);
+            yl8VoaMOqt.onClick.AddListener(OnDoubleClick);
         }
     }
 
@@ -122,12 +122,12 @@ public partial class BattleOverPanel : UIControllerBase
         {
             brightStarList.Add(TAuD4ebXlN[4]);
         }
-        base.StartCoroutine(this.saxVskn4wE(brightStarList));
+        base.StartCoroutine(this.ShowStars(brightStarList));
 
         CampaignConfig use = GlobalData.instance.currentLevelConfig;
         // Enum.Parse throws if SubMode holds a name that GameSubMode lacks, so the config value
         // must match an enum member exactly.
-        if ((GameSubMode)System.Enum.Parse(typeof(GameSubMode), use.SubMode) != GameSubMode.GuideFight)
+        if ((GameSubMode)System.Enum.Parse(typeof(GameSubMode), use.SubMode) != GameSubMode.GuidanceMode)
         {
             // Goal texts come from pairs 1, 4 and 5 of the level config; guide fights leave these
             // labels as the prefab set them.
@@ -204,7 +204,7 @@ public partial class BattleOverPanel : UIControllerBase
         this.e4vVXXNtwK.maxValue = levelConfig.UpExp;
         this.e4vVXXNtwK.value = Singleton<PlayerManager>.Instance.LastExperience;
         // 主玩家升级经验改变后，更新主界面等级及经验
-        this.TGDVIGS3MJ(Singleton<PlayerManager>.Instance.LastLevel, levelConfig, Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel);
+        this.UpdateLevelText(Singleton<PlayerManager>.Instance.LastLevel, levelConfig, Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel);
 
         // The award suffix decides which of the two reward icons is visible; if neither suffix
         // matches, both keep their previous state.

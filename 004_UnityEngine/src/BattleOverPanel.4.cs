@@ -12,7 +12,7 @@ public partial class BattleOverPanel : UIControllerBase
         base.Show();
         GameMain.PlayBackgroundMusic(GlobalVar.AudioId.Rank, true);
         bKIDveYpRw.Clear();
-        bXYVrOyJJy();
+        OnSwitchWorldAircraftCall();
         N7EDYaAe19.Clear();
         iy8DV1bYsZ.Clear();
         ppiDqSjPc2.Clear();
@@ -76,35 +76,35 @@ public partial class BattleOverPanel : UIControllerBase
         {
             this.K9FVWAPU4h.gameObject.SetActive(true);
             this.K9FVWAPU4h.GetComponent<Text>().text = string.Format(StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52470)), time);
-            this.ABHVcf7owm.interactable = true;
-            this.T8SVeYSQ9G.gameObject.SetActive(true);
+            this.continueButton.interactable = true;
+            this.continueArea.gameObject.SetActive(true);
         }
         else
         {
             this.K9FVWAPU4h.gameObject.SetActive(true);
             this.K9FVWAPU4h.GetComponent<Text>().text = string.Format(StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52470)), time);
-            this.ABHVcf7owm.interactable = false;
-            this.T8SVeYSQ9G.gameObject.SetActive(false);
+            this.continueButton.interactable = false;
+            this.continueArea.gameObject.SetActive(false);
             // When the battle-end message has already arrived, the continue button is enabled
             // again even though a countdown is still running.
             if ((this.tw4DwSMfED != null))
             {
-                this.T8SVeYSQ9G.gameObject.SetActive(true);
-                this.ABHVcf7owm.interactable = true;
+                this.continueArea.gameObject.SetActive(true);
+                this.continueButton.interactable = true;
             }
         }
         // When the countdown reaches zero or below, its text fades out over 0.5 seconds after a
         // 0.5 second delay, and then the completion callback runs.
         if ((time <= 0))
         {
-            this.K9FVWAPU4h.GetComponent<Text>().DOFade(0f, 0.5f).SetDelay(0.5f).OnComplete(nbqVh2UPIo);
+            this.K9FVWAPU4h.GetComponent<Text>().DOFade(0f, 0.5f).SetDelay(0.5f).OnComplete(OnLoseCloseClick);
         }
-        bXYVrOyJJy();
+        OnSwitchWorldAircraftCall();
     }
 
     private void OnKnockOutInfo(NtfKnockOutInfo info)
     {
-        bXYVrOyJJy();
+        OnSwitchWorldAircraftCall();
     }
 
     private void OnBattleSingleGameEnd(AckSingleGameEnd singleGameEnd)
@@ -117,13 +117,13 @@ public partial class BattleOverPanel : UIControllerBase
         {
             this.pNjDNasoHs = true;
         }
-        this.ABHVcf7owm.interactable = true;
-        this.T8SVeYSQ9G.gameObject.SetActive(true);
+        this.continueButton.interactable = true;
+        this.continueArea.gameObject.SetActive(true);
         // In strafe mode and in kamikaze mode the continue button's click handlers are invoked
         // right away, so the player does not have to press the button.
-        if ((GameInfo.StrafeMode || GameInfo.subMode == GameSubMode.kamikaze))
+        if ((GameInfo.StrafeMode || GameInfo.subMode == GameSubMode.ImpactMode))
         {
-            this.ABHVcf7owm.onClick.Invoke();
+            this.continueButton.onClick.Invoke();
         }
     }
 
@@ -161,16 +161,16 @@ public partial class BattleOverPanel : UIControllerBase
         }
         // The message is stored before the refresh call, so the refresh sees the new battle end.
         this.tw4DwSMfED = msg;
-        bXYVrOyJJy();
+        OnSwitchWorldAircraftCall();
         if ((this.tw4DwSMfED != null))
         {
-            this.T8SVeYSQ9G.gameObject.SetActive(true);
-            this.ABHVcf7owm.interactable = true;
+            this.continueArea.gameObject.SetActive(true);
+            this.continueButton.interactable = true;
         }
         else
         {
-            this.ABHVcf7owm.interactable = false;
-            this.T8SVeYSQ9G.gameObject.SetActive(false);
+            this.continueButton.interactable = false;
+            this.continueArea.gameObject.SetActive(false);
         }
     }
 
@@ -184,7 +184,7 @@ public partial class BattleOverPanel : UIControllerBase
         string nextLevel;
         // Past the level cap the next-level text shows a localized string instead of a number. For
         // example, with a cap of 50, level 50 shows the string, while level 49 shows "50".
-        if ((level + 1L > this.SatDJNgHuv))
+        if ((level + 1L > this.m_maxLevelId))
         {
             nextLevel = StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52588));
         }
@@ -208,11 +208,11 @@ public partial class BattleOverPanel : UIControllerBase
 
     private void PlayExpAnimation(int levelUps, long exp, long before)
     {
-        BattleOverPanel.fo expState = new BattleOverPanel.fo();
+        LevelUpEffect expState = new LevelUpEffect();
         expState.beforeLv = before;
         expState.lvNum = levelUps;
         expState.exp = exp;
-        expState.ady = this;
+        expState.panel = this;
         expState.colorTune = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<ColorTune>();
         expState.img = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<Image>();
         // The level config is looked up by a key prefix joined with the starting level.
@@ -232,17 +232,17 @@ public partial class BattleOverPanel : UIControllerBase
         // is zero, no tween runs and the last step is taken only when the flag is set.
         if ((expState.lvNum > 0))
         {
-            this.e4vVXXNtwK.DOValue(this.e4vVXXNtwK.maxValue, 1.5f, false).OnComplete(expState.adz);
+            this.e4vVXXNtwK.DOValue(this.e4vVXXNtwK.maxValue, 1.5f, false).OnComplete(expState.PlayLevelUp);
             return;
         }
         if ((expState.exp != 0L))
         {
-            this.e4vVXXNtwK.DOValue((float)expState.exp, 1.5f, false).OnComplete(expState.aea);
+            this.e4vVXXNtwK.DOValue((float)expState.exp, 1.5f, false).OnComplete(expState.CheckFinished);
             return;
         }
-        if (this.ivUDEU1Um1)
+        if (this._hasLeveledUp)
         {
-            H14VNWEIoy();
+            OnExpAnimationOver();
         }
     }
 }

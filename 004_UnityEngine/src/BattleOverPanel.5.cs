@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using DG.Tweening;
 using System;
-using Net;
 using Protocols;
 
 public partial class BattleOverPanel : UIControllerBase
@@ -77,8 +76,8 @@ public partial class BattleOverPanel : UIControllerBase
             return;
         }
 
-        // XStV1TUSbK runs first because the checks below read VPNDKPUGNs after it returns.
-        XStV1TUSbK(bte, null);
+        // OnBattleResult runs first because the checks below read VPNDKPUGNs after it returns.
+        OnBattleResult(bte, null);
 
         if (VPNDKPUGNs.prizes.Count != 0)
         {
@@ -119,7 +118,7 @@ public partial class BattleOverPanel : UIControllerBase
     {
         // Unlike OnBattleEnd, asge is not checked for null here; a null argument throws on this
         // path.
-        XStV1TUSbK(null, asge);
+        OnBattleResult(null, asge);
 
         // Gold is shown for any nonzero value here, while the battle path needs gold above zero.
         if (asge.award.gold != 0)

@@ -13,13 +13,13 @@ public partial class BattleOverPanel : UIControllerBase
     void OnSwitchWorldAircraftCall()
     {
         isPractice = GameInfo.gameType == GameType.Practice;
-        isMyTeamWin = false;
+        m_isWin = false;
 
         List<Aircraft> tmpAircrafts = Singleton<BattleRoom>.Instance.m_aircrafts;
 
         // In race mode the waiting tip is hidden only once every aircraft is Finish or
         // EndFormation. Nothing here shows it again.
-        if (GameInfo.subMode == GameSubMode.Race)
+        if (GameInfo.subMode == GameSubMode.IndividualMode)
         {
             bool allFinish = true;
             for (int d = 0; d < tmpAircrafts.Count; ++d)
@@ -96,7 +96,7 @@ public partial class BattleOverPanel : UIControllerBase
         for (int i = 0; i < tmpAircrafts.Count; ++i)
         {
             // Needs at least as many prepared rows as there are aircraft.
-            Transform item = playerItems[i];
+            Transform item = slideItems[i];
             item.gameObject.SetActive(true);
 
             UnityEngine.UI.Image rankIcon = item.Find("Rank/Icon").GetComponent<UnityEngine.UI.Image>();
@@ -156,11 +156,11 @@ public partial class BattleOverPanel : UIControllerBase
                 rewardText.gameObject.SetActive(false);
             }
 
-            // Only the local player's row records myAircraft and myRank and shows the Self marker.
+            // Only the local player's row records m_selfAircraft and m_rank and shows the Self marker.
             if (ac.IdentID == Singleton<PlayerManager>.Instance.PlayerID)
             {
-                myAircraft = ac;
-                myRank = rank;
+                m_selfAircraft = ac;
+                m_rank = rank;
                 item.Find("Self").gameObject.SetActive(true);
 
                 // Made only once. A non-finished player gets the plain item, others a rank award
@@ -202,12 +202,12 @@ public partial class BattleOverPanel : UIControllerBase
                     // so their order decides the final text.
                     scoreText.text = Utility.GetTimeStr((double)ac.TotleTime, false, false);
 
-                    if (GameInfo.subMode == GameSubMode.Deathmatch)
+                    if (GameInfo.subMode == GameSubMode.DeathMatch)
                     {
                         scoreText.text = ac.Kills + "/" + ac.Deaths;
                     }
 
-                    if (GameInfo.subMode == GameSubMode.Knockout && ac.State == BattleState.Knockout)
+                    if (GameInfo.subMode == GameSubMode.KnockOutMode && ac.State == BattleState.Knockout)
                     {
                         if (rank == 1)
                         {
@@ -220,12 +220,12 @@ public partial class BattleOverPanel : UIControllerBase
                     }
 
                     // Ranks 1 to 3 swap the number for a medal sprite, using indices 0 to 2 of
-                    // rankSprites.
+                    // starSprites.
                     if (rank > 0 && rank <= 3)
                     {
                         rankIcon.gameObject.SetActive(true);
                         rankText.text = string.Empty;
-                        rankIcon.overrideSprite = rankSprites[rank - 1];
+                        rankIcon.overrideSprite = starSprites[rank - 1];
                     }
                     else
                     {
@@ -254,24 +254,24 @@ public partial class BattleOverPanel : UIControllerBase
             }
 
             Protocols.BattleResult curFinishBattleResult = null;
-            if (teamResult != null)
+            if (tw4DwSMfED != null)
             {
                 // Finds this aircraft's server result by id. If no entry matches, it stays null.
-                for (int j = 0; j < teamResult.result.Count; ++j)
+                for (int j = 0; j < tw4DwSMfED.result.Count; ++j)
                 {
-                    if (ac.IdentID == teamResult.result[j].id)
+                    if (ac.IdentID == tw4DwSMfED.result[j].id)
                     {
-                        curFinishBattleResult = teamResult.result[j];
+                        curFinishBattleResult = tw4DwSMfED.result[j];
                     }
                 }
 
-                // isMyTeamWin becomes true only when the local player's own result is in the
+                // m_isWin becomes true only when the local player's own result is in the
                 // winning camp.
                 if (curFinishBattleResult != null
                     && curFinishBattleResult.id == Singleton<PlayerManager>.Instance.PlayerID
-                    && battleOverInfo.win_team == curFinishBattleResult.camp)
+                    && VPNDKPUGNs.win_team == curFinishBattleResult.camp)
                 {
-                    isMyTeamWin = true;
+                    m_isWin = true;
                 }
             }
 
@@ -309,7 +309,7 @@ public partial class BattleOverPanel : UIControllerBase
 
         // The team win or loss item replaces the earlier award item only in team games that have a
         // team result.
-        if (GameInfo.teamType != TeamType.Team || teamResult == null)
+        if (GameInfo.teamType != TeamType.Team || tw4DwSMfED == null)
         {
             return;
         }
@@ -321,7 +321,7 @@ public partial class BattleOverPanel : UIControllerBase
             Destroy(awardRoot.GetChild(k).gameObject);
         }
 
-        if (isMyTeamWin)
+        if (m_isWin)
         {
             awardItem = Instantiate(awardItemPrefab);
             awardItem.transform.SetParent(awardRoot, false);

@@ -1,4 +1,3 @@
-using Configs;
 using DG.Tweening;
 using Protocols;
 using System.Collections;
@@ -13,22 +12,22 @@ public partial class BattleOverPanel : UIControllerBase
     /// </summary>
     private void ShowPanel()
     {
-        if (GameInfo.gameType == GameType.CAMPAIGN)
+        if (GameInfo.gameType == GameType.PVE)
         {
             if (!pNjDNasoHs)
             {
-                HBGVZoZqRl();
+                HandleOverPanelHide();
             }
             else
             {
                 NkHVfWYsmI.gameObject.SetActive(false);
-                nKFVxOkf4s();
+                InitShow();
             }
         }
         else
         {
             NkHVfWYsmI.gameObject.SetActive(false);
-            zOWV4Ctq4J();
+            InitPanel();
         }
     }
 
@@ -81,9 +80,9 @@ public partial class BattleOverPanel : UIControllerBase
         {
             AckSingleGameStart ack = (AckSingleGameStart)msg;
 
-            // The battle scene is loaded only when the reply's error code is ErrorEnd; any other
+            // The battle scene is loaded only when the reply's error code is Success_Battle; any other
             // code leaves this panel open.
-            if (ack.error_code == BattleError.ErrorEnd)
+            if (ack.error_code == BattleError.Success_Battle)
             {
                 SingletonTemplate<MySceneManager>.Instance.LoadScene(SceneType.Battle);
             }

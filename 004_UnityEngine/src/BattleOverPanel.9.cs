@@ -22,7 +22,7 @@ public partial class BattleOverPanel : UIControllerBase
             if (animalUpAddscoreList[index] <= 0)
             {
                 // A card with zero or negative growth skips the count-up, so if it is the last
-                // card SetEXP is never reached.
+                // card PlayExpAnimation is never reached.
                 return;
             }
             var runningAnimalGrowthText = award.transform.Find("AnimalGrowth").GetComponent<Text>();
@@ -38,20 +38,20 @@ public partial class BattleOverPanel : UIControllerBase
                 initValue = value;
             }, targetValue, t).OnUpdate(() => runningAnimalGrowthText.text = initValue.ToString()).OnComplete(() => {
                 runningAnimalGrowth.DOScale(new Vector3(1, 1, 1), 0.2f);
-                if (index == awardsList.Count - 1)
+                if (index == ISCDHNMw4A.Count - 1)
                 {
                     int value = Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel;
                     var lastLevel = Singleton<PlayerManager>.Instance.LastLevel;
                     var lastExperience = Singleton<PlayerManager>.Instance.PlayerInfo.experience;
 
-                    SetEXP(value, lastExperience, lastLevel);
+                    PlayExpAnimation(value, lastExperience, lastLevel);
                 }
 
             });
             // Kept so the count-up tweens can be reached later.
-            growthTweens.Add(tween);
+            dnqDdkfJkt.Add(tween);
         });
-        runningTweens.Add(runningTweenAnimal);
+        fjGD2K1G83.Add(runningTweenAnimal);
 
     }
 }

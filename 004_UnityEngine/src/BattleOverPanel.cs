@@ -44,7 +44,7 @@ public partial class BattleOverPanel : UIControllerBase
 	private Transform ratePanel;
 	private Button rateYesButton;
 	private Button rateNoButton;
-	private List<Sprite> starSprites;
+	private List<Sprite> starSprites = new List<Sprite>();
 	private List<GameObject> spawnedObjects;
 	private Dictionary<string, GameObject> objectCache;
 	private Dictionary<string, int> countsByKey;
@@ -65,7 +65,7 @@ public partial class BattleOverPanel : UIControllerBase
 	private GameObject m_popupObject;
 	private bool m_isPlaying;
 	private Aircraft m_selfAircraft;
-	private List<float> slideTargetX;
+	private List<float> slideTargetX = new List<float>();
 	private List<Aircraft> m_aircrafts;
 	private List<long> m_playerIds;
 	private Dictionary<string, int> m_rewardCounts;
@@ -89,6 +89,7 @@ public partial class BattleOverPanel : UIControllerBase
 	public override void Create()
 	{
 		base.Create();
+		FindChildren();
 
 		// The rate button and rateRoot are found under the same child name.
 		rate = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(49180)).GetComponent<Button>();
@@ -201,7 +202,7 @@ public partial class BattleOverPanel : UIControllerBase
 	private void AddButtonListeners()
 	{
 		rate.onClick.AddListener(FViVV6oCR3);
-		continueButton.onClick.AddListener(xcMVDjKMyi);
+		continueButton.onClick.AddListener(ShowPanel);
 		rateYesButton.onClick.AddListener(eGtVK5herM);
 		rateNoButton.onClick.AddListener(GyIV2ShFeG);
 	}

@@ -358,7 +358,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
                 // Only flying aircraft die from this hazard, and invincible ones are spared.
                 if (otherAircraft.State == BattleState.Fly)
                 {
-                    if (otherAircraft.HasState(Protocols.BufferState.Invincible))
+                    if (otherAircraft.HasState(BufferState.Invincible))
                     {
                         return;
                     }
@@ -483,7 +483,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         RaceRank();
 
         // Only these submodes start the leave countdown.
-        if ((GameInfo.subMode == GameSubMode.IndividualMode) || (GameInfo.subMode == GameSubMode.EndlessMode) || (GameInfo.subMode == GameSubMode.KnockOutMode))
+        if ((GameInfo.subMode == GameSubMode.Campaign) || (GameInfo.subMode == GameSubMode.ShengCun) || (GameInfo.subMode == GameSubMode.KnockOutMode))
         {
             if (!isFirstPlayerFinished)
             {
@@ -507,6 +507,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
         req.campaign_id = config.ID;
         PlayerManager.Instance.RequestAndReceiveMessage<ReqSingleGameStart, AckSingleGameStart>(req, (ack) =>
         {
+            // The server's go-ahead starts the campaign battle.
+            if (ack.error_code == BattleError.Success_Battle)
+                SingletonTemplate<MySceneManager>.Inst().StartPVE(config);
         }, 5f);
     }
 

@@ -127,20 +127,20 @@ public partial class BattleRoom : Singleton<BattleRoom>
             ntf.position = Utility.Vector3ToPostion(0f, 0f, 0f);
             ntf.rotation = Utility.Vector3ToPostion(0f, 0f, 0f);
         }
-        if (ntf.skillType == SkillType.DefaultSkill)
+        if (ntf.skillType == SkillType.WingmanSkill)
         {
             OnAircraftUseItem(ntf);
             return;
         }
         // Wingman air items are dropped, except on a backward-flying aircraft, where they play as
-        // the default skill with no wingman action.
-        if (ntf.skillType == SkillType.AirItem && ntf.wingmanIndex != -1 && !(unit is Keeper))
+        // a wingman skill that starts at once.
+        if (ntf.skillType == SkillType.Ultimate && ntf.wingmanIndex != -1 && !(unit is Keeper))
         {
             var aircraft = unit as Aircraft;
             if (aircraft && aircraft.IsBackWard)
             {
-                ntf.skillType = SkillType.DefaultSkill;
-                ntf.wingmanAction = WingmanAction.None;
+                ntf.skillType = SkillType.WingmanSkill;
+                ntf.wingmanAction = WingmanAction.Start;
                 OnAircraftUseItem(ntf);
             }
             return;

@@ -128,7 +128,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             return;
         }
 
-        if (a.wingmanAction == WingmanAction.Idle)
+        if (a.wingmanAction == WingmanAction.Start)
         {
             // An item id of -1 means no item is aimed at, and the skill then goes to the target
             // plane itself.
@@ -144,7 +144,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
                 plane.WingPlaneUseSkill(a.skillID, a.wingmanIndex, target, a.skillIndex, position, rotation);
             }
         }
-        else if (a.wingmanAction == WingmanAction.Exit)
+        else if (a.wingmanAction == WingmanAction.Effect)
         {
             if (target)
             {

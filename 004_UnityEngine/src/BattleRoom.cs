@@ -252,7 +252,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             {
                 RaceRank();
             }
-            if (GameInfo.gameType == GameType.SINGLEPLAYER)
+            if (GameInfo.gameType == GameType.PVE)
             {
                 foreach (Turret turret in m_turrets)
                 {
@@ -268,7 +268,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // heartbeat is sent.
         if (Time.realtimeSinceStartup - m_HeartBeatTimeRecoded > 5f)
         {
-            // Both stamps are reset to 0 on Established, so the first pass after connecting sends
+            // Both stamps are reset to 0 on Connect, so the first pass after connecting sends
             // a heartbeat instead of closing.
             if (m_HeartBeatTimeReceived < m_HeartBeatTimeRecoded)
             {

@@ -113,7 +113,7 @@ public class BattleStar : MonoBehaviour
 
         // This HUD only applies to non-challenge PVE stages. Elsewhere it hides its object and
         // removes this component, so Update never runs there.
-        if (GameInfo.gameType != Protocols.GameType.Pve || GameInfo.subMode == Protocols.GameSubMode.Challenge)
+        if (GameInfo.gameType != GameType.PVE || GameInfo.subMode == Protocols.GameSubMode.Challenge)
         {
             gameObject.SetActive(false);
             Destroy(this);
@@ -249,7 +249,7 @@ public class BattleStar : MonoBehaviour
 
     void Update()
     {
-        if (GameInfo.gameType != Protocols.GameType.Pve)
+        if (GameInfo.gameType != GameType.PVE)
         {
             return;
         }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Start-up hand-off, called once from GameMain.Start after the asset manager, the player settings and
-/// the scene manager are ready.
+/// the scene manager are ready: it starts the version check, whose answer starts the asset update.
 /// </summary>
 public class CSharpCommandRegister : SingletonTemplate<CSharpCommandRegister>
 {
@@ -15,5 +15,6 @@ public class CSharpCommandRegister : SingletonTemplate<CSharpCommandRegister>
             return;
         m_registered = true;
         Debug.Log("CSharpCommandRegister.Register autorun:" + autorun);
+        SingletonTemplate<Modules.Network.VersionCheckClient>.Instance.StartConnect(autorun);
     }
 }

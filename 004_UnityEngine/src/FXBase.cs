@@ -521,7 +521,7 @@ public class FXBase : Entity
             return false;
 
         // In PVP only true is returned here; the escape is applied later through BeEscapedRemote.
-        if (GameInfo.gameType == GameType.SINGLE)
+        if (GameInfo.gameType == GameType.PVE)
         {
             SetEscaped();
         }
@@ -829,7 +829,7 @@ public class FXBase : Entity
         if (!IsAttackableBy(skill.owner, false, false))
             return false;
 
-        if (GameInfo.gameType == GameType.SINGLE)
+        if (GameInfo.gameType == GameType.PVE)
         {
             hp -= skill.skillConfig.Damage;
 

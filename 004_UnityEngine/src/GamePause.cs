@@ -28,7 +28,7 @@ public class GamePause : UIControllerBase
 
         // Only SINGLE and PVP are handled; any other game type leaves currentChildPause null and
         // the Find calls below throw.
-        if (GameInfo.gameType == GameType.SINGLE)
+        if (GameInfo.gameType == GameType.PVE)
         {
             currentChildPause = chaofanPause;
             // Only the single-player layout has a menu button, so OnPauseMenu is wired here and
@@ -60,7 +60,7 @@ public class GamePause : UIControllerBase
 
         // Only single-player play is paused on show, yet Hide always resumes, so hiding in PVP
         // still calls OnResumeGame.
-        if (GameInfo.gameType == GameType.SINGLE)
+        if (GameInfo.gameType == GameType.PVE)
         {
             GameMain.OnPauseGame();
         }
@@ -103,7 +103,7 @@ public class GamePause : UIControllerBase
                 Singleton<BattleRoom>.Instance.LeaveBattle();
                 GlobalData.windowType = WindowType.MainPanel;
             }
-            else if (GameInfo.gameType == GameType.SINGLE)
+            else if (GameInfo.gameType == GameType.PVE)
             {
                 Singleton<BattleRoom>.Instance.StopCampaign(false, true);
             }
@@ -124,7 +124,7 @@ public class GamePause : UIControllerBase
     {
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
 
-        if (GameInfo.gameType != GameType.SINGLE)
+        if (GameInfo.gameType != GameType.PVE)
         {
             return;
         }

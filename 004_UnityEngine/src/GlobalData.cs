@@ -70,8 +70,8 @@ public class GlobalData : MonoBehaviour
     [HideInInspector]
     public List<float> ltTimer = new List<float>();//Invite冷却时间的读秒列表T
     [HideInInspector]
-    public RepeatedField<PlayerInfo> ltFriendId;
-    public Dictionary<long, GameObject> dicFriendItemInvitePanel;
+    public RepeatedField<PlayerInfo> ltFriendId = new RepeatedField<PlayerInfo>();
+    public Dictionary<long, GameObject> dicFriendItemInvitePanel = new Dictionary<long, GameObject>();
 
     /* 首杀 */
     public bool firstBlood = true;

@@ -19,7 +19,7 @@ public class MiniMap : MonoBehaviour
         // Markers are built even in modes that then hide the map.
         Create();
         //特殊模式，没有小地图
-        if (GameInfo.subMode == Protocols.GameSubMode.ArenaMode || GameInfo.subMode == Protocols.GameSubMode.GuidanceMode)
+        if (GameInfo.subMode == Protocols.GameSubMode.Contest || GameInfo.subMode == Protocols.GameSubMode.GuidanceMode)
         {
             gameObject.SetActive(false);
         }

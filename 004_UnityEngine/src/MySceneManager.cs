@@ -620,7 +620,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
             case GameSubMode.EndlessMode:
                 result = MapSpecialType.Building | MapSpecialType.PowerUp | MapSpecialType.Bound | MapSpecialType.Cuckoo | MapSpecialType.Diamond | MapSpecialType.Item | MapSpecialType.Boost;
                 break;
-            case GameSubMode.KnockOutMode:
+            case GameSubMode.BattleRoyale:
                 result = MapSpecialType.Building | MapSpecialType.PowerUp;
                 break;
             case GameSubMode.SpeedUpMode:

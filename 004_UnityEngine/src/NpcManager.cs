@@ -144,8 +144,8 @@ public class NpcManager : Singleton<NpcManager>
     IEnumerator CreatePlay3(GameObject go, Player_InitData config, float distance, float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        Vector3 position; Quaternion rotation; int start;
-        Aircraft.Self.m_racePath.PositionFromDistance(distance, out position, out rotation, out start);
+        Vector3 position = Vector3.zero; Quaternion rotation = Quaternion.identity; int start = 0;
+        Aircraft.Self.m_racePath.PositionFromDistance(distance, ref position, ref rotation, ref start);
         GameObject npc = go;
         npc.transform.position = position;
         npc.transform.rotation = rotation;
@@ -180,9 +180,9 @@ public class NpcManager : Singleton<NpcManager>
     IEnumerator CreatPlay2(GameObject go, Player_InitData config, float distance, float delayTime)
     {
         yield return new WaitForSeconds(delayTime);
-        Vector3 position; Quaternion rotation; int start;
+        Vector3 position = Vector3.zero; Quaternion rotation = Quaternion.identity; int start = 0;
         // Clamped to MaxDistance - 1 so the lookup stays on the path.
-        Aircraft.Self.m_racePath.PositionFromDistance(Mathf.Min(Aircraft.Self.m_racePath.MaxDistance-1f, distance), out position, out rotation, out start);
+        Aircraft.Self.m_racePath.PositionFromDistance(Mathf.Min(Aircraft.Self.m_racePath.MaxDistance-1f, distance), ref position, ref rotation, ref start);
         GameObject npc = go;
         npc.transform.position = position;
         npc.transform.rotation = Quaternion.LookRotation(rotation *Vector3.back);

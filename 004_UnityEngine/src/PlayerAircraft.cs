@@ -1031,7 +1031,7 @@ public class PlayerAircraft : AircraftControl {
 			}
 		}
 		if (UnityEngine.Input.GetKeyDown(KeyCode.F5)) {
-			KillBy(null,null,DeathType.Overload);
+			KillBy(null,null,DeathType.Suicide);
 		}
 		if (UnityEngine.Input.GetKeyDown(KeyCode.F4)) {
 			m_paused = !m_paused;

@@ -29,7 +29,7 @@ public class UserEventPopup : UIControllerBase
 		btnDic[UserEventPopupType.Chat].GetComponent<Button>().onClick.AddListener(delegate
 		{
 			GameMain.PlaySound(GlobalVar.AudioId.Inside);
-			UIManager.ShowUI(UIInfo.SocialChatPanel);
+			UIManager.ShowUI(UIInfo.SocialChatPanel, true);
 			SocialChat component = UIManager.GetController(UIInfo.SocialChatPanel).GetComponent<SocialChat>();
 			component.ShowChat(m_PlayerInfo, m_socialPanel);
 			UIManager.CloseUI(UIInfo.UserEventPopup, null);
@@ -66,7 +66,7 @@ public class UserEventPopup : UIControllerBase
 				}
 				else
 				{
-					UIManager.ShowUI(UIInfo.UserInfoPanel);
+					UIManager.ShowUI(UIInfo.UserInfoPanel, true);
 					UserInfoPanel component = UIManager.Instance.m_currentController.GetComponent<UserInfoPanel>();
 					component.SetUserInfoPanel(ack.player_info, ack.score_list);
 				}

@@ -1,4 +1,4 @@
-// Stand-in for the game's servers (version, account, world; battle later): options, the shared log and the loop.
+// Stand-in for the game's servers (version, account, world, battle, update files): options, the shared log and the loop.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,11 @@ using SharpServer;
 class Settings
 {
 	public string Host = "127.0.0.1";
-	public int VersionPort = 20000, AccountPort = 20010, WorldPort = 20020, BattlePort = 20030;
+	public int VersionPort = 20000, AccountPort = 20010, WorldPort = 20020, BattlePort = 20030, UpdatePort = 20080;
+	/// <summary>The folder served on UpdatePort (the client's ChannelConfig.UpdateDomain); empty: Assets/StreamingAssets above the working folder.</summary>
+	public string UpdateRoot;
+	/// <summary>Seconds a team waits in matching before its match forms; seconds a race may run before it ends.</summary>
+	public int MatchWait = 3, BattleTime = 300;
 	/// <summary>AckCheckVersion: at or above current is up to date, at or above oldest an optional update, below it a forced one.</summary>
 	public string CurrentVersion = "1.0.0", OldestVersion = "1.0.0";
 	/// <summary>Maintaining answers VersionError.Maintaining and refuses log-ins; MaintenanceIn announces one N minutes ahead.</summary>
@@ -59,6 +63,10 @@ class Settings
 			case "account-port": AccountPort = int.Parse(value); break;
 			case "world-port": WorldPort = int.Parse(value); break;
 			case "battle-port": BattlePort = int.Parse(value); break;
+			case "update-port": UpdatePort = int.Parse(value); break;
+			case "update-root": UpdateRoot = value; break;
+			case "match-wait": MatchWait = int.Parse(value); break;
+			case "battle-time": BattleTime = int.Parse(value); break;
 			case "current-version": CurrentVersion = value; break;
 			case "oldest-version": OldestVersion = value; break;
 			case "maintaining": Maintaining = bool.Parse(value); break;
@@ -82,7 +90,8 @@ class Settings
 
 /// <summary>
 /// One listening server with its log: handlers are logged with what they get, answers and pushes
-/// with what they send.
+/// with what they send, except the messages MessageTable marks with print level -1 (moves,
+/// loading progress, heartbeats).
 /// </summary>
 class Host
 {
@@ -100,6 +109,8 @@ class Host
 		Log("listening on " + Settings.Host + ":" + bound);
 	}
 
+	static bool Loud(Type type) => !SharpServerConfig.MessageTable.TryGetValue(type, out var desc) || desc.printLevel >= 0;
+
 	public void Log(string text)
 	{
 		if (!Settings.Quiet) Console.WriteLine("[" + m_name + "] " + text);
@@ -109,21 +120,21 @@ class Host
 	{
 		Server.AddHandler<T>((peer, message, reqid) =>
 		{
-			Log(peer.Address + " <- " + typeof(T).Name + " " + message);
+			if (Loud(typeof(T))) Log(peer.Address + " <- " + typeof(T).Name + " " + message);
 			handler(peer, message, reqid);
 		});
 	}
 
 	public void Reply<T>(IPeer peer, T message, ushort reqid) where T : IMessage
 	{
-		Log(peer.Address + " -> " + typeof(T).Name + " " + message);
+		if (Loud(typeof(T))) Log(peer.Address + " -> " + typeof(T).Name + " " + message);
 		peer.Response(message, reqid);
 	}
 
 	public void Push<T>(IPeer peer, T message) where T : IMessage
 	{
 		if (peer == null) return;
-		Log(peer.Address + " => " + typeof(T).Name + " " + message);
+		if (Loud(typeof(T))) Log(peer.Address + " => " + typeof(T).Name + " " + message);
 		peer.Notify(message);
 	}
 }
@@ -139,13 +150,18 @@ static class Program
 		var accounts = new AccountServer(tables);
 		var world = new WorldServer(accounts, tables);
 		var version = new VersionServer();
+		var battle = new BattleServer(tables, world);
+		new UpdateServer();
 		if (settings.Seed) world.SeedTestAccounts();
 		while (true)
 		{
 			version.Host.Server.Update();
 			accounts.Host.Server.Update();
 			world.Host.Server.Update();
+			battle.Host.Server.Update();
 			world.Tick();
+			world.TickTeams();
+			battle.Tick();
 			Thread.Sleep(5);
 		}
 	}

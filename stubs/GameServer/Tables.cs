@@ -63,4 +63,8 @@ class Tables
 	public static string Text(Dictionary<string, string> row, string field) => row != null && row.TryGetValue(field, out var v) ? v : "";
 
 	public static long Number(Dictionary<string, string> row, string field) => long.TryParse(Text(row, field), out long v) ? v : 0;
+
+	/// <summary>A field of the one ConstConfig row, or fallback where the table or the field is not there.</summary>
+	public long Const(string field, long fallback) =>
+		Rows("ConstConfig").FirstOrDefault() is var row && row != null && long.TryParse(Text(row, field), out long v) ? v : fallback;
 }

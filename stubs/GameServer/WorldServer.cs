@@ -14,7 +14,7 @@ class Player
 	public PlayerDetailData Detail = new PlayerDetailData();
 	/// <summary>Friends and received friend requests: player id to the time they were added or asked.</summary>
 	public Dictionary<long, long> Friends = new Dictionary<long, long>(), Requests = new Dictionary<long, long>();
-	/// <summary>Recently played with (filled by the battle side, a later task).</summary>
+	/// <summary>Recently played with (filled when a race forms).</summary>
 	public HashSet<long> Recent = new HashSet<long>();
 	public IPeer Peer;
 	public long LastPost;
@@ -56,9 +56,7 @@ partial class WorldServer
 		On<ReqOrderForm>(OnOrderForm);
 		On<ReqValidatingReceipt>(OnValidatingReceipt);
 		RegisterSocial();
-		// Team, matching and PvP (ReqCreateTeam, ReqJoinTeam, ReqInviteFriend, ReqTeamMatch...,
-		// NtfBattleLoad naming Settings.BattlePort), single-game settlement and the battle server
-		// itself: a later task, registered here.
+		RegisterBattle();
 	}
 
 	/// <summary>Handlers for a verified connection with a role; anything else is dropped.</summary>
@@ -77,6 +75,7 @@ partial class WorldServer
 		player.Peer = null;
 		player.Info.state = PlayerState.Offline;
 		player.Info.afk_time = Host.Now;
+		if (TeamOf(player) is Team team && team.State != TeamState.Gaming_team) Exit(player, team);
 	}
 
 	/// <summary>Once a second: trial aircraft that ran out are pushed as unusable.</summary>
@@ -111,6 +110,7 @@ partial class WorldServer
 		peer.UserData = req.id;
 		if (player != null) Bind(player, peer);
 		Host.Reply(peer, new AckVerifyWorld { roles = player != null ? player.Info.name : "" }, reqid);
+		if (player != null) ResumeBattle(player);
 	}
 
 	void Bind(Player player, IPeer peer)

@@ -76,7 +76,7 @@ namespace Modules.Network
 
         private void ShowMask()
         {
-            // The mask is created at most once while it exists. Repeated Received events then do
+            // The mask is created at most once while it exists. Repeated Receive events then do
             // not stack covers, and Destroy clears the reference test so the next ShowMask builds
             // a new one.
             if (!_maskObj)
@@ -128,7 +128,7 @@ namespace Modules.Network
                     break;
                 case PeerEventType.Receive:
                     // The mask comes back on each received message and is not hidden again here.
-                    // Only Opened, a final connect failure, an encryption failure or an exception
+                    // Only Connect, a final connect failure, an encryption failure or an exception
                     // removes it.
                     ShowMask();
                     break;

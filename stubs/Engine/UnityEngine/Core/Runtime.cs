@@ -93,6 +93,7 @@ namespace UnityEngine
             if (ctor == null) { Debug.LogError("AddComponent: " + type + " has no parameterless constructor"); return null; }
             var c = (Component)RuntimeHelpers.GetUninitializedObject(type);
             c.m_gameObject = go;
+            InitSerialized(c, 0);
             try { ctor.Invoke(c, null); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             go.m_components.Add(c);
@@ -103,6 +104,31 @@ namespace UnityEngine
                 if (!c.m_destroyed && IsEnabled(c) && !c.m_enableCalled && go.activeInHierarchy) { c.m_enableCalled = true; Send(c, "OnEnable"); }
             }
             return c;
+        }
+
+        /// <summary>
+        /// As the engine's serializer does for a new script: serialized fields (public or [SerializeField]) of
+        /// event, string, array, list and [Serializable] class types start non-null, before the constructor runs.
+        /// </summary>
+        static void InitSerialized(object obj, int depth)
+        {
+            for (var t = obj.GetType(); t != null && t.Assembly != typeof(Runtime).Assembly; t = t.BaseType)
+                foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.IsInitOnly || f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+                    var ft = f.FieldType;
+                    object v = null;
+                    if (ft == typeof(string)) v = "";
+                    else if (ft.IsArray && ft.GetArrayRank() == 1) v = Array.CreateInstance(ft.GetElementType(), 0);
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
+                    else if (ft.IsClass && !ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft)
+                        && (typeof(Events.UnityEventBase).IsAssignableFrom(ft) || (ft.IsSerializable && ft.Assembly != typeof(object).Assembly && depth < 7)) && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        v = Activator.CreateInstance(ft);
+                        if (!(v is Events.UnityEventBase)) InitSerialized(v, depth + 1);
+                    }
+                    if (v != null) f.SetValue(obj, v);
+                }
         }
 
         /// <summary>Swaps a GameObject's plain Transform for a RectTransform (as adding a UI component does in the engine).</summary>
