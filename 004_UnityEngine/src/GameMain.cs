@@ -147,8 +147,6 @@ public class GameMain : MonoBehaviour
 	void Start()
 	{
 		SingletonTemplate<CSharpCommandRegister>.Instance.Register(false);
-		// The version check opens the start-up: its reply starts UpdataAssets.
-		SingletonTemplate<Modules.Network.VersionCheckClient>.Instance.StartConnect();
 	}
 
 	// Update is called once per frame

@@ -23,6 +23,8 @@ static class Program
 		string persistent = args.Length > 0 ? args[0] : Path.Combine(Path.GetTempPath(), "game-player");
 		Directory.CreateDirectory(persistent);
 		EngineHost.SetPaths(assets, Path.Combine(assets, "StreamingAssets"), persistent);
+		// The game is built for Android: its channel comes from the app's Android meta-data.
+		EngineHost.Platform = RuntimePlatform.Android;
 
 		GameObject start = EngineHost.CreatePlaceholder("GameMain");
 		start.AddComponent(Type.GetType("GameMain, Assembly-CSharp", true));

@@ -21,14 +21,20 @@ namespace UnityEngine
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 
-		/// <summary>The enabled camera tagged MainCamera, else the first enabled camera, else null.</summary>
+		/// <summary>
+		/// The enabled camera tagged MainCamera, else the first enabled camera; where there is none, the unwritten
+		/// scene's main camera is created blank, as the placeholder rules create what the code looks up.
+		/// </summary>
 		public static Camera main
 		{
 			get
 			{
 				Camera[] all = allCameras;
 				foreach (Camera c in all) if (c.CompareTag("MainCamera")) return c;
-				return all.Length > 0 ? all[0] : null;
+				if (all.Length > 0) return all[0];
+				GameObject go = EngineHost.CreatePlaceholder("Main Camera");
+				go.tag = "MainCamera";
+				return go.AddComponent<Camera>();
 			}
 		}
 		public static Camera[] allCameras => FindObjectsOfType<Camera>();
