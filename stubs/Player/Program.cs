@@ -26,8 +26,11 @@ static class Program
 		// The game is built for Android: its channel comes from the app's Android meta-data.
 		EngineHost.Platform = RuntimePlatform.Android;
 
-		GameObject start = EngineHost.CreatePlaceholder("GameMain");
-		start.AddComponent(Type.GetType("GameMain, Assembly-CSharp", true));
+		// The game's scripts, as the player loads them before its first scene.
+		System.Reflection.Assembly.Load("Assembly-CSharp");
+		// The start scene is not written: its one object, GameMain, is described in Assets/Resources/Scenes/GameMain.prefab.
+		GameObject start = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Scenes/GameMain"));
+		start.name = "GameMain";
 		Frames(30);
 
 		string line;
@@ -101,7 +104,10 @@ static class Program
 		if (fields.Length > 0)
 			text = " [" + fields[0].text + "]";
 		else if (labels.Length > 0 && labels[0].text.Length > 0)
-			text = " \"" + labels[0].text.Replace("\n", "\\n") + "\"";
+		{
+			string label = labels[0].text.Replace("\n", "\\n");
+			text = " \"" + (label.Length > 120 ? label.Substring(0, 120) + "..." : label) + "\"";
+		}
 		Console.WriteLine(indent + t.name + text);
 		foreach (Transform child in t)
 			Show(child, indent + "  ");

@@ -1,4 +1,4 @@
-// Stand-in for the engine's Java bridge (AndroidJavaObject, AndroidJavaClass): no Java runs; a string call whose argument is a key of Assets/StreamingAssets/android-meta.txt (key=value lines, the app's meta-data) answers that value, object calls answer new stand-in objects, the rest answer defaults.
+// Stand-in for the engine's Java bridge (AndroidJavaObject, AndroidJavaClass): no Java runs; a string call whose argument is a key of Assets/StreamingAssets/android-meta.txt (key=value lines, the app's meta-data and the device's display metrics) answers that value, and so does a field read by that name; object calls answer new stand-in objects, the rest answer defaults.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -25,6 +25,8 @@ namespace UnityEngine
 			if (typeof(T) == typeof(string) && args != null)
 				foreach (object a in args)
 					if (a is string key && ReadMetaData().TryGetValue(key, out string value)) return (T)(object)value;
+			if (args == null && ReadMetaData().TryGetValue(member, out string field))
+				return (T)Convert.ChangeType(field, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
 			return default;
 		}
 
