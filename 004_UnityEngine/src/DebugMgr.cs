@@ -45,6 +45,9 @@ public class DebugMgr : MonoBehaviour
         dropDownIpv6 = transform.Find("IpAddressIPv6_Canvas/Ip_Dropdown").GetComponent<Dropdown>();
         dropDownIpv4.gameObject.SetActive(false);
         dropDownIpv6.gameObject.SetActive(false);
+        // The panel's two buttons, named after what they do.
+        transform.Find("ShowDebug").GetComponent<Button>().onClick.AddListener(ClickShowDebug);
+        transform.Find("ClearDebug").GetComponent<Button>().onClick.AddListener(ClearDebug);
 
         // Subscribing here and setting the flag lets the first OnEnable skip, so the handler is
         // added only once.

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class ModeSwitch : MonoBehaviour
 {
-	private float s_t;
+	private float s_t = 2;
 	private int s_count;
 	private Transform s_DebugPanel;
 	private Button s_Btn;

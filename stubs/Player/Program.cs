@@ -43,8 +43,14 @@ static class Program
 			switch (words[0])
 			{
 				case "click":
+					words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
 					if (!UIHost.Click(Find(words, 2)))
 						Console.WriteLine("nothing to click at " + words[1]);
+					Frames(1);
+					break;
+				case "drag":
+					if (words.Length < 3 || !UIHost.Drag(Find(words, 2), EngineHost.Find(words[2])))
+						Console.WriteLine("nothing to drag from " + words[1] + (words.Length < 3 ? "" : " onto " + words[2]));
 					Frames(1);
 					break;
 				case "type":
@@ -56,6 +62,11 @@ static class Program
 					EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1], true));
 					Frames(2);
 					break;
+				case "link":
+					// The app opened from a shared link: the invite SDK hands the link to its subscribers.
+					Firebase.Invites.FirebaseInvites.RaiseInviteReceived(new Uri(words[1]));
+					Frames(1);
+					break;
 				case "wait":
 					Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
 					break;
@@ -66,7 +77,7 @@ static class Program
 				case "quit":
 					return 0;
 				default:
-					Console.WriteLine("commands: click PATH | type PATH TEXT | key KEYCODE | wait N | show | quit");
+					Console.WriteLine("commands: click PATH (may hold spaces) | drag PATH PATH | type PATH TEXT | key KEYCODE | link URL | wait N | show | quit");
 					break;
 			}
 		}

@@ -159,7 +159,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Dropdown : Selectable
+	public class Dropdown : Selectable, IPointerClickHandler
 	{
 		public class DropdownEvent : UnityEvent<int> { }
 
@@ -180,6 +180,21 @@ namespace UnityEngine.UI
 
 		public void AddOptions(List<string> texts) { foreach (var t in texts) m_Options.Add(new OptionData(t)); }
 		public void ClearOptions() { m_Options.Clear(); m_Value = 0; }
+
+		/// <summary>A click opens the option list, as the engine does: a "Dropdown List" child with one button per option, "Item i: text", whose click chooses it and closes the list.</summary>
+		public virtual void OnPointerClick(PointerEventData eventData)
+		{
+			if (!IsInteractable() || transform.FindPath("Dropdown List", false) != null) return;
+			var list = new GameObject("Dropdown List");
+			list.transform.SetParent(transform, false);
+			for (int i = 0; i < m_Options.Count; i++)
+			{
+				int index = i;
+				var item = new GameObject("Item " + i + ": " + m_Options[i].text);
+				item.transform.SetParent(list.transform, false);
+				item.AddComponent<Button>().onClick.AddListener(() => { Destroy(list); Set(index); });
+			}
+		}
 
 		void Set(int v)
 		{
