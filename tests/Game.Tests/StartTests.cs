@@ -55,4 +55,57 @@ show");
         Assert.Contains("Application.Quit", output);
         Assert.Single(output.Split("> show"), part => part.Contains("GameMain"));
     }
+
+    [Fact]
+    public void OptionalStoreUpdateCanBeSkippedAndIsNotOfferedAgain()
+    {
+        using var session = new PlayerSession(true, "--current-version", "1.1.0");
+        string first = session.Play(@"wait 60
+show
+click GameMain/StartUpPanel/VersionHintPopup(Clone)/group/btnRefuse
+wait 60");
+        string second = session.Play("wait 60\nshow");
+
+        Assert.Contains("btnRefuse", first);
+        Assert.Contains("Scene loaded: Login", first);
+        Assert.DoesNotContain("VersionHintPopup(Clone)", second);
+        Assert.Contains("LoginPanel(Clone)", second);
+    }
+
+    [Fact]
+    public void ForcedUpdateLeavesOnlyTheStoreOrQuitting()
+    {
+        using var session = new PlayerSession(true, "--current-version", "1.1.0", "--oldest-version", "1.1.0");
+        string output = session.Play(@"wait 60
+click GameMain/StartUpPanel/VersionHintPopup(Clone)/group/btnAccept
+wait 30
+click GameMain/StartUpPanel/VersionHintPopup(Clone)/group/btnRefuse
+wait 5");
+
+        Assert.Contains("Application.OpenURL", output);
+        Assert.Contains("Application.Quit", output);
+        Assert.DoesNotContain("Scene loaded: Login", output);
+    }
+
+    [Fact]
+    public void MaintenanceShowsTheNoticeInsteadOfTheLoginScreen()
+    {
+        using var session = new PlayerSession(true, "--maintaining", "true");
+        string output = session.Play("wait 60\nshow");
+
+        Assert.Contains("(15,38)---Rect(0) \"7209003\"", output);
+        Assert.DoesNotContain("LoginPanel(Clone)", output);
+    }
+
+    [Fact]
+    public void WithoutServersTheStartShowsTheConnectionFailure()
+    {
+        using var session = new PlayerSession(false);
+        // The hint fades out 1.5 s after the last of the four attempts fails: look every half second.
+        string output = session.Play("wait 200\n" + string.Concat(Enumerable.Repeat("wait 15\nshow\n", 12)));
+
+        Assert.Equal(4, output.Split("[Log] ConnectRefuse").Length - 1);
+        Assert.Contains("content \"7210005\"", output);
+        Assert.DoesNotContain("LoginPanel(Clone)", output);
+    }
 }
