@@ -60,10 +60,10 @@ public partial class Aircraft : Unit
             Debug.LogFormat("{0} not finish", name);
         }
 
-        if (GameInfo.gameType == GameType.PVP)
+        if (GameInfo.gameType == GameType.PVP || GameInfo.gameType == GameType.PVE)
         {
-            // Elapsed race time is measured from the battle start on server time; SetResult later
-            // overwrites it with the total time from the result.
+            // Elapsed race time is measured from the battle start on server time; in PVP SetResult
+            // later overwrites it with the total time from the result.
             j1EuoFChHQ = Singleton<PlayerManager>.Instance.ServerTime - Singleton<BattleRoom>.Instance.GameBeginTime;
         }
 

@@ -442,9 +442,9 @@ public class AircraftTitle : MonoBehaviour
 
 	private List<long> killerIds;
 
-	private Dictionary<EmojiType, string> fireworks;
+	private Dictionary<EmojiType, string> fireworks = new Dictionary<EmojiType, string>();
 
-	private Dictionary<string, Sprite> fireworkSprites;
+	private Dictionary<string, Sprite> fireworkSprites = new Dictionary<string, Sprite>();
 
 	private Renderer ringRenderer;
 

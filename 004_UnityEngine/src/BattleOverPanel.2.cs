@@ -111,7 +111,7 @@ public partial class BattleOverPanel : UIControllerBase {
         StartCoroutine(ShowStars(transList));
         // The bar starts from the level and experience held before the match, so the animation can
         // grow from there toward the new values.
-        LevelConfig lvConfig = ConfigManager.GetLevelConfig("player" + Singleton<PlayerManager>.Instance.LastLevel);
+        LevelConfig lvConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + Singleton<PlayerManager>.Instance.LastLevel);
         e4vVXXNtwK.maxValue = lvConfig.UpExp;
         e4vVXXNtwK.value = Singleton<PlayerManager>.Instance.LastExperience;
         // The level-up count is the current level minus the level before the match; it is zero

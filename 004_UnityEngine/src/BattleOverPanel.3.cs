@@ -198,7 +198,7 @@ public partial class BattleOverPanel : UIControllerBase
         }
         xYrDBXTIrD.text = VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(4830);
 
-        LevelConfig levelConfig = ConfigManager.GetLevelConfig(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50128) + Singleton<PlayerManager>.Instance.LastLevel);
+        LevelConfig levelConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + Singleton<PlayerManager>.Instance.LastLevel);
         // The bar starts from the player's level and experience before this battle; LastLevel also
         // selects the config whose UpExp sets the bar's maximum.
         this.e4vVXXNtwK.maxValue = levelConfig.UpExp;

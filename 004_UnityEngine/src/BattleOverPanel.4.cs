@@ -216,7 +216,7 @@ public partial class BattleOverPanel : UIControllerBase
         expState.colorTune = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<ColorTune>();
         expState.img = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<Image>();
         // The level config is looked up by a key prefix joined with the starting level.
-        LevelConfig levelConfig = ConfigManager.GetLevelConfig(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50128) + expState.beforeLv);
+        LevelConfig levelConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + expState.beforeLv);
         if ((this.rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.activeSelf == true))
         {
             expState.boxenabled = this.rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).transform;

@@ -171,7 +171,7 @@ public partial class BattleOverPanel : UIControllerBase
 		for (int i = 0; i < levelIds.Length; i++)
 		{
 			// A fixed text is removed from each level id so that only the number is left to parse.
-			string levelId = levelIds[i].Replace(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50128), string.Empty);
+			string levelId = levelIds[i].Replace(ConfigManager.LEVEL_PREFIX, string.Empty);
 			int value = 0;
 			try
 			{

@@ -86,7 +86,8 @@ public partial class BattleRoom : Singleton<BattleRoom>
         }
         // Ranks are recomputed only after every result in the notice has been applied.
         RaceRank();
-        StartCoroutine(ShowBattleOverPanel(() => { }));
+        // The panel, once shown, is handed the results (BattleOverPanel listens to onBattleEnd).
+        StartCoroutine(ShowBattleOverPanel(() => { onBattleEnd.Invoke(bat); }));
         Singleton<Statistics>.Instance.OnGameEnd();
         GameAnalytics.PVPCount(true);
         // Only the local player's award is recorded, and the loop stops at the first match.
@@ -165,9 +166,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
             return;
         }
         Debug.LogWarning(unit.Name + " reconnected");
-        // Other players' aircraft are simply shown again. The local aircraft only resumes when its
-        // state is still None: it rebuilds a start notice from the begin time, or requests a load
-        // if scene loading has finished.
+        // Other players' aircraft are simply shown again. The local aircraft only resumes when it
+        // has not started yet (NotStart, as the race set it up): it rebuilds a start notice from
+        // the begin time, or requests a load if scene loading has finished.
         if (unit != Aircraft.Self)
         {
             Aircraft aircraft = unit.gameObject.GetComponent<Aircraft>();
@@ -175,7 +176,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             aircraft.Shadow.SetActive(true);
             aircraft.gameObject.SetActive(true);
         }
-        else if (Aircraft.Self.State == BattleState.None)
+        else if (Aircraft.Self.State == BattleState.NotStart)
         {
             if (bat.battleBeginTime != 0)
             {

@@ -510,7 +510,7 @@ public class CoinPanel : UIControllerBase
             go.transform.Find("Sprite").gameObject.SetActive(true);
             go.transform.Find("Sprite").GetComponent<Image>().overrideSprite = sprite;
             priceDown.gameObject.SetActive(false);
-            nameTrans.parent.gameObject.SetActive(false);
+            nameTrans.gameObject.SetActive(false);
         }
         else
         {
@@ -520,11 +520,11 @@ public class CoinPanel : UIControllerBase
             priceDown.gameObject.SetActive(false);
             if (temIndex == 0)
             {
-                nameTrans.parent.gameObject.SetActive(false);
+                nameTrans.gameObject.SetActive(false);
             }
             else
             {
-                nameTrans.parent.gameObject.SetActive(true);
+                nameTrans.gameObject.SetActive(true);
             }
         }
         // Old listeners are removed because AddShopItem runs again for the same item each time the

@@ -115,9 +115,9 @@ public class CustomerServicePanel : MonoBehaviour
     }
     private void OnEnable()
     {
-        // A pending "True" flag forces a refetch even when topics are cached; both flags are
+        // A pending "1" flag forces a refetch even when topics are cached; both flags are
         // cleared as soon as they are read.
-        if (NeedRefresh || PlayerPrefData.NewPost == "True")
+        if (NeedRefresh || PlayerPrefData.NewPost == "1")
         {
             PlayerPrefData.NewPost = "False";
             PlayerPrefData.ServiceHint = "False";

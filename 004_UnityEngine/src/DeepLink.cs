@@ -46,9 +46,7 @@ public class DeepLink : MonoBehaviour
 
         string url = e.DeepLink.ToString();
 
-        // Only the query after the first '?' is split, and on '?' rather than '&', so an
-        // '&'-joined query arrives as a single item and only its leading key can match.
-        string[] parseStr = new System.Uri(url).Query.Substring(1).Split(new char[] { '?' });
+        string[] parseStr = new System.Uri(url).Query.Substring(1).Split(new char[] { '&' });
 
         long friendId = 0;
         long teamId = 0;
@@ -56,7 +54,7 @@ public class DeepLink : MonoBehaviour
 
         foreach (string item in parseStr)
         {
-            string target = "userinvite=";
+            string target = "userAccountId=";
 
             // Keys with an empty value are skipped; long.Parse still throws on a non-numeric
             // value.
@@ -68,7 +66,7 @@ public class DeepLink : MonoBehaviour
             }
             else
             {
-                target = "teaminvite=";
+                target = "teamId=";
 
                 if (item.StartsWith(target) && !item.EndsWith("="))
                 {

@@ -7,8 +7,8 @@ using Protocols;
 using System;
 
 /// <summary>
-/// Drop slot for one emoji position. The slot index is taken from the GameObject name
-/// "EmojiDrop{n}", so renaming a slot breaks the mapping.
+/// Drop slot for one emoji position. The slot index is taken from the GameObject name "Pos{n}"
+/// (EmojiPanel's Panel/Pos{n}), so renaming a slot breaks the mapping.
 /// </summary>
 public class EmojiDrop : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPointerDownHandler, IPointerUpHandler
 {
@@ -34,11 +34,11 @@ public class EmojiDrop : MonoBehaviour, IDropHandler, IPointerEnterHandler, IPoi
 
         int _tempInt = -1;
         int _index = 0;
-        // Finds n where the name is "EmojiDrop"+n among the sibling count. It stays -1 when no
+        // Finds n where the name is "Pos"+n among the sibling count. It stays -1 when no
         // sibling index matches, and the write below then throws.
         while (_index < transform.parent.childCount)
         {
-            if (_transformName == "EmojiDrop" + _index)
+            if (_transformName == "Pos" + _index)
                 _tempInt = _index;
             _index++;
         }

@@ -1,3 +1,4 @@
+using System;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,9 +21,10 @@ public class HintPopup : MonoBehaviour
     }
 
     /// <summary>
-    /// Each call creates its own instance, so several hints can be on screen at once.
+    /// Each call creates its own instance, so several hints can be on screen at once. The action,
+    /// when given, runs once the hint has faded.
     /// </summary>
-    public void Hint(string text)
+    public void Hint(string text, Action action = null)
     {
         GameObject go = Instantiate(prefab);
         go.transform.Find("Text").GetComponent<Text>().text = text;
@@ -35,6 +37,7 @@ public class HintPopup : MonoBehaviour
         go.GetComponent<CanvasGroup>().DOFade(0, time).SetEase(Ease.InExpo).OnComplete(() =>
         {
             Destroy(go);
+            if (action != null) action();
         });
     }
 }

@@ -513,6 +513,8 @@ public class LoginPanel : UIControllerBase
     {
         QuickStartBackground.gameObject.SetActive(false);
         Background.gameObject.SetActive(true);
+        isChanged = true;
+        SetLoginTypeButtons();
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
     }
 

@@ -509,18 +509,18 @@ public class MultiplayerReadyPanel : UIControllerBase
             // with no player info.
             if (Utility.GetPercent(playerInfo.rating) == 100f)
             {
-                rankText.transform.parent.gameObject.SetActive(false);
+                rankText.gameObject.SetActive(false);
             }
             else
             {
-                rankText.transform.parent.gameObject.SetActive(true);
+                rankText.gameObject.SetActive(true);
                 Utility.SetTOPTextColor(rankText,
                     Utility.GetPercent(playerInfo.rating), Utility.GetRankString(playerInfo.rating));
             }
         }
         else
         {
-            rankText.transform.parent.gameObject.SetActive(false);
+            rankText.gameObject.SetActive(false);
         }
 
         if (isEmptyImage)

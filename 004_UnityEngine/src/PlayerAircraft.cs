@@ -54,7 +54,7 @@ public class PlayerAircraft : AircraftControl {
 	/// <summary>
 	/// 多重目标字典
 	/// </summary>
-	private Dictionary<Entity, TargetData> m_multiTargets;
+	private Dictionary<Entity, TargetData> m_multiTargets = new Dictionary<Entity, TargetData>();
 
 	/// <summary>
 	/// 指向标

@@ -120,7 +120,7 @@ public class PlayerManager : Singleton<PlayerManager>
     /// <summary>
     /// 玩家头像数据
     /// </summary>
-    private RepeatedField<AvatarData> m_avatarList;
+    private RepeatedField<AvatarData> m_avatarList = new RepeatedField<AvatarData>();
     public RepeatedField<AvatarData> AvatarDataList
     {
         get
@@ -178,7 +178,7 @@ public class PlayerManager : Singleton<PlayerManager>
     /// <summary>
     /// 玩家的战绩 本周+本日
     /// </summary>
-    private RepeatedField<ScoreData> m_scoreList;
+    private RepeatedField<ScoreData> m_scoreList = new RepeatedField<ScoreData>();
     public RepeatedField<ScoreData> ScoreDataList
     {
         get
@@ -212,7 +212,7 @@ public class PlayerManager : Singleton<PlayerManager>
     /// <summary>
     /// 获取的隐藏勋章列表
     /// </summary>
-    private RepeatedField<MedalData> m_medalList;
+    private RepeatedField<MedalData> m_medalList = new RepeatedField<MedalData>();
     public RepeatedField<MedalData> MedalDataList
     {
         get
@@ -223,7 +223,7 @@ public class PlayerManager : Singleton<PlayerManager>
     /// <summary>
     /// 拥有的徽章列表
     /// </summary>
-    private RepeatedField<CampaignData> m_MedalList;
+    private RepeatedField<CampaignData> m_MedalList = new RepeatedField<CampaignData>();
     public RepeatedField<CampaignData> CampaignDataList
     {
         get
@@ -291,7 +291,7 @@ public class PlayerManager : Singleton<PlayerManager>
         get { return m_TeamInfo; }
     }
 
-    private RepeatedField<string> m_boxList;
+    private RepeatedField<string> m_boxList = new RepeatedField<string>();
     /// <summary>
     /// 宝箱列表
     /// </summary>
@@ -457,6 +457,7 @@ public class PlayerManager : Singleton<PlayerManager>
         m_info.vehicle_nr = 1;
         m_info.paint_id = string.Empty;
         m_info.paint_color = string.Empty;
+        m_emojiUsing = string.Empty;
 
         PaintData temppaint = new PaintData();
         temppaint.id = string.Empty;
@@ -787,7 +788,7 @@ public class PlayerManager : Singleton<PlayerManager>
         {
             if (message.list.Count > m_lastMedalCount)
             {
-                PlayerPrefData.NewMedal = "true";
+                PlayerPrefData.NewMedal = "1";
             }
         }
 
@@ -985,6 +986,9 @@ public class PlayerManager : Singleton<PlayerManager>
     {
         if (a.error_code == ConnectError.RepeatLogin_Connect)
         {
+            // The close that ClearData makes leads to the login screen, as a log-out does, not to
+            // a reconnect that would push the other device out in turn.
+            m_isExitLogin = true;
             ClearData();
             UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("UI_Error_RepeatLogin"), null, null, false);
         }
@@ -1054,8 +1058,8 @@ public class PlayerManager : Singleton<PlayerManager>
     /// <param name="hint"></param>
     void OnPostHint(NtfPostHint hint)
     {
-        PlayerPrefData.NewPost = "true";
-        PlayerPrefData.ServiceHint = "true";
+        PlayerPrefData.NewPost = "1";
+        PlayerPrefData.ServiceHint = "1";
     }
 
     /// <summary>
@@ -1115,9 +1119,8 @@ public class PlayerManager : Singleton<PlayerManager>
     /// </summary>
     private void ClearData()
     {
-        // ClearData assumes the lists were received. Any list still null, such as avatars or
-        // scores never sent by the server, throws here before the peer is closed. The vehicle list
-        // from Init is never null.
+        // The lists start empty, so this also runs before a log-in (a language switch on the
+        // login screen); the vehicle list comes from Init.
         m_vehicleList.Clear();
         m_airID.Clear();
         m_paintID.Clear();

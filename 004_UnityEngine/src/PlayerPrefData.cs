@@ -1507,7 +1507,8 @@ public class PlayerPrefData
         debugMgr = PlayerPrefs.GetString("Debug", "");
         // MapIndex falls back to 0 when unset.
         mapIndex = PlayerPrefs.GetInt("MapIndex");
-        mapID = PlayerPrefs.GetString("MapID", "");
+        // Unset, it is the map the debug dropdown shows at MapIndex.
+        mapID = PlayerPrefs.GetString("MapID", ConfigManager.GetMapIds()[mapIndex]);
         consentAgreement = PlayerPrefs.GetString("ConsentAgreement", string.Empty);
         reqSingleGameEnd = PlayerPrefs.GetString("ReqSingleGameEnd", string.Empty);
         // This call repeats the whole hardware scoring just to log the result.

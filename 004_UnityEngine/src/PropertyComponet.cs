@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 using VcTi7a2zy7oRaQljq3F;
 public class PropertyComponet : MonoBehaviour
 {
-	private Transform[] attrComponetArr;
+	private Transform[] attrComponetArr = new Transform[5];
 	private ConstConfig constConfig;
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Awake()

@@ -132,9 +132,9 @@ public class ServicePanel : UIControllerBase {
         base.Show();
         Utility.PanelTitleAnimation(m_GiftPanel, m_showPos, true);
 
-        // The red dot shows only when NewPost is exactly "0". Any other value, including empty,
-        // hides it.
-        if (PlayerPrefData.NewPost == "0") {
+        // The red dot shows while NewPost holds the "1" an unread post hint wrote. Any other
+        // value, including empty, hides it.
+        if (PlayerPrefData.NewPost == "1") {
             m_red.gameObject.SetActive(true);
         } else {
             m_red.gameObject.SetActive(false);
@@ -165,6 +165,8 @@ public class ServicePanel : UIControllerBase {
         m_serviceTog.onValueChanged.AddListener(OnServiceTogValueChanged);
         m_backHomeBtn.onClick.AddListener(OnBackHomeBtnClick);
         m_backBtn.onClick.AddListener(OnbackBtnClick);
+        // The contact text of the service tab opens the feedback form.
+        m_contactText.GetComponent<Button>().onClick.AddListener(OnContactTextClick);
     }
 
     /// <summary>
@@ -265,6 +267,11 @@ public class ServicePanel : UIControllerBase {
         m_helpController.SetHelpPageOpenFirstPage();
         m_helpDetailPage.gameObject.SetActive(false);
         RecordPanelList.Clear();
+        GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
+    }
+
+    private void OnContactTextClick() {
+        UIManager.ShowUI(UIInfo.FeedbackPopup);
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
     }
 

@@ -216,10 +216,7 @@ public partial class ShopPanel : UIControllerBase
 		reqGetAward.award_id = reInscUJAbg;
 		// The owned-vehicle snapshot is taken before the award request, so the reply can be
 		// compared with what was owned beforehand. The call is passed 5f.
-		Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqGetAward, AckGetAward>(reqGetAward, (AckGetAward obj) =>
-		{
-			StartCoroutine(ShowRandItemInfoPanel(obj.award_list, obj.diamond, obj.gold, dictionaryVehicle));
-		}, 5f);
+		Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqGetAward, AckGetAward>(reqGetAward, new AwardRequest { dictionaryVehicle = dictionaryVehicle, panel = this }.OnAckGetAward, 5f);
 	}
 
 	private IEnumerator GetRandItemInfo(string id)

@@ -158,6 +158,10 @@ public partial class ShopPanel : UIControllerBase
                 AddItemClick(p3TnsBBfeac[i], NJgnsZL6wiW[i], ItemType.Emoji);
             }
         }
+        if (lastIndex == PanelIndex.Wingman)
+        {
+            ShowWingmen();
+        }
     }
 
     void AddItemClick(ShopConfig shopConfig, GameObject shopItem, ItemType type)

@@ -8,7 +8,7 @@ using UnityEngineExt;
 
 /// <summary>
 /// The members the other ShopPanel parts use: the tab toggles, the emoji-pack popup, the box list
-/// and box preview, the owned-item lists and the reward popup of CoShow.
+/// and box preview, the owned-item lists, the wingman tab and the reward popup of CoShow.
 /// </summary>
 public partial class ShopPanel : UIControllerBase
 {
@@ -190,6 +190,38 @@ public partial class ShopPanel : UIControllerBase
         }
         UIManager.ShowUI(UIInfo.PlaneDetailPanel, true);
         UIManager.Instance.m_currentController.GetComponent<PlaneDetailPanel>().GetShopConfig(shopConfig);
+    }
+
+    /// <summary>
+    /// The wingman tab: one WingItem per wingman shop entry (Type 5), made once, whose click opens
+    /// the wingman buy panel with it; and the wingman equip panel on the tab's page, for the
+    /// aircraft flown.
+    /// </summary>
+    private void ShowWingmen()
+    {
+        if (wingConfigs == null)
+        {
+            wingConfigs = new List<ShopConfig>();
+            wingPrefabs = new List<GameObject>();
+            foreach (string id in ConfigManager.GetShopIds())
+            {
+                ShopConfig config = ConfigManager.GetShopConfig(id);
+                if (config.Type != (long)ItemType.Wingman)
+                    continue;
+                GameObject item = Instantiate(wingPrefab);
+                item.transform.SetParent(wingTabContext, false);
+                item.transform.Find(StringManager.ITEMNAME).GetComponent<Text>().text = config.Name;
+                item.GetComponent<Button>().onClick.AddListener(() =>
+                {
+                    wingmanBuyPanel.gameObject.SetActive(true);
+                    wingmanBuyPanel.GetComponent<WingmanBuyPanel>().GetData(config);
+                });
+                wingConfigs.Add(config);
+                wingPrefabs.Add(item);
+            }
+        }
+        string vehicleId = Singleton<PlayerManager>.Instance.PlayerInfo.vehicle_id;
+        vcgnxrNRAM3.GetComponent<WingmanEquipPanel>().GetData(vehicleId, Singleton<PlayerManager>.Instance.DictionaryVehicle[vehicleId]);
     }
 
     /// <summary>

@@ -132,6 +132,7 @@ public class UIManager : MonoBehaviour
             case PopupType.ChoosePopup:
             case PopupType.Choose:
             case PopupType.Info:
+            case PopupType.LearnSkillPopup:
                 {
                     ShowUI(UIInfo.ChoosePopup, true);
                     ChoosePopup cp = Instance.m_ActiveUIForPop[UIInfo.ChoosePopup.name].GetComponent<ChoosePopup>();
@@ -157,7 +158,7 @@ public class UIManager : MonoBehaviour
                         Instance.m_HintPopupInstance.transform.SetParent(Instance.m_tTopPanel, false);
                         Instance.m_HintPopupScript = Instance.m_HintPopupInstance.GetComponent<HintPopup>();
                     }
-                    Instance.m_HintPopupScript.Hint(text);
+                    Instance.m_HintPopupScript.Hint(text, action);
                     break;
                 }
         }
@@ -332,7 +333,9 @@ public class UIManager : MonoBehaviour
                 {
                     return;
                 }
-                if (m_NoPopcurrentController != null)
+                // A screen shown again under a pop (e.g. a team update under the invite panel) is
+                // already the screen beneath it and is not recorded as its own way back.
+                if (m_NoPopcurrentController != null && m_NoPopcurrentController.panelInfo.name != panelInfo.name)
                 {
                     m_stkUIHistory.Push(m_NoPopcurrentController);
                 }

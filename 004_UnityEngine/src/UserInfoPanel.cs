@@ -466,8 +466,8 @@ public class UserInfoPanel : UIControllerBase
 	{
 		if (playerInfo.id == Singleton<PlayerManager>.Instance.PlayerID)
 		{
-			m_ToggleOtherProfile.transform.parent.gameObject.SetActive(false);
-			m_ToggleProfile.transform.parent.gameObject.SetActive(true);
+			m_ToggleOtherProfile.gameObject.SetActive(false);
+			m_ToggleProfile.gameObject.SetActive(true);
 			// Toggling off then on forces onValueChanged(true) even if the toggle was already on,
 			// so the profile menu is rebuilt when a different player is shown. This only happens
 			// when the player ID changes.
@@ -482,8 +482,8 @@ public class UserInfoPanel : UIControllerBase
 		}
 		else
 		{
-			m_ToggleOtherProfile.transform.parent.gameObject.SetActive(true);
-			m_ToggleProfile.transform.parent.gameObject.SetActive(false);
+			m_ToggleOtherProfile.gameObject.SetActive(true);
+			m_ToggleProfile.gameObject.SetActive(false);
 			if (m_LastPlayerID != playerInfo.id)
 			{
 				// Same off-then-on trick as the own-profile branch, so the other-player profile
@@ -511,7 +511,7 @@ public class UserInfoPanel : UIControllerBase
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void SetProfileGroup()
 	{
-		LevelConfig levelConfig = ConfigManager.GetLevelConfig($"LEVEL_{m_PlayerInfo.level}");
+		LevelConfig levelConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + m_PlayerInfo.level);
 		AircraftConfig aircraftConfig = ConfigManager.GetAircraftConfig(m_PlayerInfo.vehicle_id);
 		AvatarConfig avatarConfig = ConfigManager.GetAvatarConfig(m_PlayerInfo.avatar);
 		m_Portrait.overrideSprite = AtlasManager.LoadSprite(avatarConfig.IcoPath);
@@ -638,7 +638,7 @@ public class UserInfoPanel : UIControllerBase
 				seasonScore = scoreData.score;
 				seasonRating = scoreData.rating;
 			}
-			else if (scoreData.score_cycle == ScoreCycle.Month)
+			else if (scoreData.score_cycle == ScoreCycle.ScoreWeek)
 			{
 				monthScore = scoreData.score;
 				monthRating = scoreData.rating;
@@ -701,7 +701,7 @@ public class UserInfoPanel : UIControllerBase
 				battleCount = scoreData.battle_nr;
 				score = scoreData.score;
 			}
-			else if (scoreData.score_cycle == ScoreCycle.Month)
+			else if (scoreData.score_cycle == ScoreCycle.ScoreWeek)
 			{
 				monthScore = scoreData.score;
 			}
@@ -957,7 +957,7 @@ public class UserInfoPanel : UIControllerBase
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnDoubleMonthRankClick()
 	{
-		ShowBrokenLinePopup(GameSubMode.TeamMode, ScoreCycle.Month);
+		ShowBrokenLinePopup(GameSubMode.TeamMode, ScoreCycle.ScoreWeek);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -969,6 +969,6 @@ public class UserInfoPanel : UIControllerBase
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnSingleMonthRankClick()
 	{
-		ShowBrokenLinePopup(GameSubMode.IndividualMode, ScoreCycle.Month);
+		ShowBrokenLinePopup(GameSubMode.IndividualMode, ScoreCycle.ScoreWeek);
 	}
 }

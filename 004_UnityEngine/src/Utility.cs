@@ -565,18 +565,19 @@ public class Utility
     public static string[] GetMoney(string str)
     {
         string[] strs = new string[3];
-        // The first character picks the slot: $ is 0, ￥ is 1 and € is 2. Any other symbol leaves
-        // all three slots null.
+        // The first character picks the slot: $ or G (gold) is 0, ￥ or D (diamonds) is 1 and € is
+        // 2, as the shop screens read the same letter for the currency icon. Any other symbol
+        // leaves all three slots null.
         string tmpStr = str.Substring(0, 1);
         string money = str.Substring(1, str.Length - 1);
 
-        if (tmpStr == "$")
+        if (tmpStr == "$" || tmpStr == "G")
         {
             strs[0] = money;
             strs[1] = "0";
             strs[2] = "0";
         }
-        else if (tmpStr == "￥")
+        else if (tmpStr == "￥" || tmpStr == "D")
         {
             strs[0] = "0";
             strs[1] = money;

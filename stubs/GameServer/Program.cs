@@ -25,12 +25,14 @@ class Settings
 	public int MaintenanceIn, MaintenanceDuration = 60;
 	/// <summary>Empty: a random 4-digit code per request, printed in the log.</summary>
 	public string VerifyCode = "";
+	/// <summary>Seconds the world server waits for anything from a connection before it closes it; 0: never.</summary>
+	public int IdleTimeout;
 	public int VerifyCodeInterval = 30, PostInterval, StartGold = 1000, StartDiamond = 100, MaxFriends = 50, RandomSeed = 1;
-	/// <summary>Receipts the billing stand-in paid; ReqValidatingReceipt refuses every other one.</summary>
-	public HashSet<string> PaidReceipts = new HashSet<string>();
 	/// <summary>The folder holding Config/LogicClass.xml (the client's Assets/StreamingAssets/1).</summary>
 	public string ConfigRoot;
 	public bool Seed = true, Quiet;
+	/// <summary>The seeded accounts start as friends (a team invite goes to friends only).</summary>
+	public bool SeedFriends;
 
 	public static Settings Parse(string[] args)
 	{
@@ -73,15 +75,16 @@ class Settings
 			case "maintenance-in": MaintenanceIn = int.Parse(value); break;
 			case "maintenance-duration": MaintenanceDuration = int.Parse(value); break;
 			case "verify-code": VerifyCode = value; break;
+			case "idle-timeout": IdleTimeout = int.Parse(value); break;
 			case "verify-code-interval": VerifyCodeInterval = int.Parse(value); break;
 			case "post-interval": PostInterval = int.Parse(value); break;
 			case "start-gold": StartGold = int.Parse(value); break;
 			case "start-diamond": StartDiamond = int.Parse(value); break;
 			case "max-friends": MaxFriends = int.Parse(value); break;
 			case "random-seed": RandomSeed = int.Parse(value); break;
-			case "paid-receipt": PaidReceipts.Add(value); break;
 			case "config": ConfigRoot = value; break;
 			case "seed": Seed = bool.Parse(value); break;
+			case "seed-friends": SeedFriends = bool.Parse(value); break;
 			case "quiet": Quiet = bool.Parse(value); break;
 			default: throw new ArgumentException("unknown option --" + name);
 		}

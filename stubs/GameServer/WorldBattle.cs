@@ -42,10 +42,10 @@ partial class WorldServer
 	Team TeamOf(Player p) => m_teams.Values.FirstOrDefault(t => t.Members.Contains(p.Id));
 
 	/// <summary>The entry of that mode and cycle, added when missing.</summary>
-	static ScoreData Score(Player p, GameSubMode mode, ScoreCycle cycle)
+	ScoreData Score(Player p, GameSubMode mode, ScoreCycle cycle)
 	{
 		ScoreData score = p.Detail.score_list.FirstOrDefault(s => s.sub_mode == mode && s.score_cycle == cycle);
-		if (score == null) p.Detail.score_list.Add(score = new ScoreData { sub_mode = mode, score_cycle = cycle });
+		if (score == null) p.Detail.score_list.Add(score = new ScoreData { sub_mode = mode, score_cycle = cycle, scoreRoundPerDay = (int)m_tables.Const("ScoreRoundPerDay", 0) });
 		return score;
 	}
 
@@ -323,6 +323,10 @@ partial class WorldServer
 				award.exp = row != null ? (int)Tables.Number(row, "Exp") : 10 * beaten;
 				award.score = row != null ? (int)Tables.Number(row, "Score") : beaten;
 				if (row != null) award.prizes.Add(Tables.Text(row, "ID"));
+				// A day's scoring rounds (ScoreRoundPerDay): once used up, a race gives no score.
+				ScoreData season = Score(p, mode, ScoreCycle.ScoreSeason);
+				if (season.scoreRoundPerDayUsed < season.scoreRoundPerDay) season.scoreRoundPerDayUsed++;
+				else award.score = 0;
 			}
 			p.Data.gold += award.gold;
 			AddExperience(p, award.exp);

@@ -29,8 +29,9 @@ partial class WorldServer
 	readonly Tables m_tables;
 	readonly Random m_random;
 	readonly Dictionary<string, (long player, string shopId, TransactionState state)> m_orders = new Dictionary<string, (long, string, TransactionState)>();
-	readonly HashSet<string> m_usedReceipts = new HashSet<string>();
 	long m_lastTick;
+	/// <summary>When each open connection last sent something (Settings.IdleTimeout).</summary>
+	readonly Dictionary<IPeer, long> m_lastHeard = new Dictionary<IPeer, long>();
 
 	public WorldServer(AccountServer accounts, Tables tables)
 	{
@@ -41,7 +42,8 @@ partial class WorldServer
 		Host = new Host("world", Host.Settings.WorldPort, OnPeerEvent);
 		Host.On<ReqVerifyWorld>(OnVerifyWorld);
 		Host.On<ReqCreateRole>(OnCreateRole);
-		On<ReqAckHeartBeat>((p, req, reqid) => Host.Reply(p.Peer, new ReqAckHeartBeat { ctime = req.ctime, stime = Host.Now }, reqid));
+		// A verified connection beats before it has a role too (the client beats from AckVerifyWorld on).
+		Host.On<ReqAckHeartBeat>((peer, req, reqid) => { if (peer.UserData is long) Host.Reply(peer, new ReqAckHeartBeat { ctime = req.ctime, stime = Host.Now }, reqid); });
 		On<ReqAckGuidance>(OnGuidance);
 		On<ReqSelectVehicle>(OnSelectVehicle);
 		On<ReqChangeNickAvatar>(OnChangeNickAvatar);
@@ -71,6 +73,8 @@ partial class WorldServer
 
 	void OnPeerEvent(PeerEventType type, IPeer peer)
 	{
+		if (type == PeerEventType.Accept || type == PeerEventType.Receive) m_lastHeard[peer] = Host.Now;
+		if (type == PeerEventType.Close) m_lastHeard.Remove(peer);
 		if (type != PeerEventType.Close || !(peer.UserData is long id) || !Players.TryGetValue(id, out var player) || player.Peer != peer) return;
 		player.Peer = null;
 		player.Info.state = PlayerState.Offline;
@@ -78,11 +82,18 @@ partial class WorldServer
 		if (TeamOf(player) is Team team && team.State != TeamState.Gaming_team) Exit(player, team);
 	}
 
-	/// <summary>Once a second: trial aircraft that ran out are pushed as unusable.</summary>
+	/// <summary>Once a second: connections idle past IdleTimeout are closed; trial aircraft that ran out are pushed as unusable.</summary>
 	public void Tick()
 	{
 		if (Host.Now - m_lastTick < 1000) return;
 		m_lastTick = Host.Now;
+		if (Host.Settings.IdleTimeout > 0)
+			foreach (IPeer peer in m_lastHeard.Where(e => Host.Now - e.Value > Host.Settings.IdleTimeout * 1000L).Select(e => e.Key).ToList())
+			{
+				Host.Log(peer.Address + " idle: closed");
+				m_lastHeard.Remove(peer);
+				peer.Close(false);
+			}
 		foreach (var p in Players.Values.Where(p => p.Peer != null))
 			if (p.Detail.vehicle_list.Any(v => v.usable && v.expire_time != 0 && v.expire_time <= Host.Now)) { PushVehicles(p); PushInfo(p); }
 	}
@@ -165,8 +176,8 @@ partial class WorldServer
 		foreach (string v in vehicles) player.Detail.vehicle_list.Add(NewVehicle(v));
 		foreach (string a in avatars.Append(avatar).Distinct()) player.Detail.avatar_list.Add(new AvatarData { id = a });
 		foreach (ScoreCycle cycle in new[] { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek })
-			foreach (GameSubMode mode in new[] { GameSubMode.IndividualMode, GameSubMode.TeamMode })
-				player.Detail.score_list.Add(new ScoreData { score_cycle = cycle, sub_mode = mode });
+			foreach (GameSubMode mode in new[] { GameSubMode.IndividualMode, GameSubMode.TeamMode, GameSubMode.ArenaMode })
+				player.Detail.score_list.Add(new ScoreData { score_cycle = cycle, sub_mode = mode, scoreRoundPerDay = (int)m_tables.Const("ScoreRoundPerDay", 0) });
 		Players[id] = player;
 		Select(player, player.Detail.vehicle_list[0]);
 		Host.Log("role " + name + " for player " + id);
@@ -182,20 +193,21 @@ partial class WorldServer
 
 	/// <summary>
 	/// test@test.com and friend@test.com, password test1234, with roles Tester (guidance done,
-	/// 5000 gold, 500 diamonds, a box, an unclaimed medal and rank award) and Wingmate; ids from
-	/// the tables where they have rows.
+	/// 5000 gold, 500 diamonds, a box, an unclaimed medal) and Wingmate (two aircraft, 40 experience), the season and week then
+	/// closed on their scores (CloseRankCycles); ids from the tables where they have rows.
 	/// </summary>
 	public void SeedTestAccounts()
 	{
 		var aircraft = m_tables.Rows("AircraftConfig").Where(r => Tables.Number(r, "IsDefault") == 1).Select(r => Tables.Text(r, "ID")).DefaultIfEmpty("SJ-1").ToList();
 		var avatars = m_tables.Rows("AvatarConfig").Where(r => Tables.Number(r, "Default") == 1).Select(r => Tables.Text(r, "ID")).DefaultIfEmpty("1").ToList();
 		var seeds = new[] { ("test@test.com", "Tester", 120, 30), ("friend@test.com", "Wingmate", 80, 10) };
-		Player tester = null;
+		Player tester = null, wingmate = null;
 		foreach (var (mail, name, season, week) in seeds)
 		{
 			Account account = m_accounts.Create(mail, AccountType.SelreZo, "test1234");
 			Player p = NewPlayer(account.Id, name, avatars[0], 0, aircraft, avatars);
 			tester = tester ?? p;
+			wingmate = p;
 			p.Data.flags = (long)PlayerFlags.GuidanceFinshed;
 			foreach (var score in p.Detail.score_list)
 			{
@@ -203,11 +215,17 @@ partial class WorldServer
 				score.battle_nr = score.score / 10;
 			}
 		}
+		if (Host.Settings.SeedFriends)
+			foreach (Player p in Players.Values)
+				foreach (Player other in Players.Values.Where(o => o != p)) p.Friends[other.Id] = Host.Now;
+		// Wingmate also holds the first aircraft that is not a starter, so the lobby's arrows have a choice.
+		foreach (string extra in m_tables.Ids("AircraftConfig").Except(aircraft).Take(1)) wingmate.Detail.vehicle_list.Add(NewVehicle(extra));
+		wingmate.Info.experience = 40;
 		tester.Data.gold = 5000;
 		tester.Data.diamond = 500;
 		foreach (string box in m_tables.Ids("RandItemConfig").Take(1)) tester.Detail.boxID_List.Add(box);
 		foreach (string medal in m_tables.Ids("MedalConfig").Take(1)) tester.Detail.medal_list.Add(new MedalData { id = medal, award_time = Host.Now });
-		foreach (string award in m_tables.Ids("RankAwardConfig").Take(1)) tester.Detail.rankAward_list.Add(new RankAwardData { id = award, rating = 10 });
+		CloseRankCycles();
 		foreach (string pack in m_tables.Ids("EmojiPackConfig").Take(1)) tester.Detail.emoji_list.Add(new EmojiData { id = pack });
 	}
 
@@ -450,8 +468,9 @@ partial class WorldServer
 
 	/// <summary>
 	/// Opens a held box: its RandItemConfig row's weights pick paint (AircraftSkinB/A/S), trial
-	/// aircraft (AircraftTrialA/S) or emoji pack; one not held yet is given, else 100 gold. The
-	/// tables give paints and aircraft no grade, so B, A and S draw from the same ones.
+	/// aircraft (AircraftTrialA/S) or emoji pack, among the kinds the shop has rows for; the award
+	/// names a shop row not held yet, else a held one that comes as 100 gold. The tables give paints
+	/// and aircraft no grade, so B, A and S draw from the same ones.
 	/// </summary>
 	void OnGetAward(Player p, ReqGetAward req, ushort reqid)
 	{
@@ -464,44 +483,52 @@ partial class WorldServer
 			return;
 		}
 		p.Detail.boxID_List.Remove(req.award_id);
-		string[] kinds = { "AircraftSkinB", "AircraftSkinA", "AircraftSkinS", "AircraftTrialA", "AircraftTrialS", "EmojiPack" };
+		// Each kind draws from the shop's rows of its type (the award names the shop row, as the client reads it); a paint only for an aircraft flown.
+		long TypeOf(string kind) => (long)(kind.StartsWith("AircraftSkin") ? ItemType.Paint : kind.StartsWith("AircraftTrial") ? ItemType.Vehicle : ItemType.Emoji);
+		string AircraftOf(string paint) => paint.Contains('_') ? paint.Substring(0, paint.LastIndexOf('_')) : "";
+		var shop = m_tables.Rows("ShopConfig");
+		List<Dictionary<string, string>> Candidates(string kind) => shop.Where(r => Tables.Number(r, "Type") == TypeOf(kind)
+			&& (TypeOf(kind) != (long)ItemType.Paint || Vehicle(p, AircraftOf(Tables.Text(r, "ItemID"))) is VehicleData v && v.usable)).ToList();
+		bool Held(Dictionary<string, string> r)
+		{
+			string id = Tables.Text(r, "ItemID");
+			long type = Tables.Number(r, "Type");
+			return type == (long)ItemType.Paint ? Vehicle(p, AircraftOf(id)).paint_list.Any(x => x.id == id)
+				: type == (long)ItemType.Vehicle ? Vehicle(p, id) is VehicleData v && v.usable : p.Detail.emoji_list.Any(e => e.id == id);
+		}
+		string[] kinds = new[] { "AircraftSkinB", "AircraftSkinA", "AircraftSkinS", "AircraftTrialA", "AircraftTrialS", "EmojiPack" }.Where(k => Candidates(k).Count > 0).ToArray();
 		long roll = m_random.NextInt64(Math.Max(1, kinds.Sum(k => Tables.Number(row, k))));
 		string kind = kinds.FirstOrDefault(k => (roll -= Tables.Number(row, k)) < 0) ?? "";
-		List<string> choices;
-		if (kind.StartsWith("AircraftSkin"))
-			choices = m_tables.Ids("PaintConfig").Where(id => id.Contains('_') && Vehicle(p, id.Substring(0, id.LastIndexOf('_'))) is VehicleData v && v.usable && !v.paint_list.Any(x => x.id == id)).ToList();
-		else if (kind.StartsWith("AircraftTrial"))
-			choices = m_tables.Ids("AircraftConfig").Where(id => !(Vehicle(p, id) is VehicleData v && v.usable)).ToList();
-		else
-			choices = m_tables.Ids("EmojiPackConfig").Where(id => !p.Detail.emoji_list.Any(e => e.id == id)).ToList();
-		string item = kind == "" || choices.Count == 0 ? null : choices[m_random.Next(choices.Count)];
-		if (item == null)
+		var choices = kind == "" ? new List<Dictionary<string, string>>() : Candidates(kind);
+		// One not held yet if there is one; an item held already comes as 100 gold instead.
+		var fresh = choices.Where(r => !Held(r)).ToList();
+		var pick = fresh.Count > 0 ? fresh[m_random.Next(fresh.Count)] : choices.Count > 0 ? choices[m_random.Next(choices.Count)] : null;
+		string item = Tables.Text(pick, "ItemID");
+		var award = new AwardItem { item_id = Tables.Text(pick, "ID"), item_num = 1 };
+		if (pick == null || Held(pick))
 		{
 			ack.gold = 100;
 			p.Data.gold += 100;
 		}
 		else if (kind.StartsWith("AircraftSkin"))
 		{
-			Vehicle(p, item.Substring(0, item.LastIndexOf('_'))).paint_list.Add(new PaintData { id = item });
-			ack.award_list.Add(new AwardItem { item_id = item, item_num = 1 });
+			Vehicle(p, AircraftOf(item)).paint_list.Add(new PaintData { id = item });
 			PushVehicles(p);
 		}
 		else if (kind.StartsWith("AircraftTrial"))
 		{
-			var shop = m_tables.Rows("ShopConfig").FirstOrDefault(r => Tables.Number(r, "Type") == (long)ItemType.Vehicle && Tables.Text(r, "ItemID") == item);
-			string length = shop != null && Tables.Text(shop, "TrialTime") != "" ? Tables.Text(shop, "TrialTime") : "1d";
+			award.trialTime = Tables.Text(pick, "TrialTime") != "" ? Tables.Text(pick, "TrialTime") : "1d";
 			VehicleData v = Vehicle(p, item);
 			if (v == null) p.Detail.vehicle_list.Add(v = NewVehicle(item));
-			v.expire_time = Host.Now + TrialLength(length);
-			ack.award_list.Add(new AwardItem { item_id = item, item_num = 1, trialTime = length });
+			v.expire_time = Host.Now + TrialLength(award.trialTime);
 			PushVehicles(p);
 		}
 		else
 		{
 			p.Detail.emoji_list.Add(new EmojiData { id = item });
-			ack.award_list.Add(new AwardItem { item_id = item, item_num = 1 });
 			Host.Push(p.Peer, new NtfEmojiList { list = { p.Detail.emoji_list } });
 		}
+		if (pick != null) ack.award_list.Add(award);
 		Host.Push(p.Peer, new NtfBoxList { list = { p.Detail.boxID_List } });
 		PushInfo(p);
 		Host.Reply(p.Peer, ack, reqid);
@@ -542,6 +569,27 @@ partial class WorldServer
 		PushInfo(p);
 	}
 
+	/// <summary>
+	/// Closes the season and the week: the roles ranked by their individual score of the cycle,
+	/// each one's share of the ranking (place / roles) picks the RankAwardConfig row of the cycle
+	/// (season ids "98...", week ids "RA...") with the smallest Percent at or above it, an
+	/// unclaimed award whose rating is the share in billionths (Utility.GetPercent's scale).
+	/// </summary>
+	void CloseRankCycles()
+	{
+		foreach (var (cycle, prefix) in new[] { (ScoreCycle.ScoreSeason, "98"), (ScoreCycle.ScoreWeek, "RA") })
+		{
+			var ranked = Players.Values.OrderByDescending(p => Score(p, GameSubMode.IndividualMode, cycle).score).ToList();
+			for (int i = 0; i < ranked.Count; i++)
+			{
+				double share = (i + 1) / (double)ranked.Count;
+				var row = m_tables.Rows("RankAwardConfig").Where(r => Tables.Text(r, "ID").StartsWith(prefix) && Tables.Number(r, "Percent") >= share * 100)
+					.OrderBy(r => Tables.Number(r, "Percent")).FirstOrDefault();
+				if (row != null) ranked[i].Detail.rankAward_list.Add(new RankAwardData { id = Tables.Text(row, "ID"), rating = (int)(share * 1e9) });
+			}
+		}
+	}
+
 	// ---- real-money diamonds
 
 	/// <summary>An order for a diamond pack (ShopConfig Type 0); the store purchase follows on the client.</summary>
@@ -560,25 +608,17 @@ partial class WorldServer
 	}
 
 	/// <summary>
-	/// Pays the order's diamonds only for a receipt the billing stand-in paid (--paid-receipt) and
-	/// not used before; an order already paid, or a receipt used, is Old.
+	/// The billing stand-in pays nothing, so every receipt is refused: the order fails. An order
+	/// that is unknown or another player's is Parameter.
 	/// </summary>
 	void OnValidatingReceipt(Player p, ReqValidatingReceipt req, ushort reqid)
 	{
 		var ack = new AckValidatingReceipt();
 		if (!m_orders.TryGetValue(req.orderFormID_client, out var order) || order.player != p.Id) ack.transactionState = TransactionState.Parameter_transaction;
-		else if (order.state == TransactionState.Success_transaction || m_usedReceipts.Contains(req.receiptData)) ack.transactionState = TransactionState.Old_transaction;
-		else if (req.receiptData == "" || !Host.Settings.PaidReceipts.Contains(req.receiptData))
+		else
 		{
 			ack.transactionState = TransactionState.Fail_transaction;
 			m_orders[req.orderFormID_client] = (order.player, order.shopId, TransactionState.Fail_transaction);
-		}
-		else
-		{
-			m_usedReceipts.Add(req.receiptData);
-			m_orders[req.orderFormID_client] = (order.player, order.shopId, TransactionState.Success_transaction);
-			p.Data.diamond += PackSize(Tables.Text(m_tables.Row("ShopConfig", order.shopId), "ItemID"));
-			PushInfo(p);
 		}
 		Host.Reply(p.Peer, ack, reqid);
 	}

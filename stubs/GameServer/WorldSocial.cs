@@ -24,7 +24,7 @@ partial class WorldServer
 	FriendData Friend(long id, long time)
 	{
 		Player p = Players[id];
-		ScoreData Score(ScoreCycle cycle) => p.Detail.score_list.FirstOrDefault(s => s.score_cycle == cycle && s.sub_mode == GameSubMode.IndividualMode);
+		ScoreData Score(ScoreCycle cycle) => p.Detail.score_list.FirstOrDefault(s => s.score_cycle == cycle && s.sub_mode == GameSubMode.ArenaMode);
 		return new FriendData { info = p.Info, addTime = time, scoreDataOfWeek = Score(ScoreCycle.ScoreWeek), scoreDataOfSeason = Score(ScoreCycle.ScoreSeason) };
 	}
 

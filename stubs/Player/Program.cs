@@ -1,6 +1,7 @@
 // Stand-in for the engine's player: points the engine's data paths at Assets/, creates the start
 // scene's one object with GameMain on it, runs frames and takes typed commands on standard input.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -49,12 +50,23 @@ static class Program
 					Frames(1);
 					break;
 				case "drag":
-					if (words.Length < 3 || !UIHost.Drag(Find(words, 2), EngineHost.Find(words[2])))
+					// "drag PATH X,Y": to a screen point, printing where the object was and where it is now.
+					string[] xy = words.Length > 2 ? words[2].Split(',') : new string[0];
+					if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float x) && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float y))
+					{
+						GameObject go = Find(words, 2);
+						Vector3 from = go != null ? go.transform.position : Vector3.zero;
+						Console.WriteLine(UIHost.Drag(go, new Vector2(x, y)) ? "dragged " + words[1] + " from " + from + " to " + go.transform.position : "nothing to drag at " + words[1]);
+					}
+					else if (words.Length < 3 || !UIHost.Drag(Find(words, 2), EngineHost.Find(words[2])))
 						Console.WriteLine("nothing to drag from " + words[1] + (words.Length < 3 ? "" : " onto " + words[2]));
 					Frames(1);
 					break;
 				case "type":
-					if (!UIHost.Type(Find(words, 3), words[2]))
+					// Without a TEXT the field is cleared. A path holding spaces is the longest start of the line that names an object.
+					for (string rest = line.Trim().Substring(4).Trim(), path = rest; path.Contains(' '); path = path.Substring(0, path.LastIndexOf(' ')))
+						if (EngineHost.Find(path) != null) { words = new[] { "type", path, rest.Substring(path.Length).Trim() }; break; }
+					if (!UIHost.Type(Find(words, 2), words.Length > 2 ? words[2] : ""))
 						Console.WriteLine("no input field at " + words[1]);
 					Frames(1);
 					break;
@@ -77,7 +89,7 @@ static class Program
 				case "quit":
 					return 0;
 				default:
-					Console.WriteLine("commands: click PATH (may hold spaces) | drag PATH PATH | type PATH TEXT | key KEYCODE | link URL | wait N | show | quit");
+					Console.WriteLine("commands: click PATH (may hold spaces) | drag PATH PATH|X,Y | type PATH [TEXT] (PATH may hold spaces) | key KEYCODE | link URL | wait N | show | quit");
 					break;
 			}
 		}
@@ -119,6 +131,12 @@ static class Program
 			string label = labels[0].text.Replace("\n", "\\n");
 			text = " \"" + (label.Length > 120 ? label.Substring(0, 120) + "..." : label) + "\"";
 		}
+		Toggle[] toggles = t.GetComponents<Toggle>();
+		if (toggles.Length > 0 && toggles[0].isOn)
+			text += " (on)";
+		Slider[] sliders = t.GetComponents<Slider>();
+		if (sliders.Length > 0)
+			text += " (" + sliders[0].value + "/" + sliders[0].maxValue + ")";
 		Console.WriteLine(indent + t.name + text);
 		foreach (Transform child in t)
 			Show(child, indent + "  ");

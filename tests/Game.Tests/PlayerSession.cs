@@ -14,7 +14,8 @@ sealed class PlayerSession : IDisposable
     static readonly string s_root = FindRoot();
     static readonly string s_configuration = Path.GetFileName(Path.GetDirectoryName(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar)));
 
-    readonly Process m_server;
+    Process m_server;
+    readonly string[] m_serverOptions;
     readonly StringBuilder m_serverLog = new StringBuilder();
     readonly string m_persistent = Path.Combine(Path.GetTempPath(), "PlayerSession-" + Guid.NewGuid().ToString("N"));
 
@@ -22,22 +23,38 @@ sealed class PlayerSession : IDisposable
     public PlayerSession(bool withServer = true, params string[] serverOptions)
     {
         Directory.CreateDirectory(m_persistent);
-        if (!withServer)
-            return;
-        m_server = Start("GameServer", serverOptions, m_serverLog);
+        m_serverOptions = serverOptions;
+        if (withServer)
+            StartServer();
+    }
+
+    /// <summary>Starts the servers stand-in (again after <see cref="StopServer"/>: with its state new, as a restarted server).</summary>
+    public void StartServer()
+    {
+        m_server = Start("GameServer", m_serverOptions, m_serverLog);
         var watch = Stopwatch.StartNew();
         while (!Listening(20080) && watch.Elapsed.TotalSeconds < 30)
             Thread.Sleep(100);
     }
 
+    /// <summary>Stops the servers stand-in, as a lost network or a server going down would.</summary>
+    public void StopServer()
+    {
+        m_server.Kill(true);
+        m_server.WaitForExit();
+    }
+
     /// <summary>What the servers stand-in has logged so far.</summary>
     public string ServerLog { get { lock (m_serverLog) return m_serverLog.ToString(); } }
 
-    /// <summary>Runs the player with these commands (one a line; quit is added) and returns what it printed.</summary>
-    public string Play(string commands, int timeoutSeconds = 120)
+    /// <summary>
+    /// Runs the player with these commands (one a line; quit is added) and returns what it printed. A
+    /// <paramref name="second"/> player keeps its own persistent folder, so two can play at once.
+    /// </summary>
+    public string Play(string commands, int timeoutSeconds = 120, bool second = false)
     {
         var output = new StringBuilder();
-        using Process player = Start("Player", new[] { m_persistent }, output);
+        using Process player = Start("Player", new[] { second ? m_persistent + "-2" : m_persistent }, output);
         player.StandardInput.Write(commands.Trim() + "\nquit\n");
         player.StandardInput.Close();
         if (!player.WaitForExit(timeoutSeconds * 1000))
@@ -97,8 +114,9 @@ sealed class PlayerSession : IDisposable
             m_server.Kill(true);
             m_server.WaitForExit();
         }
-        if (Directory.Exists(m_persistent))
-            Directory.Delete(m_persistent, true);
+        foreach (string folder in new[] { m_persistent, m_persistent + "-2" })
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
     }
 }
 

@@ -57,7 +57,7 @@ namespace UnityEngine
         public static GameObject CreatePlaceholder(string name) => Runtime.CreateScenePlaceholder(name);
         /// <summary>The scene's root objects (active or not), in creation order.</summary>
         public static GameObject[] RootObjects() => Runtime.Roots().ToArray();
-        /// <summary>A strict look-up by name or by path from a root ("Root/Child/Leaf"); makes nothing, returns null when missing or inactive.</summary>
+        /// <summary>A strict look-up by name or by path from a root ("Root/Child/Leaf", "Name#k" for the k-th from 0 of same-named children); makes nothing, returns null when missing or inactive.</summary>
         public static GameObject Find(string path) => Runtime.FindInScene(path, false);
 
         // ---- input ----

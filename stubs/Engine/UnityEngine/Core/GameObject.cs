@@ -11,6 +11,10 @@ namespace UnityEngine
         internal bool m_activeSelf = true;
         /// <summary>A loaded asset, a loaded prefab or an object of an unwritten scene: missing children and components are made on look-up.</summary>
         internal bool isPlaceholder;
+        /// <summary>Placed by a prefab description inside a container, though the code finds it by its hidden name (digits) alone, from an ancestor: that name stands for its path.</summary>
+        internal bool m_hiddenPath;
+        /// <summary>Components a prefab description says the object does not carry: a placeholder makes none of these on look-up.</summary>
+        internal List<Type> m_absent = new List<Type>();
         /// <summary>An asset (a loaded prefab): outside the scene, no life cycle.</summary>
         internal bool m_isAsset;
         internal bool m_keepOnLoad;
@@ -52,7 +56,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             foreach (var c in m_components) if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
-            if (isPlaceholder && Runtime.CanPlace(type)) return Runtime.AddComponent(this, type, !m_isAsset);
+            if (isPlaceholder && Runtime.CanPlace(type) && !m_absent.Contains(type)) return Runtime.AddComponent(this, type, !m_isAsset);
             return null;
         }
         public Component GetComponent(string type)

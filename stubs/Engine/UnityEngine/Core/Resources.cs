@@ -76,8 +76,9 @@ namespace UnityEngine
 
     /// <summary>
     /// Shared asset reading. A text file (.txt .bytes .xml .json .csv .html .htm .yaml .fnt) loads as a TextAsset; a GameObject loads as a
-    /// placeholder prefab, built from its ".prefab" file when there is one (one line per object: "PATH: Type, Type", PATH "." for the root,
-    /// '#' comments); any other asset loads as a blank placeholder of the asked type. Loaded assets are cached per path and type.
+    /// placeholder prefab, built from its ".prefab" file when there is one (one line per object: "PATH: Type, Type name=value", PATH "." for the root,
+    /// "!PATH" for an object saved inactive, "A/B/123" for an object the code finds by its hidden name 123 alone from an ancestor, '#' comments; "-Type" for a component the object does not carry though the code asks for it; a value is a Vector3 as "x;y;z", an asset
+    /// as its path); a ".mat" file loads as a material (see Material.Read); any other asset loads as a blank placeholder of the asked type. Loaded assets are cached per path and type.
     /// </summary>
     internal static class AssetLoader
     {
@@ -116,6 +117,8 @@ namespace UnityEngine
             bool isText = Array.IndexOf(TextExtensions, ext) >= 0;
             if (type == typeof(TextAsset) || (type == typeof(Object) && isText))
                 return file != null ? new TextAsset(File.ReadAllBytes(file), name) : null;
+            if (ext == ".mat" && type.IsAssignableFrom(typeof(Material)))
+                return Material.Read(file, name);
             if (type == typeof(GameObject) || (type == typeof(Object) && (file == null || ext == ".prefab")))
                 return Runtime.CreatePrefab(name, ext == ".prefab" ? file : null);
             if (type == typeof(Object))
@@ -137,6 +140,8 @@ namespace UnityEngine
             }
             var o = (Object)Activator.CreateInstance(type, true);
             o.name = name;
+            // An unshipped material holds the unshipped textures it is asked for (blank ones).
+            if (o is Material material) material.m_placeholder = true;
             return o;
         }
     }

@@ -355,18 +355,38 @@ namespace UnityEngine
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 int colon = line.IndexOf(':');
                 string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
+                bool inactive = path.StartsWith("!");
+                path = path.TrimStart('!');
                 var t = path == "." || path.Length == 0 ? root.m_transform : root.m_transform.Find(path);
+                if (inactive) t.m_gameObject.m_activeSelf = false;
+                if (path.Contains('/') && int.TryParse(path.Substring(path.LastIndexOf('/') + 1), out _)) t.m_gameObject.m_hiddenPath = true;
                 if (colon < 0) continue;
                 foreach (var tn in line.Substring(colon + 1).Split(','))
                 {
-                    var typeName = tn.Trim();
-                    if (typeName.Length == 0) continue;
-                    var type = FindType(typeName);
-                    if (type == null) Debug.LogWarning("Prefab " + file + ": unknown component " + typeName);
-                    else AddComponent(t.m_gameObject, type, false);
+                    // "Type name=value ...": the component, with the values the saved prefab gives its properties.
+                    var words = tn.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    if (words.Length == 0) continue;
+                    // "-Type": the object carries no such component, though the code asks for it.
+                    if (words[0].StartsWith("-")) { t.m_gameObject.m_absent.Add(FindType(words[0].Substring(1))); continue; }
+                    var type = FindType(words[0]);
+                    if (type == null) { Debug.LogWarning("Prefab " + file + ": unknown component " + words[0]); continue; }
+                    var component = AddComponent(t.m_gameObject, type, false);
+                    for (int i = 1; i < words.Length; i++)
+                    {
+                        var property = type.GetProperty(words[i].Substring(0, words[i].IndexOf('=')));
+                        property.SetValue(component, PrefabValue(words[i].Substring(words[i].IndexOf('=') + 1), property.PropertyType));
+                    }
                 }
             }
             return root;
+        }
+
+        /// <summary>A property value of a prefab description: a Vector3 as "x,y,z", an asset as its path, else the value's text.</summary>
+        static object PrefabValue(string text, Type type)
+        {
+            if (type == typeof(Vector3)) { var v = Array.ConvertAll(text.Split(';'), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)); return new Vector3(v[0], v[1], v[2]); }
+            if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(text, type);
+            return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         internal static GameObject CreatePrimitive(PrimitiveType type)
@@ -419,7 +439,7 @@ namespace UnityEngine
             var st = src.m_transform;
             var dst = new GameObject(src.name, st is RectTransform, true)
             {
-                m_activeSelf = src.m_activeSelf, layer = src.layer, tag = src.tag, isPlaceholder = src.isPlaceholder,
+                m_activeSelf = src.m_activeSelf, layer = src.layer, tag = src.tag, isPlaceholder = src.isPlaceholder, m_hiddenPath = src.m_hiddenPath, m_absent = src.m_absent,
             };
             map[src] = dst;
             foreach (var c in src.m_components)

@@ -160,14 +160,29 @@ namespace UnityEngine
                 if (part.Length == 0) continue;
                 Transform next = null;
                 foreach (var c in t.m_children) if (c.m_gameObject.name == part) { next = c; break; }
+                int hash = part.LastIndexOf('#');
+                // The host's look-up (create false) also takes "Name#k": the k-th (from 0) of the children named Name.
+                if (next == null && !create && hash > 0 && int.TryParse(part.Substring(hash + 1), out int k))
+                    foreach (var c in t.m_children) if (c.m_gameObject.name == part.Substring(0, hash) && k-- == 0) { next = c; break; }
                 if (next == null)
                 {
                     if (!create || !t.m_gameObject.isPlaceholder) return null;
-                    next = Runtime.CreatePlaceholderChild(t, part);
+                    next = FindHiddenPath(t, part) ?? Runtime.CreatePlaceholderChild(t, part);
                 }
                 t = next;
             }
             return t;
+        }
+
+        /// <summary>A descendant that a prefab description placed in a container under the hidden name looked up (see GameObject.m_hiddenPath).</summary>
+        static Transform FindHiddenPath(Transform t, string name)
+        {
+            foreach (var c in t.m_children)
+            {
+                var found = c.m_gameObject.m_hiddenPath && c.m_gameObject.name == name ? c : FindHiddenPath(c, name);
+                if (found != null) return found;
+            }
+            return null;
         }
     }
 }

@@ -1,4 +1,4 @@
-// Host side of the engine UI package's event system (no engine counterpart): lets the player program and tests click objects and type into input fields.
+// Host side of the engine UI package's event system (no engine counterpart): lets the player program and tests click objects, drag them onto others, type into input fields and move sliders.
 using System;
 using UnityEngine.UI;
 
@@ -32,16 +32,56 @@ namespace UnityEngine.EventSystems
 			return handled;
 		}
 
-		/// <summary>Types <paramref name="text"/> into the InputField on <paramref name="go"/>: replaces its text (onValueChanged on a change), then ends the edit (onEndEdit). False when there is no active, interactable field.</summary>
+		/// <summary>Types <paramref name="text"/> into the InputField on <paramref name="go"/>: replaces its text (onValueChanged on a change), then ends the edit (onEndEdit). On a Slider instead, the number is the value its handle is moved to. False when there is no active, interactable field or slider.</summary>
 		public static bool Type(GameObject go, string text)
 		{
 			if (go == null || !go.activeInHierarchy || Blocked(go)) return false;
 			InputField field = null;
 			foreach (var c in go.GetComponents<Component>())
 				if (c is InputField f && f.IsInteractable()) { field = f; break; }
-			if (field == null) return false;
+			if (field == null)
+			{
+				foreach (var c in go.GetComponents<Component>())
+					if (c is Slider slider && slider.IsInteractable() && float.TryParse(text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float value)) { Run(() => slider.value = value); return true; }
+				return false;
+			}
 			Run(() => field.text = text);
 			Run(() => field.onEndEdit.Invoke(field.text));
+			return true;
+		}
+
+		/// <summary>Drags <paramref name="from"/> onto <paramref name="to"/> with one touch: begin drag and drag on the nearest drag handler of from (itself or a parent, the event's pointerDrag), pointer enter to to and its parents, drop on the nearest drop handler of to, end drag. False when either is inactive or blocked, or nothing can be dragged.</summary>
+		public static bool Drag(GameObject from, GameObject to)
+		{
+			if (from == null || to == null || !from.activeInHierarchy || !to.activeInHierarchy || Blocked(from) || Blocked(to)) return false;
+			GameObject dragged = Receiver<IBeginDragHandler>(from) ?? Receiver<IDragHandler>(from);
+			if (dragged == null) return false;
+			Vector3 a = from.transform.position, b = to.transform.position;
+			var data = new PointerEventData { pointerId = 0, position = new Vector2(a.x, a.y), pointerDrag = dragged, selectedObject = dragged };
+			Send<IBeginDragHandler>(dragged, h => h.OnBeginDrag(data));
+			data.position = new Vector2(b.x, b.y);
+			data.pointerEnter = to;
+			Send<IDragHandler>(dragged, h => h.OnDrag(data));
+			for (Transform t = to.transform; t != null; t = t.parent)
+				Send<IPointerEnterHandler>(t.gameObject, h => h.OnPointerEnter(data));
+			GameObject drop = Receiver<IDropHandler>(to);
+			if (drop != null) Send<IDropHandler>(drop, h => h.OnDrop(data));
+			Send<IEndDragHandler>(dragged, h => h.OnEndDrag(data));
+			return true;
+		}
+
+		/// <summary>Drags <paramref name="from"/> with one touch to the screen point <paramref name="to"/>: begin drag where it is and drag to the point on its nearest drag handler, end drag. False when it is inactive or blocked, or nothing can be dragged.</summary>
+		public static bool Drag(GameObject from, Vector2 to)
+		{
+			if (from == null || !from.activeInHierarchy || Blocked(from)) return false;
+			GameObject dragged = Receiver<IBeginDragHandler>(from) ?? Receiver<IDragHandler>(from);
+			if (dragged == null) return false;
+			Vector3 a = from.transform.position;
+			var data = new PointerEventData { pointerId = 0, position = new Vector2(a.x, a.y), pointerDrag = dragged, selectedObject = dragged };
+			Send<IBeginDragHandler>(dragged, h => h.OnBeginDrag(data));
+			data.position = to;
+			Send<IDragHandler>(dragged, h => h.OnDrag(data));
+			Send<IEndDragHandler>(dragged, h => h.OnEndDrag(data));
 			return true;
 		}
 

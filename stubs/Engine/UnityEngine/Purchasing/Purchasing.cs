@@ -1,4 +1,4 @@
-// Stand-in for the engine's in-app purchasing package (UnityEngine.Purchasing) with the project's modified IAPButton.IAPButtonStoreManager: a store that answers unpaid. Its catalogue is Assets/StreamingAssets/iap-products.txt (productId=price lines, in shop order); every purchase fails with a PurchaseFailureReason unless a test approves it.
+// Stand-in for the engine's in-app purchasing package (UnityEngine.Purchasing) with the project's modified IAPButton.IAPButtonStoreManager: a store that answers unpaid. Its catalogue is Assets/StreamingAssets/iap-products.txt (productId=price lines, in shop order); every purchase fails with a PurchaseFailureReason: nothing pays.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,8 +27,8 @@ namespace UnityEngine.Purchasing
 		public Product(string id, decimal price) { definition = new ProductDefinition(id); metadata = new ProductMetadata(price); }
 		public ProductDefinition definition { get; }
 		public ProductMetadata metadata { get; }
-		/// <summary>Empty until a purchase succeeds.</summary>
-		public string receipt { get; internal set; } = string.Empty;
+		/// <summary>Empty: no purchase is paid.</summary>
+		public string receipt { get; } = string.Empty;
 	}
 
 	public class ProductCollection
@@ -51,7 +51,7 @@ namespace UnityEngine.Purchasing
 		public OnPurchaseCompletedEvent onPurchaseComplete = new OnPurchaseCompletedEvent();
 		public OnPurchaseFailedEvent onPurchaseFailed = new OnPurchaseFailedEvent();
 
-		/// <summary>Asks the store for this button's product; the answer comes on the next frame through onPurchaseComplete or onPurchaseFailed.</summary>
+		/// <summary>Asks the store for this button's product; the answer, unpaid, comes on the next frame through onPurchaseFailed.</summary>
 		public void PurchaseProduct() => IAPButtonStoreManager.Instance.Purchase(this);
 
 		/// <summary>The project's store manager: initializes from the catalogue file and reports through onPurchaseEvent.</summary>
@@ -69,7 +69,6 @@ namespace UnityEngine.Purchasing
 
 			static IAPButtonStoreManager() { EngineHost.OnReset += () => s_instance = null; }
 			static IAPButtonStoreManager s_instance;
-			string m_approvedReceipt;
 
 			public static IAPButtonStoreManager Instance => s_instance ??= new IAPButtonStoreManager();
 
@@ -84,9 +83,6 @@ namespace UnityEngine.Purchasing
 
 			/// <summary>The store's id for a product: the same id here.</summary>
 			public string GetStoreID(string productId) => productId;
-
-			/// <summary>Test-only: the next purchase succeeds with this receipt instead of failing.</summary>
-			public void ApproveNextPurchaseForTest(string receipt) => m_approvedReceipt = receipt ?? string.Empty;
 
 			void Initialize()
 			{
@@ -112,20 +108,12 @@ namespace UnityEngine.Purchasing
 
 			internal void Purchase(IAPButton button)
 			{
-				string receipt = m_approvedReceipt;
-				m_approvedReceipt = null;
 				NextFrame(() =>
 				{
 					Product product = Array.Find(StoreController?.products.all ?? new Product[0], p => p.definition.id == button.productId);
 					PurchaseFailureReason reason = StoreController == null ? PurchaseFailureReason.PurchasingUnavailable
 						: product == null ? PurchaseFailureReason.ProductUnavailable : PurchaseFailureReason.PaymentDeclined;
 					product ??= new Product(button.productId, 0m);
-					if (receipt != null)
-					{
-						product.receipt = receipt;
-						button.onPurchaseComplete?.Invoke(product);
-						return;
-					}
 					button.onPurchaseFailed?.Invoke(product, reason);
 					onPurchaseEvent.Invoke(PurchaseEvent.PurchaseFailed, string.Empty);
 				});

@@ -22,8 +22,8 @@ namespace UnityEngine
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 
 		/// <summary>
-		/// The enabled camera tagged MainCamera, else the first enabled camera; where there is none, the unwritten
-		/// scene's main camera is created blank, as the placeholder rules create what the code looks up.
+		/// The enabled camera tagged MainCamera (other cameras, such as the UI's, are never the main one); where there
+		/// is none, the unwritten scene's main camera is created blank, as the placeholder rules create what the code looks up.
 		/// </summary>
 		public static Camera main
 		{
@@ -31,7 +31,6 @@ namespace UnityEngine
 			{
 				Camera[] all = allCameras;
 				foreach (Camera c in all) if (c.CompareTag("MainCamera")) return c;
-				if (all.Length > 0) return all[0];
 				GameObject go = EngineHost.CreatePlaceholder("Main Camera");
 				go.tag = "MainCamera";
 				return go.AddComponent<Camera>();

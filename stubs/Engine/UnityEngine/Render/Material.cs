@@ -61,6 +61,20 @@ namespace UnityEngine
 		readonly HashSet<string> m_keywords = new HashSet<string>();
 
 		public Material() { }
+		/// <summary>A material file: one line per entry, "KEYWORD" for an enabled keyword or "_Property: path" for a texture ('#' comments).</summary>
+		internal static Material Read(string file, string name)
+		{
+			var m = new Material { name = name };
+			foreach (var raw in System.IO.File.ReadAllLines(file))
+			{
+				var line = raw.Trim();
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				int colon = line.IndexOf(':');
+				if (colon < 0) m.EnableKeyword(line);
+				else m.SetTexture(line.Substring(0, colon).Trim(), Resources.Load<Texture2D>(line.Substring(colon + 1).Trim()));
+			}
+			return m;
+		}
 		public Material(Shader shader) { this.shader = shader; }
 		/// <summary>A copy of the source's shader and every property.</summary>
 		public Material(Material source) { name = source.name; CopyPropertiesFromMaterial(source); }
@@ -85,7 +99,9 @@ namespace UnityEngine
 		public void SetVector(string name, Vector4 value) => m_vectors[name] = value;
 		public void SetMatrix(string name, Matrix4x4 value) => m_matrices[name] = value;
 		public void SetTexture(string name, Texture value) => m_textures[name] = value;
-		public Texture GetTexture(string name) => m_textures.TryGetValue(name, out Texture v) ? v : null;
+		/// <summary>The material of an unshipped model (made for a placeholder's renderer): a texture it is asked for and does not hold is blank, as an unshipped asset is.</summary>
+		internal bool m_placeholder;
+		public Texture GetTexture(string name) => m_textures.TryGetValue(name, out Texture v) ? v : m_placeholder ? m_textures[name] = new Texture2D { name = name } : null;
 		public void SetTextureOffset(string name, Vector2 value) => m_offsets[name] = value;
 		public Vector2 GetTextureOffset(string name) => m_offsets.TryGetValue(name, out Vector2 v) ? v : Vector2.zero;
 		public void SetTextureScale(string name, Vector2 value) => m_scales[name] = value;
@@ -100,6 +116,7 @@ namespace UnityEngine
 		public void CopyPropertiesFromMaterial(Material source)
 		{
 			shader = source.shader;
+			m_placeholder = source.m_placeholder;
 			renderQueue = source.renderQueue;
 			globalIlluminationFlags = source.globalIlluminationFlags;
 			Copy(source.m_floats, m_floats); Copy(source.m_colors, m_colors); Copy(source.m_vectors, m_vectors);

@@ -26,7 +26,7 @@ namespace UnityEngine
 			set { m_shared = value != null ? (Material[])value.Clone() : new Material[0]; m_owned = new bool[m_shared.Length]; }
 		}
 
-		/// <summary>This renderer's own copy of the shared material (made on first use; a blank material when none is set).</summary>
+		/// <summary>This renderer's own copy of the shared material (made on first use; a blank material when none is set, an unshipped model's on a placeholder).</summary>
 		public Material material
 		{
 			get { if (m_shared.Length == 0) sharedMaterials = new Material[1]; return Own(0); }
@@ -44,7 +44,7 @@ namespace UnityEngine
 			if (!m_owned[i] || m_shared[i] == null)
 			{
 				Material src = m_shared[i];
-				m_shared[i] = src != null ? new Material(src) { name = src.name + " (Instance)" } : new Material();
+				m_shared[i] = src != null ? new Material(src) { name = src.name + " (Instance)" } : new Material { m_placeholder = gameObject.isPlaceholder };
 				m_owned[i] = true;
 			}
 			return m_shared[i];
