@@ -43,4 +43,31 @@ public class ConfigTests
         Assert.Equal("更新", StringManager.GetString("VersionHintAccept"));
         Assert.Equal("10139", StringManager.GetString(10139));
     }
+
+    [Fact]
+    public void ScreenTextsMarkedWithALeadingStarAreLocalised()
+    {
+        StringManager.Language = "en-US";
+        var panel = new UnityEngine.GameObject("Panel");
+        UnityEngine.UI.Text Label(string name, string text, bool active = true)
+        {
+            var child = new UnityEngine.GameObject(name);
+            child.transform.SetParent(panel.transform);
+            child.SetActive(active);
+            var label = child.AddComponent<UnityEngine.UI.Text>();
+            label.text = text;
+            return label;
+        }
+        var marked = Label("Marked", "*VersionHintAccept");
+        var hidden = Label("Hidden", "*VersionHintRefuse", false);
+        var plain = Label("Plain", "VersionHintAccept");
+        var inner = Label("Inner", "Later *VersionHintAccept");
+
+        UIManager.ReplaceString(panel);
+
+        Assert.Equal("Update", marked.text);
+        Assert.Equal("Later", hidden.text);
+        Assert.Equal("VersionHintAccept", plain.text);
+        Assert.Equal("Later *VersionHintAccept", inner.text);
+    }
 }
