@@ -626,7 +626,7 @@ public class PlayerManager : Singleton<PlayerManager>
         {
             //统计数据
             GameAnalytics.SetUserLevel(m_info.level);
-            PlayerPrefData.NewBox = "true";
+            PlayerPrefData.NewBox = "1";
         }
 
         onPlayerInfoChanged.Invoke();
@@ -827,10 +827,10 @@ public class PlayerManager : Singleton<PlayerManager>
                     switch (ntf.friend_operation)
                     {
                         case FriendOperation.NewRequest:
-                            PlayerPrefData.FriendApplySign = "true";
+                            PlayerPrefData.FriendApplySign = "1";
                             break;
                         case FriendOperation.AcceptRequst:
-                            PlayerPrefData.FriendSign = "true";
+                            PlayerPrefData.FriendSign = "1";
                             break;
                         default:
                             break;
@@ -868,7 +868,7 @@ public class PlayerManager : Singleton<PlayerManager>
                         {
                             m_messageCount[ntf.player_id]++;
                         }
-                        PlayerPrefData.FriendChatSign = "true";
+                        PlayerPrefData.FriendChatSign = "1";
                     }
                     break;
                 }

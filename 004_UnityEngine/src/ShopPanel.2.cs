@@ -32,7 +32,7 @@ public partial class ShopPanel : UIControllerBase
         base.Show();
         Utility.PanelTitleAnimation(titleText, panelAnimY, true);
 
-        if (PlayerPrefData.NewBox == "NewBox")
+        if (PlayerPrefData.NewBox == "1")
             vcfnx83m7g4.gameObject.SetActive(true);
         else
             vcfnx83m7g4.gameObject.SetActive(false);
