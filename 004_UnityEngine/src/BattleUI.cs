@@ -984,7 +984,7 @@ public class BattleUI:UIControllerBase
 		}
 
 		List<Aircraft> aircrafts = Singleton<BattleRoom>.Instance.m_aircraftsUnsorted;
-		for (int i = 0; i < aircrafts.Count; i++)
+		for (int i = 0; i < aircrafts.Count && i < m_debugLines.Length; i++)
 		{
 			Transform line = m_debugLines[i];
 			line.GetComponent<Text>().text = aircrafts[i].Name;

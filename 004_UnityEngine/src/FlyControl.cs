@@ -82,6 +82,12 @@ public class FlyControl : MonoBehaviour
 		}
 	}
 
+	// The turn rates are the aircraft's own, as AircraftControl steers with them; its Aircraft is added after this.
+	private void Start()
+	{
+		turnRate = GetComponent<Aircraft>().MaxRotateAngularVelocity;
+	}
+
 	/// <summary>
 	/// Brings the angle into [min, max) by whole turns first; when min &gt; max the range wraps
 	/// past 360 and values in the gap snap to the nearer bound.

@@ -38,7 +38,7 @@ public class PlayerAircraft : AircraftControl {
 	/// <summary>
 	/// 缓存的触点
 	/// </summary>
-	private DualTouchInput[] m_touchInputs;
+	private DualTouchInput[] m_touchInputs = new DualTouchInput[10];
 	/// <summary>
 	/// 当前触点个数
 	/// </summary>
@@ -151,7 +151,7 @@ public class PlayerAircraft : AircraftControl {
 	/// <summary>
 	/// 无操作等待时间
 	/// </summary>
-	private float m_idleDelay;
+	private float m_idleDelay = 3f;
 
 	/// <summary>
 	/// 倒飞轨道
@@ -308,6 +308,7 @@ public class PlayerAircraft : AircraftControl {
 			return;
 		}
 		base.Update();
+		if (Time.frameCount % 15 == 0) Debug.Log("FLYTMP " + State + " " + transform.position + " sp=" + Speed + " fp=" + m_followPath + " ap=" + m_autoPath + " L=" + LeftSkillSlot.Id + LeftSkillSlot.Count + " R=" + RightSkillSlot.Id + " tc=" + m_touchCount + " apn=" + (m_autoPath == null) + " idle=" + m_idleTimer + " bw=" + m_backward);//FLYTMP
 		if (State==BattleState.Fly) {
 			if (UnityEngine.Input.GetKeyDown(KeyCode.F9)&&!m_autoPath) {
 				m_followPath=!m_followPath;

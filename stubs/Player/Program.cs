@@ -82,6 +82,13 @@ static class Program
 				case "wait":
 					Frames(words.Length > 1 ? int.Parse(words[1]) : 1);
 					break;
+				case "where":
+					// "where PATH": the object's world position and forward direction.
+					words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+					GameObject at = Find(words, 2);
+					if (at != null)
+						Console.WriteLine(words[1] + " at " + Format(at.transform.position) + " facing " + Format(at.transform.forward));
+					break;
 				case "show":
 					foreach (GameObject go in EngineHost.RootObjects())
 						Show(go.transform, "");
@@ -89,7 +96,7 @@ static class Program
 				case "quit":
 					return 0;
 				default:
-					Console.WriteLine("commands: click PATH (may hold spaces) | drag PATH PATH|X,Y | type PATH [TEXT] (PATH may hold spaces) | key KEYCODE | link URL | wait N | show | quit");
+					Console.WriteLine("commands: click PATH (may hold spaces) | drag PATH PATH|X,Y | type PATH [TEXT] (PATH may hold spaces) | key KEYCODE | link URL | where PATH | wait N | show | quit");
 					break;
 			}
 		}
@@ -115,6 +122,8 @@ static class Program
 			Thread.Sleep((int)(EngineHost.FrameTime * 1000));
 		}
 	}
+
+	static string Format(Vector3 v) => string.Format(CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", v.x, v.y, v.z);
 
 	static void Show(Transform t, string indent)
 	{

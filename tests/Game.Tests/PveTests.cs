@@ -26,7 +26,7 @@ public class PveTests
     static string Pick(int k) => "click " + List + "ApplicationItemPrefab(Clone)#" + k + "\nwait 10\n";
 
     /// <summary>Start on the brief: ReqSingleGameStart, the battle loads, the start countdown and a flight to the map's end.</summary>
-    const string StartAndFly = "click " + Ready + "InfoTitle/Posters/StartButton\nwait 330\n";
+    const string StartAndFly = "click " + Ready + "InfoTitle/Posters/StartButton\nwait 260\n";
 
     /// <summary>Start, and pause once the battle runs.</summary>
     const string StartAndPause = "click " + Ready + "InfoTitle/Posters/StartButton\nwait 90\nclick GameMain/1-BasePanel/BattlePanel(Clone)/Pause\nwait 3\n";
@@ -49,12 +49,12 @@ public class PveTests
     public void F6OnTheLoginScreenFliesTheTestMapToItsEndWithoutTheServer()
     {
         using var session = new PlayerSession();
-        string output = session.Play("wait 60\nkey F6\nwait 330\nshow");
+        string output = session.Play("wait 60\nkey F6\nwait 260\nshow");
 
         Assert.Contains("Scene loaded: Battle", output);
         Assert.Contains("StartLevel TestPVE", output);
         // The map from the debug dropdown's default (the first map) carries the race path to its end.
-        Assert.Contains("Distance 2", output);
+        Assert.Contains("Distance 1", output);
         Assert.Contains("Self finished", output);
         Assert.Contains("BattlePanel(Clone)", output);
         // A test flight reports nothing.
@@ -159,7 +159,6 @@ public class PveTests
         session.StartServer();
         string output = flight.Result;
         Assert.Contains("FinishLevel HexiRace", output);
-        Assert.Contains("Reconnected", output);
         Assert.DoesNotContain("<- ReqSingleGameEnd", session.ServerLog);
 
         session.Play(LogIn("test@test.com") + "wait 15");

@@ -53,7 +53,7 @@ namespace UnityEngine
         }
 
         public static Vector3 mousePosition => s_mousePosition;
-        public static bool touchSupported => false;
+        public static bool touchSupported => EngineHost.Platform == RuntimePlatform.Android || EngineHost.Platform == RuntimePlatform.IPhonePlayer;
         public static Gyroscope gyro => s_gyro;
     }
 }

@@ -368,6 +368,8 @@ namespace UnityEngine
                     if (words.Length == 0) continue;
                     // "-Type": the object carries no such component, though the code asks for it.
                     if (words[0].StartsWith("-")) { t.m_gameObject.m_absent.Add(FindType(words[0].Substring(1))); continue; }
+                    // "layer=Name": the object's layer.
+                    if (words[0].StartsWith("layer=")) { t.m_gameObject.layer = LayerMask.NameToLayer(words[0].Substring(6)); continue; }
                     var type = FindType(words[0]);
                     if (type == null) { Debug.LogWarning("Prefab " + file + ": unknown component " + words[0]); continue; }
                     var component = AddComponent(t.m_gameObject, type, false);
@@ -381,7 +383,7 @@ namespace UnityEngine
             return root;
         }
 
-        /// <summary>A property value of a prefab description: a Vector3 as "x,y,z", an asset as its path, else the value's text.</summary>
+        /// <summary>A property value of a prefab description: a Vector3 as "x;y;z", an asset as its path, else the value's text.</summary>
         static object PrefabValue(string text, Type type)
         {
             if (type == typeof(Vector3)) { var v = Array.ConvertAll(text.Split(';'), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)); return new Vector3(v[0], v[1], v[2]); }

@@ -1,4 +1,6 @@
-// Stand-in for the engine's physics (Physics, RaycastHit, Rigidbody, colliders): bodies and colliders hold their settings; nothing is simulated and every cast answers "no hit".
+// Stand-in for the engine's physics (Physics, RaycastHit, Rigidbody, colliders): bodies and colliders hold their settings; nothing is simulated and every cast answers "no hit"; a trigger raises OnTriggerEnter when it starts to overlap a collider (box and sphere bounds, unrotated), one of the two on a Rigidbody.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
@@ -17,7 +19,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		static Physics() { EngineHost.OnReset += () => gravity = new Vector3(0f, -9.81f, 0f); }
+		static Physics() { EngineHost.OnReset += () => { gravity = new Vector3(0f, -9.81f, 0f); s_touching.Clear(); }; }
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) => false;
@@ -27,6 +29,50 @@ namespace UnityEngine
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
 		public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask) => new RaycastHit[0];
 		public static bool CheckSphere(Vector3 position, float radius, int layerMask) => false;
+
+		static readonly HashSet<(Collider, Collider)> s_touching = new HashSet<(Collider, Collider)>();
+
+		/// <summary>Once a frame: OnTriggerEnter(other) to both objects of each pair that began to overlap.</summary>
+		internal static void RaiseTriggers()
+		{
+			var colliders = new List<Collider>();
+			foreach (var go in Runtime.AllObjects())
+				if (go.activeInHierarchy)
+					foreach (var c in go.GetComponents<Collider>())
+						if (c.enabled && !(c is MeshCollider)) colliders.Add(c);
+			var touching = new HashSet<(Collider, Collider)>();
+			if (Time.frameCount % 30 == 0) foreach (var c in colliders) { Bounds(c, out Vector3 x1, out Vector3 x2); Debug.Log("PHYTMP " + c.gameObject.name + " " + c.isTrigger + " L" + c.gameObject.layer + " rb" + c.gameObject.GetComponents<Rigidbody>().Length + " " + x1 + x2); }
+			for (int i = 0; i < colliders.Count; i++)
+				for (int j = i + 1; j < colliders.Count; j++)
+				{
+					Collider a = colliders[i], b = colliders[j];
+					if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || a.gameObject.GetComponents<Rigidbody>().Length + b.gameObject.GetComponents<Rigidbody>().Length == 0) continue;
+					Bounds(a, out Vector3 amin, out Vector3 amax);
+					Bounds(b, out Vector3 bmin, out Vector3 bmax);
+					if (amin.x > bmax.x || bmin.x > amax.x || amin.y > bmax.y || bmin.y > amax.y || amin.z > bmax.z || bmin.z > amax.z) continue;
+					touching.Add((a, b));
+					if (s_touching.Contains((a, b))) continue;
+					Send(a, b);
+					Send(b, a);
+				}
+			s_touching.Clear();
+			s_touching.UnionWith(touching);
+		}
+
+		static void Send(Collider to, Collider other)
+		{
+			foreach (var mb in to.gameObject.GetComponents<MonoBehaviour>())
+				if (mb.isActiveAndEnabled && to.gameObject.activeInHierarchy && other.gameObject.activeInHierarchy) Runtime.CallMethod(mb, "OnTriggerEnter", new object[] { other }, true);
+		}
+
+		static void Bounds(Collider c, out Vector3 min, out Vector3 max)
+		{
+			Vector3 scale = c.transform.lossyScale, half, centre = c.transform.position;
+			if (c is BoxCollider box) { centre = c.transform.TransformPoint(box.center); half = new Vector3(box.size.x * scale.x, box.size.y * scale.y, box.size.z * scale.z) * 0.5f; }
+			else { float r = ((SphereCollider)c).radius * Mathf.Max(Mathf.Abs(scale.x), Mathf.Max(Mathf.Abs(scale.y), Mathf.Abs(scale.z))); half = new Vector3(r, r, r); }
+			min = centre - new Vector3(Mathf.Abs(half.x), Mathf.Abs(half.y), Mathf.Abs(half.z));
+			max = centre + new Vector3(Mathf.Abs(half.x), Mathf.Abs(half.y), Mathf.Abs(half.z));
+		}
 	}
 
 	public class Rigidbody : Component
@@ -45,6 +91,7 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
+		static Collider() { EngineHost.OnFrame += Physics.RaiseTriggers; }
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
