@@ -85,6 +85,11 @@ namespace Protocols
       [OriginalName("TotemMode")] TotemMode = 50,
       [OriginalName("Migration")] Migration = 51,
       [OriginalName("Super")] Super = 52,
+      /// <summary>
+      /// 扫射: the PvE level that flies the race path destroying turrets and NPCs (destruction-rate
+      /// stars); 突袭 (AssaultMode) keeps the player off race progress, so it is another mode.
+      /// </summary>
+      [OriginalName("StrafeMode")] StrafeMode = 53,
     }
 
 }

@@ -214,6 +214,11 @@ public partial class Aircraft : Unit
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void PlayFireworks(string id)
     {
+        // The own emoji also goes to the room, whose other clients replay it (BattleRoom.OnDoAction);
+        // each shows it on the aircraft's title, as the battle news show the fireworks of wins and kills.
+        if (IsSelfPlayer())
+            NotifyMessage(new NtfDoAction { idfrom = IdentID, action_id = AISpinCommand.fireworks, parameter = id });
+        AirplaneTitle.PlayFirework(id, AirplaneTitle.transform.Find("Firework").GetComponent<UnityEngine.UI.Image>());
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -127,7 +127,7 @@ public class BattleBroadcast : MonoBehaviour
         ///初始化
         string AtkName = string.Empty;
         string rankText = string.Empty;
-        // The banner is only for the local player, only at Finish, never in Training or Tutorial,
+        // The banner is only for the local player, only at Finish, never in GuidanceMode,
         // and only for Rank 0 to 2. Rank is zero-based and shown as Rank + 1.
         if(Atk != Aircraft.Self)
         {

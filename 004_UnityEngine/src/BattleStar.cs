@@ -167,7 +167,7 @@ public class BattleStar : MonoBehaviour
             return;
         }
 
-        if (GameInfo.subMode == Protocols.GameSubMode.AssaultMode)
+        if (GameInfo.subMode == Protocols.GameSubMode.PioneerMode)
         {
             txtWaveRound.text = string.Format(StringManager.GetString("destroy_lead_time"), Utility.ColorText(Palette.Yellow_Common, "0s"));
             goTip.gameObject.SetActive(false);
@@ -286,7 +286,7 @@ public class BattleStar : MonoBehaviour
                 starImage.gameObject.SetActive(tempInt < SingletonTemplate<PVEGameModeManager>.Instance.GetStars());
             }
         }
-        else if (GameInfo.subMode == Protocols.GameSubMode.AssaultMode)
+        else if (GameInfo.subMode == Protocols.GameSubMode.PioneerMode)
         {
             txtWaveRound.text = string.Format(StringManager.GetString("destroy_lead_time"), Utility.ColorText(Palette.Yellow_Common, Mathf.Clamp((int)SingletonTemplate<PVEGameModeManager>.Instance.LeadTime, 0f, (float)targetValueList[targetValueList.Length - 1]) + "s"));
 

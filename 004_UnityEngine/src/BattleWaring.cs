@@ -239,7 +239,7 @@ public class BattleWaring : MonoBehaviour
                 return;
             }
 
-            if (GameInfo.subMode == GameSubMode.AssaultMode || GameInfo.subMode == GameSubMode.Contest)
+            if (GameInfo.subMode == GameSubMode.StrafeMode || GameInfo.subMode == GameSubMode.Contest)
             {
                 return;
             }
@@ -495,7 +495,7 @@ public class BattleWaring : MonoBehaviour
             {
                 PlayResultAnimation();
 
-                if (GameInfo.subMode == GameSubMode.AssaultMode)
+                if (GameInfo.subMode == GameSubMode.StrafeMode)
                 {
                     mwin.GetComponent<CanvasGroup>().alpha = 0;
                     mResultInfo.GetComponent<CanvasGroup>().alpha = 0;

@@ -74,7 +74,7 @@ public class ChangePasswordPopup : UIControllerBase
 
     private void ProcessSuccess(ChangePasswordError noerror)
     {
-        // Despite the parameter name, the server's reply code decides the outcome here: NoError
+        // Despite the parameter name, the server's reply code decides the outcome here: Success_ChangePwd
         // closes the popup, WrongOldPassword shows its message under the captcha field.
         switch (noerror)
         {
@@ -219,7 +219,7 @@ public class ChangePasswordPopup : UIControllerBase
         bool oldPassValid = SingletonTemplate<Client>.Instance.IsPasswordValid(mOldPassInput.text);
         bool newPassValid = SingletonTemplate<Client>.Instance.IsPasswordValid(mNewPassInput.text);
         // An empty new password and an empty repeat count as a match here; rejecting empty input
-        // is left to PasswordCheckFormat.
+        // is left to IsPasswordValid.
         bool renewPassMatch = mNewPassInput.text == mRenewPassInput.text;
 
         if (oldPassValid && newPassValid && renewPassMatch)

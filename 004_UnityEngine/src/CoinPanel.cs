@@ -604,7 +604,7 @@ public class CoinPanel : UIControllerBase
                     orderForm.itemID = IAPButtonStoreManager.Instance.GetStoreID(go.GetComponent<IAPButton>().productId);
                     UnityEngine.Debug.LogError("OrderForm itemID------>" + orderForm.itemID);
                     // The order is created on the server first. The store purchase starts only
-                    // when the server answers Pending.
+                    // when the server answers New_transaction.
                     orderForm.shopID = iapInfo.ID;
                     Singleton<PlayerManager>.Instance.RequestAndReceiveMessage(orderForm, delegate (AckOrderForm ack)
                     {

@@ -263,7 +263,7 @@ public partial class CreatRolePanel : UIControllerBase
     {
         AckCreateRole tmp = (AckCreateRole)ack;
 
-        // Only None and Other get a reaction. Any other code is only logged.
+        // Only Succeed and Unexpected get a reaction. Any other code is only logged.
         if (tmp.error_code == RenameError.Succeed)
         {
             SingletonTemplate<MySceneManager>.Instance.StartGuidance();

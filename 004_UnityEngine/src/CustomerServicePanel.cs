@@ -348,7 +348,7 @@ public class CustomerServicePanel : MonoBehaviour
         Text serviceReply = data.transform.Find("ServiceReply").GetComponent<Text>();
         serviceReply.text = info.brief;
         Image icon = data.transform.Find("IconMask/Image").GetComponent<Image>();
-        // Posters that are neither Player nor Admin keep the icon and tag left over from the
+        // Posters that are neither NormalPoster nor OfficialPoster keep the icon and tag left over from the
         // pooled item.
         if (info.posterType == PosterType.NormalPoster)
         {
@@ -377,7 +377,7 @@ public class CustomerServicePanel : MonoBehaviour
         {
             HeadIcon.overrideSprite = AtlasManager.LoadSprite(Aconfig.IcoPath);
         }
-        // Solved is the default state for a reply. Setting it fires OnSolvedToggleChanged, which
+        // Resolved is the default state for a reply. Setting it fires OnSolvedToggleChanged, which
         // sets PostingState.
         SolvedToggle.isOn = true;
         EnterButton.onClick.RemoveAllListeners();

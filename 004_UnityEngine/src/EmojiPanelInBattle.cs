@@ -48,6 +48,13 @@ public class EmojiPanelInBattle : MonoBehaviour
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InitEmojiConfigs()
     {
+        // The emojis the player uses ('|'-separated, one per EmojiType), each once, in order.
+        foreach (string id in (Singleton<PlayerManager>.Instance.EmojiUsing ?? string.Empty).Split('|'))
+        {
+            EmojiConfig config = string.IsNullOrEmpty(id) ? null : ConfigManager.GetEmojiConfig(id);
+            if (config != null && !emojiCfgs.Contains(config) && emojiCfgs.Count < emojiItems.Count)
+                emojiCfgs.Add(config);
+        }
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void HidePanel()

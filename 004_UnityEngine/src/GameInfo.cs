@@ -8,13 +8,13 @@ public class GameInfo
     public static GameSubMode subMode;
 
     /// <summary>
-    /// True for both strafing sub modes, with or without traits.
+    /// True for the strafing sub mode.
     /// </summary>
     public static bool StrafeMode 
     {
         get 
         {
-            return subMode == GameSubMode.AssaultMode || subMode == GameSubMode.AssaultMode;
+            return subMode == GameSubMode.StrafeMode;
         } 
     }
 

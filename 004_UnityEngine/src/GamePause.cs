@@ -26,7 +26,7 @@ public class GamePause : UIControllerBase
         normalMatch = transform.Find("Background/NormalMatch");
         chaofanPause = transform.Find("Background/Chaofan");
 
-        // Only SINGLE and PVP are handled; any other game type leaves currentChildPause null and
+        // Only PVE and PVP are handled; any other game type leaves currentChildPause null and
         // the Find calls below throw.
         if (GameInfo.gameType == GameType.PVE)
         {

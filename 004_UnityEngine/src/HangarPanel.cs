@@ -610,7 +610,7 @@ public class HangarPanel : UIControllerBase
 
     private void OnSelectVehicleAck(AckSelectVehicle ack)
     {
-        // Only NoError changes the shown aircraft; every other code leaves the panel as it was.
+        // Only Success changes the shown aircraft; every other code leaves the panel as it was.
         switch (ack.error_code)
         {
             case ItemError.Success:

@@ -321,7 +321,7 @@ public class MedalPanel :UIControllerBase {
             ReqGetMedalAward reqGet = new ReqGetMedalAward();
             reqGet.medal_id = medalConfig.ID;
             // The 5f argument goes to RequestAndReceiveMessage. On Success the item switches to
-            // claimed and a coin sound plays; Fail and other codes are only logged.
+            // claimed and a coin sound plays; InvalidArgument and other codes are only logged.
             PlayerManager.Instance.RequestAndReceiveMessage<ReqGetMedalAward, AckGetMedalAward>(reqGet, (AckGetMedalAward _ack) => {
                 ack = _ack;
                 Debug.Log("领取勋章返回错误类型" + ack.error_code);

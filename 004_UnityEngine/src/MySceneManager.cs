@@ -635,7 +635,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
             case GameSubMode.GuidanceMode:
                 result = MapSpecialType.Building | MapSpecialType.Bound | MapSpecialType.Cuckoo;
                 break;
-            case GameSubMode.AssaultMode:
+            case GameSubMode.StrafeMode:
                 result = MapSpecialType.Building | MapSpecialType.Bound | MapSpecialType.Cuckoo | MapSpecialType.Turret;
                 break;
             case GameSubMode.Practice:

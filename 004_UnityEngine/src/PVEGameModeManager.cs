@@ -88,7 +88,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 		this.m_keeperReliveTime = 0f;
 		switch (GameInfo.subMode)
 		{
-			case GameSubMode.AssaultMode:
+			case GameSubMode.StrafeMode:
 			{
 				this.m_destructionRate = 0f;
 				this.m_KillCount = 0;
@@ -247,7 +247,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 				}
 				break;
 			}
-			case GameSubMode.AssaultMode:
+			case GameSubMode.StrafeMode:
 			{
 				if ((int)Aircraft.Self.State < 2)
 				{
@@ -350,7 +350,7 @@ public class PVEGameModeManager : SingletonTemplate<PVEGameModeManager>
 			}
 			num++;
 			return num;
-		case GameSubMode.AssaultMode:
+		case GameSubMode.StrafeMode:
 			// Compared as a whole percentage, so thresholds are in percent.
 			if (this.DestructionRate < this.m_campaignConfig.Value1)
 			{

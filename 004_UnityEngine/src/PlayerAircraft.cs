@@ -116,7 +116,7 @@ public class PlayerAircraft : AircraftControl {
 	/// <summary>
 	/// 冰冻过技能是否允许满能量发射技能
 	/// </summary>
-	private bool m_canOverLoad;
+	private bool m_canOverLoad = true;
 
 	/// <summary>
 	///  每帧的倾斜采样
@@ -308,7 +308,6 @@ public class PlayerAircraft : AircraftControl {
 			return;
 		}
 		base.Update();
-		if (Time.frameCount % 15 == 0) Debug.Log("FLYTMP " + State + " " + transform.position + " sp=" + Speed + " fp=" + m_followPath + " ap=" + m_autoPath + " L=" + LeftSkillSlot.Id + LeftSkillSlot.Count + " R=" + RightSkillSlot.Id + " tc=" + m_touchCount + " apn=" + (m_autoPath == null) + " idle=" + m_idleTimer + " bw=" + m_backward);//FLYTMP
 		if (State==BattleState.Fly) {
 			if (UnityEngine.Input.GetKeyDown(KeyCode.F9)&&!m_autoPath) {
 				m_followPath=!m_followPath;

@@ -481,7 +481,7 @@ public class PlayerManager : Singleton<PlayerManager>
         if (m_peer != null && (Time.realtimeSinceStartup - m_lastReqHeartBeatTime) > 10.0f)
         {
             // Runs at most every 10 seconds of real time. If no reply has arrived since the last
-            // request, the peer is closed, and the Closed branch of OnPeerEvent handles the
+            // request, the peer is closed, and the Close branch of OnPeerEvent handles the
             // fallout. Otherwise the next heartbeat is sent. Both times are reset to 0 after
             // verification, so the first pass always sends.
             if (m_lastReciveHeartBeatTime < m_lastReqHeartBeatTime)
@@ -555,7 +555,7 @@ public class PlayerManager : Singleton<PlayerManager>
         Debug.Log("Connect message sent! Server IP: " + adress + ", Port: " + port);
         if (m_peer != null)
         {
-            // Any existing peer is closed before reconnecting. Closing it raises Closed, which
+            // Any existing peer is closed before reconnecting. Closing it raises Close, which
             // resets m_peer.
             m_peer.Close(true);
         }
@@ -756,7 +756,7 @@ public class PlayerManager : Singleton<PlayerManager>
                 m_totalScoreData.Add(message.list[i]);
 
                 // Once set, m_isNoScore stays true for the session, because nothing in this class
-                // resets it. Later score lists no longer re-check the VerusAi daily limit.
+                // resets it. Later score lists no longer re-check the IndividualMode daily limit.
                 if (m_isNoScore)
                 {
                     continue;

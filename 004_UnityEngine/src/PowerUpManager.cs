@@ -192,7 +192,7 @@ public class PowerUpManager
 		}
 		else
 		{
-			// Outside Campaign, a regular item is requested from the network as the placeholder
+			// Outside PVE, a regular item is requested from the network as the placeholder
 			// "I_item_rain_missile". The real skill comes back through EatNet.
 			string skillName = info.ID == "I_item_powerup_armour" ? info.ID : "I_item_rain_missile";
 			eater.RequirePickItem(info.guid, eater.Rank, skillName);
@@ -212,7 +212,7 @@ public class PowerUpManager
 		{
 			// Find max
 			float value = 0;
-			// The rank indexes the list directly, so it must lie in 0..7. Outside Campaign the
+			// The rank indexes the list directly, so it must lie in 0..7. Outside PVE the
 			// lists are never filled, so any index throws.
 			foreach (var pair in skillPariList[a.GetDistanceRank()])
 			{

@@ -237,7 +237,7 @@ public class RankPanel : UIControllerBase {
             for (int j = _seasonFriendRank.Count - 1; j > i; j--)
             {
                 // Reads scoreDataOfSeason.score. The player's own entry gets this from the
-                // player's score list, which may be null when no Cupper entry exists.
+                // player's score list, which may be null when no ArenaMode entry exists.
                 if (_seasonFriendRank[j].scoreDataOfSeason.score > _seasonFriendRank[j - 1].scoreDataOfSeason.score)
                 {
                     _tempRank = _seasonFriendRank[j];
@@ -808,7 +808,7 @@ public class RankPanel : UIControllerBase {
         ScoreData weekData = null;
         RepeatedField<ScoreData> _weeklyScores = Singleton<PlayerManager>.Instance.WeekScoreDataList;
         RepeatedField<ScoreData> _seasonScores = Singleton<PlayerManager>.Instance.TotalScoreDataList;
-        // If there are several Cupper entries, the last one wins.
+        // If there are several ArenaMode entries, the last one wins.
         for (int i = 0; i < _weeklyScores.Count; i++)
         {
             if (_weeklyScores[i].sub_mode == GameSubMode.ArenaMode)

@@ -200,7 +200,7 @@ public class RegisterPopup : UIControllerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void CallbackPreRegister(AckPreRegister ack)
     {
-        // Only AlreadyUsed is shown. Other pre-register results change nothing here.
+        // Only AccountExist_Account is shown. Other pre-register results change nothing here.
         if (ack.error_code == AccountError.AccountExist_Account)
             mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
     } //function CallbackPreRegister()
@@ -240,7 +240,7 @@ public class RegisterPopup : UIControllerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void CallbackResendVerifyCode(VerifyCodeError Error)
     {
-        // Only AlreadyUsed is shown. Other resend results change nothing here.
+        // Only AccountExist_VerifyCode is shown. Other resend results change nothing here.
         if (Error == VerifyCodeError.AccountExist_VerifyCode)
             mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
     } //function CallbackResendVerifyCode()
@@ -250,7 +250,7 @@ public class RegisterPopup : UIControllerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void CallbackAccountUpgrade(AckAccountUpgrade ack)
     {
-        // Only a successful upgrade closes the popup. AlreadyUsed marks the email ID field, and
+        // Only a successful upgrade closes the popup. GameExist_upgrade marks the email ID field, and
         // other codes leave the popup open with no message.
         switch (ack.error_code)
         {
@@ -272,7 +272,7 @@ public class RegisterPopup : UIControllerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void CallbackAccountUpgradePreCheck(AckPreAccountUpgrade ack)
     {
-        // The pre-check shares the "email ID used" message with the other AlreadyUsed callbacks.
+        // The pre-check shares the "email ID used" message with the other callbacks.
         if (ack.error_code == AccountUpgradeError.GameExist_upgrade)
             mTextSignupEmailIdMessage.text = EMAIL_ID_USED;
     } //function CallbackAccountUpgradePreCheck()
@@ -342,7 +342,7 @@ public class RegisterPopup : UIControllerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InputEventIdEndEdit(string text)
     {
-        // The ID field is checked with IsKeyContainsOnlyEnglish.
+        // The ID field is checked with IsOnlyEnglish.
         if (false == SingletonTemplate<Client>.Instance.IsOnlyEnglish(text))
             mTextIdMessage.text = ID_INVALIDATION;
     } //function InputEventIdEndEdit()
@@ -360,7 +360,7 @@ public class RegisterPopup : UIControllerBase
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void InputEventNicknameEndEdit(string text)
     {
-        // The nickname is checked with IsIdContainsOnlyEnglish.
+        // The nickname is checked with IsOnlyEnglish.
         if (false == SingletonTemplate<Client>.Instance.IsOnlyEnglish(text))
         {
             mTextNicknameMessage.text = NICKNAME_INVALIDATION;
@@ -412,7 +412,7 @@ public class RegisterPopup : UIControllerBase
     private void ButtonEventStart()
     {
         // The email-only signup sends the email ID and the password with empty nickname, user ID
-        // and address. The password here is not checked against CheckPasswordCondition or the
+        // and address. The password here is not checked against IsPasswordValid or the
         // repeated entry.
         switch (SingletonTemplate<Client>.Instance.IsAccountValid(mInputFieldSignupEmailId.text))
         {

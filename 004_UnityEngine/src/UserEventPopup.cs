@@ -151,7 +151,7 @@ public class UserEventPopup : UIControllerBase
 			Debug.Log("ReqFriendOperation-type:" + type.ToString() + "  erroe:" + ack.error_code.ToString());
 			switch (ack.error_code)
 			{
-			// AlreadyExist shows an empty hint for operations other than Apply and Agree.
+			// Friend_Exist shows an empty hint for operations other than NewRequest and AcceptRequst.
 			case FriendError.Friend_Exist:
 				if (type == FriendOperation.NewRequest)
 				{

@@ -116,7 +116,7 @@ public class WingmanBuyPanel : MonoBehaviour
 
         PlayerManager.Instance.RequestAndReceiveMessage<ReqBuyItem, AckBuyItem> (item, (res) =>
             {
-                // Only NONE, MONEYERR and DIAMONDERR get a popup; any other error code closes
+                // Only Success, LackOfGold and LackOfDiamond get a popup; any other error code closes
                 // silently.
                 if (res.error_code == ItemError.Success)
                 {

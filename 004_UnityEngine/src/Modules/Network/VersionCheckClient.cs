@@ -151,7 +151,7 @@ namespace Modules.Network
             req.clientVersion = clientVersion;
             // This callback runs only while _peer is set, because Request returns false without a
             // connection and nothing is sent. Every outcome, including an error code other than
-            // None or Maintaining, then reaches the Login load at the end when m_active is set.
+            // Success_Version or Maintaining, then reaches the Login load at the end when m_active is set.
             Request<ReqCheckVersion, AckCheckVersion>(req, new Action<AckCheckVersion>(ack =>
             {
                 Debug.LogFormat("", ack.oldestVersion, ack.currentVersion, ack.error_code, ack.maintainingTime, ack.durationTime);

@@ -41,7 +41,6 @@ namespace UnityEngine
 					foreach (var c in go.GetComponents<Collider>())
 						if (c.enabled && !(c is MeshCollider)) colliders.Add(c);
 			var touching = new HashSet<(Collider, Collider)>();
-			if (Time.frameCount % 30 == 0) foreach (var c in colliders) { Bounds(c, out Vector3 x1, out Vector3 x2); Debug.Log("PHYTMP " + c.gameObject.name + " " + c.isTrigger + " L" + c.gameObject.layer + " rb" + c.gameObject.GetComponents<Rigidbody>().Length + " " + x1 + x2); }
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
