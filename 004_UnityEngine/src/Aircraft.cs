@@ -13,15 +13,15 @@ public partial class Aircraft : Unit {
     /// Listener hooks for other game parts; each holds the delegates attached to it, and only
     /// onStateChanged is raised in the code shown here.
     /// </summary>
-    public Aircraft.KilledEvent onKilled = new Aircraft.KilledEvent();
-    public Aircraft.StateChangedEvent onStateChanged = new Aircraft.StateChangedEvent();
-    public Aircraft.TrackedEvent onTracked = new Aircraft.TrackedEvent();
-    public Aircraft.RankChangedEvent onRankChanged = new Aircraft.RankChangedEvent();
-    public Aircraft.GeneralEvent onGeneralEvent = new Aircraft.GeneralEvent();
-    public Aircraft.SkillChangedEvent onSkillChanged = new Aircraft.SkillChangedEvent();
-    public Aircraft.AttackedEvent onAttackedEvent = new Aircraft.AttackedEvent();
-    public Aircraft.ActionEvent onActionEvent = new Aircraft.ActionEvent();
-    public Aircraft.TrackAlarmEvent onTrackAlarm = new Aircraft.TrackAlarmEvent();
+    public Aircraft.KilledEvent onKilled;
+    public Aircraft.StateChangedEvent onStateChanged;
+    public Aircraft.TrackedEvent onTracked;
+    public Aircraft.RankChangedEvent onRankChanged;
+    public Aircraft.GeneralEvent onGeneralEvent;
+    public Aircraft.SkillChangedEvent onSkillChanged;
+    public Aircraft.AttackedEvent onAttackedEvent;
+    public Aircraft.ActionEvent onActionEvent;
+    public Aircraft.TrackAlarmEvent onTrackAlarm;
     private BattleState m_state;
     /// <summary>
     /// Setting State always raises onStateChanged and retunes the engine sound, even when the new

@@ -32,7 +32,7 @@ public abstract class Unit : Entity
     private int m_buffedState;
     public class BufferStateChangedEvent : UnityEngine.Events.UnityEvent<BufferState, bool> { }
 
-    public BufferStateChangedEvent onBuferStateChanged = new BufferStateChangedEvent();
+    public BufferStateChangedEvent onBuferStateChanged;
 
     public abstract Transform GetWeaponPoint(SkillConfig skillConfig, bool use = false);
 
