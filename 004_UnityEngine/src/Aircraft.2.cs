@@ -46,9 +46,9 @@ public partial class Aircraft : Unit
 
         // Wingmen are never spawned for NPCs, in the endless sub-mode or in strafe mode. The
         // wingman's skill replaces any skill loaded from SkillIDRef above.
-        if (data.config.WingmanID != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.EndlessMode && !GameInfo.StrafeMode)
+        if (data.playerInfo.aircraft_info.wingman != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.EndlessMode && !GameInfo.StrafeMode)
         {
-            WingmanConfig wingmanConfig = ConfigManager.GetWingmanConfig(data.config.WingmanID);
+            WingmanConfig wingmanConfig = ConfigManager.GetWingmanConfig(data.playerInfo.aircraft_info.wingman);
             ioiuEM84Mo = new List<WingPlane>();
             // wingmanConfig is dereferenced here before the null check on the next line, so a
             // missing config throws instead of returning.
@@ -74,7 +74,7 @@ public partial class Aircraft : Unit
                 wingPlane.Init(this, i, wingmanConfig);
                 ioiuEM84Mo.Add(wingman.GetComponent<WingPlane>());
             }
-            if (m_selfSkill.ID == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41688) && !IsNetPlayer())
+            if (m_selfSkill.ID == GlobalConst.SKILL_WINGMAN && !IsNetPlayer())
             {
                 onTracked.AddListener(WEkuyLPHXY);
             }

@@ -31,6 +31,12 @@ public partial class ArmorPackManager
 
     GameObject ArmorKeeper;
 
+    /// <summary>The pack every drop copies: a pick-up trigger on the power-up layer.</summary>
+    public ArmorPackManager()
+    {
+        ArmorKeeper = UnityEngineExt.AssetManager.Load<GameObject>("Prefabs/Items/ArmorPack");
+    }
+
     int ArmorPackNetCount = 0;
 
     void OnBattleStateChange(Aircraft a, BattleState lastState, BattleState changedState)

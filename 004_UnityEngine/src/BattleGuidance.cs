@@ -21,7 +21,7 @@ public enum TaskID
     GuideGetMissileSkill,
     GuideMissileAimAt,
     GuideMissileAtk,
-    GuideEnd,
+    GuideEnd = 99,
     Done = 100,
 }
 public class BattleGuidance : MonoBehaviour

@@ -587,7 +587,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // The base time and the server time are both in milliseconds.
         float time = (basetime - Singleton<PlayerManager>.Instance.ServerTime) / 1000.0f;
 
-        yield break;
+        yield return CountDownToStart(basetime, isfirst);
     }
 
     IEnumerator Leave(long baseTime,int count )

@@ -93,7 +93,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             {
                 // In the novice sub-mode no controller is added, so this racer is neither
                 // activated nor listed.
-                if (GameInfo.subMode != GameSubMode.GuidanceMode)
+                if (GameInfo.subMode != GameSubMode.Practice)
                 {
                     aircraft = objPlayer.AddComponent<AircraftControl>();
                     objPlayer.AddComponent<AircraftAI>();

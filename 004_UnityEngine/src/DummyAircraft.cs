@@ -11,11 +11,14 @@ public class DummyAircraft : MonoBehaviour
     private Quaternion targetRotation;
     private Vector3 serverVelocity;
     private float lastMoveTime;
-    private float maxExtrapolationTime;
-    private float staleTimeout;
+    // Nothing sets these three; moves come every MoveSyncInterval (0.1 s), so a move is predicted at
+    // most half a second ahead, a second without one freezes the craft, and an error is paid off
+    // over two intervals.
+    private float maxExtrapolationTime = 0.5f;
+    private float staleTimeout = 1f;
     private bool isStale;
     private Vector3 positionCorrection;
-    private float correctionTime;
+    private float correctionTime = 0.2f;
     private AircraftControl control;
 
     [MethodImpl(MethodImplOptions.NoInlining)]

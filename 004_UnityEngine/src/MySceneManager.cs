@@ -302,6 +302,7 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
             UnityEngineExt.EndlessTerrain.SetLayer(gameMapInstant, MapSpecialType.Bound, GameLayers.BoundLayer);
             UnityEngineExt.EndlessTerrain.SetLayer(gameMapInstant, MapSpecialType.Turret,
                 GameLayers.TurretLayer);
+            MapMaterialManager.Init(gameMapInstant.transform);
 
             TextAsset indirectLightAsset = AssetManager.Load<TextAsset>(currentMapConfig.MapPath + "/IndirectLightData.bytes");
             UnityEngineExt.IndirectLightManager.Load(indirectLightAsset);

@@ -335,6 +335,7 @@ public class PlayerAircraft : AircraftControl {
 			}
 			else if (GameInfo.subMode==GameSubMode.BossMode) {
 				AutoAim();
+				UpdateGunFire();
 			}
 			else {
 				AutoAim();

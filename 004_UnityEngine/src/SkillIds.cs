@@ -6,7 +6,7 @@ public static class GlobalConst
 {
     public const string SKILL_GODSPEED = "SKILL_GODSPEED";
     public const string SKILL_SCOUT = "SKILL_SCOUT";
-    public const string SKILL_WINGMAN = "SKILL_WINGMAN";
+    public const string SKILL_WINGMAN = "skill_wingman"; // the prefix SfxManager tests wingman skills by
     public const string SKILL_HARVEST = "SKILL_HARVEST";
 }
 

@@ -56,9 +56,14 @@ public abstract class Turret : Unit
 
 	}
 
+	/// <summary>Called each frame of the race: a turret still disabled from CreateTurret is switched on and spawned.</summary>
 	public void CheckRespawn()
 	{
-
+		if (!enabled)
+		{
+			enabled = true;
+			Respawn();
+		}
 	}
 
 	#region Overrides of Unit

@@ -34,6 +34,7 @@ public class WingPlaneDefender : WingPlane
 		{
 			return;
 		}
+		StartCoroutine(DelayUseSkill(target));
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

@@ -8,7 +8,7 @@ using SharpServer;
 
 /// <summary>
 /// A place in a race: a player or an AI plane (isAI, flown by the client of Owner), what the
-/// server holds of its aircraft (hit points, energy from its moves, distance) and what it counted.
+/// server holds of its aircraft (hit points, energy and boost level, distance) and what it counted.
 /// </summary>
 class Seat
 {
@@ -17,27 +17,30 @@ class Seat
 	public string Token;
 	public IPeer Peer;
 	public long Owner;
-	public int Hp, Mp, Distance, Progress, Kills, Deaths, Escapes, Impacts, Rank = -1;
+	public int Hp, Boost, Distance, Progress, Kills, Deaths, Escapes, Impacts, Rank = -1;
+	public double Mp;
 	public long FinishTime;
 	/// <summary>Verified: connected once. Left: left for good. Reloading: sent the load again after a new log-in.</summary>
 	public bool Verified, Left, Reloading, Dead;
 	public long Id => Info.id;
 	public bool IsAI => Info.isAI;
 	public int MaxHp => Info.aircraft_param?.max_hp ?? 0;
+	/// <summary>The client's Aircraft.MaxEnergy (boost_power); its charging speed is a hundredth of it.</summary>
+	public int MaxMp => Info.aircraft_param?.boost_power ?? 0;
 }
 
 /// <summary>One race: the load notice each player got (with its own token), its seats, its times and its items.</summary>
 class Battle
 {
-	public long Id, Created, Launch, FirstFinish;
+	public long Id, Created, Launch, FirstFinish, LastTick;
 	public NtfBattleLoad Load;
 	public List<Seat> Seats = new List<Seat>();
 	public int RaceDistance, NextMedKit, KeeperHp;
 	public bool Over;
 	/// <summary>Power-up slot index to the server time it is back.</summary>
 	public Dictionary<int, long> Items = new Dictionary<int, long>();
-	/// <summary>The newest move of each mover since the last sync, with the seat whose client sent it.</summary>
-	public Dictionary<long, (Seat from, NtfPlayerMove move)> Moves = new Dictionary<long, (Seat, NtfPlayerMove)>();
+	/// <summary>The newest move of each mover since the last sync.</summary>
+	public Dictionary<long, NtfPlayerMove> Moves = new Dictionary<long, NtfPlayerMove>();
 	public Seat Seat(long id) => Seats.FirstOrDefault(s => s.Id == id);
 
 	public NtfBattleLoad LoadFor(Seat s)
@@ -51,7 +54,10 @@ class Battle
 /// <summary>
 /// Races made by the world server's matching. A player connects with the token of its
 /// NtfBattleLoad; the race starts (NtfBattleStart, StartWaitTime ahead) once every connected player
-/// loaded to 100 or a minute passed. Moves are passed on in NtfBattleData each MoveSyncInterval;
+/// loaded to 100 or a minute passed. Moves are passed on in NtfBattleData each MoveSyncInterval,
+/// to everyone (the mover's own client too) with the energy and boost level the server holds: in
+/// PvP the clients charge no energy themselves (Aircraft.ManageEnergy), so the server charges it
+/// (EnergyChargePerSecond) and spends it while a plane boosts (NtfTurbo, BoostEnergyConsumPerSecond1/2);
 /// a mover past the race's distance (the one the clients report when loading) finishes
 /// (NtfFinishLine). Hits are judged here: NtfCollision and NtfItemResult go to everyone with the
 /// hit points the server holds (collision damage as the client's own formula with full hurt,
@@ -85,6 +91,7 @@ class BattleServer
 		On<NtfCollision>(OnCollision);
 		On<NtfItemResult>(OnItemResult);
 		On<NtfEscape>(OnEscape);
+		On<NtfTurbo>((b, s, ntf) => { if (b.Seat(ntf.playerID) is Seat plane && plane.Mp > 0) plane.Boost = ntf.speedUpLeave; });
 		On<NtfDeath>((b, s, ntf) => Die(b, b.Seat(ntf.idfrom), null, ntf.DeathType));
 		On<NtfRelive>(OnRelive);
 		On<ReqAckBurnItem>((b, s, ntf) => Send(b, ntf, null));
@@ -188,8 +195,7 @@ class BattleServer
 		Seat mover = b.Seat(move.mover);
 		if (mover == null) return;
 		mover.Distance = move.distance;
-		mover.Mp = move.mp;
-		b.Moves[mover.Id] = (s, move);
+		b.Moves[mover.Id] = move;
 		if (b.Launch != 0 && mover.Rank < 0 && b.RaceDistance > 0 && move.distance >= b.RaceDistance)
 		{
 			mover.Rank = b.Seats.Count(x => x.Rank >= 0);
@@ -274,16 +280,18 @@ class BattleServer
 	static void Fill(PlayerResult r, Seat s)
 	{
 		r.hp = Math.Max(0, s.Hp);
-		r.mp = s.Mp;
+		r.mp = (int)s.Mp;
 		r.shield = 0;
 	}
 
-	/// <summary>Everyone hears of a death (with an armour pack id for the wreck); the plane's own client brings it back (NtfRelive).</summary>
+	/// <summary>Everyone hears of a death (with an armour pack id for the wreck); the plane loses its boost and DeadEnergyLose, as on its client; its own client brings it back (NtfRelive).</summary>
 	void Die(Battle b, Seat s, Seat killer, DeathType type)
 	{
 		if (s == null || s.Dead) return;
 		s.Dead = true;
 		s.Hp = 0;
+		s.Boost = 0;
+		s.Mp = Math.Max(0, s.Mp - m_tables.Const("DeadEnergyLose", 0));
 		s.Deaths++;
 		if (killer != null && killer != s) killer.Kills++;
 		Send(b, new NtfDeath { idfrom = s.Id, time = Host.Now, medKitID = ++b.NextMedKit, DeathType = type }, null);
@@ -341,13 +349,23 @@ class BattleServer
 		if (sync) m_lastSync = now;
 		foreach (Battle b in Battles.Values.ToList())
 		{
+			if (b.Launch != 0 && now > b.Launch)
+				foreach (Seat s in b.Seats.Where(x => !x.Dead && x.Rank < 0))
+				{
+					double seconds = (now - Math.Max(b.LastTick, b.Launch)) / 1000.0;
+					s.Mp += s.Boost == 0 ? seconds * s.MaxMp / 100.0 * m_tables.Const("EnergyChargePerSecond", 0) : -seconds * m_tables.Const("BoostEnergyConsumPerSecond" + s.Boost, 0);
+					if (s.Mp <= 0) s.Boost = 0;
+					s.Mp = Math.Clamp(s.Mp, 0, s.MaxMp);
+				}
+			b.LastTick = now;
 			if (sync && b.Moves.Count > 0)
 			{
-				foreach (Seat s in b.Seats.Where(x => x.Peer != null))
+				foreach (NtfPlayerMove move in b.Moves.Values)
 				{
-					var data = new NtfBattleData { moveList = { b.Moves.Values.Where(m => m.from != s).Select(m => m.move) } };
-					if (data.moveList.Count > 0) Host.Push(s.Peer, data);
+					move.mp = (int)b.Seat(move.mover).Mp;
+					move.boost = b.Seat(move.mover).Boost;
 				}
+				Send(b, new NtfBattleData { moveList = { b.Moves.Values } }, null);
 				b.Moves.Clear();
 			}
 			var connected = b.Seats.Where(x => !x.IsAI && x.Peer != null).ToList();

@@ -62,13 +62,13 @@ partial class WorldServer
 		};
 	}
 
-	/// <summary>A member as the team panel and the race show it: the flown aircraft and paint, the season score of the team's mode.</summary>
+	/// <summary>A member as the team panel and the race show it: the flown aircraft and paint, the season score of the team's mode, the emoji loadout (the others' AircraftTitle plays from it).</summary>
 	PlayerBattleInfo BattleInfo(Player p, Team t) => new PlayerBattleInfo
 	{
 		id = p.Id, name = p.Info.name, avatar = p.Info.avatar, level = p.Info.level, score = Score(p, t.SubMode, ScoreCycle.ScoreSeason).score,
 		isReady = p.Id == t.Owner || t.Ready.Contains(p.Id), teamPlayersCount = t.Members.Count, fightsOfTaday = p.Data.fightsOfTaday, canGetScore = true,
 		aircraft_info = new AircraftInfo { aircraft_id = p.Info.vehicle_id, paint = p.Info.paint_id, color = p.Info.paint_color, wingman = Vehicle(p, p.Info.vehicle_id)?.wingmanID ?? "" },
-		aircraft_param = Param(p.Info.vehicle_id, 0),
+		aircraft_param = Param(p.Info.vehicle_id, 0), firework = p.Data.emojis_using,
 	};
 
 	IEnumerable<PlayerBattleInfo> BattleInfos(Team t) => t.Members.Select(id => BattleInfo(Players[id], t));
@@ -437,7 +437,7 @@ partial class WorldServer
 
 	/// <summary>
 	/// total_time above 0 is a win, 0 a loss, -1 a quit (nothing recorded). A win gives AwardGold and
-	/// AwardExp and the stars met (Star1-3 basic, Star4 and Star5 the two extras); the level keeps
+	/// AwardExp and the stars met (Star1-3 basic, Star4 and Star5 the two extras; strafe and lead levels by Value1-5); the level keeps
 	/// its best stars and adds the seconds flown.
 	/// </summary>
 	void OnSingleGameEnd(Player p, ReqSingleGameEnd req, ushort reqid)
@@ -450,7 +450,11 @@ partial class WorldServer
 		{
 			if (r.total_time > 0)
 			{
-				bool Star(int n) => Met(Tables.Text(level, "Star" + n), Tables.Number(level, "Value" + n), r);
+				// Strafe and lead levels grade their kill rate or lead time against Value1-5 in order, as the client does.
+				string mode = Tables.Text(level, "SubMode");
+				bool Star(int n) => mode == "StrafeMode" || mode == "PioneerMode"
+					? Enumerable.Range(1, n).All(k => (mode == "StrafeMode" ? r.kill_rate : r.lead_time) >= Tables.Number(level, "Value" + k))
+					: Met(Tables.Text(level, "Star" + n), Tables.Number(level, "Value" + n), r);
 				award.basic_stars = Enumerable.Range(1, 3).Count(Star);
 				award.extra_stars1 = Star(4) ? 1 : 0;
 				award.extra_stars2 = Star(5) ? 1 : 0;

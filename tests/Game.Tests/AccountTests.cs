@@ -152,14 +152,18 @@ public class AccountTests
     public void ANewRoleFliesTheTutorialWhoseExitReportsItAndOpensTheLobby()
     {
         using var session = new PlayerSession();
-        string output = session.Play(Tutorial + "show");
+        // Past the start countdown the takeoff completes the first task and the next one's hint (GuideTaskConfig) shows.
+        string output = session.Play(Tutorial.Replace("wait 90\n", "wait 180\nshow\n") + "show");
 
         Assert.Contains("<- ReqCreateRole { \"name\": \"guest10003\", \"avatar\": \"Avatar1\", \"vehicleId\": \"SJ-1\" }", session.ServerLog);
         Assert.Contains("-> AckCreateRole { }", session.ServerLog);
         Assert.Contains("Scene loaded: Battle", output);
+        Assert.Contains("GuideStart Done", Shows(output)[0]);
+        Assert.Contains("Text_event \"Drag the stick to steer through the ring.\"", Shows(output)[1]);
+        Assert.DoesNotContain("at BattleGuidance", Shows(output)[0]);
         Assert.Contains("<- ReqAckGuidance { \"guidanceFinshed\": true }", session.ServerLog);
         Assert.Contains("Scene loaded: Main", output.Substring(output.IndexOf("Scene loaded: Battle")));
-        Assert.Contains("MainPanel(Clone)", Shows(output)[1]);
+        Assert.Contains("MainPanel(Clone)", Shows(output)[2]);
     }
 
     [Fact]
@@ -175,5 +179,21 @@ public class AccountTests
         Assert.Contains("<- ReqPreLogin { \"account\": \"g10000000000001\", \"accountType\": \"GooglePlay\" }", session.ServerLog);
         Assert.Equal(2, Count(session.ServerLog, "<- ReqVerifyWorld { \"id\": \"10003\""));
         Assert.Contains("-> AckVerifyWorld { \"roles\": \"guest10003\" }", session.ServerLog);
+    }
+
+    /// <summary>The account panel signs in the Facebook user, fetches its picture and name from the Graph service, binds the guest, shows the name and logs out.</summary>
+    [Fact]
+    public void AGuestBoundToFacebookShowsItsNameAndLogsOut()
+    {
+        using var session = new PlayerSession();
+        string output = session.Play(Tutorial + "click GameMain/1-BasePanel/MainPanel(Clone)/MainPanel_LOW/PersonalInfo\nwait 3\nclick " + UserInfo + "Toggle04\nwait 3\nclick "
+            + UserInfo + "AccountPanel/Content/Btn_Logout_Facebook\nwait 20\nshow\nclick " + UserInfo + "AccountPanel/Panel_Info/Btn_BuildAccount\nwait 10\nshow");
+
+        string[] shows = Shows(output);
+        Assert.Contains("<- ReqPreAccountUpgrade { \"accountId\": \"10000000000001\", \"accountType\": \"Facebook\" }", session.ServerLog);
+        Assert.Contains("guest guest10003 bound to 10000000000001", session.ServerLog);
+        Assert.Contains("Text_Name \"Local Facebook Tester\"", shows[1]);
+        Assert.Contains("Scene loaded: Login", output.Substring(output.IndexOf("Panel_Info/Btn_BuildAccount")));
+        Assert.Contains("LoginPanel(Clone)", shows[2]);
     }
 }

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests;
 
-/// <summary>The battle rules: buffers, damage and death, skill cooldown, power-up picks, race path positions.</summary>
+/// <summary>The battle rules: buffers, damage and death, skill cooldown, power-up picks, race path positions, the boss keeper's hits, a wingman's intercept.</summary>
 [Collection("Engine")]
 public class BattleRulesTests : IDisposable
 {
@@ -38,17 +38,23 @@ public class BattleRulesTests : IDisposable
 
     static string SourceFile([CallerFilePath] string path = "") => path;
 
-    public void Dispose() => EngineHost.Reset();
+    public void Dispose()
+    {
+        GameInfo.subMode = default;
+        MySceneManager.PathRoot = null;
+        MySceneManager.RacePath = null;
+        EngineHost.Reset();
+    }
 
     /// <summary>A racer as BattleRoom spawns a remote one: the model's body, an AircraftControl on it, Init with the battle data.</summary>
-    static AircraftControl Spawn(long id, long camp, int maxHp = 100)
+    static AircraftControl Spawn(long id, long camp, int maxHp = 100, string wingman = "", bool ai = false)
     {
         var data = new Player_InitData();
         data.index = 1;
         data.state = BattleState.NotStart;
         data.config = ConfigManager.GetAircraftConfig("SJ-1");
-        data.playerInfo = new PlayerBattleInfo { id = id, name = "Racer" + id, camp = camp,
-            aircraft_info = new AircraftInfo { aircraft_id = "SJ-1" },
+        data.playerInfo = new PlayerBattleInfo { id = id, name = "Racer" + id, camp = camp, isAI = ai,
+            aircraft_info = new AircraftInfo { aircraft_id = "SJ-1", wingman = wingman },
             aircraft_param = new AircraftParam { max_hp = maxHp, max_speed = 1000, boost_power = 100, maneuverability = 100 } };
         SingletonTemplate<MySceneManager>.Instance.playerList.Add(data.playerInfo);
         GameObject body = UnityEngine.Object.Instantiate(AssetManager.Load<GameObject>(data.config.ModelPath + "Aircraft_Body"));
@@ -127,10 +133,10 @@ public class BattleRulesTests : IDisposable
         Assert.Equal(new[] { (BufferState.Invincible, true), (BufferState.Invincible, false), (BufferState.Invincible, true), (BufferState.Invincible, false) }, changes);
     }
 
-    /// <summary>A cannon shot of the shipped SkillBaseAttack row (Damage 20) fired by owner, as the skill manager starts one.</summary>
-    static FXBase Shot(Unit owner)
+    /// <summary>A shot of the skill row <paramref name="id"/> (by default the cannon, Damage 20) fired by owner, as the skill manager starts one.</summary>
+    static FXBase Shot(Unit owner, string id = "SkillBaseAttack")
     {
-        SkillConfig config = ConfigManager.GetSkillConfig("SkillBaseAttack");
+        SkillConfig config = ConfigManager.GetSkillConfig(id);
         GameObject fx = UnityEngine.Object.Instantiate(AssetManager.Load<GameObject>(config.Prefab));
         FXBase shot = (FXBase)fx.AddComponent(ReflectManager.GetTypeByName(config.Script));
         shot.Init(owner, config.ID, config, 0, 0, new List<Entity>());
@@ -262,9 +268,9 @@ public class BattleRulesTests : IDisposable
         // Rank 0 (the leader) draws from R1: missile 10, sprint 5; rank 7 from R8: missile 10, sprint 20.
         Dictionary<string, int> front = Picks(manager, leader, "PowerUp_1", 600, true, out _);
         Dictionary<string, int> back = Picks(manager, last, "PowerUp_1", 600, true, out _);
-        Assert.Equal(new[] { "SkillMissile", "SkillSpeedUp" }, front.Keys.Order());
-        Assert.InRange(front["SkillMissile"] / 600f, 0.6f, 0.73f);
-        Assert.InRange(back["SkillMissile"] / 600f, 0.27f, 0.4f);
+        Assert.Equal(new[] { "44554", "SkillSpeedUp" }, front.Keys.Order());
+        Assert.InRange(front["44554"] / 600f, 0.6f, 0.73f);
+        Assert.InRange(back["44554"] / 600f, 0.27f, 0.4f);
 
         // A draw equal to the last pick is drawn again (up to five draws), so repeats are rare.
         Picks(manager, leader, "PowerUp_1", 600, false, out int repeats);
@@ -323,5 +329,176 @@ public class BattleRulesTests : IDisposable
     static void AssertNear(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 1e-3f, $"expected {expected}, got {actual}");
+    }
+
+    [Fact]
+    public void TheBossKeeperTakesAFlatHitFromTheCannonAndChargesUpBelowFortyPercent()
+    {
+        // The boss level's keeper as the battle builds it, brought in 240 ahead of the first aircraft.
+        GameInfo.subMode = GameSubMode.BossMode;
+        SingletonTemplate<MySceneManager>.Instance.m_campaignConfig = ConfigManager.GetCampaignConfig("HexiBoss");
+        GameObject path = new GameObject("PathRoot");
+        new GameObject("Start").transform.parent = path.transform;
+        GameObject finish = new GameObject("Finish");
+        finish.transform.parent = path.transform;
+        finish.transform.position = new Vector3(0f, 0f, 2000f);
+        MySceneManager.PathRoot = path.transform;
+        MySceneManager.RacePath = new RacePathNew(path.transform, null, 1);
+        AircraftControl plane = Spawn(5, 1);
+        Singleton<BattleRoom>.Instance.m_aircrafts.Add(plane);
+        GameObject body = UnityEngine.Object.Instantiate(AssetManager.Load<GameObject>("Aircrafts/Keepers/Keeper"));
+        body.SetActive(false);
+        Keeper keeper = body.AddComponent<Keeper>();
+        keeper.Init("405", -1);
+        keeper.Respawn(Vector3.zero, Vector3.zero);
+        ParticleSystem charge = body.transform.Find("equalize_trail_group_deactivate(Clone)").GetComponent<ParticleSystem>();
+        Assert.Equal(5000f, keeper.HP);
+        Assert.Equal(240f, keeper.transform.position.z, 1);
+
+        // A cannon shell takes 120 whatever its row's damage; a missile its row's 150.
+        keeper.HitBy(Shot(plane, "SkillBaseAttack"), EResultMask.EMASK_ALL);
+        Assert.Equal(4880f, keeper.HP);
+        keeper.HitBy(Shot(plane, "SkillMissile"), EResultMask.EMASK_ALL);
+        Assert.Equal(4730f, keeper.HP);
+        EngineHost.Run(2);
+        Assert.False(charge.isPlaying);
+
+        // Below 40% of its HP it charges up (and stays up: nothing but its death ends the boss level).
+        for (int i = 0; i < 23; i++)
+            keeper.HitBy(Shot(plane, "SkillBaseAttack"), EResultMask.EMASK_ALL);
+        Assert.Equal(1970f, keeper.HP);
+        EngineHost.Run(2);
+        Assert.True(charge.isPlaying);
+        Assert.True(keeper.IsValid() && body.activeSelf);
+    }
+
+    [Fact]
+    public void ADroneOfTheLoadoutInterceptsAMissileTrackingItsOwnerAndTakesTheHit()
+    {
+        AircraftControl owner = Flying("Wingman1", 1000, out WingPlaneDefender[] drones), enemy = Spawn(2, 2, 1000, "", true);
+        enemy.State = BattleState.Fly;
+        EngineHost.Run(2);
+        Assert.Empty(enemy.GetComponentsInChildren<WingPlane>());
+
+        enemy.sfxManager.PlayLocalSkill("SkillMissile", new List<Entity> { owner });
+        FXBase missile = enemy.sfxManager.GetLastSkill();
+        // The tracked owner picks a drone by a roll of 0-99 (under 30: the first): a seed whose first roll picks it.
+        int seed = 0;
+        do UnityEngine.Random.InitState(++seed); while (UnityEngine.Random.Range(0, 100) >= 30);
+        UnityEngine.Random.InitState(seed);
+        owner.onTracked.Invoke(owner, TrackState.Track, 1f, missile);
+        EngineHost.Run(30);
+
+        // The first drone's skill (FXIntercept) turned the missile onto itself; the owner stays unhurt.
+        Assert.Same(drones[0], missile.target);
+        EngineHost.Run(90);
+        Assert.Equal(1000f, owner.HP);
+    }
+
+    /// <summary>A racer with the loadout's wingman <paramref name="wingman"/>, flying on a two-node path, and its two drones of type T.</summary>
+    static AircraftControl Flying<T>(string wingman, int maxHp, out T[] drones) where T : WingPlane
+    {
+        MySceneManager.PathRoot = new GameObject("PathRoot").transform;
+        new GameObject("Node").transform.SetParent(MySceneManager.PathRoot);
+        new GameObject("Node").transform.SetParent(MySceneManager.PathRoot);
+        MySceneManager.PathRoot.GetChild(1).position = new Vector3(0, 0, 500);
+        AircraftControl owner = Spawn(1, 1, maxHp, wingman, true);
+        owner.transform.position = new Vector3(0, 0, 120);
+        owner.State = BattleState.Fly;
+        EngineHost.Run(2);
+        WingPlane[] all = UnityEngine.Object.FindObjectsOfType<WingPlane>();
+        Assert.Equal(2, all.Length);
+        drones = all.Select(d => Assert.IsType<T>(d)).OrderBy(d => d.Index).ToArray();
+        Assert.All(drones, d => Assert.True(d.gameObject.activeSelf));
+        return owner;
+    }
+
+    [Fact]
+    public void ABomberDropsItsBombWhenShotDownOrWhenItsOwnerGoesDown()
+    {
+        AircraftControl owner = Flying("Wingman2", 100, out WingPlaneBomber[] bombers);
+        AircraftControl enemy = Spawn(2, 2);
+        enemy.State = BattleState.Fly;
+
+        // Two missiles (150 each) bring the first bomber's 300 down: it drops its bomb (the skill's FXImplosion, fired through its owner) and is gone.
+        bombers[0].HitBy(Shot(enemy, "SkillMissile"), EResultMask.EMASK_ALL);
+        EngineHost.Run(2);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<FXImplosion>());
+        bombers[0].HitBy(Shot(enemy, "SkillMissile"), EResultMask.EMASK_ALL);
+        EngineHost.Run(2);
+        FXImplosion first = Assert.Single(UnityEngine.Object.FindObjectsOfType<FXImplosion>());
+        Assert.Same(owner, first.owner);
+        Assert.Same(bombers[0], owner.sfxManager.GetWingPlane(first.skillIndex));
+        Assert.False(bombers[0].gameObject.activeSelf);
+        Assert.True(bombers[1].gameObject.activeSelf);
+
+        // The owner shot down: the other bomber drops its bomb too instead of only falling with it.
+        owner.HitBy(Shot(enemy, "SkillMissile"), EResultMask.EMASK_ALL);
+        Assert.Equal(BattleState.Die, owner.State);
+        EngineHost.Run(2);
+        FXImplosion second = Assert.Single(UnityEngine.Object.FindObjectsOfType<FXImplosion>(), b => b != first);
+        Assert.Same(bombers[1], owner.sfxManager.GetWingPlane(second.skillIndex));
+        Assert.False(bombers[1].gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ACatcherHandsThePowerUpItFliesThroughToItsOwner()
+    {
+        SingletonTemplate<MySceneManager>.Instance.m_campaignConfig = ConfigManager.GetCampaignConfig("TestPVE");
+        AircraftControl owner = Flying("Wingman3", 100, out WingPlaneCatcher[] catchers);
+        Singleton<BattleRoom>.Instance.m_aircrafts.Add(owner);
+        var item = new GameObject("PowerUp_1") { layer = GameLayers.PowerUpLayer };
+        item.AddComponent<BoxCollider>();
+        MySceneManager.PowerUpManager = new PowerUpManager(new List<Transform> { item.transform });
+        EngineHost.Run(60);
+
+        // The item lies on the catcher's side, clear of the owner's own box: only the catcher touches it.
+        Vector3 side = catchers[0].transform.position - owner.transform.position;
+        item.transform.position = catchers[0].transform.position + side.normalized * 1f;
+        EngineHost.Run(1);
+        Assert.False(item.activeSelf);
+        Assert.NotNull(owner.LastAcquireSkill);
+    }
+
+    [Fact]
+    public void ADecoyDrawsTheMissileHandedToItAndIsBusyUntilItsDecoyEnds()
+    {
+        AircraftControl owner = Flying("Wingman4", 1000, out WingPlaneDecoy[] decoys);
+        AircraftControl enemy = Spawn(2, 2, 1000, "", true);
+        enemy.State = BattleState.Fly;
+        enemy.sfxManager.PlayLocalSkill("SkillMissile", new List<Entity> { owner });
+        FXBase missile = enemy.sfxManager.GetLastSkill();
+
+        // As the tracked owner hands a tracking missile to a free drone: the decoy fires its skill (FXIntercept) and is busy.
+        decoys[0].UseSkill(missile);
+        Assert.False(decoys[0].SkillEnable);
+        Assert.True(decoys[1].SkillEnable);
+        EngineHost.Run(30);
+        Assert.Same(decoys[0], missile.target);
+        EngineHost.Run(60);
+        Assert.Equal(1000f, owner.HP);
+        // The decoy ended: the drone is free again.
+        Assert.True(decoys[0].SkillEnable);
+    }
+
+    [Fact]
+    public void ARadarRevealsAStealthedEnemyWithinItsScoutRangeToTheWholeTeam()
+    {
+        AircraftControl owner = Flying("Wingman5", 100, out WingPlaneRadar[] radars);
+        AircraftControl mate = Spawn(3, 1), enemy = Spawn(2, 2);
+        Singleton<BattleRoom>.Instance.m_aircrafts.AddRange(new Aircraft[] { owner, mate, enemy });
+        mate.State = enemy.State = BattleState.Fly;
+        enemy.bufferManager.CreateStateBuffer(BufferState.Stealth, 30f);
+        mate.transform.position = owner.transform.position + new Vector3(0, 0, 600);
+
+        // The radar's scout skill (AttackRange 300) pulses around its owner.
+        EngineHost.Run(2);
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<FXScout>());
+        enemy.transform.position = owner.transform.position + new Vector3(0, 0, 250);
+        Assert.True(enemy.IsAttackableBy(owner, false, false));
+        Assert.True(enemy.IsAttackableBy(mate, false, false));
+        enemy.transform.position = owner.transform.position + new Vector3(0, 0, 350);
+        Assert.False(enemy.IsAttackableBy(owner, false, false));
+        Assert.False(enemy.IsAttackableBy(mate, false, false));
     }
 }

@@ -63,7 +63,7 @@ public class BattleTests
         string output = session.Play(Fly + "key F12\nwait 20\nshow\nclick " + Controls + "btn_LeftOp\nwait 3\nshow");
 
         // The map's power-up lies on the first leg in the own lane: its random skill (a missile or a speed-up) lands in the left slot.
-        Assert.Matches("LeftSkill \"L:Skill(Missile|SpeedUp)\"", Shown(output, "Line0", 0));
+        Assert.Matches("LeftSkill \"L:(44554|SkillSpeedUp)\"", Shown(output, "Line0", 0));
         Assert.Contains("Button_Count \"1\"", Shown(output, "btn_LeftOp", 0));
         Assert.DoesNotContain("Button_Count", Shown(output, "btn_Right", 0));
         // The left button fires it: the slot is empty again.
@@ -168,5 +168,77 @@ public class BattleTests
         string f8 = output.Substring(output.IndexOf("> key F8"));
         Assert.Equal(7, f8.Split(" finish\n").Length - 1);
         Assert.DoesNotContain("Self finished", f8);
+    }
+
+    [Fact]
+    public void DivingIntoTheGroundKillsTheAircraftAndItRespawnsOnThePath()
+    {
+        using var session = new PlayerSession();
+        // The rocker pushed up pitches the nose down; the ground under the own lane lies just below the flight height.
+        string output = session.Play(Fly + "drag " + Controls + "Rocker 600,300\nwait 1\ndrag " + Controls + "Rocker 600,260\nwait 40\nkey F12\nwait 2\nshow\nwait 100\nwhere " + Self);
+
+        // The dive into the ground's steep face sinks the aircraft: full crash damage, dead.
+        Assert.Contains("HP \"HP:0/1000\"", Shown(output, "Line0", 0));
+        Assert.Contains("ChatContent \"<color=#BA9AFF>my.task2venator.die</color>\"", Shown(output, "BattleWaring", 0));
+        Assert.Equal(0f, Where(output).at[0]);
+    }
+
+    [Fact]
+    public void TwoQuickPressesOfTheAvoidButtonRollTheAircraftForItsEnergy()
+    {
+        using var session = new PlayerSession();
+        // Two presses in one frame (within RollTouch's 300 ms) make a barrel roll. At the start the energy is short of
+        // EscapeEnergyConsum: the roll dodges nothing. LeftControl (the flight's keyboard cheat) fills the energy and boosts.
+        const string Roll = "click " + Controls + "btn_Avoid\nclick " + Controls + "btn_Avoid\n";
+        string output = session.Play(Fly + Roll + "wait 2\nshow\nwait 25\nkey LeftControl\nshow\n" + Roll + "show");
+
+        Assert.Contains("ChatContent \"<color=#BA9AFF>not.enough.energy</color>\"", Shown(output, "BattleWaring", 0));
+        // With the energy the roll takes EscapeEnergyConsum (20) of it, besides the boost's two frames.
+        int Energy(int k) => int.Parse(Regex.Match(Shown(output, "Boost", k), "Text \"([0-9]+)/100\"").Groups[1].Value);
+        Assert.InRange(Energy(1) - Energy(2), 20, 25);
+    }
+
+    [Fact]
+    public void TheLeftSlotsMissileFliesAtTheAircraftInTheSightAndHitsIt()
+    {
+        const string Maps = "GameMain/DebugMgr/IpAddressIPv6_Canvas/Ip_Dropdown";
+        using var session = new PlayerSession();
+        // The debug panel's map list puts the long course (M001) under the F6 test flight; the power-up on the own lane there
+        // is a missile (PowerUpGenConfig). Late in the first leg the aircraft beside the own one comes into the sight and is locked.
+        string output = session.Play("wait 60\nclick GameMain/DebugMgr/ShowDebug\nclick " + Maps + "\nclick " + Maps + "/Dropdown List/Item 1: M001\n"
+            + "key F6\nwait 150\nkey F12\nwait 660\nshow\nclick " + Controls + "btn_LeftOp\nwait 15\nshow");
+
+        Assert.Contains("LeftSkill \"L:44554\"", Shown(output, "Line0", 0));
+        Assert.Contains("HP \"HP:1000/1000\"", Shown(output, "Line1", 0));
+        // Fired, the missile leaves the slot and takes its damage (150) off the locked aircraft.
+        Assert.Contains("LeftSkill \"L:\"", Shown(output, "Line0", 1));
+        Assert.Contains("HP \"HP:850/1000\"", Shown(output, "Line1", 1));
+    }
+
+    [Fact]
+    public void TheWingmanEquippedInTheHangarFliesBesideTheOwnAircraftInACampaignFlight()
+    {
+        const string Login = "GameMain/1-BasePanel/LoginPanel(Clone)/73306/";
+        const string Shop = "GameMain/1-BasePanel/ShopPanel(Clone)/";
+        const string Back = "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 5\n";
+        const string Wingmen = "click " + Shop + "vcgnxrNRAM3/¿¾¿ºñ¹ÿÿÁ·0\nwait 10\n";
+        const string List = "GameMain/1-BasePanel/GamePersonalPanel(Clone)/Container_Right/TogParent/";
+        using var session = new PlayerSession();
+        // Log in, buy the Guardian Drone on the shop's wingman tab, equip it on the wingman page, fly Stage1's first level.
+        string output = session.Play("wait 30\ntype " + Login + "73442 test@test.com\ntype " + Login + "73488 test1234\nclick " + Login + "73412\nwait 45\n"
+            + "click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/ShopButton\nwait 5\nclick " + Shop + "KssnxkwH4eq\n" + Wingmen
+            + "click " + Shop + "WingPanel/ChoicePanel/ApplicationItemWingItem(Clone)\nwait 2\nclick GameMain/2-PopPanel/WingmanBuyPanel/btns/buy_btn\nwait 10\n"
+            + Back + "click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/ShopButton\nwait 5\n" + Wingmen + Back
+            + "click GameMain/1-BasePanel/MainPanel(Clone)/Setting\nwait 20\nclick " + List + "TogParent/BigToggle0/ApplicationItemPrefabLittle(Clone)#4\nwait 10\n"
+            + "click " + List + "ApplicationItemPrefab(Clone)#0\nwait 10\nclick GameMain/1-BasePanel/PersonalReadyPanel(Clone)/InfoTitle/Posters/StartButton\nwait 190\n"
+            + "where AircraftRoot/Tester\nwhere AircraftRoot/Guardian Drone#0\nwhere AircraftRoot/Guardian Drone#1\nshow");
+
+        Assert.Contains("<- ReqSetWingman { \"vehicleId\": \"SJ-1\", \"wingmanId\": \"Wingman1\" }", session.ServerLog);
+        // The loadout's wingman (AircraftInfo.wingman) gives the own aircraft two drones, flying with it; the others have none.
+        string root = Shown(output, "AircraftRoot", 0);
+        Assert.Equal(2, root.Split("\n  Guardian Drone").Length - 1);
+        float Z(string name) => float.Parse(Regex.Match(output, Regex.Escape(name) + @" at \([^,]*, [^,]*, ([^)]*)\)").Groups[1].Value, CultureInfo.InvariantCulture);
+        Assert.Equal(Z("AircraftRoot/Tester"), Z("Guardian Drone#0"), 3f);
+        Assert.Equal(Z("AircraftRoot/Tester"), Z("Guardian Drone#1"), 3f);
     }
 }

@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests;
@@ -5,7 +7,7 @@ namespace Game.Tests;
 /// <summary>
 /// Team and PvP jobs (42-50): create a team, invite a friend, answer the invite, the team lobby (ready, quick chat),
 /// start and cancel matching, leave the team; fly a PvP race on the battle server, leave it early, come back into it
-/// after a new log-in. Two players are the seeded accounts
+/// after a new log-in; in a race, one player's actions reach the other's client. Two players are the seeded accounts
 /// test@test.com (Tester, id 10001, the team's owner) and friend@test.com (Wingmate, id 10002), made friends by
 /// --seed-friends (an invite goes to friends only).
 /// </summary>
@@ -32,6 +34,9 @@ public class TeamTests
 
     /// <summary>The owner's Match button (a member's is Ready); the race follows --match-wait seconds later.</summary>
     const string Match = $"click {Ready}/Title/_matchBtn\n";
+
+    /// <summary>The team panel's first map toggle (M000, whose race is over in seconds): without a choice the server draws any enabled map.</summary>
+    const string FirstMap = $"click {Ready}/_chooseToggleList(Clone)#0\n";
 
     /// <summary>
     /// What the <paramref name="n"/>-th `show` of the output printed (from the end when negative), one active object a
@@ -135,26 +140,39 @@ public class TeamTests
         Assert.DoesNotContain(Ready, Shown(b));
     }
 
+    /// <summary>The owner and the invited friend race on the first map; the friend's client hears the owner finish.</summary>
     [Fact]
     public void AMatchedTeamFliesTheRaceSeesTheResultsAndReturnsToItsPanel()
     {
-        using var session = new PlayerSession(true, "--match-wait", "1");
-        string output = session.Play(LogIn("test@test.com") + CreateTeam + Match + "wait 340\nshow\n" +
-            $"click {Over}/49432\nwait 110\nclick {Over}/51436\nwait 25\nshow");
+        using var session = new PlayerSession(true, "--seed-friends", "--match-wait", "1");
+        var (output, b) = PlayBoth(session,
+            LogIn("test@test.com") + CreateTeam + InviteFriend + "wait 150\n" + FirstMap + Match + "wait 340\nshow\n" +
+                $"click {Over}/49432\nwait 110\nclick {Over}/51436\nwait 25\nshow",
+            LogIn("friend@test.com") + WaitAndAccept + Match + "wait 340\nshow");
 
         Assert.Contains("=> NtfBattleLoad { \"mapId\": \"M000\"", session.ServerLog);
         Assert.Contains("<- ReqVerifyBattle { \"battleId\": \"1\", \"playerId\": \"10001\"", session.ServerLog);
         Assert.Contains("=> NtfBattleStart", session.ServerLog);
-        Assert.Contains("=> NtfFinishLine { \"idfrom\": \"10001\"", session.ServerLog);
-        Assert.Contains("=> NtfBattleEnd { \"award\": [ { \"id\": \"10001\"", session.ServerLog);
+        Assert.Equal(2, session.ServerLog.Split("=> NtfFinishLine { \"idfrom\": \"10001\"").Length - 1);
+        Assert.Matches("=> NtfBattleEnd \\{ \"award\": \\[ .*\"id\": \"10001\"", session.ServerLog);
         Assert.Contains("Scene loaded: Battle", output);
         Assert.Contains("Self finished", output);
+        // The results' row of the owner (its place among the friend and the AI planes).
+        string Row(List<string> shown) => shown.Find(l => l.StartsWith(Over + "/49780") && l.EndsWith("/Player/Name \"Tester\"")).Split("/Player/")[0];
         List<string> results = Shown(output, -2);
-        Assert.Contains(Over + "/497800/Player/Name \"Tester\"", results);
-        Assert.Contains(Over + "/497800/Self", results);
+        Assert.Contains(Row(results) + "/Self", results);
         List<string> lobby = Shown(output);
         Assert.DoesNotContain(Over, lobby);
         Assert.Contains(Slots + "0/_playerNameText \"Tester\"", lobby);
+
+        // The friend's client: the owner's finish (NtfFinishLine) finishes its aircraft there, with the server's time in the
+        // results (kept in seconds as a float: the last millisecond may be lost).
+        Assert.Contains("Tester finish", b);
+        int time = int.Parse(Regex.Match(session.ServerLog, "=> NtfFinishLine \\{ \"idfrom\": \"10001\", \"distance\": [0-9]+, \"totalTime\": ([0-9]+)").Groups[1].Value);
+        List<string> friend = Shown(b);
+        Match score = Regex.Match(friend.Find(l => l.StartsWith(Row(friend) + "/Score ")), "\"([0-9]+)'([0-9]+)\"([0-9]+)\"$");
+        int Part(int g) => int.Parse(score.Groups[g].Value);
+        Assert.InRange((Part(1) * 60 + Part(2)) * 1000 + Part(3), time - 1, time);
     }
 
     [Fact]
@@ -173,11 +191,77 @@ public class TeamTests
         Assert.DoesNotContain("GameMain/1-BasePanel/BattlePanel(Clone)", lobby);
     }
 
+    /// <summary>
+    /// The owner and the invited friend race on the long map (the team panel's second map toggle), so the race outlasts the
+    /// owner's actions from the battle screen: steering with the rocker, boost, a double tap on dodge, the loadout's emoji,
+    /// the two skills the debug key F3 puts into the slots fired from their buttons, and a dive into the ground under its
+    /// lane, whose hits the server counts down to a death, and the respawn. The battle server passes each on to the
+    /// friend's client, which replays it on the owner's aircraft.
+    /// </summary>
+    [Fact]
+    public void InAPvpRaceTheOwnersActionsReachTheFriendsClient()
+    {
+        const string Shop = "GameMain/1-BasePanel/ShopPanel(Clone)/EmojiPanel/";
+        const string Emoji = Shop + "ScrollView/ViewPort/Content/ApplicationItemEmojiItem(Clone)";
+        const string Controls = "GameMain/1-BasePanel/BattlePanel(Clone)/Controls/RightContainer/";
+        const string Owner = "AircraftRoot/Tester";
+        using var session = new PlayerSession(true, "--seed-friends", "--match-wait", "1");
+        var (_, b) = PlayBoth(session,
+            LogIn("test@test.com") + $"click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/ShopButton\nwait 5\nclick {Emoji}\ndrag {Emoji} {Shop}Panel/Pos0\nwait 10\n" +
+                "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 5\n" + CreateTeam + InviteFriend + "wait 150\n" +
+                $"click {Ready}/_chooseToggleList(Clone)#1\n" + Match + "wait 200\n" +
+                $"drag {Controls}Rocker 600,300\nwait 1\ndrag {Controls}Rocker 640,300\nwait 20\n" +
+                $"click {Controls}btn_SpeedUp\nclick {Controls}btn_Avoid\nclick {Controls}btn_Avoid\nclick GameMain/1-BasePanel/BattlePanel(Clone)/Weapon2/Emoji0\n" +
+                $"key F3\nwait 2\nclick {Controls}btn_LeftOp\nwait 2\nclick {Controls}btn_Right\nwait 10\n" +
+                $"drag {Controls}Rocker 600,300\nwait 1\ndrag {Controls}Rocker 600,260\nwait 250",
+            LogIn("friend@test.com") + $"wait 150\nclick {Choose}/BtnOk\nwait 20\n" + Match + $"wait 230\nkey F12\nwhere {Owner}\nwait 120\nwhere {Owner}\nshow\nwait 110\nshow\nwait 100");
+
+        string log = session.ServerLog;
+        int Relayed(string message) => log.Split("=> " + message).Length - 1;
+        Assert.Contains("=> NtfBattleLoad { \"mapId\": \"M001\"", log);
+        // Boost and dodge go to the server, which holds the energy in PvP (the dodge, short of it, fails for both clients).
+        Assert.Contains("<- NtfTurbo { \"playerID\": \"10001\", \"speedUpLeave\": 1 }", log);
+        Assert.Equal(2, Relayed("NtfEscape { \"playerID\": \"10001\""));
+        Assert.Equal(1, Relayed("NtfDoAction { \"idfrom\": \"10001\", \"actionId\": \"fireworks\", \"parameter\": \"EmojiPack1_Thumb\" }"));
+        Assert.Equal(1, Relayed("NtfStartUseItem { \"idfrom\": \"10001\", \"skillID\": \"SkillMissile\""));
+        // The missile's end reaches the friend too: it flew out (NtfItemDisappear) or hit (NtfItemResult), as the race's positions fell.
+        Assert.True(Relayed("NtfItemDisappear { \"targetID\": \"10001\", \"targetItemIndex\": 2") + Relayed("NtfItemResult { \"idfrom\": \"10001\"") >= 1);
+        // The crash: the owner's client reports each hit of the ground, the server takes MaxCollisionDamage off its hit points
+        // for both clients, and at 0 everyone hears the death; the owner's client brings the aircraft back.
+        Assert.Contains("<- NtfCollision { \"idfrom\": \"-1\", \"idto\": { \"objectGuid\": \"10001\" }, \"strength\": 1000 }", log);
+        Assert.Equal(2, Relayed("NtfCollision { \"idfrom\": \"-1\", \"idto\": { \"objectGuid\": \"10001\", \"hp\": 900,"));
+        Assert.Equal(2, Relayed("NtfDeath { \"idfrom\": \"10001\""));
+        Assert.Equal(1, Relayed("NtfRelive { \"idfrom\": \"10001\""));
+
+        // Steering: the owner's aircraft on the friend's client moves on and turns right.
+        MatchCollection at = Regex.Matches(b, Regex.Escape(Owner) + @" at \(([-0-9.]+), [-0-9.]+, ([-0-9.]+)\) facing \(([-0-9.]+),");
+        float F(int k, int g) => float.Parse(at[k].Groups[g].Value, CultureInfo.InvariantCulture);
+        Assert.True(F(1, 2) > F(0, 2) && F(1, 3) > 0f, string.Join(" / ", at));
+        List<string> friend = Shown(b, 0), dead = Shown(b);
+        // A line of the friend's F12 overlay: the aircraft's stat (HP, Energy) as that client holds it.
+        string Stat(string name, string stat)
+        {
+            string line = dead.Find(l => l.Contains("/Attr/Line") && l.EndsWith($" \"{name}\"")).Split(" \"")[0];
+            return dead.Find(l => l.StartsWith(line + "/" + stat + " "));
+        }
+        int Energy(string name) => int.Parse(Regex.Match(Stat(name, "Energy"), "Energy:([0-9]+)/").Groups[1].Value);
+        // The owner's aircraft is dead on the friend's client, its energy the server's, charged by the crash's hits (above the friend's).
+        Assert.Contains("[Aircraft] Tester [HP,100/0]", b);
+        Assert.EndsWith(" \"HP:0/1000\"", Stat("Tester", "HP"));
+        Assert.True(Energy("Tester") > Energy("Wingmate"));
+        Assert.Contains(Owner + "/42454(Clone)/Firework", friend);
+        Assert.DoesNotContain("AircraftRoot/Wingmate/42454(Clone)/Firework", friend);
+        Assert.Contains("Tester play a remote skill SkillBaseAttack, index: 1", b);
+        Assert.Contains("Tester play a remote skill SkillMissile, index: 2", b);
+        Assert.Contains("OnPlayerRelive unit is null,idfrom Tester", b);
+        Assert.DoesNotContain("KeyNotFoundException", b);
+    }
+
     [Fact]
     public void LoggingInAgainDuringTheRaceBringsThePlayerBackIntoIt()
     {
         using var session = new PlayerSession(true, "--match-wait", "1");
-        session.Play(LogIn("test@test.com") + CreateTeam + Match + "wait 130");
+        session.Play(LogIn("test@test.com") + CreateTeam + FirstMap + Match + "wait 130");
         string output = session.Play(LogIn("test@test.com") + "wait 260\nshow");
 
         Assert.Equal(2, session.ServerLog.Split("=> NtfBattleLoad").Length - 1);

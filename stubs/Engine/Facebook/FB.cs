@@ -34,6 +34,9 @@ namespace Facebook.Unity
 
 	public static class FB
 	{
+		/// <summary>The Graph service's stand-in answers web requests to its host.</summary>
+		static FB() { UnityEngine.Networking.UnityWebRequest.Hosts[Graph.Host] = Graph.Answer; }
+
 		public static bool IsInitialized { get; private set; }
 		public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
 

@@ -3,6 +3,7 @@ using System;
 
 namespace UnityEngine
 {
+	[Serializable]
 	public class AnimationCurve
 	{
 		Keyframe[] m_Keys;

@@ -17,6 +17,7 @@ namespace UnityEngine
 		public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
 	}
 
+	[System.Serializable]
 	public class Gradient
 	{
 		GradientColorKey[] m_ColorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };

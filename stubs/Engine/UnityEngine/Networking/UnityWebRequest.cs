@@ -1,5 +1,6 @@
-// Stand-in for the engine's UnityEngine.Networking web requests: GET over System.Net.Http to loopback hosts (127.0.0.1, localhost) and reads of file: addresses, finished before SendWebRequest returns; any other host answers a network error.
+// Stand-in for the engine's UnityEngine.Networking web requests: GET over System.Net.Http to loopback hosts (127.0.0.1, localhost), reads of file: addresses and the outside services' stand-ins that fill Hosts, finished before SendWebRequest returns; any other host answers a network error.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -37,6 +38,8 @@ namespace UnityEngine.Networking
 	public class UnityWebRequest : IDisposable
 	{
 		static readonly HttpClient s_http = new HttpClient { Timeout = Timeout.InfiniteTimeSpan };
+		/// <summary>Outside services' stand-ins by host name: each answers a request in place of the network.</summary>
+		internal static readonly Dictionary<string, Func<HttpRequestMessage, HttpResponseMessage>> Hosts = new Dictionary<string, Func<HttpRequestMessage, HttpResponseMessage>>();
 
 		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
 
@@ -74,10 +77,11 @@ namespace UnityEngine.Networking
 				responseCode = 200;
 				return;
 			}
-			if (!uri.IsLoopback) { isNetworkError = true; error = "Cannot resolve destination host"; return; }
+			Hosts.TryGetValue(uri.Host, out var service);
+			if (!uri.IsLoopback && service == null) { isNetworkError = true; error = "Cannot resolve destination host"; return; }
 			using var cts = timeout > 0 ? new CancellationTokenSource(TimeSpan.FromSeconds(timeout)) : new CancellationTokenSource();
 			using var request = new HttpRequestMessage(new HttpMethod(method), uri);
-			using HttpResponseMessage response = s_http.SendAsync(request, cts.Token).GetAwaiter().GetResult();
+			using HttpResponseMessage response = service != null ? service(request) : s_http.SendAsync(request, cts.Token).GetAwaiter().GetResult();
 			responseCode = (long)response.StatusCode;
 			byte[] body = response.Content.ReadAsByteArrayAsync(cts.Token).GetAwaiter().GetResult();
 			if (responseCode >= 400) error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
