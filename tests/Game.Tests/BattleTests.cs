@@ -204,15 +204,26 @@ public class BattleTests
         const string Maps = "GameMain/DebugMgr/IpAddressIPv6_Canvas/Ip_Dropdown";
         using var session = new PlayerSession();
         // The debug panel's map list puts the long course (M001) under the F6 test flight; the power-up on the own lane there
-        // is a missile (PowerUpGenConfig). Late in the first leg the aircraft beside the own one comes into the sight and is locked.
+        // is a missile (PowerUpGenConfig). Late in the first leg the aircraft beside the own one comes into the sight and is locked;
+        // about a second after the first shot the own aircraft flies through a second missile (PowerUpMissile2) further on its lane.
+        const string Fire = "click " + Controls + "btn_LeftOp\nwait 15\nshow\n";
         string output = session.Play("wait 60\nclick GameMain/DebugMgr/ShowDebug\nclick " + Maps + "\nclick " + Maps + "/Dropdown List/Item 1: M001\n"
-            + "key F6\nwait 150\nkey F12\nwait 660\nshow\nclick " + Controls + "btn_LeftOp\nwait 15\nshow");
+            + "key F6\nwait 150\nkey F12\nwait 660\nshow\n" + Fire + "wait 35\n" + Fire + "wait 30\n" + Fire);
 
         Assert.Contains("LeftSkill \"L:44554\"", Shown(output, "Line0", 0));
         Assert.Contains("HP \"HP:1000/1000\"", Shown(output, "Line1", 0));
         // Fired, the missile leaves the slot and takes its damage (150) off the locked aircraft.
         Assert.Contains("LeftSkill \"L:\"", Shown(output, "Line0", 1));
         Assert.Contains("HP \"HP:850/1000\"", Shown(output, "Line1", 1));
+        // The second missile refills the slot, but 1.7 s after the shot the slot still cools down (the skill's CD, 3 s): outside
+        // strafe and battle royale no cooldown mask is drawn, the button takes the click and nothing is fired.
+        Assert.Contains("LeftSkill \"L:44554\"", Shown(output, "Line0", 2));
+        Assert.Contains("Button_Count \"1\"", Shown(output, "btn_LeftOp", 2));
+        Assert.DoesNotContain("Button_Icon_Mask", Shown(output, "btn_LeftOp", 2));
+        Assert.Contains("HP \"HP:850/1000\"", Shown(output, "Line1", 2));
+        // Past the cooldown (3.2 s after the first shot) the same click fires the second charge at the aircraft.
+        Assert.Contains("LeftSkill \"L:\"", Shown(output, "Line0", 3));
+        Assert.Contains("HP \"HP:700/1000\"", Shown(output, "Line1", 3));
     }
 
     [Fact]

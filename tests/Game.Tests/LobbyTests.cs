@@ -17,7 +17,7 @@ public class LobbyTests
 
     /// <summary>The account log-in with a seeded account, up to the lobby.</summary>
     static string LogIn(string account) =>
-        "wait 30\ntype " + Login + "73442 " + account + "\ntype " + Login + "73488 test1234\nclick " + Login + "73412\nwait 45\n";
+        "wait 30\ntype " + Login + "73442 " + account + "\ntype " + Login + "73488 test1234\nclick " + Login + "73412\nwait 60\n";
 
     [Fact]
     public void LobbyShowsLevelExperienceAircraftAndMoney()

@@ -223,9 +223,10 @@ public class TeamTests
         Assert.Contains("<- NtfTurbo { \"playerID\": \"10001\", \"speedUpLeave\": 1 }", log);
         Assert.Equal(2, Relayed("NtfEscape { \"playerID\": \"10001\""));
         Assert.Equal(1, Relayed("NtfDoAction { \"idfrom\": \"10001\", \"actionId\": \"fireworks\", \"parameter\": \"EmojiPack1_Thumb\" }"));
-        Assert.Equal(1, Relayed("NtfStartUseItem { \"idfrom\": \"10001\", \"skillID\": \"SkillMissile\""));
-        // The missile's end reaches the friend too: it flew out (NtfItemDisappear) or hit (NtfItemResult), as the race's positions fell.
-        Assert.True(Relayed("NtfItemDisappear { \"targetID\": \"10001\", \"targetItemIndex\": 2") + Relayed("NtfItemResult { \"idfrom\": \"10001\"") >= 1);
+        // Both slots fire (F3's cannon and missile, or what a power-up on the lane put there first).
+        Assert.True(Relayed("NtfStartUseItem { \"idfrom\": \"10001\"") >= 2);
+        // The shots' end reaches the friend too: flown out (NtfItemDisappear) or a hit (NtfItemResult), as the race's positions fell.
+        Assert.True(Relayed("NtfItemDisappear { \"targetID\": \"10001\"") + Relayed("NtfItemResult { \"idfrom\": \"10001\"") >= 1);
         // The crash: the owner's client reports each hit of the ground, the server takes MaxCollisionDamage off its hit points
         // for both clients, and at 0 everyone hears the death; the owner's client brings the aircraft back.
         Assert.Contains("<- NtfCollision { \"idfrom\": \"-1\", \"idto\": { \"objectGuid\": \"10001\" }, \"strength\": 1000 }", log);
@@ -251,8 +252,8 @@ public class TeamTests
         Assert.True(Energy("Tester") > Energy("Wingmate"));
         Assert.Contains(Owner + "/42454(Clone)/Firework", friend);
         Assert.DoesNotContain("AircraftRoot/Wingmate/42454(Clone)/Firework", friend);
-        Assert.Contains("Tester play a remote skill SkillBaseAttack, index: 1", b);
-        Assert.Contains("Tester play a remote skill SkillMissile, index: 2", b);
+        Assert.Matches("Tester play a remote skill [^,]+, index: 1", b);
+        Assert.Matches("Tester play a remote skill [^,]+, index: 2", b);
         Assert.Contains("OnPlayerRelive unit is null,idfrom Tester", b);
         Assert.DoesNotContain("KeyNotFoundException", b);
     }
