@@ -29,19 +29,7 @@ public class BattleTests
     }
 
     /// <summary>The lines of the <paramref name="k"/>-th `show` (from 0) from the object <paramref name="name"/> down to the next object at its depth or above.</summary>
-    static string Shown(string output, string name, int k)
-    {
-        string[] shows = output.Split("> show");
-        string[] lines = shows[k + 1].Split('\n');
-        int start = Array.FindIndex(lines, l => l.TrimStart() == name || l.TrimStart().StartsWith(name + " "));
-        if (start < 0)
-            return "";
-        int depth = lines[start].Length - lines[start].TrimStart().Length;
-        int end = start + 1;
-        while (end < lines.Length && lines[end].Length - lines[end].TrimStart().Length > depth)
-            end++;
-        return string.Join("\n", lines, start, end - start);
-    }
+    static string Shown(string output, string name, int k) => PlayerSession.Subtree(output.Split("> show")[k + 1], name);
 
     [Fact]
     public void DraggingTheTouchRockerSteersTheAircraftOffItsCourse()

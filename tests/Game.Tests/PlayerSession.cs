@@ -107,6 +107,20 @@ sealed class PlayerSession : IDisposable
         return dir;
     }
 
+    /// <summary>The lines of a `show`'s text from the object <paramref name="name"/> down to the next object at its depth or above; "" when it is not shown.</summary>
+    public static string Subtree(string show, string name)
+    {
+        string[] lines = show.Split('\n');
+        int start = Array.FindIndex(lines, l => l.TrimStart() == name || l.TrimStart().StartsWith(name + " "));
+        if (start < 0)
+            return "";
+        int depth = lines[start].Length - lines[start].TrimStart().Length;
+        int end = start + 1;
+        while (end < lines.Length && lines[end].Length - lines[end].TrimStart().Length > depth)
+            end++;
+        return string.Join("\n", lines, start, end - start);
+    }
+
     public void Dispose()
     {
         if (m_server != null && !m_server.HasExited)

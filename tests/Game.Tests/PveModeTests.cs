@@ -19,9 +19,7 @@ public class PveModeTests
     /// Opens the list, picks the stage <paramref name="stage"/> (CampaignStageConfig order: Strike, Lead, Knockout,
     /// Boss, Stage1) and its level, starts it, shows the battle after 4 s and again after the flight to the map's end.
     /// </summary>
-    static string FlyStage(int stage) =>
-        LogIn + "click GameMain/1-BasePanel/MainPanel(Clone)/Setting\nwait 20\nclick " + List + "TogParent/BigToggle0/ApplicationItemPrefabLittle(Clone)#" + stage
-        + "\nwait 10\nclick " + List + "ApplicationItemPrefab(Clone)#0\nwait 10\nshow\nclick " + Ready + "InfoTitle/Posters/StartButton\nwait 120\nshow\nwait 230\nshow";
+    static string FlyStage(int stage) => StartStage(stage) + "wait 120\nshow\nwait 230\nshow";
 
     /// <summary>The text of the <paramref name="k"/>-th `show` (0-based).</summary>
     static string Show(string output, int k) => output.Split("> show")[k + 1];

@@ -32,18 +32,7 @@ public class PveTests
     const string StartAndPause = "click " + Ready + "InfoTitle/Posters/StartButton\nwait 90\nclick GameMain/1-BasePanel/BattlePanel(Clone)/Pause\nwait 3\n";
 
     /// <summary>The lines of the last `show` from the object <paramref name="name"/> down to the next object at its depth or above.</summary>
-    static string Shown(string output, string name)
-    {
-        string[] lines = output.Substring(output.LastIndexOf("> show")).Split('\n');
-        int start = Array.FindIndex(lines, l => l.TrimStart() == name || l.TrimStart().StartsWith(name + " "));
-        if (start < 0)
-            return "";
-        int depth = lines[start].Length - lines[start].TrimStart().Length;
-        int end = start + 1;
-        while (end < lines.Length && lines[end].Length - lines[end].TrimStart().Length > depth)
-            end++;
-        return string.Join("\n", lines, start, end - start);
-    }
+    static string Shown(string output, string name) => PlayerSession.Subtree(output.Substring(output.LastIndexOf("> show")), name);
 
     [Fact]
     public void F6OnTheLoginScreenFliesTheTestMapToItsEndWithoutTheServer()
