@@ -171,7 +171,7 @@ public class PowerUpManager
 			if (skillName == "I_item_powerup_armour")
 			{
 				info.spawnTime = long.MaxValue;
-				eater.OnSkill(skillName, null, null);
+				eater.OnSkill(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42702), null, null);
 				return;
 			}
 
@@ -282,7 +282,10 @@ public class PowerUpManager
 			return color * (1 - t);
 		}, 1);
 
-		eater.PowerUp(id);
+		if (id == "I_item_powerup_armour")
+			eater.OnSkill(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42702), null, null);
+		else
+			eater.PowerUp(id);
 
 		TryRemoveFromHarvest(info);
 

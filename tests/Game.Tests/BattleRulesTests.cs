@@ -277,6 +277,29 @@ public class BattleRulesTests : IDisposable
         Assert.InRange(repeats, 1, 120);
     }
 
+    [Fact]
+    public void AnArmourPackHealsItsEaterAndFillsNoSkillSlotInALevelAndInAMatch()
+    {
+        // An AI racer (whose own client heals it) follows the race path.
+        MySceneManager.PathRoot = new GameObject("PathRoot").transform;
+        new GameObject("Start").transform.SetParent(MySceneManager.PathRoot);
+        new GameObject("Finish").transform.SetParent(MySceneManager.PathRoot);
+        AircraftControl plane = Spawn(5, 1, 1000, ai: true);
+        plane.State = BattleState.Fly;
+        plane.HP = 500;
+        var manager = new PowerUpManager(new List<Transform>());
+        manager.AddArmorPack(new GameObject("ArmorPack_1"));
+        manager.AddArmorPack(new GameObject("ArmorPack_2"), 20);
+
+        manager.Eat(plane, "ArmorPack_1");
+        Assert.Equal(500 + GlobalVar.Const.ArmorPackValue, plane.HP);
+        // In a match the battle server's answer names the pack eaten.
+        GameInfo.gameType = GameType.PVP;
+        manager.EatNet(plane, "I_item_powerup_armour", long.MaxValue, 20);
+        Assert.Equal(500 + 2 * GlobalVar.Const.ArmorPackValue, plane.HP);
+        Assert.False(plane.LeftSkillSlot.On);
+    }
+
     static Transform Node(Transform root, float x, float z)
     {
         var node = new GameObject("Node").transform;
