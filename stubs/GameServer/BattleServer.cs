@@ -362,8 +362,9 @@ class BattleServer
 			{
 				foreach (NtfPlayerMove move in b.Moves.Values)
 				{
-					move.mp = (int)b.Seat(move.mover).Mp;
-					move.boost = b.Seat(move.mover).Boost;
+					Seat mover = b.Seat(move.mover);
+					move.mp = (int)mover.Mp;
+					move.boost = mover.Boost;
 				}
 				Send(b, new NtfBattleData { moveList = { b.Moves.Values } }, null);
 				b.Moves.Clear();

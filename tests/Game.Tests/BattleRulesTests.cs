@@ -281,9 +281,7 @@ public class BattleRulesTests : IDisposable
     public void AnArmourPackHealsItsEaterAndFillsNoSkillSlotInALevelAndInAMatch()
     {
         // An AI racer (whose own client heals it) follows the race path.
-        MySceneManager.PathRoot = new GameObject("PathRoot").transform;
-        new GameObject("Start").transform.SetParent(MySceneManager.PathRoot);
-        new GameObject("Finish").transform.SetParent(MySceneManager.PathRoot);
+        StraightPath(500);
         AircraftControl plane = Spawn(5, 1, 1000, ai: true);
         plane.State = BattleState.Fly;
         plane.HP = 500;
@@ -306,6 +304,15 @@ public class BattleRulesTests : IDisposable
         node.SetParent(root);
         node.position = new Vector3(x, 0, z);
         return node;
+    }
+
+    /// <summary>The battle's race path (MySceneManager.PathRoot): a start node at the origin and a finish node <paramref name="length"/> ahead.</summary>
+    static Transform StraightPath(float length)
+    {
+        MySceneManager.PathRoot = new GameObject("PathRoot").transform;
+        Node(MySceneManager.PathRoot, 0, 0);
+        Node(MySceneManager.PathRoot, 0, length);
+        return MySceneManager.PathRoot;
     }
 
     [Fact]
@@ -360,13 +367,7 @@ public class BattleRulesTests : IDisposable
         // The boss level's keeper as the battle builds it, brought in 240 ahead of the first aircraft.
         GameInfo.subMode = GameSubMode.BossMode;
         SingletonTemplate<MySceneManager>.Instance.m_campaignConfig = ConfigManager.GetCampaignConfig("HexiBoss");
-        GameObject path = new GameObject("PathRoot");
-        new GameObject("Start").transform.parent = path.transform;
-        GameObject finish = new GameObject("Finish");
-        finish.transform.parent = path.transform;
-        finish.transform.position = new Vector3(0f, 0f, 2000f);
-        MySceneManager.PathRoot = path.transform;
-        MySceneManager.RacePath = new RacePathNew(path.transform, null, 1);
+        MySceneManager.RacePath = new RacePathNew(StraightPath(2000), null, 1);
         AircraftControl plane = Spawn(5, 1);
         Singleton<BattleRoom>.Instance.m_aircrafts.Add(plane);
         GameObject body = UnityEngine.Object.Instantiate(AssetManager.Load<GameObject>("Aircrafts/Keepers/Keeper"));
@@ -421,10 +422,7 @@ public class BattleRulesTests : IDisposable
     /// <summary>A racer with the loadout's wingman <paramref name="wingman"/>, flying on a two-node path, and its two drones of type T.</summary>
     static AircraftControl Flying<T>(string wingman, int maxHp, out T[] drones) where T : WingPlane
     {
-        MySceneManager.PathRoot = new GameObject("PathRoot").transform;
-        new GameObject("Node").transform.SetParent(MySceneManager.PathRoot);
-        new GameObject("Node").transform.SetParent(MySceneManager.PathRoot);
-        MySceneManager.PathRoot.GetChild(1).position = new Vector3(0, 0, 500);
+        StraightPath(500);
         AircraftControl owner = Spawn(1, 1, maxHp, wingman, true);
         owner.transform.position = new Vector3(0, 0, 120);
         owner.State = BattleState.Fly;
