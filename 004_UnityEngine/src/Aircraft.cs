@@ -370,7 +370,7 @@ public partial class Aircraft : Unit {
     private void vlku63vxsy() { UpdateProgress(); }
     private void ihGupJCEqU() { UpdateSkill(); }
     private void lJhuIf4p1k() { UpdateShadow(); }
-    private void INluVcPVj0() { RefreshVisibility(); }
+    private void INluVcPVj0() { OnStateChanged(); }
     private void OuduD9vZF6() { ApplyBaseValue(); }
     private void aW7ut0udUR(CharacterShaderFeature feature) { ApplyShaderFeature(feature); }
     private void p9BuRMsm22(BufferState state, bool isAdd) { UpdateEnginColor(state, isAdd); }

@@ -272,7 +272,7 @@ class BattleServer
 		foreach (Seat to in dead) Die(b, to, b.Seat(ntf.idfrom), DeathType.Normal_Death);
 		if (keeperDown)
 		{
-			Send(b, new NtfDeath { idfrom = KeeperId, time = Host.Now, medKitID = ++b.NextMedKit }, null);
+			Send(b, new NtfDeath { idfrom = KeeperId, time = Host.Now, medKitID = --b.NextMedKit }, null);
 			b.KeeperHp = (int)m_tables.Const("KeeperBossHP", 5000);
 		}
 	}
@@ -284,7 +284,7 @@ class BattleServer
 		r.shield = 0;
 	}
 
-	/// <summary>Everyone hears of a death (with an armour pack id for the wreck); the plane loses its boost and DeadEnergyLose, as on its client; its own client brings it back (NtfRelive).</summary>
+	/// <summary>Everyone hears of a death (with an armour pack id for the wreck, negative: the client numbers the map's power-ups from 1); the plane loses its boost and DeadEnergyLose, as on its client; its own client brings it back (NtfRelive).</summary>
 	void Die(Battle b, Seat s, Seat killer, DeathType type)
 	{
 		if (s == null || s.Dead) return;
@@ -294,7 +294,7 @@ class BattleServer
 		s.Mp = Math.Max(0, s.Mp - m_tables.Const("DeadEnergyLose", 0));
 		s.Deaths++;
 		if (killer != null && killer != s) killer.Kills++;
-		Send(b, new NtfDeath { idfrom = s.Id, time = Host.Now, medKitID = ++b.NextMedKit, DeathType = type }, null);
+		Send(b, new NtfDeath { idfrom = s.Id, time = Host.Now, medKitID = --b.NextMedKit, DeathType = type }, null);
 	}
 
 	void OnRelive(Battle b, Seat s, NtfRelive ntf)

@@ -6,7 +6,7 @@ namespace Game.Tests;
 
 /// <summary>
 /// Actions inside a battle, in the F6 test flight (local: the server only lets the client reach the login screen): steering with the touch rocker, a power-up
-/// filling the left skill slot and firing it, boost, rear view, death and respawn, pause and resume, and the debug keys F8, F11, F12;
+/// filling the left skill slot and firing it, a skill burnt by dragging its button away, boost, rear view, death and respawn, pause and resume, and the debug keys F8, F11, F12;
 /// and an emoji of the player's loadout in a campaign flight.
 /// </summary>
 [Collection("Player")]
@@ -45,10 +45,10 @@ public class BattleTests
     }
 
     [Fact]
-    public void APowerUpFlownThroughFillsTheLeftSlotAndTheButtonFiresIt()
+    public void APowerUpFlownThroughFillsTheLeftSlotAndTheButtonFiresItAndADragAwayBurnsASkill()
     {
         using var session = new PlayerSession();
-        string output = session.Play(Fly + "key F12\nwait 20\nshow\nclick " + Controls + "btn_LeftOp\nwait 3\nshow");
+        string output = session.Play(Fly + "key F12\nwait 20\nshow\nclick " + Controls + "btn_LeftOp\nwait 3\nshow\nkey F3\nwait 2\ndrag " + Controls + "btn_Right 640,700\nwait 3\nshow");
 
         // The map's power-up lies on the first leg in the own lane: its random skill (a missile or a speed-up) lands in the left slot.
         Assert.Matches("LeftSkill \"L:(44554|SkillSpeedUp)\"", Shown(output, "Line0", 0));
@@ -57,6 +57,9 @@ public class BattleTests
         // The left button fires it: the slot is empty again.
         Assert.Contains("LeftSkill \"L:\"", Shown(output, "Line0", 1));
         Assert.DoesNotContain("Button_Count \"1\"", Shown(output, "btn_LeftOp", 1));
+        // F3 fills both slots; the right button dragged away burns its skill, and the left one keeps its own.
+        Assert.Contains("RightSkill \"R:\"", Shown(output, "Line0", 2));
+        Assert.Matches("LeftSkill \"L:.+\"", Shown(output, "Line0", 2));
     }
 
     [Fact]
@@ -82,11 +85,11 @@ public class BattleTests
     }
 
     [Fact]
-    public void PauseOpensTheCampaignPauseMenuAndItsRestartButtonResumes()
+    public void PauseOpensTheCampaignPauseMenuHoldsTheFlightAndItsRestartButtonResumes()
     {
         using var session = new PlayerSession();
         const string Menu = "GameMain/2-PopPanel/GamePause(Clone)/Background/Chaofan/Background/BattlePause/";
-        string output = session.Play(Fly + "click " + Panel + "Pause\nwait 2\nshow\nclick " + Menu + "BtnRestart\nwait 2\nshow");
+        string output = session.Play(Fly + "click " + Panel + "Pause\nwait 2\nshow\nwhere " + Self + "\nwait 30\nwhere " + Self + "\nclick " + Menu + "BtnRestart\nwait 2\nshow\nwait 10\nwhere " + Self);
 
         // A single-player flight gets the layout with the menu (restart the level) button.
         string menu = Shown(output, "GamePause(Clone)", 0);
@@ -95,22 +98,28 @@ public class BattleTests
         Assert.DoesNotContain("NormalMatch", menu);
         Assert.DoesNotContain("GamePause(Clone)", Shown(output, "2-PopPanel", 1));
         Assert.Contains("BattlePanel(Clone)", Shown(output, "1-BasePanel", 1));
+        // Under the menu the aircraft stays where it is; resumed, it flies on.
+        float Z(int end) => Where(output, end).at[2];
+        Assert.Equal(Z(output.IndexOf("> wait 30")), Z(output.IndexOf("> click " + Menu)));
+        Assert.True(Z(-1) > Z(output.IndexOf("> click " + Menu)));
     }
 
     [Fact]
-    public void TheOwnAircraftDiesAndAfterTheReliveTimeRespawnsOnTheRacePath()
+    public void TheOwnAircraftDiesAndAfterTheReliveTimeRespawnsOnTheRacePathAndCanDieAgain()
     {
         using var session = new PlayerSession();
         // F5 (the flight's debug self-destruct) kills the own aircraft.
-        string output = session.Play(Fly + "wait 5\nkey F5\nwait 2\nwhere " + Self + "\nshow\nwait 100\nwhere " + Self);
+        string output = session.Play(Fly + "wait 5\nkey F5\nwait 2\nwhere " + Self + "\nshow\nwait 100\nwhere " + Self + "\nkey F5\nwait 2\nshow");
 
         Assert.Contains("ChatContent \"<color=#BA9AFF>my.task2venator.nosuicide</color>\"", Shown(output, "BattleWaring", 0));
         var dead = Where(output, output.IndexOf("> wait 100"));
         var respawned = Where(output);
-        // Dead it stays where it fell; three seconds later it is back on the path's middle at the same distance.
+        // Dead it stays where it fell; three seconds later it is back on the path's middle at the same distance, flying on from there.
         Assert.True(dead.at[0] < -6f);
         Assert.Equal(0f, respawned.at[0]);
-        Assert.Equal(dead.at[2], respawned.at[2], 0.05f);
+        Assert.InRange(respawned.at[2], dead.at[2], dead.at[2] + 0.3f);
+        // Flying again, it can die again.
+        Assert.Contains("ChatContent \"<color=#BA9AFF>my.task2venator.nosuicide</color>\"", Shown(output, "BattleWaring", 1));
     }
 
     [Fact]
@@ -159,16 +168,21 @@ public class BattleTests
     }
 
     [Fact]
-    public void DivingIntoTheGroundKillsTheAircraftAndItRespawnsOnThePath()
+    public void DivingIntoTheGroundKillsTheAircraftAndItRespawnsOnThePathAndFliesOn()
     {
         using var session = new PlayerSession();
         // The rocker pushed up pitches the nose down; the ground under the own lane lies just below the flight height.
-        string output = session.Play(Fly + "drag " + Controls + "Rocker 600,300\nwait 1\ndrag " + Controls + "Rocker 600,260\nwait 40\nkey F12\nwait 2\nshow\nwait 100\nwhere " + Self);
+        string output = session.Play(Fly + "drag " + Controls + "Rocker 600,300\nwait 1\ndrag " + Controls + "Rocker 600,260\nwait 40\nkey F12\nwait 2\nshow\nwait 100\nwhere " + Self
+            + "\nwait 15\nwhere " + Self);
 
         // The dive into the ground's steep face sinks the aircraft: full crash damage, dead.
         Assert.Contains("HP \"HP:0/1000\"", Shown(output, "Line0", 0));
         Assert.Contains("ChatContent \"<color=#BA9AFF>my.task2venator.die</color>\"", Shown(output, "BattleWaring", 0));
-        Assert.Equal(0f, Where(output).at[0]);
+        var respawned = Where(output, output.IndexOf("> wait 15\n"));
+        Assert.Equal(0f, respawned.at[0]);
+        // Back in flight it moves on along the path to the finish.
+        Assert.True(Where(output).at[2] > respawned.at[2]);
+        Assert.Contains("Self finished", output.Substring(output.IndexOf("> wait 15\n")));
     }
 
     [Fact]
@@ -212,6 +226,8 @@ public class BattleTests
         // Past the cooldown (3.2 s after the first shot) the same click fires the second charge at the aircraft.
         Assert.Contains("LeftSkill \"L:\"", Shown(output, "Line0", 3));
         Assert.Contains("HP \"HP:700/1000\"", Shown(output, "Line1", 3));
+        // Each explosion tunes the missile's light.
+        Assert.DoesNotContain("[Exception]", output);
     }
 
     [Fact]

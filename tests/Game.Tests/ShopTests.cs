@@ -176,6 +176,9 @@ public class ShopTests
             + Back + "click " + Main + "ShopButton\nwait 5\nclick " + Wingman + "\nwait 10\nshow");
 
         string[] shows = Shows(output);
+        // Each wingman kind is offered.
+        foreach (string name in new[] { "Guardian Drone", "Bomber Drone", "Catcher Drone", "Decoy Drone", "Radar Drone" })
+            Assert.Contains("ItemName \"" + name + "\"", shows[1]);
         Assert.Contains("level \"Guardian Drone\"", shows[1]);
         Assert.Contains("Text \"800\"", shows[1]);
         Assert.Contains("<- ReqBuyItem { \"shopId\": \"Shop_Wingman1\", \"type\": \"Wingman\", \"goldPrice\": 800, \"num\": 1 }", session.ServerLog);

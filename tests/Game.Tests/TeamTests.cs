@@ -206,7 +206,7 @@ public class TeamTests
         const string Controls = "GameMain/1-BasePanel/BattlePanel(Clone)/Controls/RightContainer/";
         const string Owner = "AircraftRoot/Tester";
         using var session = new PlayerSession(true, "--seed-friends", "--match-wait", "1");
-        var (_, b) = PlayBoth(session,
+        var (a, b) = PlayBoth(session,
             LogIn("test@test.com") + $"click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/ShopButton\nwait 5\nclick {Emoji}\ndrag {Emoji} {Shop}Panel/Pos0\nwait 10\n" +
                 "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 5\n" + CreateTeam + InviteFriend + "wait 150\n" +
                 $"click {Ready}/_chooseToggleList(Clone)#1\n" + Match + "wait 200\n" +
@@ -256,6 +256,8 @@ public class TeamTests
         Assert.Matches("Tester play a remote skill [^,]+, index: 2", b);
         Assert.Contains("OnPlayerRelive unit is null,idfrom Tester", b);
         Assert.DoesNotContain("KeyNotFoundException", b);
+        // The wreck's armour pack, numbered by the server apart from the map's power-ups, lies on both clients.
+        Assert.DoesNotContain("ArgumentException", a + b);
     }
 
     [Fact]

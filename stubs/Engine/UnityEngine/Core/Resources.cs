@@ -77,8 +77,8 @@ namespace UnityEngine
     /// <summary>
     /// Shared asset reading. A text file (.txt .bytes .xml .json .csv .html .htm .yaml .fnt) loads as a TextAsset; a GameObject loads as a
     /// placeholder prefab, built from its ".prefab" file when there is one (one line per object: "PATH: Type, Type name=value", PATH "." for the root,
-    /// "!PATH" for an object saved inactive, "A/B/123" for an object the code finds by its hidden name 123 alone from an ancestor, '#' comments; "-Type" for a component the object does not carry though the code asks for it; "layer=Name" for its layer; a value is a Vector3 as "x;y;z", an asset
-    /// as its path); a ".mat" file loads as a material (see Material.Read); any other asset loads as a blank placeholder of the asked type. Loaded assets are cached per path and type.
+    /// "!PATH" for an object saved inactive, "A/B/123" for an object the code finds by its hidden name 123 alone from an ancestor, '#' comments; "-Type" for a component the object does not carry though the code asks for it; "layer=Name" for its layer; "name=value" sets a property or public field, a value is a Vector3 as "x;y;z", a component
+    /// as the path of its object in the same file, an asset as its path, an enum value by its name); a ".mat" file loads as a material (see Material.Read); any other asset loads as a blank placeholder of the asked type. Loaded assets are cached per path and type.
     /// </summary>
     internal static class AssetLoader
     {

@@ -375,17 +375,24 @@ namespace UnityEngine
                     var component = AddComponent(t.m_gameObject, type, false);
                     for (int i = 1; i < words.Length; i++)
                     {
-                        var property = type.GetProperty(words[i].Substring(0, words[i].IndexOf('=')));
-                        property.SetValue(component, PrefabValue(words[i].Substring(words[i].IndexOf('=') + 1), property.PropertyType));
+                        string member = words[i].Substring(0, words[i].IndexOf('=')), text = words[i].Substring(words[i].IndexOf('=') + 1);
+                        var property = type.GetProperty(member);
+                        if (property != null) property.SetValue(component, PrefabValue(text, property.PropertyType, root));
+                        else type.GetField(member).SetValue(component, PrefabValue(text, type.GetField(member).FieldType, root));
                     }
                 }
             }
             return root;
         }
 
-        /// <summary>A property value of a prefab description: a Vector3 as "x;y;z", an asset as its path, else the value's text.</summary>
-        static object PrefabValue(string text, Type type)
+        /// <summary>
+        /// A property or field value of a prefab description: a Vector3 as "x;y;z", a component as the path of its object in the same
+        /// prefab ("." the root), an asset as its path, an enum value by its name, else the value's text.
+        /// </summary>
+        static object PrefabValue(string text, Type type, GameObject root)
         {
+            if (type.IsEnum) return Enum.Parse(type, text);
+            if (typeof(Component).IsAssignableFrom(type)) return (text == "." ? root.m_transform : root.m_transform.Find(text)).m_gameObject.GetComponent(type);
             if (type == typeof(Vector3)) { var v = Array.ConvertAll(text.Split(';'), x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)); return new Vector3(v[0], v[1], v[2]); }
             if (typeof(Object).IsAssignableFrom(type)) return Resources.Load(text, type);
             return Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);

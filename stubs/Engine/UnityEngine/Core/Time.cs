@@ -12,8 +12,8 @@ namespace UnityEngine
         public static float unscaledTime => (float)s_unscaledTime;
         public static float deltaTime => s_deltaTime;
         public static float unscaledDeltaTime => s_unscaledDeltaTime;
-        /// <summary>The frame step, unscaled: it still advances while timeScale is 0 (as the project's code expects).</summary>
-        public static float smoothDeltaTime => s_unscaledDeltaTime;
+        /// <summary>The frame step, scaled by timeScale (0 while paused); steps are fixed, so smoothing them over frames leaves them as they are.</summary>
+        public static float smoothDeltaTime => s_deltaTime;
         public static float timeScale { get => s_timeScale; set => s_timeScale = value < 0f ? 0f : value; }
         /// <summary>Simulated: advances by the unscaled frame step, so runs are repeatable.</summary>
         public static float realtimeSinceStartup => (float)s_unscaledTime;
