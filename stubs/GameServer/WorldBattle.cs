@@ -323,16 +323,17 @@ partial class WorldServer
 				award.exp = row != null ? (int)Tables.Number(row, "Exp") : 10 * beaten;
 				award.score = row != null ? (int)Tables.Number(row, "Score") : beaten;
 				if (row != null) award.prizes.Add(Tables.Text(row, "ID"));
-				// A day's scoring rounds (ScoreRoundPerDay): once used up, a race gives no score.
+				// A day's scoring rounds (ScoreRoundPerDay): once used up, a race gives no score. The day's entry shows them too.
 				ScoreData season = Score(p, mode, ScoreCycle.ScoreSeason);
 				if (season.scoreRoundPerDayUsed < season.scoreRoundPerDay) season.scoreRoundPerDayUsed++;
 				else award.score = 0;
+				Score(p, mode, ScoreCycle.Day).scoreRoundPerDayUsed = season.scoreRoundPerDayUsed;
 			}
 			p.Data.gold += award.gold;
 			AddExperience(p, award.exp);
 			p.Data.fightsOfTaday++;
 			award.fightsOfTaday = p.Data.fightsOfTaday;
-			foreach (ScoreCycle cycle in new[] { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek })
+			foreach (ScoreCycle cycle in new[] { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek, ScoreCycle.Day })
 			{
 				ScoreData score = Score(p, mode, cycle);
 				score.score += award.score;

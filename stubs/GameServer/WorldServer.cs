@@ -175,7 +175,7 @@ partial class WorldServer
 		};
 		foreach (string v in vehicles) player.Detail.vehicle_list.Add(NewVehicle(v));
 		foreach (string a in avatars.Append(avatar).Distinct()) player.Detail.avatar_list.Add(new AvatarData { id = a });
-		foreach (ScoreCycle cycle in new[] { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek })
+		foreach (ScoreCycle cycle in new[] { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek, ScoreCycle.Day })
 			foreach (GameSubMode mode in new[] { GameSubMode.IndividualMode, GameSubMode.TeamMode, GameSubMode.ArenaMode })
 				player.Detail.score_list.Add(new ScoreData { score_cycle = cycle, sub_mode = mode, scoreRoundPerDay = (int)m_tables.Const("ScoreRoundPerDay", 0) });
 		Players[id] = player;
@@ -198,7 +198,7 @@ partial class WorldServer
 	/// </summary>
 	public void SeedTestAccounts()
 	{
-		var aircraft = m_tables.Rows("AircraftConfig").Where(r => Tables.Number(r, "IsDefault") == 1).Select(r => Tables.Text(r, "ID")).DefaultIfEmpty("SJ-1").ToList();
+		var aircraft = m_tables.Rows("AircraftConfig").Where(r => Tables.Number(r, "IsDefault") == 1).Select(r => Tables.Text(r, "ID")).DefaultIfEmpty("SJ-1").Take(1).ToList();
 		var avatars = m_tables.Rows("AvatarConfig").Where(r => Tables.Number(r, "Default") == 1).Select(r => Tables.Text(r, "ID")).DefaultIfEmpty("1").ToList();
 		var seeds = new[] { ("test@test.com", "Tester", 120, 30), ("friend@test.com", "Wingmate", 80, 10) };
 		Player tester = null, wingmate = null;
@@ -218,7 +218,7 @@ partial class WorldServer
 		if (Host.Settings.SeedFriends)
 			foreach (Player p in Players.Values)
 				foreach (Player other in Players.Values.Where(o => o != p)) p.Friends[other.Id] = Host.Now;
-		// Wingmate also holds the first aircraft that is not a starter, so the lobby's arrows have a choice.
+		// Both start with the first starter aircraft; Wingmate also holds the next aircraft, so the lobby's arrows have a choice.
 		foreach (string extra in m_tables.Ids("AircraftConfig").Except(aircraft).Take(1)) wingmate.Detail.vehicle_list.Add(NewVehicle(extra));
 		wingmate.Info.experience = 40;
 		tester.Data.gold = 5000;

@@ -48,14 +48,17 @@ public class AccountTests
     }
 
     [Fact]
-    public void GuestLogsInToRoleCreationAndQuickStartReusesTheGuest()
+    public void GuestLogsInToRoleCreationFinishedWithTheStarterPreselectedAndQuickStartReusesTheGuest()
     {
         using var session = new PlayerSession();
-        string first = session.Play(Guest + "show");
+        string first = session.Play(Guest + "show\nclick " + Role + "finishb0015_0f1f3\nwait 20");
         string second = session.Play(Start + "show\nclick " + Login + "/73196/73286\nwait 30");
 
         Assert.Contains("-> AckVerifyWorld { }", session.ServerLog);
         Assert.Contains("CreatRolePanel(Clone)", Shows(first)[1]);
+        // Finished without tapping an aircraft, the role gets the preselected one, the second of the two starters.
+        Assert.Contains("<- ReqCreateRole { \"name\": \"guest10003\", \"avatar\": \"Avatar1\", \"vehicleId\": \"SJ-2\" }", session.ServerLog);
+        Assert.Contains("-> AckCreateRole { }", session.ServerLog);
         Assert.Contains("73252 \"10003\"", Shows(second)[1]);
         Assert.Contains("<- ReqPreLogin { \"account\": \"guest10003\", \"accountType\": \"Guest\" }", session.ServerLog);
         Assert.Equal(2, Count(session.ServerLog, "<- ReqVerifyWorld { \"id\": \"10003\""));

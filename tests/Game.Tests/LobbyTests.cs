@@ -39,11 +39,13 @@ public class LobbyTests
     [Fact]
     public void LobbyAnnouncesAComingMaintenance()
     {
-        using var session = new PlayerSession(true, "--maintenance-in", "30");
+        using var session = new PlayerSession(true, "--maintenance-in", "4");
         string output = session.Play("wait 30\ntype " + Login + "73442 test@test.com\ntype " + Login + "73488 test1234\nclick " + Login + "73412\nwait 40\nshow");
 
         Assert.Contains("\"maintainingTime\"", session.ServerLog);
         Assert.Matches("Text \"Server maintenance starts at [0-9-]+ [0-9:]+ and lasts 1 h.\"", output);
+        // Within MaintainingDelayTime (5 minutes) of it, the warning that the lobby closes names those minutes.
+        Assert.Contains("Text \"Server maintenance starts in 5 minutes. You will be returned to the lobby.\"", output);
     }
 
     [Fact]
@@ -91,16 +93,24 @@ public class LobbyTests
     {
         using var session = new PlayerSession();
         string output = session.Play(LogIn("test@test.com") + "click " + Main + "MainPanel_LOW/PersonalInfo\nwait 3\nshow\n"
-            + "click " + Info + "Toggle05\nclick " + Info + "PlayerStatistics/StatisticsCycle/ToggleGroup03\nwait 2\nshow");
+            + "click " + Info + "Toggle05\nclick " + Info + "PlayerStatistics/StatisticsCycle/ToggleGroup03\nwait 2\nshow\n"
+            + "click " + Info + "Toggle01\nwait 2\nclick " + Info + "Toggle05\nwait 2\nshow");
+        string[] shows = output.Split("> show");
 
         Assert.Contains("NameText \"Tester\"", output);
         Assert.Contains("IDText \"ID: 10001\"", output);
         Assert.Contains("Name \"SJ-1 Swift\"", output);
         // The individual season: 12 battles, 120 points, as NtfScoreList sent them; the week 30 points.
-        string single = output.Substring(output.LastIndexOf("SingleGroup"));
+        string single = shows[2].Substring(shows[2].IndexOf("SingleGroup"));
         Assert.Contains("ValText1 \"12\"", single);
         Assert.Contains("ValText1 \"120\"", single);
         Assert.Contains("ValText1 \"30\"", single);
+        // One sub-tab on at a time; the statistics tab, left for the profile, is chosen again and opens on the campaign.
+        Assert.Contains("ToggleGroup03 (on)", shows[2]);
+        Assert.DoesNotContain("ToggleGroup01 (on)", shows[2]);
+        Assert.Contains("Toggle05 (on)", shows[3]);
+        Assert.DoesNotContain("Toggle01 (on)", shows[3]);
+        Assert.Contains("CampaignGroup", shows[3]);
     }
 
     [Fact]

@@ -40,8 +40,8 @@ public class PveModeTests
         // Strafing: the destruction ratio and the enemy count. The turret's missile has hit the own (doubled) HP, and
         // the own locked missiles have brought the turret down: it is gone and the kill count is one.
         string battle = Show(output, 1);
-        Assert.Contains("starNum \"destroy_ratio\"", battle);
-        Assert.Contains("Stage \"BattleUI_EnemyCount\"", battle);
+        Assert.Matches("starNum \"Destroyed: [^\"]*[0-9]+%", battle);
+        Assert.Matches("Stage \"of [0-9]+ enemies\"", battle);
         Assert.Matches("Text \"1[0-9]{3}/2000\"", battle);
         Assert.DoesNotContain("MisileTrun", battle);
         Assert.Contains("Name \"1\"", battle);
@@ -63,8 +63,8 @@ public class PveModeTests
         Assert.Contains("ModeText \"Lead\"", Show(output, 0));
         // NPC dominate: the star bar counts the time in the lead, not the destruction ratio.
         string battle = Show(output, 1);
-        Assert.Contains("starNum \"destroy_lead_time\"", battle);
-        Assert.DoesNotContain("destroy_ratio", battle);
+        Assert.Matches("starNum \"Time in the lead: [^\"]*[0-9]+s", battle);
+        Assert.DoesNotContain("Destroyed:", battle);
         Assert.Contains("FinishLevel HexiLead", output);
         // The short course (M000) gives no lead (leading takes 30 ahead of the second): no lead time, so by the lead
         // rule (Value1 1 s) the won level gets its award and no star.
@@ -83,9 +83,9 @@ public class PveModeTests
 
         Assert.Contains("ModeText \"Knockout\"", Show(output, 0));
         string battle = Show(output, 1);
-        Assert.DoesNotContain("starNum \"destroy", battle);
+        Assert.DoesNotMatch("starNum \"(Destroyed|Time in the lead)", battle);
         // The knockout countdown (KnockOutCoutDown's ticks) and the last plane (a slower SJ-2) knocked out in the news.
-        Assert.Contains("ChatContent_Template \"<color=#FFFFFF>startbattle</color>\"", battle);
+        Assert.Matches("ChatContent_Template \"<color=#FFFFFF>Elimination in [0-9]+s</color>\"", battle);
         Assert.Contains("ChatContent \"<color=#FF28FF>SJ-2 Raptor</color><color=#FFFFFF>attention.please</color>\"", battle);
         Assert.DoesNotContain("Self finished", output.Substring(0, output.IndexOf(battle)));
         Assert.Contains("Self finished", output);

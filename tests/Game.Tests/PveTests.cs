@@ -80,7 +80,7 @@ public class PveTests
         using var session = new PlayerSession();
         // The result screen follows the finish animation; its continue area turns to the award.
         string output = session.Play(LogIn("test@test.com") + OpenList + Pick(0) + StartAndFly + "wait 90\nshow\n"
-            + "click GameMain/1-BasePanel/BattleOverPanel(Clone)/49432\nwait 90\nshow");
+            + "click GameMain/1-BasePanel/BattleOverPanel(Clone)/49432\nwait 150\nshow");
 
         Assert.Contains("<- ReqSingleGameStart { \"campaignId\": \"HexiRace\" }", session.ServerLog);
         Assert.Contains("StartLevel HexiRace", output);
@@ -97,6 +97,8 @@ public class PveTests
         string award = output.Substring(output.LastIndexOf("> show"));
         Assert.Contains("51504 \"200\"", award);
         Assert.Contains("50874 \"5094410050950\"", award);
+        // The experience brings the Tester to level 2, which the level-up that follows the award names.
+        Assert.Contains("player \"Player level: 2\"", award);
 
         // At the next visit the list lights the level's two stars and opens the next level.
         output = session.Play(LogIn("test@test.com") + OpenList + "show");

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests;
@@ -33,8 +34,9 @@ public class ServiceTests
     const string OpenService = "click " + Main + "Bottom/HistoryButton\nwait 3\n";
     const string OpenTickets = OpenService + "click " + Service + "BottomPanel/ButtonGroup/ServiceTogButton\nwait 5\n";
 
-    static string NewTicket(string title, string content) =>
-        "click " + Service + "Bottom/Button\ntype " + Tickets + "NewPost/Title " + title + "\ntype " + Tickets + "NewPost/Content/Input Field " + content
+    /// <summary>A new post from the send button's form, of its first type (Service) or the type toggle <paramref name="type"/> chosen.</summary>
+    static string NewTicket(string title, string content, string type = null) =>
+        "click " + Service + "Bottom/Button\n" + (type == null ? "" : "click " + Tickets + "NewPost/Type/" + type + "\n") + "type " + Tickets + "NewPost/Title " + title + "\ntype " + Tickets + "NewPost/Content/Input Field " + content
         + "\nclick " + Service + "Bottom/Button\nwait 10\n";
 
     static int Count(string text, string part) => text.Split(part).Length - 1;
@@ -101,7 +103,8 @@ public class ServiceTests
         string output = session.Play(LogIn() + OpenService
             + "click " + Service + "ClipPanel/NewsPanel/NewsItemPage/u3Ar0z41MXwlrEK/3Tg69w==/ApplicationItem6noeLh8apzCmocoUN7FS+Q==(Clone)\nwait 2\nshow\n"
             + "click " + Service + "BottomPanel/ButtonGroup/StrategyTogButton\nwait 2\nclick " + Service + "ClipPanel/StrategyPanel/StrategyItemPage/RowPanel/prefab_subitem_article(Clone)\nwait 2\nshow\n"
-            + "click " + Service + "BottomPanel/ButtonGroup/HelpTogButton\nwait 2\nclick " + faq + "\nwait 2\nclick " + faq + "\nwait 2\nshow");
+            + "click " + Service + "BottomPanel/ButtonGroup/HelpTogButton\nwait 2\nclick " + faq + "\nwait 2\nclick " + faq + "\nwait 2\nshow\n"
+            + "click " + Service + "BottomPanel/ButtonGroup/NewsTogButton\nwait 2\nshow");
         string[] shows = output.Split("> show");
 
         Assert.Contains("ApplicationItemtext_image(Clone) \"Season 1 is open\"", shows[1]);
@@ -109,6 +112,11 @@ public class ServiceTests
         Assert.Contains("ApplicationItemtext_image(Clone) \"Save energy for the last straight.\"", shows[2]);
         Assert.Contains("SureBtn \"  >  How do I change my password?\"", shows[3]);
         Assert.Contains("ApplicationItemtext_image(Clone) \"A code is sent to your e-mail.\"", shows[3]);
+        // The news tab, left, is chosen again: its list is back, the help page gone, one tab on.
+        Assert.Contains("NewsItemPage", shows[4]);
+        Assert.DoesNotContain("HelpRoot", shows[4]);
+        Assert.Contains("NewsTogButton (on)", shows[4]);
+        Assert.DoesNotContain("HelpTogButton (on)", shows[4]);
     }
 
     [Fact]
@@ -132,12 +140,15 @@ public class ServiceTests
     public void AnEmptyTicketCannotBeSentAndOneTooSoonIsRefused()
     {
         using var session = new PlayerSession(true, "--post-interval", "60");
-        string output = session.Play(LogIn() + OpenTickets + NewTicket("Cannot log in", "The game says my password is wrong.")
+        string output = session.Play(LogIn() + OpenTickets + NewTicket("Cannot log in", "The game says my password is wrong.", "Type2")
             + "click " + Service + "Bottom/Button\ntype " + Tickets + "NewPost/Title Still cannot\nclick " + Service + "Bottom/Button\n"
             + "type " + Tickets + "NewPost/Content/Input Field Please help.\nclick " + Service + "Bottom/Button\nwait 10\nshow");
 
         // Without content the send button is not interactable.
         Assert.Equal(2, Count(session.ServerLog, "<- ReqNewPost"));
+        // Each post is of the type shown: the suggestion chosen, then the next form's first type.
+        Assert.Contains("<- ReqNewPost { \"post\": { \"postState\": \"Unsolved\", \"postType\": \"Suggestion\"", session.ServerLog);
+        Assert.Matches("<- ReqNewPost \\{ \"post\": \\{ \"postState\": \"Unsolved\", \"postType\": \"Service\".*\"title\": \"Still cannot\"", session.ServerLog);
         Assert.Contains("-> AckNewPost { \"errorCode\": \"TooOften\" }", session.ServerLog);
         Assert.Contains("Title [Still cannot]", LastShow(output));
         Assert.DoesNotContain("Title \"Still cannot\"", output);
@@ -158,21 +169,32 @@ public class ServiceTests
     }
 
     [Fact]
-    public void MusicVolumeQualityAndResolutionAreKeptAfterARestart()
+    public void MusicVolumeQualityResolutionAndTheControlModeAreKeptAfterARestart()
     {
         using var session = new PlayerSession();
         string settings = "wait 30\nclick " + Login + "10079\nwait 3\n";
+        // The F6 test flight from the login screen, once the settings are closed.
+        string fly = "click GameMain/2-PopPanel/InsideSettingPanel(Clone)/close_btn\nwait 2\nkey F6\nwait 150\n";
+        // In the flight the pause menu's settings open on their control page, where the second control mode is chosen.
+        string control = "click GameMain/1-BasePanel/BattlePanel(Clone)/Pause\nwait 2\nclick GameMain/2-PopPanel/GamePause(Clone)/Background/Chaofan/Background/BattlePause/BtnBack\nwait 3\n"
+            + "click " + Inside.Replace("panel/SystemSettingPref(Clone)/", "system_catalog/catalogbtns2") + "\nwait 3\nclick " + Inside + "BottomPanel/ControlMode_Toggle_1\nwait 3";
         string first = session.Play(settings + "type " + Inside + "SystemPanel/BackgroundMusic_Slider 35\nclick " + Inside + "SystemPanel/DetailedPicture_Toggle_2\n"
-            + "click " + Inside + "SystemPanel/Resolution_Toggle_0\nwait 2");
-        string second = session.Play(settings + "show");
+            + "click " + Inside + "SystemPanel/Resolution_Toggle_0\nwait 2\nshow\n" + fly + control);
+        string second = session.Play(settings + "show\n" + fly + "show");
 
         Assert.Contains("Resolution Target:853, 480", first);
         // GameMain applies the kept resolution at start, and the settings page reads the kept values.
         Assert.Contains("Resolution Target:853, 480", second.Substring(0, second.IndexOf("> click")));
-        Assert.Contains("BackgroundMusic_Slider (35/100)", LastShow(second));
-        Assert.Contains("BackgroundMusic_Text \"35%\"", LastShow(second));
-        Assert.Contains("DetailedPicture_Toggle_2 (on)", LastShow(second));
-        Assert.Contains("Resolution_Toggle_0 (on)", LastShow(second));
+        string kept = second.Split("> show")[1];
+        Assert.Contains("BackgroundMusic_Slider (35/100)", kept);
+        Assert.Contains("BackgroundMusic_Text \"35%\"", kept);
+        Assert.Contains("DetailedPicture_Toggle_2 (on)", kept);
+        Assert.Contains("Resolution_Toggle_0 (on)", kept);
+        // Each option row keeps one choice on.
+        Assert.Single(Regex.Matches(first.Split("> show")[1], "Resolution_Toggle_[0-9] \\(on\\)"));
+        // The control mode chosen in the last flight lays out the next one's controls (the second mode: SpeedUp2Container).
+        Assert.Contains("SpeedUp2Container", PlayerSession.Subtree(LastShow(second), "Controls"));
+        Assert.DoesNotContain("RightContainer", PlayerSession.Subtree(LastShow(second), "Controls"));
     }
 
     [Fact]

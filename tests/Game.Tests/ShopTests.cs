@@ -108,15 +108,20 @@ public class ShopTests
     }
 
     [Fact]
-    public void APaintColourSavedIsKeptAfterANewLogIn()
+    public void APaintColourChosenOrMixedIsSavedAndKeptAfterANewLogIn()
     {
         using var session = new PlayerSession();
-        string first = session.Play(OpenPaint + "click " + Paint + "ColorOutsideSliderArea/MainpartGroupToggle/Toggle4\nwait 10\nshow");
+        // A swatch, then a colour mixed on the first preset's RGB sliders (0-255), released and confirmed.
+        const string Sliders = Base + "PlanePaint(Clone)/ColorSlider/";
+        string first = session.Play(OpenPaint + "click " + Paint + "ColorOutsideSliderArea/MainpartGroupToggle/Toggle4\nwait 10\nshow\n"
+            + "click " + Paint + "ColorOutsideSliderArea/MainpartGroupToggle/Toggle2\nwait 3\ntype " + Sliders + "RValueSlider 200\ntype " + Sliders + "GValueSlider 100\n"
+            + "type " + Sliders + "BValueSlider 50\nclick " + Sliders + "RValueSlider\nkey Mouse0\nclick " + Sliders + "ConfirmButton\nwait 10");
         string second = session.Play(OpenPaint + "show");
 
         Assert.Contains("<- ReqSetVehiclePaint { \"vehicleId\": \"SJ-1\", \"paintData\": { \"currentColor\": \"FF333E\"", session.ServerLog);
         Assert.Contains("Text \"颜色保存成功\"", first);
-        Assert.Contains("Paint color: FF333E", second);
+        Assert.Contains("<- ReqSetVehiclePaint { \"vehicleId\": \"SJ-1\", \"paintData\": { \"currentColor\": \"C86432\"", session.ServerLog);
+        Assert.Contains("Paint color: C86432", second);
     }
 
     [Fact]
@@ -176,6 +181,9 @@ public class ShopTests
             + Back + "click " + Main + "ShopButton\nwait 5\nclick " + Wingman + "\nwait 10\nshow");
 
         string[] shows = Shows(output);
+        // The wingman tab is the one shop tab on.
+        Assert.Contains("KssnxkwH4eq (on)", shows[1]);
+        Assert.DoesNotContain("MQynxA6uk7e (on)", shows[1]);
         // Each wingman kind is offered.
         foreach (string name in new[] { "Guardian Drone", "Bomber Drone", "Catcher Drone", "Decoy Drone", "Radar Drone" })
             Assert.Contains("ItemName \"" + name + "\"", shows[1]);
@@ -189,6 +197,9 @@ public class ShopTests
         Assert.Contains("<- ReqSetWingman { \"vehicleId\": \"SJ-1\", \"wingmanId\": \"Wingman1\" }", session.ServerLog);
         Assert.Contains("\"wingmanID\": \"Wingman1\"", session.ServerLog);
         Assert.Contains("«¤©³ª¥ýøú©²ªąùĄĀ \"Guardian Drone\"", shows[2]);
+        // Equipped, the wingman's choice is on and "none" is off.
+        Assert.Contains("¿¾¿ºñ¹ÿÿÁ·0 (on)", shows[2]);
+        Assert.DoesNotContain("ê¨ëÉù¢ïÉûÛûëÆëłû½·þ¸¹úÀñ·ÿ·ê¯ (on)", shows[2]);
     }
 
     [Fact]
@@ -212,8 +223,10 @@ public class ShopTests
     public void GoldIsBoughtWithDiamonds()
     {
         using var session = new PlayerSession();
-        string output = session.Play(LogIn + "click " + Money + "OptionBtn/MoneyContext/Gold/Add\nwait 5\nclick " + Coin + "\nwait 2\n" + Ok + "wait 10\nshow");
+        string output = session.Play(LogIn + "click " + Money + "OptionBtn/MoneyContext/Gold/Add\nwait 5\nclick " + Coin + "\nwait 2\nshow\n" + Ok + "wait 10\nshow");
 
+        // The confirmation names the price and the gold bought.
+        Assert.Matches("Text \"Spend 100 to buy [^\"]*1000", Shows(output)[1]);
         Assert.Contains("<- ReqBuyItem { \"shopId\": \"Shop_Gold1000\", \"type\": \"Gold\", \"diamondPrice\": 100, \"num\": 1 }", session.ServerLog);
         Assert.Contains("-> AckBuyItem { \"shopId\": \"Shop_Gold1000\", \"itemType\": \"Gold\", \"gold\": 6000, \"diamond\": 400 }", session.ServerLog);
         Assert.Contains("Text \"ui_purchase_result_success\"", output);

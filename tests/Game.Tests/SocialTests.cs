@@ -70,14 +70,18 @@ public class SocialTests
     {
         using var session = new PlayerSession(true, "--seed-friends", "true");
         string output = session.Play(OpenSocial("test@test.com") + "show\n" +
-            $"click {Social}/Content/Tab/Recently\nwait 5\nshow");
+            $"click {Social}/Content/Tab/Recently\nwait 5\nshow\nclick {Social}/Content/Tab/Friend\nwait 5\nshow");
 
-        string friends = Node(Earlier(output), Social + "/Content/Friends");
+        string friends = Node(Earlier(Earlier(output)), Social + "/Content/Friends"), recent = Earlier(output);
         Assert.Contains("Text \"Wingmate\"", friends);
         Assert.Contains("-> AckFriendList { \"listType\": \"Friend_ApplyList\" }", session.ServerLog);
         Assert.Contains("<- ReqFriendList { \"listType\": \"Friend_MatchList\" }", session.ServerLog);
-        Assert.Contains("NoResultText \"Social_NoRecentlyPlayed\"", Node(output, Social + "/Content/RecentlyFriend"));
-        Assert.Equal("", Node(output, Social + "/Content/Friends"));
+        Assert.Contains("NoResultText \"Social_NoRecentlyPlayed\"", Node(recent, Social + "/Content/RecentlyFriend"));
+        Assert.Equal("", Node(recent, Social + "/Content/Friends"));
+        // The friend tab, left, is chosen again: its list is back, and only it is on.
+        Assert.Contains("Text \"Wingmate\"", Node(output, Social + "/Content/Friends"));
+        Assert.Contains("Friend (on)", Node(output, Social + "/Content/Tab"));
+        Assert.DoesNotContain("Recently (on)", Node(output, Social + "/Content/Tab"));
     }
 
     [Fact]
@@ -191,7 +195,7 @@ public class SocialTests
         const string Rank = "GameMain/1-BasePanel/RankListPanel(Clone)";
         string output = session.Play(
             LogIn("test@test.com") + $"click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10\nshow\nclick {Rank}/RankTog/WeekTog\nwait 10\nshow\n" +
-            $"click {Rank}/RankTog/WineTog\nwait 2\nshow");
+            $"click {Rank}/RankTog/WineTog\nwait 2\nshow\nclick {Rank}/RankTog/SeasonTog\nwait 2\nshow");
 
         string[] shows = output.Split("> show");
         Assert.Matches("Name \"Tester\"(.|\n)*Score \"120\"(.|\n)*Name \"Wingmate\"(.|\n)*Score \"80\"", Node("> show" + shows[1], Rank + "/Content"));
@@ -199,5 +203,9 @@ public class SocialTests
         string friends = Node("> show" + shows[3], Rank + "/Content");
         Assert.Contains("Score \"30\"", friends);
         Assert.DoesNotContain("Wingmate", friends);
+        // The season tab, left for the week, is chosen again: the friends' season scores, one cycle tab on.
+        Assert.Contains("Score \"120\"", Node(output, Rank + "/Content"));
+        Assert.Contains("SeasonTog (on)", Node(output, Rank + "/RankTog"));
+        Assert.DoesNotContain("WeekTog (on)", Node(output, Rank + "/RankTog"));
     }
 }

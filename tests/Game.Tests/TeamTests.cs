@@ -75,10 +75,10 @@ public class TeamTests
     {
         using var session = new PlayerSession(true, "--match-wait", "60");
         string output = session.Play(LogIn("test@test.com") + CreateTeam + "show\n" + Match + "wait 10\nshow\n" +
-            "click GameMain/2-PopPanel/MatchProgressNode/_cancelBtn\nwait 10\nshow");
+            "click GameMain/2-PopPanel/MatchProgressNode/_cancelBtn\nwait 10\nshow\n" + $"click {Ready}/_leftItemExpandNodeTriggerBtn\nwait 3\nshow");
 
         Assert.Contains("<- ReqCreateTeam { }", session.ServerLog);
-        List<string> team = Shown(output, 0), matching = Shown(output, 1), cancelled = Shown(output);
+        List<string> team = Shown(output, 0), matching = Shown(output, 1), cancelled = Shown(output, 2), chart = Shown(output);
         Assert.Contains(Slots + "0/_playerNameText \"Tester\"", team);
         Assert.Contains(Slots + "1/EmptyNode", team);
         Assert.Contains(Ready + "/Title/_matchBtn/_Text \"ID_btn_match\"", team);
@@ -90,6 +90,10 @@ public class TeamTests
         Assert.Contains(Ready + "/Title/_matchBtn", cancelled);
         Assert.DoesNotContain("GameMain/2-PopPanel/MatchProgressNode", cancelled);
         Assert.DoesNotContain("NtfBattleLoad", session.ServerLog);
+        // The panel's day chart: the day's scoring rounds, and the day cycle's six award rows (RankAwardConfig day1-6).
+        Assert.Contains(Ready + "/Title/_matchBtn/_matchRoundText \"Scoring races today: <color=#FFD642>0/5</color>\"", team);
+        Assert.Equal(6, chart.Count(l => l.StartsWith("GameMain/2-PopPanel/BrokenLinePopup(Clone)/Middle/Plane") && l.Contains("/gold \"")));
+        Assert.Contains("GameMain/2-PopPanel/BrokenLinePopup(Clone)/Middle/Plane7/gold \"200\"", chart);
     }
 
     [Fact]
@@ -104,7 +108,7 @@ public class TeamTests
         Assert.Contains("=> NtfFriendNews { \"playerId\": \"10001\", \"name\": \"Tester\", \"news\": \"InviteGame\", \"teamId\": \"1\" }", session.ServerLog);
         Assert.Contains(Invite + "/TextName \"Wingmate\"", Shown(a, 0));
         Assert.Contains(Invite + "/txt_invite \"已发送\"", Shown(a, 0));
-        Assert.Contains(Choose + "/Text \"UI_Feedback_4\"", Shown(b));
+        Assert.Contains(Choose + "/Text \"Tester invites you to join the team. Join?\"", Shown(b));
         Assert.Contains("<- NtfRefuseTeam { \"name\": \"Wingmate\", \"teamID\": \"1\" }", session.ServerLog);
         Assert.Contains(Hint + " \"Wingmate拒绝了您的组队邀请\"", Shown(a));
         Assert.DoesNotContain("ReqJoinTeam", session.ServerLog);
