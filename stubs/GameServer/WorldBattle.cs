@@ -19,6 +19,8 @@ partial class WorldServer
 {
 	/// <summary>The team panel shows three places.</summary>
 	const int TeamSize = 3;
+	/// <summary>The score cycles a role keeps per sub mode, which a race adds to.</summary>
+	static readonly ScoreCycle[] ScoreCycles = { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek, ScoreCycle.Day };
 	public BattleServer Battles;
 	readonly Dictionary<long, Team> m_teams = new Dictionary<long, Team>();
 	long m_nextTeamId = 1;
@@ -333,7 +335,7 @@ partial class WorldServer
 			AddExperience(p, award.exp);
 			p.Data.fightsOfTaday++;
 			award.fightsOfTaday = p.Data.fightsOfTaday;
-			foreach (ScoreCycle cycle in new[] { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek, ScoreCycle.Day })
+			foreach (ScoreCycle cycle in ScoreCycles)
 			{
 				ScoreData score = Score(p, mode, cycle);
 				score.score += award.score;

@@ -175,7 +175,7 @@ partial class WorldServer
 		};
 		foreach (string v in vehicles) player.Detail.vehicle_list.Add(NewVehicle(v));
 		foreach (string a in avatars.Append(avatar).Distinct()) player.Detail.avatar_list.Add(new AvatarData { id = a });
-		foreach (ScoreCycle cycle in new[] { ScoreCycle.ScoreSeason, ScoreCycle.ScoreWeek, ScoreCycle.Day })
+		foreach (ScoreCycle cycle in ScoreCycles)
 			foreach (GameSubMode mode in new[] { GameSubMode.IndividualMode, GameSubMode.TeamMode, GameSubMode.ArenaMode })
 				player.Detail.score_list.Add(new ScoreData { score_cycle = cycle, sub_mode = mode, scoreRoundPerDay = (int)m_tables.Const("ScoreRoundPerDay", 0) });
 		Players[id] = player;

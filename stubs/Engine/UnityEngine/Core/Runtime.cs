@@ -377,8 +377,9 @@ namespace UnityEngine
                     {
                         string member = words[i].Substring(0, words[i].IndexOf('=')), text = words[i].Substring(words[i].IndexOf('=') + 1);
                         var property = type.GetProperty(member);
+                        var field = property == null ? type.GetField(member) : null;
                         if (property != null) property.SetValue(component, PrefabValue(text, property.PropertyType, root));
-                        else type.GetField(member).SetValue(component, PrefabValue(text, type.GetField(member).FieldType, root));
+                        else field.SetValue(component, PrefabValue(text, field.FieldType, root));
                     }
                 }
             }
