@@ -113,7 +113,7 @@ public partial class ShopPanel : UIControllerBase
         {
             // The diamond branch reads price[1] from the array returned by Utility.GetMoney, so a
             // diamond-priced config must produce at least two elements.
-            if (Singleton<PlayerManager>.Instance.PlayerData.gold >= int.Parse(offer.price[1]))
+            if (Singleton<PlayerManager>.Instance.PlayerData.diamond >= int.Parse(offer.price[1]))
             {
                 offer.str = String.Format(StringManager.GetString("ui_purchase_confirm_show"), int.Parse(offer.price[1]), Utility.ColorText(Palette.Yellow_Common, shop.shopConfig.Name));
                 offer.action = offer.awg;

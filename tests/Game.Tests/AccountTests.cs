@@ -156,17 +156,20 @@ public class AccountTests
     {
         using var session = new PlayerSession();
         // Past the start countdown the takeoff completes the first task and the next one's hint (GuideTaskConfig) shows.
-        string output = session.Play(Tutorial.Replace("wait 90\n", "wait 180\nshow\n") + "show");
+        string output = session.Play(Tutorial.Replace("aircraft0\n", "aircraft0\nshow\n").Replace("wait 90\n", "wait 180\nshow\n") + "show");
 
+        // The first starter tapped turns the preselected second one off, and Finish sends it.
+        Assert.Contains("aircraft0 (on)", Shows(output)[1]);
+        Assert.DoesNotContain("aircraft1 (on)", Shows(output)[1]);
         Assert.Contains("<- ReqCreateRole { \"name\": \"guest10003\", \"avatar\": \"Avatar1\", \"vehicleId\": \"SJ-1\" }", session.ServerLog);
         Assert.Contains("-> AckCreateRole { }", session.ServerLog);
         Assert.Contains("Scene loaded: Battle", output);
-        Assert.Contains("GuideStart Done", Shows(output)[0]);
-        Assert.Contains("Text_event \"Drag the stick to steer through the ring.\"", Shows(output)[1]);
-        Assert.DoesNotContain("at BattleGuidance", Shows(output)[0]);
+        Assert.Contains("GuideStart Done", Shows(output)[1]);
+        Assert.Contains("Text_event \"Drag the stick to steer through the ring.\"", Shows(output)[2]);
+        Assert.DoesNotContain("at BattleGuidance", Shows(output)[1]);
         Assert.Contains("<- ReqAckGuidance { \"guidanceFinshed\": true }", session.ServerLog);
         Assert.Contains("Scene loaded: Main", output.Substring(output.IndexOf("Scene loaded: Battle")));
-        Assert.Contains("MainPanel(Clone)", Shows(output)[2]);
+        Assert.Contains("MainPanel(Clone)", Shows(output)[3]);
     }
 
     [Fact]

@@ -14,6 +14,7 @@ public class LobbyTests
     const string Info = "GameMain/1-BasePanel/UserInfoPanel(Clone)/UserInfoLayer/";
     const string Edit = Info + "AccountManagement/AccountGroup/";
     const string Title = "GameMain/2-PopPanel/TitlePanel(Clone)/";
+    const string Tabs = "GameMain/1-BasePanel/ExternalSettingPanel(Clone)/panel/catalog/";
 
     /// <summary>The account log-in with a seeded account, up to the lobby.</summary>
     static string LogIn(string account) =>
@@ -187,7 +188,7 @@ public class LobbyTests
         using var session = new PlayerSession();
         string output = session.Play(LogIn("test@test.com") + "click " + Main + "MainPanel_LOW/PersonalInfo\nwait 3\nshow\n"
             + "click " + Title + "TitleContext/BackBtn\nwait 3\nshow\nclick " + Title + "OptionBtn/MoneyContext/Gold/Add\nwait 3\n"
-            + "click " + Title + "MenuBtn\nwait 3\nshow");
+            + "click " + Title + "MenuBtn\nwait 3\nshow\nclick " + Tabs + "catalogbtns1\nwait 3\nclick " + Tabs + "catalogbtns0\nwait 3\nshow");
 
         string[] shows = output.Split("> show");
         Assert.Contains("UserInfoPanel(Clone)", shows[1]);
@@ -196,5 +197,10 @@ public class LobbyTests
         Assert.Contains("MainPanel(Clone)", shows[2]);
         Assert.Contains("CoinPanel(Clone)", shows[3]);
         Assert.Contains("ExternalSettingPanel(Clone)", shows[3]);
+        // The settings' first tab, left for the second and chosen again: one tab on, and its page shown.
+        Assert.Contains("catalogbtns0 (on)", shows[4]);
+        Assert.DoesNotContain("catalogbtns1 (on)", shows[4]);
+        Assert.Contains("SystemPanel", shows[4]);
+        Assert.DoesNotContain("BottomPanel", shows[4]);
     }
 }

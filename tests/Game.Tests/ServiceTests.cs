@@ -177,7 +177,8 @@ public class ServiceTests
         string fly = "click GameMain/2-PopPanel/InsideSettingPanel(Clone)/close_btn\nwait 2\nkey F6\nwait 150\n";
         // In the flight the pause menu's settings open on their control page, where the second control mode is chosen.
         string control = "click GameMain/1-BasePanel/BattlePanel(Clone)/Pause\nwait 2\nclick GameMain/2-PopPanel/GamePause(Clone)/Background/Chaofan/Background/BattlePause/BtnBack\nwait 3\n"
-            + "click " + Inside.Replace("panel/SystemSettingPref(Clone)/", "system_catalog/catalogbtns2") + "\nwait 3\nclick " + Inside + "BottomPanel/ControlMode_Toggle_1\nwait 3";
+            + "click " + Inside.Replace("panel/SystemSettingPref(Clone)/", "system_catalog/catalogbtns2") + "\nwait 3\nclick " + Inside + "BottomPanel/ControlMode_Toggle_1\nwait 3\n"
+            + "click " + Inside.Replace("panel/SystemSettingPref(Clone)/", "system_setting_list/advanced_toggle") + "\nwait 3\nshow";
         string first = session.Play(settings + "type " + Inside + "SystemPanel/BackgroundMusic_Slider 35\nclick " + Inside + "SystemPanel/DetailedPicture_Toggle_2\n"
             + "click " + Inside + "SystemPanel/Resolution_Toggle_0\nwait 2\nshow\n" + fly + control);
         string second = session.Play(settings + "show\n" + fly + "show");
@@ -192,6 +193,12 @@ public class ServiceTests
         Assert.Contains("Resolution_Toggle_0 (on)", kept);
         // Each option row keeps one choice on.
         Assert.Single(Regex.Matches(first.Split("> show")[1], "Resolution_Toggle_[0-9] \\(on\\)"));
+        // The flight's settings leave the control page for the system page: one page toggle on, and its page shown.
+        string pages = PlayerSession.Subtree(LastShow(first), "InsideSettingPanel(Clone)");
+        Assert.Contains("advanced_toggle (on)", pages);
+        Assert.Contains("catalogbtns2\n", pages);
+        Assert.Contains("SystemPanel", pages);
+        Assert.DoesNotContain("BottomPanel", pages);
         // The control mode chosen in the last flight lays out the next one's controls (the second mode: SpeedUp2Container).
         Assert.Contains("SpeedUp2Container", PlayerSession.Subtree(LastShow(second), "Controls"));
         Assert.DoesNotContain("RightContainer", PlayerSession.Subtree(LastShow(second), "Controls"));

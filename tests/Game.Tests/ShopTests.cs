@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests;
@@ -141,9 +142,12 @@ public class ShopTests
     [Fact]
     public void BuyingAnEmojiPackInTheShop()
     {
-        using var session = new PlayerSession();
-        string output = session.Play(OpenShop + "click " + Shop + "YWlnx1TjRmc\nclick " + Shop + "body/NormalArea/Activity/ApplicationItemSkillItem(Clone)#1/BuyBtn\nwait 2\nshow\n"
-            + "click " + Shop + "hYAnsldCQ5x/HxXnsMDWh2p\nwait 2\n" + Ok + "wait 10\nshow");
+        using var session = new PlayerSession(true, "--start-diamond", "0");
+        string buy = "click " + Shop + "YWlnx1TjRmc\nclick " + Shop + "body/NormalArea/Activity/ApplicationItemSkillItem(Clone)#1/BuyBtn\nwait 2\nshow\n"
+            + "click " + Shop + "hYAnsldCQ5x/HxXnsMDWh2p\nwait 2\n";
+        string output = session.Play(OpenShop + buy + Ok + "wait 10\nshow");
+        // Wingmate, with no diamonds, is told so and offered the diamond packs; nothing is sent.
+        string poor = session.Play(OpenShop.Replace("test@test.com", "friend@test.com") + buy + "show\n" + Ok + "wait 5\nshow", second: true);
 
         string[] shows = Shows(output);
         Assert.Contains("Y0mnssXODte \"Ace Emojis", shows[1]);
@@ -152,6 +156,9 @@ public class ShopTests
         Assert.Contains("=> NtfEmojiList { \"list\": [ { \"id\": \"EmojiPack1\" }, { \"id\": \"EmojiPack2\" } ] }", session.ServerLog);
         Assert.Contains("Text \"购买成功\"", shows[2]);
         Assert.DoesNotContain("HxXnsMDWh2p", shows[2]);
+        Assert.Contains("Text \"ui_no_enough_diamond\"", Shows(poor)[2]);
+        Assert.Contains("Price \"$6.00\"", Shows(poor)[3]);
+        Assert.Single(Regex.Matches(session.ServerLog, "<- ReqBuyItem"));
     }
 
     [Fact]
