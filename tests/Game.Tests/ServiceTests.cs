@@ -20,7 +20,8 @@ public class ServiceTests
     const string Tickets = Service + "ClipPanel/CustomerServicePanel/";
     const string Feedback = "GameMain/2-PopPanel/FeedbackPopup(Clone)/GroupField/";
     const string Hint = "ApplicationItemPopup_Hint(Clone)\n        Text ";
-    const string Inside = "GameMain/2-PopPanel/InsideSettingPanel(Clone)/panel/SystemSettingPref(Clone)/";
+    const string InsidePanel = "GameMain/2-PopPanel/InsideSettingPanel(Clone)/";
+    const string Inside = InsidePanel + "panel/SystemSettingPref(Clone)/";
     const string Outside = "GameMain/1-BasePanel/ExternalSettingPanel(Clone)/panel/BG/light_mask/togs/SystemSettingPref(Clone)/";
     const string Layout = "GameMain/2-PopPanel/SetControlBtnPanel(Clone)/RightContainer/";
     const string Chinese = "GameMain/2-PopPanel/LanguagePanel/BG/LanguageWindow/Grid/language_prefab(Clone)#1/Text_Trans";
@@ -174,11 +175,11 @@ public class ServiceTests
         using var session = new PlayerSession();
         string settings = "wait 30\nclick " + Login + "10079\nwait 3\n";
         // The F6 test flight from the login screen, once the settings are closed.
-        string fly = "click GameMain/2-PopPanel/InsideSettingPanel(Clone)/close_btn\nwait 2\nkey F6\nwait 150\n";
+        string fly = "click " + InsidePanel + "close_btn\nwait 2\nkey F6\nwait 150\n";
         // In the flight the pause menu's settings open on their control page, where the second control mode is chosen.
         string control = "click GameMain/1-BasePanel/BattlePanel(Clone)/Pause\nwait 2\nclick GameMain/2-PopPanel/GamePause(Clone)/Background/Chaofan/Background/BattlePause/BtnBack\nwait 3\n"
-            + "click " + Inside.Replace("panel/SystemSettingPref(Clone)/", "system_catalog/catalogbtns2") + "\nwait 3\nclick " + Inside + "BottomPanel/ControlMode_Toggle_1\nwait 3\n"
-            + "click " + Inside.Replace("panel/SystemSettingPref(Clone)/", "system_setting_list/advanced_toggle") + "\nwait 3\nshow";
+            + "click " + InsidePanel + "system_catalog/catalogbtns2\nwait 3\nclick " + Inside + "BottomPanel/ControlMode_Toggle_1\nwait 3\n"
+            + "click " + InsidePanel + "system_setting_list/advanced_toggle\nwait 3\nshow";
         string first = session.Play(settings + "type " + Inside + "SystemPanel/BackgroundMusic_Slider 35\nclick " + Inside + "SystemPanel/DetailedPicture_Toggle_2\n"
             + "click " + Inside + "SystemPanel/Resolution_Toggle_0\nwait 2\nshow\n" + fly + control);
         string second = session.Play(settings + "show\n" + fly + "show");
