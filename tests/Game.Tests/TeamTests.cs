@@ -149,10 +149,11 @@ public class TeamTests
     public void AMatchedTeamFliesTheRaceSeesTheResultsAndReturnsToItsPanel()
     {
         using var session = new PlayerSession(true, "--seed-friends", "--match-wait", "1");
+        // The friend is ready before the owner matches (and starts a second earlier), so it waits longer for the results.
         var (output, b) = PlayBoth(session,
             LogIn("test@test.com") + CreateTeam + InviteFriend + "wait 150\n" + FirstMap + Match + "wait 340\nshow\n" +
                 $"click {Over}/49432\nwait 110\nclick {Over}/51436\nwait 25\nshow",
-            LogIn("friend@test.com") + WaitAndAccept + Match + "wait 340\nshow");
+            LogIn("friend@test.com") + WaitAndAccept + Match + "wait 440\nshow");
 
         Assert.Contains("=> NtfBattleLoad { \"mapId\": \"M000\"", session.ServerLog);
         Assert.Contains("<- ReqVerifyBattle { \"battleId\": \"1\", \"playerId\": \"10001\"", session.ServerLog);
