@@ -201,8 +201,9 @@ public class ServiceTests
         Assert.Contains("SystemPanel", pages);
         Assert.DoesNotContain("BottomPanel", pages);
         // The control mode chosen in the last flight lays out the next one's controls (the second mode: SpeedUp2Container).
-        Assert.Contains("SpeedUp2Container", PlayerSession.Subtree(LastShow(second), "Controls"));
-        Assert.DoesNotContain("RightContainer", PlayerSession.Subtree(LastShow(second), "Controls"));
+        string controls = PlayerSession.Subtree(LastShow(second), "Controls");
+        Assert.Contains("SpeedUp2Container", controls);
+        Assert.DoesNotContain("RightContainer", controls);
     }
 
     [Fact]
