@@ -217,11 +217,11 @@ public partial class Aircraft : Unit
                     }
                     else
                     {
-                        // The order here is the reverse of the left slot. Lerp gives 0 at 3
-                        // degrees and the base value at 8 degrees or more, with t clamped to 0..1.
+                        // The order here matches the left slot. Lerp gives the base value at 3
+                        // degrees and 0 at 8 degrees or more, with t clamped to 0..1.
                         // For example, with AI=50 the base is 37.5-17.5=20, and at 5.5 degrees the
                         // limit is 10.
-                        angleLimit = (int)Mathf.Lerp(AI * 3 / 4f - 17.5f, 0, (8 - camAngle) / 5);
+                        angleLimit = (int)Mathf.Lerp(0, AI * 3 / 4f - 17.5f, (8 - camAngle) / 5);
                     }
 
                     target = hitChance < angleLimit ? customTarget : null;
