@@ -50,9 +50,9 @@ public partial class Aircraft : Unit
         {
             WingmanConfig wingmanConfig = ConfigManager.GetWingmanConfig(data.playerInfo.aircraft_info.wingman);
             ioiuEM84Mo = new List<WingPlane>();
-            // wingmanConfig is dereferenced here before the null check on the next line, so a
-            // missing config throws instead of returning.
-            m_selfSkill = ConfigManager.GetSkillConfig(wingmanConfig.Skill);
+            // The skill is looked up only when wingmanConfig was found; a missing config returns
+            // at the check on the next line.
+            m_selfSkill = wingmanConfig != null ? ConfigManager.GetSkillConfig(wingmanConfig.Skill) : null;
             if (wingmanConfig == null || m_selfSkill == null)
             {
                 // Returning here skips all of the visual, path and name-tag setup below, leaving
