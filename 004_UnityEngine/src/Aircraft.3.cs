@@ -41,7 +41,6 @@ public partial class Aircraft : Unit
         {
             return;
         }
-        base.Update();
         ManageEnergy();
         // Input handling runs only for the local human player.
         if (!IsNetPlayer() && !IsNpc())

@@ -96,6 +96,12 @@ public class BattleRulesTests : IDisposable
         RunFor(1f);
         Assert.Equal(0f, plane.GetEffectProPercent(SpeedUp), 4);
         Assert.Equal(100f, plane.BufferedValue(SpeedUp, 100f), 3);
+
+        // In flight the aircraft's whole update runs too, and a buffer still lasts its full second.
+        plane.State = BattleState.Fly;
+        buffers.CreateSpeedUpBuffer("ring", 0.2f, 1f);
+        RunFor(0.6f);
+        Assert.Equal(0.2f, plane.GetEffectProPercent(SpeedUp), 2);
     }
 
     [Fact]
