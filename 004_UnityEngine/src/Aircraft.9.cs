@@ -139,8 +139,8 @@ public partial class Aircraft : Unit
             List<Aircraft> aircrafts = Singleton<BattleRoom>.Instance.m_aircrafts;
             for (int i = 0; i < aircrafts.Count; i++)
             {
-                // In sub-mode 2 the outer loop repeats the full nearest-foe search once per
-                // aircraft, so the same closest foe can be added several times. Other modes take
+                // In sub-mode 2 the nearest-foe search runs once and the outer loop then stops,
+                // so the closest foe is added at most once. Other modes take
                 // the first live enemy in list order. Squared distance is enough for comparing.
                 if (GameInfo.subMode == (GameSubMode)2)
                 {
@@ -164,6 +164,7 @@ public partial class Aircraft : Unit
                     {
                         targets.Add(closestOne);
                     }
+                    break;
                 }
                 else
                 {
