@@ -10,7 +10,7 @@ using UnityEngineExt;
 /// Showroom view of one aircraft: Load swaps models on the fixed preview path, a tap plays a random
 /// stunt, and a drag turns the camera instead.
 /// </summary>
-public class AircraftPreview : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHandler, IPointerUpHandler
+public class AircraftPreview : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHandler, IPointerUpHandler, IPointerDownHandler
 {
     private AircraftSkin         aircraftSkin;
     private FlyControl           flyControl;
@@ -309,6 +309,10 @@ public class AircraftPreview : MonoBehaviour, IDragHandler, IBeginDragHandler, I
     {
         dragging = false;
         cameraBeside.OnEndDrag(eventData);
+    }
+
+    public void OnPointerDown(PointerEventData eventData)
+    {
     }
 
     public void OnPointerUp(PointerEventData eventData)
