@@ -94,17 +94,17 @@ public class AircraftSkin : MonoBehaviour
 		m_aircraftID = aircraftID;
 		try
 		{
-			// If the paint and colour are unchanged, the material is only reassigned and no
-			// textures are rebuilt.
-			if (paintID == m_paintID && colorID == m_colorID)
+			// If the paint and colour are unchanged and no tinted copy is on the material, the
+			// material is only reassigned and no textures are rebuilt.
+			if (paintID == m_paintID && colorID == m_colorID && !m_isMainTexReplaced && !m_isEmissionMapReplaced)
 			{
 				GetComponent<MeshRenderer>().material = m_material;
 				return;
 			}
 			m_paintID = paintID;
 			m_colorID = colorID;
-			// Textures tinted by PreviewColor are runtime copies. They are destroyed here so the
-			// new paint does not leak them.
+			// Tinted textures (from PreviewColor or an earlier SetPaint) are runtime copies. They are
+			// destroyed here so the new paint does not leak them.
 			if (m_isMainTexReplaced)
 			{
 				Object.Destroy(GetComponent<MeshRenderer>().material.mainTexture);
@@ -122,7 +122,10 @@ public class AircraftSkin : MonoBehaviour
 			{
 				PaintConfig paintConfig = ConfigManager.GetPaintConfig(paintID);
 				Material prefab = AssetManager.Load<Material>(paintConfig.Prefab);
-				ApplyMaterialProperties(m_material, prefab);
+				if (!string.IsNullOrEmpty(paintConfig.Prefab))
+				{
+					ApplyMaterialProperties(m_material, prefab);
+				}
 				if (!string.IsNullOrEmpty(paintConfig.Afterburner))
 				{
 					m_afterburnerMaterial = AssetManager.Load<Material>(paintConfig.Afterburner);
@@ -192,10 +195,12 @@ public class AircraftSkin : MonoBehaviour
 				if (m_colorTarget == ColorTarget.Diffuse || m_colorTarget == ColorTarget.All)
 				{
 					mainTex = ReplaceColor(m_diffuseMap, colorID);
+					m_isMainTexReplaced = true;
 				}
 				if (m_colorTarget == ColorTarget.Emissive || m_colorTarget == ColorTarget.All)
 				{
 					emissionMap = ReplaceColor(m_emissionMap, colorID);
+					m_isEmissionMapReplaced = true;
 				}
 			}
 			if (m_colorTarget == ColorTarget.Diffuse || m_colorTarget == ColorTarget.All)
