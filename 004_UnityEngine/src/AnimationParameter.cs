@@ -20,6 +20,8 @@ public class AnimationParameter : MonoBehaviour
     public AnimationCurve sizeOverTime;
 
     private Coroutine _lightLifeTimeWatch;
+    private Light _watchedLight;
+    private float _watchedOriginIntensity;
 
     private bool _tintColorAnimating;
 
@@ -28,14 +30,20 @@ public class AnimationParameter : MonoBehaviour
     public void TuneLightIntensityBySize(Light light, bool autoEnable = false)
     {
         // Only one light animation runs per component; a new call cancels the running one and
-        // leaves that light at whatever intensity it last had.
-        if (_lightLifeTimeWatch != null) StopCoroutine(_lightLifeTimeWatch);
+        // restores that light's original intensity.
+        if (_lightLifeTimeWatch != null)
+        {
+            StopCoroutine(_lightLifeTimeWatch);
+            if (_watchedLight != null) _watchedLight.intensity = _watchedOriginIntensity;
+        }
         _lightLifeTimeWatch = StartCoroutine(WatchAnyTypeLightLifeTime(light, autoEnable));
     }
 
     private IEnumerator WatchAnyTypeLightLifeTime(Light light, bool autoEnable)
     {
         var originInten = light.intensity;
+        _watchedLight = light;
+        _watchedOriginIntensity = originInten;
         var lastEaseInIn = originInten;
         // Intensity starts at zero before the first curve sample is applied.
         light.intensity = 0;
@@ -99,6 +107,11 @@ public class AnimationParameter : MonoBehaviour
         material.SetColor("_Color", colorOverTime.Evaluate(1) * tintColor);
     }
     
+    private void OnDisable()
+    {
+        _tintColorAnimating = false;
+    }
+
     private void TintColorMultiplyWatch(Material material)
     {
         // A second multiply call during a running one is ignored. Otherwise it would read the
