@@ -332,9 +332,9 @@ public class BattleGuidance : MonoBehaviour
 
     private void OnMarkDeath(Aircraft target, Unit attacker, string tipMissile, DeathType type = DeathType.Normal_Death)
     {
-        // Comparison relies on enum order: any step up to GuideBurnSkill counts. A rival dying
+        // Comparison relies on enum order: only the missile aim and attack steps count. A rival dying
         // with no attacker while targeted sends play back to the missile pickup step.
-        if (currentTaskIdIndex <= TaskID.GuideBurnSkill && attacker == null
+        if (currentTaskIdIndex > TaskID.GuideGetMissileSkill && currentTaskIdIndex <= TaskID.GuideMissileAtk && attacker == null
             && Aircraft.Self.Target != null
             && Aircraft.Self.Target.GetComponent<Aircraft>() == target)
         {
