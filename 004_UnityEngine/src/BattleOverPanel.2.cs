@@ -85,7 +85,7 @@ public partial class BattleOverPanel : UIControllerBase {
         if (V3wDcBEK10.Count != 0) {
             //加载本局战斗奖励
             awardFrame.GetChild(0).GetComponent<Text>().text = GetBattleAwardTitle(V3wDcBEK10[0]);
-            awardFrame.GetChild(0).GetChild(0).GetComponent<Text>().text = "bag.Coin" + V3wDcBEK10[0].Exp.ToString() + "PublicWords0";
+            awardFrame.GetChild(0).GetChild(0).GetComponent<Text>().text = StringManager.GetString("bag.Coin") + V3wDcBEK10[0].Exp.ToString() + StringManager.GetString("PublicWords0");
         }
         else {
             awardFrame.gameObject.SetActive(false);
