@@ -126,7 +126,7 @@ public partial class BattleOverPanel : UIControllerBase
 				slideItems.Add(item);
 				// Items start one after another, 0.1 seconds apart, and each takes 0.2 seconds to
 				// arrive; the eighth item starts at 0.7 seconds and lands at 0.9 seconds.
-				slideItems[i].DOMoveX(slideTargetX[i], 0.2f, false).SetDelay(0.1f * i);
+				slideItems[i].DOLocalMoveX(slideTargetX[i], 0.2f, false).SetDelay(0.1f * i);
 			}
 		}
 		else
@@ -140,7 +140,7 @@ public partial class BattleOverPanel : UIControllerBase
 				slideTargetX.Add(position.x);
 				item.localPosition = position + new Vector3(1760f, 0f, 0f);
 				slideItems.Add(item);
-				slideItems[i].DOMoveX(slideTargetX[i], 0.2f, false).SetDelay(0.1f * i);
+				slideItems[i].DOLocalMoveX(slideTargetX[i], 0.2f, false).SetDelay(0.1f * i);
 			}
 		}
 
