@@ -458,7 +458,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             StartCoroutine(Leave(Singleton<PlayerManager>.Instance.ServerTime, (int)(GlobalVar.Const.FinishWaitTime / 1000L)));
         }
         // Only the local player's finish shows the battle-over panel.
-        if (aircraft.IsSelfPlayer())
+        if (aircraft != null && aircraft.IsSelfPlayer())
         {
             ojxnki7hHk6 = Time.time;
             StartCoroutine(ShowBattleOverPanel(null));
