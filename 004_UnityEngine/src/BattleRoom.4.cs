@@ -100,7 +100,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // itself.
         if (result.wingmanIndex != -1 && aircraft)
             aircraft.OnWingPlaneHitbyNet(result.wingmanIndex, ntf.itemID, from, result, ntf.index, ntf.result_mask);
-        else
+        else if (to != null)
         {
             to.HitByNet(ntf.itemID, from, result, ntf.index, ntf.result_mask);
         }
@@ -175,7 +175,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         Aircraft to = GetUnitByID(ntf.idto.object_guid) as Aircraft;
         var result = ntf.idto;
         // Damage applies only to aircraft still flying.
-        if (to.State != BattleState.Fly)
+        if (to == null || to.State != BattleState.Fly)
             return;
         to.OnDamageNet(result.hp, result.shield, result.mp, from, null);
         // Impact effects are skipped for this unit and for vehicle collisions.
@@ -206,10 +206,12 @@ public partial class BattleRoom : Singleton<BattleRoom>
         if (ntf.idfrom == KeeperId)
         {
             Keeper keeper = GetUnitByID(KeeperId) as Keeper;
+            if (keeper == null) return;
             MySceneManager.ArmorPackManager.CreateArmorPackFromKeeper(keeper.transform.position, keeper.transform.forward, ntf.time, ntf.medKitID);
             return;
         }
         Aircraft unit = GetUnitByID(ntf.idfrom) as Aircraft;
+        if (unit == null) return;
         // Map deaths (reported by DieByMap) are replayed only for remote human players; the local
         // and AI players are left out.
         if (ntf.DeathType == DeathType.MapDynamic_Death && !unit.IsSelfPlayer() && !unit.IsAIPlayer())

@@ -793,7 +793,7 @@ public class FXBase : Entity
 
     public void ApplyNet(Unit customTarget)
     {
-        if (m_calcBySponsor)
+        if (m_calcBySponsor && customTarget)
         {
             if (!target)
                 target = customTarget;
