@@ -112,7 +112,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
     {
         // The source plane is checked below, but the target is only checked on some paths.
         Aircraft plane = GetUnitByID(a.idfrom) as Aircraft;
-        Aircraft target = GetUnitByID(a.playerIdTo[0]) as Aircraft;
+        Aircraft target = a.playerIdTo.Count > 0 ? GetUnitByID(a.playerIdTo[0]) as Aircraft : null;
         Vector3 position = Utility.PostionToVector3(a.position.x, a.position.y, a.position.z);
         Quaternion rotation = Quaternion.Euler(Utility.PostionToVector3(a.rotation.x, a.rotation.y, a.rotation.z));
 
@@ -204,11 +204,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
         Aircraft B = (Aircraft)b;
 
         int ans;
-        // A disconnected A is placed ahead of B before anything else is checked, even when B is
-        // also disconnected.
+        // A disconnected A is placed ahead of B before anything else is checked; two disconnected
+        // planes are ordered by Distance.
         if (A.State == BattleState.Disconnected)
         {
-            return -1;
+            return B.State == BattleState.Disconnected ? B.Distance.CompareTo(A.Distance) : -1;
         }
         else if (B.State == BattleState.Disconnected)
         {
