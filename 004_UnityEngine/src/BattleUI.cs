@@ -836,7 +836,7 @@ public class BattleUI:UIControllerBase
 			}
 			else
 			{
-				m_trackTips[i].transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Mathf.Lerp(euler.z + 360f * angle > 0f ? 1 : -1, angle + 180f, 0.1f)));
+				m_trackTips[i].transform.rotation = Quaternion.Euler(new Vector3(0f, 0f, Mathf.Lerp(euler.z + 360f * (angle > 0f ? 1 : -1), angle + 180f, 0.1f)));
 			}
 		}
 	}
