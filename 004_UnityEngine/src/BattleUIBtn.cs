@@ -211,6 +211,11 @@ public class BattleUIBtn : MonoBehaviour
         Aircraft.Self.onSkillChanged.RemoveListener(OnSkillChanged);
     }
 
+    void OnDestroy()
+    {
+        PlayerPrefData.onChanged.RemoveListener(OnPlayerPrefDataChanged);
+    }
+
     void Update()
     {
         // Z only refreshes the knob and skips the rest of this frame's updates.

@@ -70,6 +70,11 @@ public class BattleUiGuidance : MonoBehaviour
         bg.doTwistAnim.RemoveListener(TwistAnim);
     }
 
+    void OnDestroy()
+    {
+        PlayerPrefData.onChanged.RemoveListener(OnSettingChanged);
+    }
+
 
     /// <summary>
     /// 更新战斗上UI引导
