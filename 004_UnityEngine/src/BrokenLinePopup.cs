@@ -358,7 +358,17 @@ public class BrokenLinePopup : UIControllerBase
 		maxPersent = GetGrid (miniPersent, maxPersent) [1];
 		float height = object_list [0].GetComponent<RectTransform> ().rect.height;
 		// persentList can hold more entries than CreateLine prepared (history count plus one
-		// versus 7 or 13), which would run past object_list.
+		// versus 7 or 13), so the oldest entries beyond the active columns are dropped.
+		int pointCount = 0;
+		while (pointCount < object_list.Count && object_list [pointCount].gameObject.activeSelf) {
+			pointCount++;
+		}
+		if (persentList.Count > pointCount) {
+			int extra = persentList.Count - pointCount;
+			persentList.RemoveRange (0, extra);
+			rank_list.RemoveRange (0, extra);
+			score_list.RemoveRange (0, extra);
+		}
 		for (int i = 0; i < persentList.Count; i++) {
 			Vector2 pos = object_list [i].GetComponent<RectTransform> ().anchoredPosition;
 			point_list [i].gameObject.SetActive (true);
