@@ -230,8 +230,8 @@ public class BufferManager
     public void RemoveStateBuffer(BufferState state)
     {
         StateTimeBuffer buff;
-        // Removes only the first StateTimeBuffer with a matching state, and does so without
-        // calling Destroy, unlike the other removal paths.
+        // Removes only the first StateTimeBuffer with a matching state, and destroys it first,
+        // like the other removal paths.
         for (int i = 0; i < buffList.Count; i++)
         {
             buff = buffList[i] as StateTimeBuffer;
@@ -239,6 +239,7 @@ public class BufferManager
             {
                 if (buff.bufferState == state)
                 {
+                    buff.Destroy();
                     buffList.RemoveAt(i);
                     break;
                 }
