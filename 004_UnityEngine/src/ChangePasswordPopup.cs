@@ -246,6 +246,15 @@ public class ChangePasswordPopup : UIControllerBase
     {
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
 
+        bool newPassValid = SingletonTemplate<Client>.Instance.IsPasswordValid(mNewPassInput.text);
+        bool renewPassMatch = mNewPassInput.text == mRenewPassInput.text;
+        if (!newPassValid)
+            mNewPassWarning.text = "密碼不符合要求！";
+        if (!renewPassMatch)
+            mRenewPassWarning.text = "與新密碼不一致";
+        if (!newPassValid || !renewPassMatch)
+            return;
+
         //大廳密碼變更必要輸入
         SingletonTemplate<Client>.Instance.SendRegisterAccountMessage(ip, PlayerPrefData.SelreZoAccount, mNewPassInput.text, AccountType.SelreZo, OperationType.ChangePassword, TemplateEnum.ChangePassword_Template, string.Empty, string.Empty, mCaptchaInput.text);
     }

@@ -124,11 +124,14 @@ public class AccountTests
         string middle = ChangePassword + "UI_MiddlePart/", center = middle + "GameObject_CenterPart/", confirm = "click " + ChangePassword + "UI_BottomPart/Button_Confirm\nwait 10\n";
         string output = session.Play(AccountForm + "click " + Login + "/73306/73340\ntype " + middle + "InputField_OldPass test1234\ntype " + middle
             + "InputField_NewPass newpass99\ntype " + center + "InputField_Renewpass newpass99\nclick " + center + "Button_RandomCaptcha\nwait 15\ntype " + center
-            + "InputField_Captcha 1111\n" + confirm + "type " + center + "InputField_Captcha 4321\n" + confirm + "show\ntype " + Login + "/73306/73488 newpass99\nclick "
+            + "InputField_Captcha 1111\n" + confirm + "type " + center + "InputField_Renewpass other999\n" + confirm + "type " + center + "InputField_Renewpass newpass99\ntype "
+            + center + "InputField_Captcha 4321\n" + confirm + "show\ntype " + Login + "/73306/73488 newpass99\nclick "
             + Login + "/73306/73412\nwait 40");
 
         Assert.Contains("<- ReqGetVerifycode { \"account\": \"test@test.com\"", session.ServerLog);
         Assert.Contains("\"verifycode\": \"1111\" }", session.ServerLog);
+        // A repeat that differs from the new password sends nothing: only the wrong code and the right one reach the server.
+        Assert.Equal(2, Count(session.ServerLog, "<- ReqPreChangePassword"));
         Assert.Contains("-> AckPreChangePassword { \"timestamp\"", session.ServerLog);
         Assert.Contains("-> AckChangePassword { }", session.ServerLog);
         Assert.Contains("Text \"修改密码成功\"", Shows(output)[1]);
