@@ -617,6 +617,7 @@ public class CoinPanel : UIControllerBase
                         }
                         else
                         {
+                            UIManager.CloseUI(UIInfo.UILockPanelManual);
                             UIManager.ShowPopup(PopupType.InformPopup, StringManager.GetString("ui_transaction_state_" + ack.transactionState.ToString()), delegate
                             {
                                 UIManager.CloseUI(UIInfo.ErrorPopup);
