@@ -99,10 +99,15 @@ public partial class CreatRolePanel : UIControllerBase
             _nameInput.GetComponent<InputField>().onValueChanged.AddListener(OnValueChanged);
             _nextBtn.onClick.AddListener(OnNextClick);
             _confirmBtn.onClick.AddListener(OnConfirmNameClick);
-            // Finish sends the request with whatever name, aircraft and avatar are currently
-            // selected.
+            // Finish sends the request with the current name, aircraft and avatar once the name
+            // is valid; otherwise it opens the name view.
             _finishBtn.onClick.AddListener(delegate ()
             {
+                if (string.IsNullOrEmpty(userName) || !Utility.StringIsNotBlank(userName) || Utility.GetStringLength(userName) > 16)
+                {
+                    OnNextClick();
+                    return;
+                }
                 GameMain.PlaySound(AudioId.Inside, false);
                 BeginCreate();
             });

@@ -105,7 +105,7 @@ public class AccountTests
         session.Play(Guest);
         string output = session.Play(SwitchAccount + "click " + Login + "/10065/72886\ntype " + Register + "ID_Input test@test.com\ntype " + Register
             + "PW_Input abc12345\nclick " + Register + "Submit_Btn\nwait 20\nshow\ntype " + Register + "ID_Input new@test.com\ntype " + Register
-            + "RePW_Input abc12345\nclick " + Register + "Condition_Tog\nclick " + Register + "Save_Btn\nwait 40\nshow");
+            + "RePW_Input abc12345\nclick " + Register + "Condition_Tog\nclick " + Register + "Save_Btn\nwait 40\nshow\nclick " + Role + "finishb0015_0f1f3\nwait 5");
 
         string[] shows = Shows(output);
         Assert.Contains("ID_Text \"This email ID is already in use.\"", shows[1]);
@@ -113,6 +113,9 @@ public class AccountTests
         Assert.Contains("<- ReqLogin { \"account\": \"new@test.com\"", session.ServerLog);
         Assert.Contains("<- ReqVerifyWorld { \"id\": \"10004\"", session.ServerLog);
         Assert.Contains("CreatRolePanel(Clone)", shows[2]);
+        // An account with no name yet is not sent to role creation by Finish.
+        Assert.DoesNotContain("ArgumentNullException", output);
+        Assert.DoesNotContain("<- ReqCreateRole", session.ServerLog);
     }
 
     [Fact]
