@@ -137,14 +137,12 @@ public class CrosshairControl : MonoBehaviour
 			}
 		}
 
-		// Hides the gun and strafe parts when either side is empty; the checks below turn back on
+		// Hides the gun, strafe and secondary parts first; the checks below turn back on
 		// whatever an equipped side needs.
-		if (leftSight == SightType.None || rightSight == SightType.None)
-		{
-			strafeSight.gameObject.SetActive(false);
-			gunReload.gameObject.SetActive(false);
-			gunSight.gameObject.SetActive(false);
-		}
+		strafeSight.gameObject.SetActive(false);
+		gunReload.gameObject.SetActive(false);
+		gunSight.gameObject.SetActive(false);
+		secondarySight.gameObject.SetActive(false);
 		if (leftSight == SightType.Strafe || rightSight == SightType.Strafe)
 		{
 			strafeSight.gameObject.SetActive(true);
