@@ -52,6 +52,8 @@ public class CustomerServicePanel : MonoBehaviour
     private int PageCount = 15;
     private int TopicPageStart;
     private Dictionary<long, int> ReplyPageStartData = new Dictionary<long, int>();
+    private bool TopicPageLoading;
+    private HashSet<long> ReplyPageLoading = new HashSet<long>();
     private Protocols.PostType ChooseType;
     private Protocols.PostState PostingState;
     private Protocols.PostData OpenPostData;
@@ -123,7 +125,7 @@ public class CustomerServicePanel : MonoBehaviour
             PlayerPrefData.ServiceHint = "False";
             // Fetch the first page of topics, where -1 means the topic list rather than the
             // replies of one topic.
-            RefreshCurrentTopic(0, 15, -1, false);
+            RefreshCurrentTopic(0, 15, -1, true);
         }
         else
         {
@@ -432,6 +434,14 @@ public class CustomerServicePanel : MonoBehaviour
             Debug.Log("ListPosts errorCode:" + ack.errorCode);
             Debug.Log("ListPosts count:" + ack.list.Count);
             Debug.Log("ListPosts pageStart:" + pageStart);
+            if (Tid == -1)
+            {
+                TopicPageLoading = false;
+            }
+            else
+            {
+                ReplyPageLoading.Remove(Tid);
+            }
             // On any error code the callback returns early, so the cache, the UI and the empty
             // hint are all left unchanged.
             if (ack.errorCode != 0)
@@ -459,6 +469,7 @@ public class CustomerServicePanel : MonoBehaviour
             }
             else if (Tid == -1)
             {
+                Google.Protobuf.Collections.RepeatedField<Protocols.PostData> added = new Google.Protobuf.Collections.RepeatedField<Protocols.PostData>();
                 for (int i = 0; i < ack.list.Count; i++)
                 {
                     // Contains compares the protobuf messages by value, so an identical topic that
@@ -466,14 +477,14 @@ public class CustomerServicePanel : MonoBehaviour
                     if (!TopicPostData.Contains(ack.list[i]))
                     {
                         TopicPostData.Add(ack.list[i]);
+                        added.Add(ack.list[i]);
                     }
                 }
                 HasMoreTopics = ack.list.Count == PageCount;
                 TopicPageStart = pageStart;
-                // The whole ack.list is rendered as the new tail even when some of its items were
-                // skipped as duplicates above; the rows are then indexed from TopicPostData.Count
-                // - list.Count.
-                UpdateServicePanel(ack.list);
+                // Only the items added above are rendered as the new tail; the rows are then
+                // indexed from TopicPostData.Count - list.Count.
+                UpdateServicePanel(added);
                 NeedRefresh = false;
             }
             else
@@ -490,9 +501,12 @@ public class CustomerServicePanel : MonoBehaviour
                 }
                 ReplyCountState[Tid] = ack.list.Count == PageCount;
                 ReplyPageStartData[Tid] = pageStart;
-                // Replies are drawn against OpenPostData, the topic the user most recently
-                // clicked.
-                UpdateTopicPanel(ack.list, OpenPostData);
+                // Replies are drawn only when they belong to OpenPostData, the topic the user most
+                // recently clicked.
+                if (OpenPostData.topicID == Tid)
+                {
+                    UpdateTopicPanel(ack.list, OpenPostData);
+                }
             }
             // The empty hint is only decided on the first page, so a later empty page does not
             // hide a list that is already filled.
@@ -615,8 +629,11 @@ public class CustomerServicePanel : MonoBehaviour
                 // TopicPageStart counts pages here, but the first request used 0 and the following
                 // ones 1, 2 and so on. The value is only set again in RefreshCurrentTopic, after
                 // the response.
-                TopicPageStart++;
-                RefreshCurrentTopic(TopicPageStart, PageCount, -1, false);
+                if (!TopicPageLoading)
+                {
+                    TopicPageLoading = true;
+                    RefreshCurrentTopic(TopicPageStart + 1, PageCount, -1, false);
+                }
             }
             return;
         }
@@ -626,10 +643,11 @@ public class CustomerServicePanel : MonoBehaviour
         {
             return;
         }
-        if (!ReplyPageStartData.ContainsKey(OpenPostData.topicID))
+        if (!ReplyPageStartData.ContainsKey(OpenPostData.topicID) || ReplyPageLoading.Contains(OpenPostData.topicID))
         {
             return;
         }
+        ReplyPageLoading.Add(OpenPostData.topicID);
         int nextPageStart = ReplyPageStartData[OpenPostData.topicID] + 1;
         RefreshCurrentTopic(nextPageStart, PageCount, OpenPostData.topicID, false);
     }
