@@ -256,7 +256,7 @@ public class DebugMgr : MonoBehaviour
 
         foreach (Transform t in debug.parent)
         {
-            if (t != clone)
+            if (t != clone && t.GetComponent<Text>() != null)
             {
                 Destroy(t.gameObject);
             }
