@@ -113,8 +113,12 @@ public class DestroySkill : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
                 return;
             }
         }
-        // This indexes trail by pointerId without a key check, so a drag whose begin returned
-        // early must also return above.
+        // The lookup below needs a live trail for this pointerId, so a drag whose begin returned
+        // early stops here.
+        if (!trail.ContainsKey(eventData.pointerId) || trail[eventData.pointerId] == null)
+        {
+            return;
+        }
         RectTransformUtility.ScreenPointToLocalPointInRectangle(canvasComponent.transform as RectTransform, trail[eventData.pointerId].transform.position, canvasComponent.GetComponent<Camera>(), out pos3);
 
         Vector2 move = pos3 - pos1;
@@ -181,13 +185,17 @@ public class DestroySkill : MonoBehaviour, IBeginDragHandler, IDragHandler, IEnd
             ((Graphic)transform.GetComponent<Image>()).color = Color.white;
             s.Append(trail[pointerEventData.pointerId].transform.GetComponent<Image>().DOFade(1, returnTime));
             s.Insert(0, trail[pointerEventData.pointerId].transform.DOLocalMove(holdPos, returnTime).SetEase(Ease.OutQuad));//加终点事件
-            // The copy is destroyed only after the return tween ends; the null check covers a new
-            // drag having already cleared it.
+            // The copy is destroyed only after the return tween ends; the entry is cleared only if
+            // it still holds this copy.
+            GameObject copy = trail[pointerEventData.pointerId];
             s.OnComplete(() =>
             {
-                if (trail[pointerEventData.pointerId] != null)
+                if (copy != null)
                 {
-                    Destroy(trail[pointerEventData.pointerId]);
+                    Destroy(copy);
+                }
+                if (ReferenceEquals(trail[pointerEventData.pointerId], copy))
+                {
                     trail[pointerEventData.pointerId] = null;
                 }
             }
