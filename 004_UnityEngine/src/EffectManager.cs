@@ -23,6 +23,7 @@ public class EffectManager : Singleton<EffectManager> {
 	private InstancePool bulletPool;
 	private InstancePool pieceCollisionPool;
 	private InstancePool blockCollisionPool;
+	private readonly Dictionary<ParticleSystem, float> fragmentBaseSizes = new Dictionary<ParticleSystem, float>();
 
 	private float indirectBrightness;
 	private float mainBrightness;
@@ -43,6 +44,7 @@ public class EffectManager : Singleton<EffectManager> {
 		request = AssetManager.LoadAsync("Prefabs/Fracture");
 		yield return request;
 		fragmentPool = new InstancePool(request.asset as GameObject, 40);
+		fragmentBaseSizes.Clear();
 
 		request = AssetManager.LoadAsync("Particle/Prefabs/huojian_reign_fz");
 		yield return request;
@@ -145,7 +147,14 @@ public class EffectManager : Singleton<EffectManager> {
 			var particle = obj.GetComponent<ParticleSystem>();
 			// Size scales with the square root of the mass ratio, so a piece with 4 times the
 			// reference mass gets twice the start size.
-			if (particle) particle.startSize *= Mathf.Sqrt(rbs[counter].mass / mass);
+			if (particle) {
+				float baseSize;
+				if (!fragmentBaseSizes.TryGetValue(particle, out baseSize)) {
+					baseSize = particle.startSize;
+					fragmentBaseSizes[particle] = baseSize;
+				}
+				particle.startSize = baseSize * Mathf.Sqrt(rbs[counter].mass / mass);
+			}
 			// Parented to the piece so the particles follow it as it flies.
 			obj.transform.parent = part;
 			fragmentPool.Destroy(obj, 4f);
