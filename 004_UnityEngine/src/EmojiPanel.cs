@@ -26,7 +26,7 @@ public class EmojiPanel : MonoBehaviour
     GameObject emojiGo;
 
     private ToggleGroup tg;
-    bool isSelectMove = false;
+    bool isSelectMove = true;
     Transform _tra = null; // 动画相关的Tra
     bool _useOrUnused = false; // 使用还是卸载
 
@@ -134,7 +134,7 @@ public class EmojiPanel : MonoBehaviour
             if (!isSet)
             {
                 emojiPos[i].Find("Icon").GetComponent<Image>().gameObject.SetActive(false);
-                emojiPos[i].Find("Icon").GetComponent<Text>().text = string.Empty;
+                emojiPos[i].Find("Icon").GetComponent<Image>().overrideSprite = null;
                 emojiPos[i].GetComponent<Toggle>().onValueChanged.RemoveAllListeners();
                 emojiPos[i].Find("Item").GetComponent<Button>().onClick.RemoveAllListeners();
                 emojiPos[i].GetComponent<Toggle>().onValueChanged.AddListener(OnEmptyPosChanged);
