@@ -68,6 +68,7 @@ public class FXBolt : FXBase {
 
         line = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(59310)).GetComponent<LineRenderer>();
 
+        bolt = new UnityEngineExt.LiveLightning(3, 4, 0f, 0.2f, Color.white, 10f, 0.1f, 0f);
         bolt.material = gameObject.GetComponent<LineRenderer>().material;
 
         bolt.CreateBall(transform, Vector3.zero, baseRange);
