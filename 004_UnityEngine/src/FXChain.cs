@@ -24,6 +24,7 @@ public class FXChain : FXBase {
         m_radius = skillConfig.DamageAngle;
         m_lineRenderer = transform.Find("linerenderer").GetComponent<LineRenderer>();
         m_lineRenderer1 = transform.Find("linerenderer1").GetComponent<LineRenderer>();
+        m_lineWidth = m_lineRenderer.startWidth;
         m_material = m_lineRenderer.material;
         m_correctColor = m_material.GetColor("_TintColor");
         m_lineRenderer1.material = m_material;
