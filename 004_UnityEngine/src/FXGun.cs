@@ -127,7 +127,7 @@ public class FXGun : FXBase
         {
             return;
         }
-        if (target)
+        if (hitTarget && target)
         {
             Apply(target);
         }
