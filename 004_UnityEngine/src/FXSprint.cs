@@ -9,7 +9,7 @@ public class FXSprint : FXBase
 
     private float m_UvRate;
     //经过的玩家
-    private List<Aircraft> m_pass;
+    private List<Aircraft> m_pass = new List<Aircraft>();
 
     private void Awake()
     {
@@ -61,8 +61,7 @@ public class FXSprint : FXBase
             if (!c.Raycast(new Ray(owner.transform.position, tmp), out info, skillConfig.DamageRadius))
                 continue;
 
-            // m_pass keeps each aircraft to one bounce and one Apply per sprint; it is used here
-            // without ever being created.
+            // m_pass keeps each aircraft to one bounce and one Apply per sprint.
             if (m_pass.Contains(aircrafts[i]))
                 continue;
 
