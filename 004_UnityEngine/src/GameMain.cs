@@ -51,12 +51,19 @@ public class GameMain : MonoBehaviour
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	void Awake()
 	{
-		AndroidJavaClass unityPlayer = new AndroidJavaClass("wbwktLv");
-		AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("0Hvo3k");
-		AndroidJavaObject packageManager = activity.Call<AndroidJavaObject>("PACKAGE_MANAGER_METHOD");
-		AndroidJavaObject applicationInfo = packageManager.Call<AndroidJavaObject>("APPLICATION_INFO_METHOD", Application.identifier, 128);
-		AndroidJavaObject metaData = applicationInfo.Get<AndroidJavaObject>("META_DATA_FIELD");
-		channel = metaData.Call<string>("GET_STRING_METHOD", "CHANNEL_KEY");
+		if (Application.platform == RuntimePlatform.Android)
+		{
+			AndroidJavaClass unityPlayer = new AndroidJavaClass("wbwktLv");
+			AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("0Hvo3k");
+			AndroidJavaObject packageManager = activity.Call<AndroidJavaObject>("PACKAGE_MANAGER_METHOD");
+			AndroidJavaObject applicationInfo = packageManager.Call<AndroidJavaObject>("APPLICATION_INFO_METHOD", Application.identifier, 128);
+			AndroidJavaObject metaData = applicationInfo.Get<AndroidJavaObject>("META_DATA_FIELD");
+			channel = metaData.Call<string>("GET_STRING_METHOD", "CHANNEL_KEY");
+		}
+		else
+		{
+			channel = "local";
+		}
 
 		InitAssetManager();
 		PlayerPrefData.Init();
