@@ -209,8 +209,8 @@ public class GlitchScreen : MonoBehaviour
 		{
 			float width = Random.Range (minY, maxSize);
 			float height = Random.Range (minY, width);
-			// The loop only exits once a new height brings width*height down to maxArea or less.
-			while (width * height > maxArea) {
+			// When maxArea is set, the loop only exits once a new height brings width*height down to maxArea or less.
+			while (maxArea > 0 && width * height > maxArea) {
 				float limit = maxSize;
 				limit *= 0.9f;
 				height = Random.Range (minY, limit);
