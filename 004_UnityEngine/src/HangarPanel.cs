@@ -352,7 +352,7 @@ public class HangarPanel : UIControllerBase
         RepeatedField<VehicleData> vehicleDataList = Singleton<PlayerManager>.Instance.VehicleDataList;
         for (int i = 0; i < vehicleDataList.Count; i++)
         {
-            if (vehicleDataList[i].usable)
+            if (!vehicleDataList[i].usable)
             {
                 continue;
             }
@@ -588,7 +588,7 @@ public class HangarPanel : UIControllerBase
     {
         // The request goes out 0.1 s after the click; the buttons come back 0.8 s after that.
         yield return new WaitForSeconds(0.1f);
-        RequestSelectVehicle(aircraftId, Singleton<PlayerManager>.Instance.DictionaryVehicle[m_aircraftId]);
+        RequestSelectVehicle(aircraftId, Singleton<PlayerManager>.Instance.DictionaryVehicle[aircraftId]);
         yield return new WaitForSeconds(0.8f);
         NextBtn.interactable = true;
         PrevBtn.interactable = true;
@@ -648,7 +648,7 @@ public class HangarPanel : UIControllerBase
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
             label.DOFade(1f, 0.2f);
             ShowPaintItems();
-            currentToggle = CircleLocusToggle;
+            currentToggle = PaintToggle;
         }
         else
         {
