@@ -55,7 +55,7 @@ public class ImplosionTurret : Turret
 
                 // Only one implosion turret is active at a time; waking a new one kills the
                 // previous one.
-                if (ImplosionTurret.instance)
+                if (ImplosionTurret.instance && ImplosionTurret.instance != this)
                 {
                     ImplosionTurret.instance.Die(string.Empty);
                 }
