@@ -292,8 +292,8 @@ public class MainPanel : UIControllerBase
         }
     }
     void UpdateVictoryNumber(NtfFriendNews n) {
-        // If there are no message counts, the chat red dot is set on.
-        if (Singleton<PlayerManager>.Instance.MessageCount.Count == 0)
+        // If there are pending message counts, the chat red dot is set on.
+        if (Singleton<PlayerManager>.Instance.MessageCount.Count > 0)
         {
             PlayerPrefData.FriendChatSign = "1";
         }
@@ -433,9 +433,9 @@ public class MainPanel : UIControllerBase
         GameMain.Instance.m_isForeshow = true;
         System.DateTime startTime = Utility.StampToDateTime(GameMain.Instance.m_maintainingTime);
         string dateStr = string.Format(StringManager.GetString("MaintenanceDateString"), startTime.Year, startTime.Month, startTime.Day);
-        // "hh" is the 12-hour clock with no AM or PM mark, so the shown start time is ambiguous
-        // between morning and evening.
-        string timeStr = startTime.ToString("hh:mm");
+        // "HH" is the 24-hour clock, so the shown start time is not ambiguous between morning
+        // and evening.
+        string timeStr = startTime.ToString("HH:mm");
 
         int hours = Utility.GetHoursOrMinutes(GameMain.Instance.m_durationTime);
         string str;
