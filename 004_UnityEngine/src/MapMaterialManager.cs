@@ -158,9 +158,9 @@ public class MapMaterialManager
 
         var mesh = mMeshs[collider];
         var vertexColor = mesh.vertexColor[mesh.triangle[triangleIndex * 3]];
-        // Unlike GetPhysicMaterial, the 0.5 whiteness offset is not removed here, so an alpha of
-        // 0.5 or more rounds past the last row and the clamp pins it there.
-        var index = Mathf.RoundToInt(vertexColor.a * 256);
+        // As in GetPhysicMaterial, the 0.5 whiteness offset is removed before the alpha selects
+        // the row.
+        var index = Mathf.RoundToInt((vertexColor.a - (vertexColor.a >= 0.5f ? 0.5f : 0f)) * 256);
         index = Mathf.Clamp(index, 0, infos.Count - 1);
         MapMaterialInfo info = infos[index];
         Material mapMaterial = null;
@@ -256,7 +256,8 @@ public class MapMaterialManager
     {
         // There is no cache check here, so a collider missing from mMeshs throws at this lookup.
         var mesh = mMeshs[collider];
-        var index = Mathf.RoundToInt(mesh.vertexColor[mesh.triangle[triangleIndex * 3]].a * 256);
+        var alpha = mesh.vertexColor[mesh.triangle[triangleIndex * 3]].a;
+        var index = Mathf.RoundToInt((alpha - (alpha >= 0.5f ? 0.5f : 0f)) * 256);
         index = Mathf.Clamp(index, 0, infos.Count - 1);
         MapMaterialInfo info = infos[index];
 
