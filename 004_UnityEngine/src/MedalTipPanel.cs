@@ -66,8 +66,8 @@ public class MedalTipPanel : UIControllerBase
             char[] chars = medalConfig.ShowName.ToCharArray();
             for (int i = 0; i < chars.Length; i++)
             {
-                // For zh-tw, each character is followed by a non-breaking space entity.
-                temp += chars[i] + "&nbsp;";
+                // For zh-tw, each character is followed by a non-breaking space character.
+                temp += chars[i] + "\u00A0";
             }
             txtName.text = temp;
         }
