@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.IO;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using Google.Protobuf.Collections;
@@ -575,24 +576,24 @@ public class MySceneManager:SingletonTemplate<MySceneManager>
             // and the remaining fog and ambient settings are not applied.
             RenderSettings.fog = bool.Parse(fogElement.Attributes["Enable"].Value);
             RenderSettings.fogMode = (FogMode)Enum.Parse(typeof(FogMode), fogElement.Attributes["Mode"].Value);
-            RenderSettings.fogDensity = float.Parse(fogElement.Attributes["Density"].Value);
+            RenderSettings.fogDensity = float.Parse(fogElement.Attributes["Density"].Value, CultureInfo.InvariantCulture);
             XmlElement colorElement = (XmlElement)fogElement.SelectSingleNode("Color");
             Color fogColor = new Color();
-            fogColor.r = float.Parse(colorElement.Attributes["R"].Value);
-            fogColor.g = float.Parse(colorElement.Attributes["G"].Value);
-            fogColor.b = float.Parse(colorElement.Attributes["B"].Value);
-            fogColor.a = float.Parse(colorElement.Attributes["A"].Value);
+            fogColor.r = float.Parse(colorElement.Attributes["R"].Value, CultureInfo.InvariantCulture);
+            fogColor.g = float.Parse(colorElement.Attributes["G"].Value, CultureInfo.InvariantCulture);
+            fogColor.b = float.Parse(colorElement.Attributes["B"].Value, CultureInfo.InvariantCulture);
+            fogColor.a = float.Parse(colorElement.Attributes["A"].Value, CultureInfo.InvariantCulture);
             RenderSettings.fogColor = fogColor;
-            var z = float.Parse(fogElement.Attributes["HorizonRate"].Value);
+            var z = float.Parse(fogElement.Attributes["HorizonRate"].Value, CultureInfo.InvariantCulture);
             Shader.SetGlobalFloat("_Horizon",z);
             RenderSettings.ambientMode = AmbientMode.Flat;
-            float ambientIntensity = float.Parse(fogElement.Attributes["Intensity"].Value);
+            float ambientIntensity = float.Parse(fogElement.Attributes["Intensity"].Value, CultureInfo.InvariantCulture);
             XmlElement skyColorElement = (XmlElement)fogElement.SelectSingleNode("SkyColor");
             Color ambientColor = default(Color);
-            ambientColor.r = float.Parse(skyColorElement.Attributes["R"].Value);
-            ambientColor.g = float.Parse(skyColorElement.Attributes["G"].Value);
-            ambientColor.b = float.Parse(skyColorElement.Attributes["B"].Value);
-            ambientColor.a = float.Parse(skyColorElement.Attributes["A"].Value);
+            ambientColor.r = float.Parse(skyColorElement.Attributes["R"].Value, CultureInfo.InvariantCulture);
+            ambientColor.g = float.Parse(skyColorElement.Attributes["G"].Value, CultureInfo.InvariantCulture);
+            ambientColor.b = float.Parse(skyColorElement.Attributes["B"].Value, CultureInfo.InvariantCulture);
+            ambientColor.a = float.Parse(skyColorElement.Attributes["A"].Value, CultureInfo.InvariantCulture);
             // Ambient light is the sky colour scaled by Intensity, e.g. an R of 0.5 at intensity 2
             // gives 1.0.
             RenderSettings.ambientLight = ambientColor * ambientIntensity;
