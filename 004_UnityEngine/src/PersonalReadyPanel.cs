@@ -189,7 +189,7 @@ public class PersonalReadyPanel : UIControllerBase
     private void ConvertUIPanel(CampaignConfig config)
     {
         bool flag = false;
-        string tips = string.Empty;
+        string tips = this.tipsText.text;
         string[] skills = new string[3];
         var currentVhicle = Singleton<PlayerManager>.Instance.PlayerInfo.vehicle_id;
         var vhicle = ConfigManager.GetAircraftConfig(currentVhicle);
@@ -200,6 +200,10 @@ public class PersonalReadyPanel : UIControllerBase
         {
             for (int i = 0; i < skills.Length; i++)
             {
+                if (string.IsNullOrEmpty(skills[i]))
+                {
+                    continue;
+                }
                 var skillConfig = ConfigManager.GetSkillConfig(skills[i]);
                 if (skillConfig.Damage > 0)
                 {
@@ -354,11 +358,14 @@ public class PersonalReadyPanel : UIControllerBase
 
             mission[0].gameObject.SetActive(true);
             mission[0].Find("Talk").GetComponent<Text>().text = AchievementText(campaignConfig.Star1, campaignConfig.Value1);
-            // Lit stars are only switched on here, never off, when a record exists. A star lit
-            // while showing another stage stays lit unless that stage has no record.
+            // All basic stars are cleared first, then the earned ones are lit when a record exists.
             if (campaignDataDict.ContainsKey(campaignConfig.ID))
             {
                 int stage = campaignDataDict[campaignConfig.ID].basic_stars;
+                for (int i = 0; i < 3; i++)
+                {
+                    mission[0].Find("Star" + i).Find("star2").gameObject.SetActive(false);
+                }
                 // Only three basic star slots exist. A count above three lights none, rather than
                 // indexing a missing child.
                 if (stage <= 3)
