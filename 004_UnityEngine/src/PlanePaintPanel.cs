@@ -1452,6 +1452,7 @@ public class PlanePaintPanel : UIControllerBase
         value = sliderColor.b * 255f;
         bValueSlider.value = value;
         b_Color = value;
+        previewColor = sliderColor;
         ChangeSliderColor();
         AddSliderListeners();
     }
