@@ -17,6 +17,7 @@ public class PlanePreview : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
     private GameObject lightObj;
     private PreviewCamera cam;
     private string modelName;
+    private RenderTexture renderTexture;
 
     void Awake()
     {
@@ -45,6 +46,7 @@ public class PlanePreview : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
         camera.targetTexture.filterMode = FilterMode.Point;
         camera.targetTexture.antiAliasing = 8;
 
+        renderTexture = camera.targetTexture;
         GetComponent<RawImage>().texture = camera.targetTexture;
 
         cam = camObj.AddComponent<PreviewCamera>();
@@ -85,6 +87,16 @@ public class PlanePreview : MonoBehaviour, IDragHandler, IBeginDragHandler, IEnd
         // False keeps the prefab's local placement under PlaneModel instead of holding its world
         // position.
         objPlane.transform.SetParent(objPlaneModel, false);
+    }
+
+    void OnDestroy()
+    {
+        if (renderTexture != null)
+        {
+            renderTexture.Release();
+            Destroy(renderTexture);
+            renderTexture = null;
+        }
     }
 
     public void OnEndDrag(PointerEventData eventData)

@@ -94,6 +94,7 @@ namespace UnityEngine
 		public int antiAliasing { get; set; } = 1;
 		public bool Create() => true;
 		public void DiscardContents() { }
+		public void Release() { }
 	}
 
 	public class Sprite : Object
