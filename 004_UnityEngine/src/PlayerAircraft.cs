@@ -498,7 +498,7 @@ public class PlayerAircraft : AircraftControl {
 			// current 10 gives +20.
 			if (currentAngle>baseAngle) {
 				if (currentAngle>270f&&baseAngle<90f) {
-					offsetAngle=-Mathf.Abs(currentAngle-baseAngle);
+					offsetAngle=currentAngle-baseAngle-360f;
 				}
 				else {
 					offsetAngle=currentAngle-baseAngle;
