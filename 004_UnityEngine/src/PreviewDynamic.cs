@@ -13,7 +13,7 @@ public class PreviewDynamic : BaseDynamic
         public float turnSpeed;
     }
 
-    private List<TreeData> m_tfTreeList;
+    private List<TreeData> m_tfTreeList = new List<TreeData>();
     private Camera m_camera;
 
     void Awake()
