@@ -86,12 +86,8 @@ public class Radar : MonoBehaviour
             var viewPos = (Vector2)m_camera.WorldToViewportPoint(targetPos);
             if (viewPos.x > 0 && viewPos.x < 1 && viewPos.y > 0 && viewPos.y < 1)
             {
-                // Inside the viewport but behind the camera leaves the active state unchanged from
-                // the previous frame.
-                if (dot >= 0)
-                {
-                    go.SetActive(false);
-                }
+                // Inside the viewport but behind the camera keeps the marker shown.
+                go.SetActive(dot < 0);
             }
             else
             {
