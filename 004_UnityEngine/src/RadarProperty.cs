@@ -7,7 +7,7 @@ public class RadarProperty : Graphic
 {
     private RectTransform[] otherRectTransform;
     private float[] otherValue = new float[4]; //数值 
-    private Vector3[] points; //ABCD四点坐标 
+    private Vector3[] points = new Vector3[4]; //ABCD四点坐标 
 
     private readonly long[] maxValue = new long[4]; //最大值  
     
@@ -101,7 +101,7 @@ public class RadarProperty : Graphic
         float armour = (totalPoint.MaxHP - constConfig.RateHPMin) * 100 / (constConfig.RateHPMax - constConfig.RateHPMin);
         float charge = (totalPoint.BoostPower - constConfig.RatePowerMin) * 100 / (constConfig.RatePowerMax - constConfig.RatePowerMin);
         maxValue[3] = 100;
-        UpdateDate(speed, charge, motility, armour);
+        UpdateDate(speed, motility, armour, charge);
     }
     
 }
