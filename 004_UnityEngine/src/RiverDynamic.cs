@@ -33,7 +33,10 @@ public class RiverDynamic : BaseDynamic
     {
         // The offset comes from absolute time rather than accumulated deltas, so V scrolls half a
         // unit per second; at 10 s it is 5.
-        m_material.mainTextureOffset = new Vector2(0f, Time.time / 2f);
+        if (m_material != null)
+        {
+            m_material.mainTextureOffset = new Vector2(0f, Time.time / 2f);
+        }
 
         // 播放粒子
         foreach (var particle in m_particles1)
