@@ -43,7 +43,7 @@ public class ScreenAnim : MonoBehaviour {
 			return;
 		}
 
-		if (Pttest > imageList.Count) {
+		if (imageList.Count == 0 || Pttest > imageList.Count) {
 			return;
 		}
 
@@ -153,5 +153,6 @@ public class ScreenAnim : MonoBehaviour {
 		// Resets the frame counter after the delay, so a second InitAnim call starts playback from
 		// the first frame.
 		Pttest =0;
+		totalTime = 0;
 	}
 }
