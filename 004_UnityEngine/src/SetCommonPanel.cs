@@ -80,6 +80,7 @@ public class SetCommonPanel : MonoBehaviour
         Text text;
         string content;
         go.transform.SetParent(this.content, false);
+        go.transform.SetAsLastSibling();
         go.gameObject.SetActive(true);
         btn = go.GetComponent<Button>();
         // Clearing listeners stops a reused object from keeping the link of an earlier entry.
@@ -160,6 +161,7 @@ public class SetCommonPanel : MonoBehaviour
             img_width = int.Parse(info.Substring(widthstart + 6, namelast - (widthstart + 6)));
         }
         go.transform.SetParent(this.content, false);
+        go.transform.SetAsLastSibling();
         go.gameObject.SetActive(true);
         Sprite sp;
         Image img_UIImage;
