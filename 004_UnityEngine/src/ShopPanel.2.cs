@@ -125,6 +125,7 @@ public partial class ShopPanel : UIControllerBase
 			}
 
 			qaansvtTE7u[index].transform.SetParent(parent, false);
+			qaansvtTE7u[index].gameObject.SetActive(true);
             qaansvtTE7u[index].transform.Find("Name").GetComponent<Text>().text = randItemConfig.Name;
 
 			Transform obj1 = qaansvtTE7u[index].transform.Find("ShopItem");
