@@ -25,6 +25,7 @@ public partial class ShopPanel : UIControllerBase
 		var avatarIds = ConfigManager.GetAvatarIds();
 		var avatarList = new List<string>(avatarIds);
 		ShopConfig shopConfig = null;
+		ShopConfig emojiShopConfig = null;
 		AvatarConfig avatarConfig = null;
 		AwardItem awardItem = null;
 		// Avatar entries are recorded by index and skipped. Of the rest, the last entry with a
@@ -52,10 +53,12 @@ public partial class ShopPanel : UIControllerBase
 				continue;
 			}
 			isEmoji = true;
+			emojiShopConfig = shopConfig;
 		}
 
 		if (isEmoji)
 		{
+			shopConfig = emojiShopConfig;
 			emojiPanel.GetComponent<CanvasGroup>().alpha = 0;
 			emojiPanel.GetComponent<CanvasGroup>().blocksRaycasts = false;
 			emojiPanel.gameObject.SetActive(true);
@@ -132,9 +135,9 @@ public partial class ShopPanel : UIControllerBase
 			itemUseBtn.gameObject.SetActive(true);
 
 			// When every entry was an avatar or had no shop config, shopConfig is null here and
-			// this dereference throws. Types other than aircraft and paint fill no type-specific
+			// no type-specific branch runs. Types other than aircraft and paint fill no type-specific
 			// fields.
-			if (shopConfig.Type == ShopTypeAircraft)
+			if (shopConfig != null && shopConfig.Type == ShopTypeAircraft)
 			{
 				aircraftNameText.gameObject.SetActive(true);
 				paintAircraftText.gameObject.SetActive(false);
@@ -174,7 +177,7 @@ public partial class ShopPanel : UIControllerBase
 					}
 				}
 			}
-			else if (shopConfig.Type == ShopTypePaint)
+			else if (shopConfig != null && shopConfig.Type == ShopTypePaint)
 			{
 				aircraftNameText.gameObject.SetActive(false);
 				paintAircraftText.gameObject.SetActive(true);
