@@ -23,7 +23,7 @@ public class ShowFPS : MonoBehaviour
     private float mMinFPS;
     private float mLowFPS;//每秒低帧数
 
-    private StringBuilder mFpsUsed;
+    private StringBuilder mFpsUsed = new StringBuilder();
     // Use this for initialization
     void Start()
     {
@@ -89,7 +89,7 @@ public class ShowFPS : MonoBehaviour
 
         // Clearing the length reuses the builder each frame instead of building a new string.
         mFpsUsed.Length = 0;
-        mFpsUsed.ConcatFormat("FPS {0:f2} 低,运动耗时 {1:f2} ms", mMs, mAvgFPS);
+        mFpsUsed.ConcatFormat("FPS {0:f2} 低,运动耗时 {1:f2} ms", mAvgFPS, mMs);
         mFpsUsed.ConcatFormat("{0:f2} {1:f2} {2:f2}", mMinFPS, mMaxFPS, mLowFPS);
     }
 }
