@@ -91,10 +91,10 @@ public class BufferManager
             valueDelta = buffConfig.ValueDelta.IndexOf(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48040));
             // A marker found after position 0 means a percentage value: the text before it is
             // parsed and scaled by level, then divided by 100, e.g. 10 + 5 * 2 = 20 gives 0.2.
-            // ValueDelta must carry the same marker, or Remove receives -1 and throws.
+            // A ValueDelta without the marker, such as "0", is parsed as it is.
             if (value > 0)
             {
-                bufferData.addPercent = (float.Parse(buffConfig.Value.Remove(value)) + float.Parse(buffConfig.ValueDelta.Remove(valueDelta)) * skillLevel) / 100f;
+                bufferData.addPercent = (float.Parse(buffConfig.Value.Remove(value)) + float.Parse(valueDelta >= 0 ? buffConfig.ValueDelta.Remove(valueDelta) : buffConfig.ValueDelta) * skillLevel) / 100f;
                 bufferData.addNum = 0;
             }
             else

@@ -45,7 +45,7 @@ public class SkillPanelScript : UIControllerBase
         // into them by a running counter, so one skill must never produce more than 7 rows.
         for (int i = 0; i < 7; i++)
         {
-            _attNameTxtlist.Add(transform.Find("BaseProperty/attName (" + i).GetComponent<Text>());
+            _attNameTxtlist.Add(transform.Find("BaseProperty/attName (" + i + ")").GetComponent<Text>());
         }
         for (int i = 0; i < 7; i++)
         {
@@ -53,7 +53,7 @@ public class SkillPanelScript : UIControllerBase
         }
         for (int i = 0; i < 7; i++)
         {
-            _attNextTxtlist.Add(transform.Find("BaseProperty/attNext (" + i).GetComponent<Text>());
+            _attNextTxtlist.Add(transform.Find("BaseProperty/attNext (" + i + ")").GetComponent<Text>());
         }
         _toggleGroup = transform.Find("SkillbarScroll/Viewport/Content");
         // The tile prefab is loaded once here. FillSkillToggles clones it as many times as needed.
@@ -163,8 +163,9 @@ public class SkillPanelScript : UIControllerBase
             }
 
             var uiToggle = toggleObj.transform.Find("Image/ChooseImage").GetComponent<Toggle>();
-            // A listener is added on every call and old ones are never removed. After N calls to
-            // Show, one tile carries N handlers, and selecting it runs PoolExectue N times.
+            // Listeners from the previous call are removed before one is added, so each tile
+            // carries a single handler.
+            uiToggle.onValueChanged.RemoveAllListeners();
             uiToggle.onValueChanged.AddListener(delegate(bool isOn)
             {
                 var tuneData = itemIcon.GetComponent<ColorTune>();
@@ -424,13 +425,17 @@ public class SkillPanelScript : UIControllerBase
                         }
                         else
                         {
-                            powerDelta = float.Parse(initialbuff.ValueDelta.Remove(deltaPercentIndex));
+                            powerDelta = float.Parse(deltaPercentIndex >= 0
+                                ? initialbuff.ValueDelta.Remove(deltaPercentIndex)
+                                : initialbuff.ValueDelta);
                         }
                     }
                     else
                     {
                         tryPower = float.Parse(initialbuff.Value.Remove(percentIndex));
-                        powerDelta = float.Parse(initialbuff.ValueDelta.Remove(deltaPercentIndex));
+                        powerDelta = float.Parse(deltaPercentIndex >= 0
+                            ? initialbuff.ValueDelta.Remove(deltaPercentIndex)
+                            : initialbuff.ValueDelta);
                     }
                 }
                 else

@@ -268,7 +268,7 @@ public class ShopTests
         Assert.Contains("Icon \"Missile\"", shows[1]);
         Assert.Contains("Icon \"Sprint\"", shows[1]);
         Assert.Contains("LimitLvText \"Missile\"", shows[1]);
-        Assert.Contains("attName (2 \"<color=#FFFFFF>170</color>\"", shows[1]);
+        Assert.Contains("attName (2) \"<color=#FFFFFF>170</color>\"", shows[1]);
         Assert.DoesNotContain("升级技能需要1个技能点~", shows[1]);
         Assert.Contains("Text \"升级技能需要1个技能点~\"", shows[2]);
     }
