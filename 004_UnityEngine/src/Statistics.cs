@@ -68,7 +68,7 @@ public class Statistics:Singleton<Statistics>
 
 		// Sorted by lowest pick ratio, and that block's name is sent as cover_map. A block with no
 		// power-ups gets a zero target count.
-		battleList.Sort((a, b) => (((float)a.SourceCount / a.TargetCount).CompareTo(((float)b.SourceCount / b.TargetCount))));
+		battleList.Sort((a, b) => (PickRatio(a).CompareTo(PickRatio(b))));
 
 		var crashMap = battleList[0].MapName;
 
@@ -96,6 +96,11 @@ public class Statistics:Singleton<Statistics>
 
 
 
+
+	static float PickRatio(StatisticsInfo info)
+	{
+		return info.TargetCount == 0 ? float.PositiveInfinity : (float)info.SourceCount / info.TargetCount;
+	}
 
 	class StatisticsInfo
 	{
