@@ -11,6 +11,7 @@ public class SystemSettingPrefab : MonoBehaviour
 {
     private Transform systemPanel;
     private Transform bottomPanel;
+    private bool bottomShifted;
     private Button systemBtn;
     private Transform seniorPanel;
     private Button[] controlBtns = new Button[2];
@@ -372,6 +373,7 @@ public class SystemSettingPrefab : MonoBehaviour
         // Runs after the avoid-mode listeners are attached, so the restored toggle also gets its
         // highlighted label colour.
         RefreshAvoidModeText();
+        invertPitchBtns[0].onClick.RemoveAllListeners();
         invertPitchBtns[0].onClick.AddListener(() =>
         {
             invertPitchBtns[0].gameObject.SetActive(false);
@@ -379,6 +381,7 @@ public class SystemSettingPrefab : MonoBehaviour
             PlayerPrefData.InvertPitch = 1;
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
+        invertPitchBtns[1].onClick.RemoveAllListeners();
         invertPitchBtns[1].onClick.AddListener(() =>
         {
             PlayerPrefData.InvertPitch = 0;
@@ -389,6 +392,7 @@ public class SystemSettingPrefab : MonoBehaviour
         // Control-mode listeners call RefreshSpeedUpMode and RefreshAvoidModeText, so they depend
         // on both toggle sets being ready first.
         AddControlModeListeners();
+        calibration[0].onClick.RemoveAllListeners();
         calibration[0].onClick.AddListener(() =>
         {
             PlayerPrefData.Gravity = 1;
@@ -396,6 +400,7 @@ public class SystemSettingPrefab : MonoBehaviour
             calibration[1].gameObject.SetActive(true);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
+        calibration[1].onClick.RemoveAllListeners();
         calibration[1].onClick.AddListener(() =>
         {
             PlayerPrefData.Gravity = 0;
@@ -403,6 +408,7 @@ public class SystemSettingPrefab : MonoBehaviour
             calibration[1].gameObject.SetActive(false);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
+        guidanceBtns[0].onClick.RemoveAllListeners();
         guidanceBtns[0].onClick.AddListener(() =>
         {
             PlayerPrefData.ShowGuidance = 1;
@@ -410,6 +416,7 @@ public class SystemSettingPrefab : MonoBehaviour
             guidanceBtns[1].gameObject.SetActive(true);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
+        guidanceBtns[1].onClick.RemoveAllListeners();
         guidanceBtns[1].onClick.AddListener(() =>
         {
             PlayerPrefData.ShowGuidance = 0;
@@ -417,6 +424,7 @@ public class SystemSettingPrefab : MonoBehaviour
             guidanceBtns[1].gameObject.SetActive(false);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
+        backBtns[0].onClick.RemoveAllListeners();
         backBtns[0].onClick.AddListener(() =>
         {
             PlayerPrefData.AutoDrive = 1;
@@ -424,6 +432,7 @@ public class SystemSettingPrefab : MonoBehaviour
             backBtns[1].gameObject.SetActive(true);
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         });
+        backBtns[1].onClick.RemoveAllListeners();
         backBtns[1].onClick.AddListener(() =>
         {
             PlayerPrefData.AutoDrive = 0;
@@ -617,9 +626,10 @@ public class SystemSettingPrefab : MonoBehaviour
             // is detached at this point.
             controlText.color = Utility.UIColor(Palette.Yellow_Common);
             // For mode 3 the "Bottom" row shifts 442 units left. The shift is relative to the
-            // current position, so every time the page opens with mode 3 it moves a further 442.
-            if (PlayerPrefData.ControlMode == 3)
+            // current position and is applied only once.
+            if (PlayerPrefData.ControlMode == 3 && !bottomShifted)
             {
+                bottomShifted = true;
                 var changequalified = bottomPanel.Find("Bottom");
                 changequalified.localPosition = new Vector3(changequalified.localPosition.x - 442f, changequalified.localPosition.y, changequalified.localPosition.z);
             }
