@@ -37,8 +37,8 @@ public class TitlePanel : UIControllerBase
         m_playerInfoDetail = transform.Find("PlayerInfoDetail");
         m_optionBtn = transform.Find("OptionBtn");
         m_connectionIco = transform.Find("Status").GetComponent<Image>();
-        m_status = m_connectionIco.transform.Find("Status/State");
-        m_connectionSign = m_status.Find("Status/State/Sign").GetComponent<Text>();
+        m_status = m_connectionIco.transform.Find("State");
+        m_connectionSign = m_status.Find("Sign").GetComponent<Text>();
         m_MenuBtn = transform.Find("MenuBtn").GetComponent<Button>();
         m_loadingIco = transform.Find("LoadingIco").GetComponent<Image>();
         m_loadingText = transform.Find("Loading").GetComponent<Text>();
@@ -135,15 +135,15 @@ public class TitlePanel : UIControllerBase
     {
         string diamondBuffer;
         int diamondNumber = PlayerManager.Instance.PlayerData.diamond;
-        // Values under 100 are shown as they are. At 100 and above the raw value gets a "K"
-        // suffix, so 250 shows as "250K".
+        // Values under 100 are shown as they are. At 100 and above the value is divided by 1000
+        // and gets a "K" suffix, so 250 shows as "0.25K".
         if (PlayerManager.Instance.PlayerData.diamond < 100)
         {
             diamondBuffer = diamondNumber.ToString();
         }
         else
         {
-            diamondBuffer = string.Format("{0}K", PlayerManager.Instance.PlayerData.diamond);
+            diamondBuffer = string.Format("{0:0.##}K", PlayerManager.Instance.PlayerData.diamond / 1000f);
         }
 
         string goldBuffer;
@@ -154,7 +154,7 @@ public class TitlePanel : UIControllerBase
         }
         else
         {
-            goldBuffer = string.Format("{0}K", PlayerManager.Instance.PlayerData.gold);
+            goldBuffer = string.Format("{0:0.##}K", PlayerManager.Instance.PlayerData.gold / 1000f);
         }
         m_playerInfoDetail.Find("MoneyContext/Diamond/Money").GetComponent<Text>().text = diamondBuffer;
         m_optionBtn.Find("MoneyContext/Gold/Money").GetComponent<Text>().text = goldBuffer;

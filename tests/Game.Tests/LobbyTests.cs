@@ -32,7 +32,7 @@ public class LobbyTests
         Assert.Contains("ExperienceValue \"Wingmate\"", output);
         Assert.Contains("Strip (40/100)", output);
         Assert.Contains("AircraftText \"SJ-1 Swift\"", output);
-        Assert.Contains("Money \"1000K\"", output);
+        Assert.Contains("Money \"1K\"", output);
         // The loading cover has closed over the lobby.
         Assert.DoesNotContain("LoadingPanel(Clone)", output);
     }

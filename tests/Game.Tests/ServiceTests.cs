@@ -52,7 +52,7 @@ public class ServiceTests
         string second = session.Play(LogIn() + "click " + Main + "Bottom/AchievementButton\nwait 10\nshow\nclick " + Medal + "BtnReceive");
 
         Assert.Contains("-> AckGetMedalAward { }", session.ServerLog);
-        Assert.Contains("Money \"5050K\"", LastShow(first));
+        Assert.Contains("Money \"5.05K\"", LastShow(first));
         Assert.Contains("MedalUnAchieve \"EquipPanel_Button_Get\"", LastShow(first));
         // After the restart the medal shows as claimed and offers no claim.
         Assert.Contains("MedalTitle \"First Victory\"", second);
@@ -81,7 +81,7 @@ public class ServiceTests
         Assert.Contains("RankAwardPopup(Clone)", output.Substring(output.IndexOf("> show")));
         Assert.Contains("<- NtfGetRankAward { \"configID\": \"9801\" }", session.ServerLog);
         Assert.Contains("=> NtfRankAwardList { \"list\": [ { \"id\": \"RA01\", \"rating\": 500000000 } ] }", session.ServerLog);
-        Assert.Contains("Money \"5500K\"", LastShow(output));
+        Assert.Contains("Money \"5.5K\"", LastShow(output));
         Assert.Contains("RankAwardPopup(Clone)", LastShow(output));
     }
 
