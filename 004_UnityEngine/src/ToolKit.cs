@@ -24,7 +24,7 @@ public class ToolKit
         // keywords stay enabled and are never disabled here.
         mat.SetOverrideTag("RenderType", "TransparentCutout");
         mat.SetInt("_Mode", 5);
-        mat.SetInt("_ZTest", 10);
+        mat.SetInt("_ZTest", (int)UnityEngine.Rendering.CompareFunction.LessEqual);
         mat.SetInt("_ZWrite", 0);
         mat.SetInt("_Cull", (int)UnityEngine.Rendering.CullMode.Off);
         mat.EnableKeyword("UNITY_UI_CLIP_RECT");

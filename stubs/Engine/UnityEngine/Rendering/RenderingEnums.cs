@@ -5,4 +5,5 @@ namespace UnityEngine.Rendering
 	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
 	public enum AmbientMode { Skybox = 0, Trilight = 1, Flat = 3, Custom = 4 }
 	public enum CullMode { Off, Front, Back }
+	public enum CompareFunction { Disabled, Never, Less, Equal, LessEqual, Greater, NotEqual, GreaterEqual, Always }
 }
