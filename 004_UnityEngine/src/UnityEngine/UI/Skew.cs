@@ -11,7 +11,7 @@ namespace UnityEngine.UI
         public float Angle
         {
             get { return m_angle; }
-            set { m_angle = value; }
+            set { m_angle = value; if (graphic != null) graphic.SetVerticesDirty(); }
         }
 
         /// <summary>

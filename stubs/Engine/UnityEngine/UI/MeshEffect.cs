@@ -39,6 +39,7 @@ namespace UnityEngine.UI
 
 	public abstract class BaseMeshEffect : UIBehaviour
 	{
+		protected Graphic graphic => GetComponent<Graphic>();
 		public abstract void ModifyMesh(VertexHelper vh);
 		public virtual void ModifyMesh(Mesh mesh) { }
 	}
