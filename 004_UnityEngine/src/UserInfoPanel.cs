@@ -379,13 +379,18 @@ public class UserInfoPanel : UIControllerBase
 			m_AvatarSelection.GetChild(k).Find("AvatarBgImage").GetComponent<Image>().overrideSprite = AtlasManager.LoadSprite(avatarConfig.IcoPath);
 			m_AvatarConfigs.Add(avatarConfig);
 		}
-		// This loops over every child, not only list.Count. m_AvatarConfigs[temp] therefore needs
-		// one config per child, which holds only while the child count equals the list length.
+		// This loops over every child, not only list.Count. Children beyond the list length are
+		// hidden and skipped, so m_AvatarConfigs[temp] is only read for children that have a config.
 		for (int l = 0; l < m_AvatarSelection.childCount; l++)
 		{
 			// The index is copied into a local variable so that each closure keeps its own index
 			// rather than sharing the loop variable.
 			int temp = l;
+			m_AvatarSelection.GetChild(temp).gameObject.SetActive(temp < m_AvatarConfigs.Count);
+			if (temp >= m_AvatarConfigs.Count)
+			{
+				continue;
+			}
 			Toggle toggle = m_AvatarSelection.GetChild(temp).GetComponent<Toggle>();
 			toggle.group = m_AvatarSelection.GetComponent<ToggleGroup>();
 			// Keys are added only once. A later call does not replace the Transform stored for an
@@ -404,7 +409,7 @@ public class UserInfoPanel : UIControllerBase
 					m_SelectedAvatarID = m_AvatarConfigs[temp].ID;
 					// Selecting a locked avatar disables the confirm button unless the name and
 					// avatar both match the current ones.
-					ModifyPlayerNameAndAvatar(m_UnlockedAvatarIDList.Contains(m_SelectedAvatarID));
+					ModifyPlayerNameAndAvatar(m_UnlockedAvatarIDList.Contains(m_SelectedAvatarID) && !string.IsNullOrEmpty(m_PlayerName) && m_PlayerName.Length <= 16 && Utility.GetStringLength(m_PlayerName) <= 16);
 					GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
 				}
 			});
@@ -662,6 +667,7 @@ public class UserInfoPanel : UIControllerBase
 		m_TxtDoubleScore.text = seasonScore.ToString();
 		Utility.SetTOPTextColor(m_TxtDoubleMonthRank, Utility.GetPercent(monthRating), Utility.GetRankString(monthRating));
 		m_TxtDoubleMonthScore.text = monthScore.ToString();
+		m_ImgDoubleMonth.gameObject.SetActive(true);
 		// The local player's month values are shown as they are. For other players, month data is
 		// blanked unless it belongs to the current season and week.
 		if (m_PlayerInfo.id == Singleton<PlayerManager>.Instance.PlayerID)

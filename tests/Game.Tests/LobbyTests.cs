@@ -135,9 +135,9 @@ public class LobbyTests
         using var session = new PlayerSession();
         string output = session.Play(LogIn("test@test.com") + "click " + Main + "MainPanel_LOW/PersonalInfo\nwait 3\nclick " + Info + "Toggle02\n"
             + "type " + Edit + "NameInput\nclick " + Edit + "SelectedAvatarGroup/PassBtn\n"
-            + "type " + Edit + "NameInput ABCDEFGHIJKLMNOPQ\nclick " + Edit + "SelectedAvatarGroup/PassBtn\nwait 5\nshow");
+            + "type " + Edit + "NameInput ABCDEFGHIJKLMNOPQ\nclick " + Edit + "AvatarLayer/AvatarItem(Clone)#1\nclick " + Edit + "SelectedAvatarGroup/PassBtn\nwait 5\nshow");
 
-        // Over 16 characters the notice shows; neither name reaches the server.
+        // Over 16 characters the notice shows, also after an avatar is picked; neither name reaches the server.
         Assert.Contains("Text \"2520031001\"", output);
         Assert.DoesNotContain("ReqChangeNickAvatar", session.ServerLog);
     }
