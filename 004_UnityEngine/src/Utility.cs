@@ -91,6 +91,12 @@ public class Utility
         float c2 = ep2.x * sp2.y - ep2.y * sp2.x;
         if (CheckLineCross(sp1, ep1, sp2, ep2))
         {
+            if (a1 * b2 - a2 * b1 == 0f)
+            {
+                // Collinear segments: take a point that lies on both of them.
+                outPoint = InSegmentBox(sp2, sp1, ep1) ? sp2 : (InSegmentBox(ep2, sp1, ep1) ? ep2 : sp1);
+                return LineCrossState.Cross;
+            }
             outPoint.x = ((b1 * c2 - b2 * c1) / (a1 * b2 - a2 * b1));
             outPoint.y = ((a1 * c2 - a2 * c1) / (a1 * b2 - a2 * b1));
             return LineCrossState.Cross;
@@ -103,6 +109,12 @@ public class Utility
             outPoint.y = float.NaN;
             return LineCrossState.NotCross;
         }
+    }
+
+    private static bool InSegmentBox(Vector2 p, Vector2 s, Vector2 e)
+    {
+        return p.x >= Mathf.Min(s.x, e.x) && p.x <= Mathf.Max(s.x, e.x)
+            && p.y >= Mathf.Min(s.y, e.y) && p.y <= Mathf.Max(s.y, e.y);
     }
 
     public static GameObject CreatePrimitive(PrimitiveType type, Vector3 pos, float scale)
