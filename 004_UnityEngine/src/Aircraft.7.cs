@@ -6,7 +6,7 @@ public partial class Aircraft : Unit
 {
 	private void UpdateShadow()
 	{
-		if (VeryFarFromCamera())
+		if (D3buzoAqoU == null || VeryFarFromCamera())
 		{
 			return;
 		}

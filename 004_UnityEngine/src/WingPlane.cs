@@ -519,7 +519,7 @@ public class WingPlane : Unit
 
 	private void UpdateShadow()
 	{
-		if (VeryFarFromCamera())
+		if (m_shadowObject == null || VeryFarFromCamera())
 		{
 			return;
 		}

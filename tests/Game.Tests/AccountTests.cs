@@ -167,6 +167,8 @@ public class AccountTests
         // The first starter tapped turns the preselected second one off, and Finish sends it.
         Assert.Contains("aircraft0 (on)", Shows(output)[1]);
         Assert.DoesNotContain("aircraft1 (on)", Shows(output)[1]);
+        // The previewed starter has no shadow, and its frames go on without an error.
+        Assert.DoesNotContain("at Aircraft.UpdateShadow", output);
         Assert.Contains("<- ReqCreateRole { \"name\": \"guest10003\", \"avatar\": \"Avatar1\", \"vehicleId\": \"SJ-1\" }", session.ServerLog);
         Assert.Contains("-> AckCreateRole { }", session.ServerLog);
         Assert.Contains("Scene loaded: Battle", output);
