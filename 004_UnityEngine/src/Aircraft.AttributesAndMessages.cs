@@ -14,8 +14,8 @@ public partial class Aircraft : Unit
     /// </summary>
     public int Index
     {
-        get { return C9PimBUSC7; }
-        set { C9PimBUSC7 = value; }
+        get { return m_index; }
+        set { m_index = value; }
     }
 
     /// <summary>
@@ -23,8 +23,8 @@ public partial class Aircraft : Unit
     /// </summary>
     public int MaxHP
     {
-        get { return ix9i4ZwhdQ; }
-        set { ix9i4ZwhdQ = value; }
+        get { return m_maxHP; }
+        set { m_maxHP = value; }
     }
 
     /// <summary>
@@ -34,7 +34,7 @@ public partial class Aircraft : Unit
     {
         // Buffs can raise the speed cap, but never past twice the basic max speed; the Speed
         // setter uses the same 2x bound.
-        get { return Mathf.Min(BufferedValue(ModAttributeType.MaxSpeed, fWxiCXmD9s), fWxiCXmD9s * 2); }
+        get { return Mathf.Min(BufferedValue(ModAttributeType.MaxSpeed, m_basicMaxSpeed), m_basicMaxSpeed * 2); }
     }
 
     /// <summary>
@@ -42,8 +42,8 @@ public partial class Aircraft : Unit
     /// </summary>
     public float BasicMaxSpeed
     {
-        get { return fWxiCXmD9s; }
-        set { fWxiCXmD9s = value; }
+        get { return m_basicMaxSpeed; }
+        set { m_basicMaxSpeed = value; }
     }
 
     /// <summary>
@@ -51,7 +51,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public float MaxAcceleration
     {
-        get { return u0aiZA2hcr; }
+        get { return m_maxAcceleration; }
     }
 
     /// <summary>
@@ -59,7 +59,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public Vector3 MaxRotateAngularVelocity
     {
-        get { return RQOi7yNNvJ; }
+        get { return m_maxRotateAngularVelocity; }
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public float RotateAspect
     {
-        get { return C3vilcoAhZ; }
+        get { return m_rotateAspect; }
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public int MaxEnergy
     {
-        get { return lKSiBApWk2; }
+        get { return m_maxEnergy; }
     }
 
     /// <summary>
@@ -83,7 +83,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public float EnergyChargingSpeed
     {
-        get { return unuisuTXbr; }
+        get { return m_energyChargingSpeed; }
     }
 
     /// <summary>
@@ -109,7 +109,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public int AimRange
     {
-        get { return eN0iax8t7a; }
+        get { return m_aimRange; }
     }
 
     /// <summary>
@@ -117,7 +117,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public float AimLockTime
     {
-        get { return OlxiMHbFVy; }
+        get { return m_aimLockTime; }
     }
 
     /// <summary>
@@ -125,7 +125,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public float ReliveTime
     {
-        get { return kHViPGAq0s; }
+        get { return m_reliveTime; }
     }
 
     /// <summary>
@@ -133,7 +133,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public int Stability
     {
-        get { return NX0iH68FoJ; }
+        get { return m_stability; }
     }
 
     /// <summary>
@@ -141,7 +141,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public int BulletDamage
     {
-        get { return CuoiqjO4XW; }
+        get { return m_bulletDamage; }
     }
 
     /// <summary>
@@ -149,7 +149,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public string Avatar
     {
-        get { return baPinME2GL; }
+        get { return m_avatar; }
     }
 
     /// <summary>
@@ -157,8 +157,8 @@ public partial class Aircraft : Unit
     /// </summary>
     public float Speed
     {
-        get { return TZWi6R1GJy; }
-        set { TZWi6R1GJy = Mathf.Clamp(value, 0, fWxiCXmD9s * 2); }
+        get { return m_currentSpeed; }
+        set { m_currentSpeed = Mathf.Clamp(value, 0, m_basicMaxSpeed * 2); }
     }
 
     /// <summary>
@@ -166,18 +166,18 @@ public partial class Aircraft : Unit
     /// </summary>
     public float Energy
     {
-        get { return C4tiRMG0Lu; }
+        get { return m_energy; }
         set 
         {
             // The charge sound plays only for the local player when energy rises and no recording
             // is running; the stored value is clamped afterwards.
-            if (IsSelfPlayer() && value > C4tiRMG0Lu && !GameInfo.Recoding)
+            if (IsSelfPlayer() && value > m_energy && !GameInfo.Recoding)
             {
                 GameMain.PlaySound(GlobalVar.AudioId.EnergyCharge, false);
             }
 
             // Energy stays within 0 and MaxEnergy, so overflowing charges are dropped.
-            C4tiRMG0Lu = Mathf.Clamp(value, 0, MaxEnergy); 
+            m_energy = Mathf.Clamp(value, 0, MaxEnergy); 
         }
     }
 
@@ -186,8 +186,8 @@ public partial class Aircraft : Unit
     /// </summary>
     public float ASpeed
     {
-        get { return FtuiAMp0od; }
-        set { FtuiAMp0od = Mathf.Clamp(value, 0, MaxAcceleration); }
+        get { return m_acceleration; }
+        set { m_acceleration = Mathf.Clamp(value, 0, MaxAcceleration); }
     }
 
     [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -389,32 +389,32 @@ public void InitProperty(PlayerBattleInfo info, AircraftConfig config, int index
 
         InitUnit(info.name, info.id, type, info.camp, enemy);
 
-        C9PimBUSC7 = index;
+        m_index = index;
 
-        baPinME2GL = info.avatar;
-        ix9i4ZwhdQ = info.aircraft_param.max_hp;
+        m_avatar = info.avatar;
+        m_maxHP = info.aircraft_param.max_hp;
 
         // Server sends max_speed scaled by 1000; it is divided back and multiplied by the scene's
         // BaseSpeed, e.g. 1500 with BaseSpeed 20 gives 30 units per second.
-        fWxiCXmD9s = info.aircraft_param.max_speed / 1000f * SingletonTemplate<MySceneManager>.Instance.BaseSpeed;
+        m_basicMaxSpeed = info.aircraft_param.max_speed / 1000f * SingletonTemplate<MySceneManager>.Instance.BaseSpeed;
 
         // max_speed - max_hp
-        MAZiNteEA2 = ((float)info.aircraft_param.max_speed - (float)info.aircraft_param.max_hp) / 10f;
+        m_baseAcceleration = ((float)info.aircraft_param.max_speed - (float)info.aircraft_param.max_hp) / 10f;
 
         // 最大加速度
-        u0aiZA2hcr = 30f;
+        m_maxAcceleration = 30f;
 
-        lKSiBApWk2 = info.aircraft_param.boost_power;
-        YVlixaMFyg = config.MaxRollAngleOnTurn;
+        m_maxEnergy = info.aircraft_param.boost_power;
+        m_maxRollAngleOnTurn = config.MaxRollAngleOnTurn;
 
         // 转弯角度计算系数
-        float dTheta = 30f / (1f + Mathf.Pow(YVlixaMFyg, 2.8f) / 308700f);
+        float dTheta = 30f / (1f + Mathf.Pow(m_maxRollAngleOnTurn, 2.8f) / 308700f);
         // Turn rate shrinks as the max roll angle grows, then is widened by up to half again at 60
         // degrees of roll, e.g. roll 60 gives dTheta about 30 / 1.03 = 29.1 and x about 43.7.
-        float x = dTheta * (1f + 0.5f * YVlixaMFyg / 60f);
+        float x = dTheta * (1f + 0.5f * m_maxRollAngleOnTurn / 60f);
 
         // 转弯圆弧曲率
-        C3vilcoAhZ = 30f / x;
+        m_rotateAspect = 30f / x;
 
         int speed = info.aircraft_param.maneuverability;
 
@@ -434,23 +434,23 @@ public void InitProperty(PlayerBattleInfo info, AircraftConfig config, int index
         float y = speed / 100f * speedCoefficient;
 
         // 最大旋转角速度
-        RQOi7yNNvJ = new Vector3(x * y, dTheta * y, YVlixaMFyg * 4f);
+        m_maxRotateAngularVelocity = new Vector3(x * y, dTheta * y, m_maxRollAngleOnTurn * 4f);
         // Charging speed is derived from the same boost_power as max energy, so a full charge
         // always takes 100 units of time regardless of plane.
-        unuisuTXbr = info.aircraft_param.boost_power / 100f;
-        eN0iax8t7a = info.aircraft_param.aim_range;
+        m_energyChargingSpeed = info.aircraft_param.boost_power / 100f;
+        m_aimRange = info.aircraft_param.aim_range;
 
-        OlxiMHbFVy = 1f;
-        kHViPGAq0s = GlobalVar.Const.ReliveTime / 1000f;
+        m_aimLockTime = 1f;
+        m_reliveTime = GlobalVar.Const.ReliveTime / 1000f;
 
-        NX0iH68FoJ = info.aircraft_param.stability;
-        CuoiqjO4XW = info.aircraft_param.attack;
+        m_stability = info.aircraft_param.stability;
+        m_bulletDamage = info.aircraft_param.attack;
 
         foreach (TalentInfo talent in info.talent_info)
         {
             // Dictionary.Add throws on a repeated talent_id, so talent lists must not hold
             // duplicates.
-            vTLitmw27g.Add(talent.talent_id, talent.level);
+            m_talentLevels.Add(talent.talent_id, talent.level);
         }
 
         // make sure this method is invoked after initialization of attribute members.
@@ -469,20 +469,20 @@ private void OnStateChanged()
                 State = BattleState.Fly;
             }
 
-            Vpsiwd4yc1 = -100f;
-            nR1iYLraUF = ix9i4ZwhdQ;
-            faUiIGjgXc = 0f;
-            AnsiuZKebZ = 0f;
+            m_beHitTime = -100f;
+            m_hp = m_maxHP;
+            m_shield = 0f;
+            m_leadPoint = 0f;
         }
 
         // Every reset starts the plane at a third of its basic max speed with no acceleration,
         // e.g. 30 gives 10.
-        TZWi6R1GJy = fWxiCXmD9s / 3f;
-        FtuiAMp0od = 0f;
-        drbikL2LcD = 1f;
+        m_currentSpeed = m_basicMaxSpeed / 3f;
+        m_acceleration = 0f;
+        m_overloadFactor = 1f;
 
-        GameMain.StopSound(Yh5tE8c6Qd, 0.5f);
+        GameMain.StopSound(m_boostSoundId, 0.5f);
 
-        joGi8D0kPX = Vector2.zero;
+        m_angularVelocityTrend = Vector2.zero;
     }
 }

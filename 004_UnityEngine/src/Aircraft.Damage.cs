@@ -68,7 +68,7 @@ public partial class Aircraft : Unit
         }
         if (damage > 0 && attacker != null && attacker.IsSelfPlayer())
         {
-            Vpsiwd4yc1 = Time.time;
+            m_beHitTime = Time.time;
         }
         HP -= damage;
         if (HP <= 0)
@@ -85,7 +85,7 @@ public partial class Aircraft : Unit
         {
             if (atker != null && atker.IsSelfPlayer())
             {
-                Vpsiwd4yc1 = Time.time;
+                m_beHitTime = Time.time;
             }
         }
         Shield = newShield;

@@ -161,7 +161,7 @@ public partial class Aircraft : Unit
 
         // Armour and a positive counter override the requested animation with a steady highlight,
         // and full energy switches it to an endless pulse.
-        if (HasState(BufferState.SuperArmor) || a1fiLtnNnx > 0)
+        if (HasState(BufferState.SuperArmor) || m_speedLevel > 0)
         {
             animType = LuminousAnimationType.HightLight;
         }

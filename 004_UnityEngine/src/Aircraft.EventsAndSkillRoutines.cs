@@ -29,18 +29,18 @@ public partial class Aircraft : Unit
     public float HP {
         // The value is clamped to 0..MaxHP when set. Lowering MaxHP later does not re-clamp the
         // stored value.
-        set { nR1iYLraUF = Mathf.Clamp(value, 0, this.MaxHP); }
-        get { return nR1iYLraUF; }
+        set { m_hp = Mathf.Clamp(value, 0, this.MaxHP); }
+        get { return m_hp; }
     }
 
     public float Shield {
         // Shield has no upper bound, and negative values become 0.
-        set { faUiIGjgXc = Mathf.Max(0, value); }
-        get { return faUiIGjgXc; }
+        set { m_shield = Mathf.Max(0, value); }
+        get { return m_shield; }
     }
 
     public float MaxRollAngleOnTurn {
-        get { return YVlixaMFyg; }
+        get { return m_maxRollAngleOnTurn; }
     }
 
     /// <summary>
@@ -48,8 +48,8 @@ public partial class Aircraft : Unit
     /// </summary>
     public int GetSkillLevel(string skillID) {
         // A skill that is not loaded reports level 0.
-        if (vTLitmw27g.ContainsKey(skillID)) {
-            return vTLitmw27g[skillID];
+        if (m_talentLevels.ContainsKey(skillID)) {
+            return m_talentLevels[skillID];
         }
         else {
             return 0;
@@ -60,35 +60,35 @@ public partial class Aircraft : Unit
     /// 角速度
     /// </summary>
     public Vector2 AngularVelocityTrend {
-        get { return joGi8D0kPX; }
-        set { joGi8D0kPX = value; }
+        get { return m_angularVelocityTrend; }
+        set { m_angularVelocityTrend = value; }
     }
 
     /// <summary>
     /// 被击中持续时间
     /// </summary>
     public float BeHitTime {
-        get { return Vpsiwd4yc1; }
+        get { return m_beHitTime; }
     }
 
     public float LeadPoint {
-        get { return AnsiuZKebZ; }
+        get { return m_leadPoint; }
         // The value is kept within 0..1.
-        set { AnsiuZKebZ = Mathf.Clamp01(value); }
+        set { m_leadPoint = Mathf.Clamp01(value); }
     }
 
     /// <summary>
     /// 过载因子
     /// </summary>
     public float OverloadFactor {
-        get { return drbikL2LcD; }
+        get { return m_overloadFactor; }
         set {
             // The factor is kept within 0.6..2. The buffer is rebuilt only when the clamped value
             // changes, so repeated sets cost nothing. A factor of 1 yields a buffer amount of 0.
             var nextOverload = Mathf.Clamp(value, 0.6f, 2f);
-            if (drbikL2LcD != nextOverload) {
-                drbikL2LcD = nextOverload;
-                this.bufferManager.CreateSpeedUpBuffer(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(45282), drbikL2LcD - 1, -1);
+            if (m_overloadFactor != nextOverload) {
+                m_overloadFactor = nextOverload;
+                this.bufferManager.CreateSpeedUpBuffer(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(45282), m_overloadFactor - 1, -1);
             }
         }
     }
@@ -101,13 +101,13 @@ public partial class Aircraft : Unit
             // This uses the same 0.6..2 range and change check as OverloadFactor, with its own
             // buffer key.
             var nextAiSpeed = Mathf.Clamp(value, 0.6f, 2f);
-            if (HSbi1T71Fy != nextAiSpeed) {
-                HSbi1T71Fy = nextAiSpeed;
-                this.bufferManager.CreateSpeedUpBuffer(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(45314), HSbi1T71Fy - 1, -1);
+            if (m_aiAutoSpeedFactor != nextAiSpeed) {
+                m_aiAutoSpeedFactor = nextAiSpeed;
+                this.bufferManager.CreateSpeedUpBuffer(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(45314), m_aiAutoSpeedFactor - 1, -1);
             }
         }
 
-        get { return HSbi1T71Fy; }
+        get { return m_aiAutoSpeedFactor; }
     }
 
     /// <summary>
@@ -117,7 +117,7 @@ public partial class Aircraft : Unit
         // The screen effect plays only for the player's own plane and only when the level changes.
         // Levels other than 1 and 2 set no effect, but the level is still stored.
         if (this == Self
-        && level != (int)a1fiLtnNnx
+        && level != (int)m_speedLevel
         )
         {
             switch (level) {
@@ -130,17 +130,17 @@ public partial class Aircraft : Unit
             }
         }
 
-        a1fiLtnNnx = (Aircraft.kJcEZwxKAhCg8gP3B0X)level;
+        m_speedLevel = (Aircraft.kJcEZwxKAhCg8gP3B0X)level;
     }
 
     public int GetSpeedUpLevel() {
-        return (int)a1fiLtnNnx;
+        return (int)m_speedLevel;
     }
     #endregion
 
     #region Private Methods
     private void ApplyBaseValue() {
-        u0aiZA2hcr = MAZiNteEA2;
+        m_maxAcceleration = m_baseAcceleration;
     }
 
     #endregion

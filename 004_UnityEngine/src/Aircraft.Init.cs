@@ -23,7 +23,7 @@ public partial class Aircraft : Unit
         InitProperty(data.playerInfo, data.config, data.index, data.enemy);
         InitWeaponPoints();
         State = data.state;
-        afXuJMvXjA = data.playerInfo.aircraft_info.aircraft_id;
+        m_aircraftConfigId = data.playerInfo.aircraft_info.aircraft_id;
         p1uts5hNYQ = 0;
         m_leftSkillSlot.Init(this, ShootType.Left);
         m_rightSkillSlot.Init(this, ShootType.Right);

@@ -229,12 +229,12 @@ public partial class Aircraft : Unit
         // elsewhere and this only sets the factor and drops boost at zero.
         if (GameInfo.gameType == DefaultGameType)
         {
-            if (a1fiLtnNnx == SpeedLevelNormal)
+            if (m_speedLevel == SpeedLevelNormal)
             {
                 Energy += Time.deltaTime * EnergyChargingSpeed * GlobalVar.Const.EnergyChargePerSecond;
                 OverloadFactor = 1f + passiveSpeedUp;
             }
-            else if (a1fiLtnNnx == SpeedLevelBoost1)
+            else if (m_speedLevel == SpeedLevelBoost1)
             {
                 Energy -= Time.deltaTime * GlobalVar.Const.BoostEnergyConsumPerSecond1;
                 OverloadFactor = 1f + GlobalVar.Const.BoostOverloadPercent1 / 100f + passiveSpeedUp;
@@ -255,17 +255,17 @@ public partial class Aircraft : Unit
         }
         else if (GameInfo.gameType == GameType.PVP)
         {
-            if (a1fiLtnNnx == SpeedLevelNormal)
+            if (m_speedLevel == SpeedLevelNormal)
             {
                 OverloadFactor = 1f + passiveSpeedUp;
             }
             else
             {
-                if (a1fiLtnNnx == SpeedLevelBoost1)
+                if (m_speedLevel == SpeedLevelBoost1)
                 {
                     OverloadFactor = 1f + GlobalVar.Const.BoostOverloadPercent1 / 100f + passiveSpeedUp;
                 }
-                else if (a1fiLtnNnx == SpeedLevelBoost2)
+                else if (m_speedLevel == SpeedLevelBoost2)
                 {
                     OverloadFactor = 1f + GlobalVar.Const.BoostOverloadPercent2 / 100f + passiveSpeedUp;
                 }
@@ -278,28 +278,28 @@ public partial class Aircraft : Unit
 
         // Glow changes fire only on the frame energy reaches or leaves the maximum, tracked
         // against last frame's value.
-        if (l2DtVdurLV != Energy)
+        if (m_lastEnergy != Energy)
         {
             if (Energy == MaxEnergy)
             {
-                if (l2DtVdurLV != MaxEnergy)
+                if (m_lastEnergy != MaxEnergy)
                 {
                     LuminousAnimation(LuminousAnimationType.Always);
                 }
             }
-            else if (l2DtVdurLV == MaxEnergy && !HasState(BufferState.SuperArmor))
+            else if (m_lastEnergy == MaxEnergy && !HasState(BufferState.SuperArmor))
             {
                 LuminousAnimation(LuminousAnimationType.Stop);
             }
-            l2DtVdurLV = Energy;
+            m_lastEnergy = Energy;
         }
     }
 
     public void ResetSpeedLevel()
     {
-        a1fiLtnNnx = SpeedLevelNormal;
+        m_speedLevel = SpeedLevelNormal;
         OverloadFactor = 1f;
-        GameMain.StopSound(Yh5tE8c6Qd, 0.5f);
+        GameMain.StopSound(m_boostSoundId, 0.5f);
         // Leaving boost stops the glow unless super armor is keeping it on.
         if (!HasState(BufferState.SuperArmor))
         {

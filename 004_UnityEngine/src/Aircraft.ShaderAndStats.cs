@@ -312,7 +312,7 @@ public partial class Aircraft : Unit
     public string AircraftId
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return afXuJMvXjA; }
+        get { return m_aircraftConfigId; }
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

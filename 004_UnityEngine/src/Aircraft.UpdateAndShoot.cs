@@ -162,31 +162,31 @@ public partial class Aircraft : Unit
         }
         // At the top level this reports success without replaying effects or raising the level
         // again.
-        if (a1fiLtnNnx >= kJcEZwxKAhCg8gP3B0X.Level2)
+        if (m_speedLevel >= kJcEZwxKAhCg8gP3B0X.Level2)
         {
             return true;
         }
 
 
         LuminousAnimation(LuminousAnimationType.HightLight);
-        a1fiLtnNnx++;
-        if (a1fiLtnNnx == kJcEZwxKAhCg8gP3B0X.Level1)
+        m_speedLevel++;
+        if (m_speedLevel == kJcEZwxKAhCg8gP3B0X.Level1)
         {
             if (IsSelfPlayer())
             {
-                Yh5tE8c6Qd = GameMain.PlaySound(GlobalVar.AudioId.Boost1, false);
+                m_boostSoundId = GameMain.PlaySound(GlobalVar.AudioId.Boost1, false);
                 if (GameInfo.gameType == GameType.MOBA)
                 {
                     Singleton<EffectManager>.Instance.SetScreenEffect(ScreenEffectType.Enhance, new Color(.9411765f, .50980395f, .0f, 1f) * 0.2f, 0.5f);
                 }
             }
         }
-        if (a1fiLtnNnx == kJcEZwxKAhCg8gP3B0X.Level2)
+        if (m_speedLevel == kJcEZwxKAhCg8gP3B0X.Level2)
         {
             if (IsSelfPlayer())
             {
-                GameMain.StopSound(Yh5tE8c6Qd, 0.5f);
-                Yh5tE8c6Qd = GameMain.PlaySound(GlobalVar.AudioId.Boost2, false);
+                GameMain.StopSound(m_boostSoundId, 0.5f);
+                m_boostSoundId = GameMain.PlaySound(GlobalVar.AudioId.Boost2, false);
                 if (GameInfo.gameType == GameType.MOBA)
                 {
                     Singleton<EffectManager>.Instance.SetScreenEffect(ScreenEffectType.Enhance, Color.cyan * 0.2f, 0.5f);
@@ -199,11 +199,11 @@ public partial class Aircraft : Unit
         {
             if (GameInfo.gameType == GameType.PVP)
             {
-                RequireTurbo((int)a1fiLtnNnx);
+                RequireTurbo((int)m_speedLevel);
                 // In PVP the level raised above is rolled back right after the turbo request, so
                 // here the level only changes through whatever RequireTurbo leads to, while the
                 // sound and screen effects above still play.
-                a1fiLtnNnx--;
+                m_speedLevel--;
             }
         }
         onActionEvent.Invoke(TaskID.GuideSpeedUP);

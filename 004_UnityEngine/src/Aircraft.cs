@@ -241,39 +241,39 @@ public partial class Aircraft : Unit {
     private static Dictionary<string, int> uSkiirdj1A;
 
     // Identity and attributes (InitProperty).
-    private string afXuJMvXjA;
-    private int C9PimBUSC7;
-    private string baPinME2GL;
-    private int ix9i4ZwhdQ;
-    private float fWxiCXmD9s;
-    private float MAZiNteEA2;
-    private float u0aiZA2hcr;
-    private int lKSiBApWk2;
-    private float YVlixaMFyg;
-    private float C3vilcoAhZ;
-    private Vector3 RQOi7yNNvJ;
-    private float unuisuTXbr;
-    private int eN0iax8t7a;
-    private float OlxiMHbFVy;
-    private float kHViPGAq0s;
-    private int NX0iH68FoJ;
-    private int CuoiqjO4XW;
-    private Dictionary<string, int> vTLitmw27g = new Dictionary<string, int>();
+    private string m_aircraftConfigId;
+    private int m_index;
+    private string m_avatar;
+    private int m_maxHP;
+    private float m_basicMaxSpeed;
+    private float m_baseAcceleration;
+    private float m_maxAcceleration;
+    private int m_maxEnergy;
+    private float m_maxRollAngleOnTurn;
+    private float m_rotateAspect;
+    private Vector3 m_maxRotateAngularVelocity;
+    private float m_energyChargingSpeed;
+    private int m_aimRange;
+    private float m_aimLockTime;
+    private float m_reliveTime;
+    private int m_stability;
+    private int m_bulletDamage;
+    private Dictionary<string, int> m_talentLevels = new Dictionary<string, int>();
 
     // Flight values behind the properties of the same role.
-    private float nR1iYLraUF;
-    private float faUiIGjgXc;
-    private float C4tiRMG0Lu;
-    private float TZWi6R1GJy;
-    private float FtuiAMp0od;
-    private float drbikL2LcD;
-    private float HSbi1T71Fy;
-    private float AnsiuZKebZ;
-    private Vector2 joGi8D0kPX;
-    private float Vpsiwd4yc1;
-    private kJcEZwxKAhCg8gP3B0X a1fiLtnNnx;
-    private int Yh5tE8c6Qd;
-    private float l2DtVdurLV;
+    private float m_hp;
+    private float m_shield;
+    private float m_energy;
+    private float m_currentSpeed;
+    private float m_acceleration;
+    private float m_overloadFactor;
+    private float m_aiAutoSpeedFactor;
+    private float m_leadPoint;
+    private Vector2 m_angularVelocityTrend;
+    private float m_beHitTime;
+    private kJcEZwxKAhCg8gP3B0X m_speedLevel;
+    private int m_boostSoundId;
+    private float m_lastEnergy;
     /// <summary>The state OnStateChanged resets from: the State's own field.</summary>
     private BattleState GBBuKJdx46 { get { return m_state; } }
 
