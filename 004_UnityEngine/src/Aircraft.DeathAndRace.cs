@@ -72,26 +72,26 @@ public partial class Aircraft : Unit
         // any gain.
         Energy -= GlobalVar.Const.DeadEnergyLose;
 
-        Ogct1lOJ9D.Stop();
+        m_smokeTrail.Stop();
 
         StopSparks();
        
-        ubTuf0LRi9.Stop();
+        m_liveLightning.Stop();
 
         // The collider is disabled so the wreck takes no further hits before respawn.
         GetComponent<BoxCollider>().enabled = false;
 
-        Singleton<EffectManager>.Instance.ExplosionAt(transform, (this as AircraftControl).Velocity, qTjtZ5gQVm, true);
+        Singleton<EffectManager>.Instance.ExplosionAt(transform, (this as AircraftControl).Velocity, m_fracturePool, true);
 
         // 播放被击落的音乐
         PlaySound(GlobalVar.AudioId.Dead);
 
         // The child is detached before hiding this object and reattached afterwards, so the hide
         // call does not reach it.
-        PV8tNGX885.transform.parent = null;
+        m_burnObject.transform.parent = null;
         UnityEngineExt.GameObjectExtensions.Hide(gameObject);
-        UnityEngineExt.GameObjectExtensions.Show(miKtAtVfn1, true);
-        PV8tNGX885.transform.parent = transform;
+        UnityEngineExt.GameObjectExtensions.Show(m_titleObj, true);
+        m_burnObject.transform.parent = transform;
 
         ResetSpeedLevel();
 
@@ -171,9 +171,9 @@ public partial class Aircraft : Unit
         }
 
         // Any running tween is killed first so two pulses never write the material value at once.
-        if (dMFtredWKV != null)
+        if (m_luminousTween != null)
         {
-            dMFtredWKV.Kill();
+            m_luminousTween.Kill();
         }
 
         switch (animType)
@@ -184,7 +184,7 @@ public partial class Aircraft : Unit
                     // on its own after 2 × 0.5 s.
                     DOTween.To(() => value, res => value = res, 2f, length).SetLoops(2, LoopType.Yoyo).OnUpdate(() =>
                     {
-                        aiytYCjQfS.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), value);
+                        m_uniqueMaterial.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), value);
                     });
                     break;
                 }
@@ -192,20 +192,20 @@ public partial class Aircraft : Unit
                 {
                     // Loops of -1 repeat forever, ramping the value 0→2→0 every second until
                     // killed.
-                    dMFtredWKV = DOTween.To(() => value, res => value = res, 2f, length).SetLoops(-1, LoopType.Yoyo).OnUpdate(() =>
+                    m_luminousTween = DOTween.To(() => value, res => value = res, 2f, length).SetLoops(-1, LoopType.Yoyo).OnUpdate(() =>
                     {
-                        aiytYCjQfS.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), value);
+                        m_uniqueMaterial.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), value);
                     });
                     break;
                 }
             case LuminousAnimationType.Stop:
                 {
-                    aiytYCjQfS.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), 0f);
+                    m_uniqueMaterial.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), 0f);
                     break;
                 }
             case LuminousAnimationType.HightLight:
                 {
-                    aiytYCjQfS.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), 2f);
+                    m_uniqueMaterial.SetFloat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42978), 2f);
                     break;
                 }            
         }

@@ -233,31 +233,31 @@ public partial class Aircraft : Unit
             return;
         }
 
-        aiytYCjQfS = null;
+        m_uniqueMaterial = null;
 
-        fRsueogs98 = null;
+        m_glowMaterials = null;
 
-        BhYtmP9W8R = null;
+        m_shadowQuadMaterial = null;
 
         #region 受击光照
 
-        ubTuf0LRi9.material = null;
+        m_liveLightning.material = null;
 
         #endregion
 
-        if (dMFtredWKV != null)
+        if (m_luminousTween != null)
         {
-            dMFtredWKV.Kill();
+            m_luminousTween.Kill();
         }
 
         #region 实例化池回收
-        qTjtZ5gQVm.CleanUp(true);
-        qTjtZ5gQVm = null;
+        m_fracturePool.CleanUp(true);
+        m_fracturePool = null;
         #endregion
 
         //回收影子
         UnityEngineExt.ShadowManager.RemoveReceiver(gameObject);
-        UnityEngineExt.ShadowManager.RemoveReceiver(D3buzoAqoU);
+        UnityEngineExt.ShadowManager.RemoveReceiver(m_shadowQuad);
         UnityEngineExt.IndirectLightManager.RemoveReceiver(gameObject);
 
         for (int i = 0; i < jW9t5cSR7w.Count; i++)

@@ -29,15 +29,15 @@ public partial class Aircraft : Unit
         m_rightSkillSlot.Init(this, ShootType.Right);
         m_normalSkillSlot.Init(this, ShootType.Normal);
 
-        Qclt7gDMqJ = gameObject.AddComponent<AudioSource>();
-        Qclt7gDMqJ.clip = AssetManager.Load(data.config.EngineSound) as AudioClip;
-        Qclt7gDMqJ.loop = true;
+        m_engineSound = gameObject.AddComponent<AudioSource>();
+        m_engineSound.clip = AssetManager.Load(data.config.EngineSound) as AudioClip;
+        m_engineSound.loop = true;
         // Full 3D blend with doppler, so the engine loop rises and falls in pitch as the plane
         // passes the listener; it fades between 5 and 1000 units.
-        Qclt7gDMqJ.spatialBlend = 1;
-        Qclt7gDMqJ.dopplerLevel = 1;
-        Qclt7gDMqJ.minDistance = 5;
-        Qclt7gDMqJ.maxDistance = 1000;
+        m_engineSound.spatialBlend = 1;
+        m_engineSound.dopplerLevel = 1;
+        m_engineSound.minDistance = 5;
+        m_engineSound.maxDistance = 1000;
 
         if (data.config.SkillIDRef != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.EndlessMode)
         {
@@ -85,7 +85,7 @@ public partial class Aircraft : Unit
         // tag are not built.
         if (GameInfo.PreviewMode)
         {
-            aiytYCjQfS = gameObject.GetUniqueMaterial();
+            m_uniqueMaterial = gameObject.GetUniqueMaterial();
             return;
         }
 
@@ -103,18 +103,18 @@ public partial class Aircraft : Unit
         }
         gameObject.layer = GameLayers.VehicleLayer;
 
-        kVJuSWMaQ6 = gameObject.GetComponent<MeshRenderer>();
-        kVJuSWMaQ6.shadowCastingMode = ShadowCastingMode.Off;
-        kVJuSWMaQ6.receiveShadows = false;
-        kVJuSWMaQ6.useLightProbes = false;
+        m_meshRenderer = gameObject.GetComponent<MeshRenderer>();
+        m_meshRenderer.shadowCastingMode = ShadowCastingMode.Off;
+        m_meshRenderer.receiveShadows = false;
+        m_meshRenderer.useLightProbes = false;
         //提升正在行驶的飞机的shader不受反射探针影响
-        kVJuSWMaQ6.reflectionProbeUsage = ReflectionProbeUsage.Off;
-        aiytYCjQfS = gameObject.GetUniqueMaterial();
-        aiytYCjQfS.shader = Shader.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41736));
-        aiytYCjQfS.SetTexture(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41780), MySceneManager.Cubemap);
-        zDotRT4QCh = AssetManager.Load(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41816)) as Texture2D;
+        m_meshRenderer.reflectionProbeUsage = ReflectionProbeUsage.Off;
+        m_uniqueMaterial = gameObject.GetUniqueMaterial();
+        m_uniqueMaterial.shader = Shader.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41736));
+        m_uniqueMaterial.SetTexture(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41780), MySceneManager.Cubemap);
+        m_remapTexture = AssetManager.Load(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41816)) as Texture2D;
         aW7ut0udUR(CharacterShaderFeature.Normal);
-        qTjtZ5gQVm = CreateFracturePool(data.config.ModelPath + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41884), aiytYCjQfS);
+        m_fracturePool = CreateFracturePool(data.config.ModelPath + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41884), m_uniqueMaterial);
 
         m_sparkPoints = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(41920));
         // Each placeholder child is swapped for a spawned spark effect that keeps the same name,
@@ -128,23 +128,23 @@ public partial class Aircraft : Unit
             Object.Destroy(sparkChildren[i].gameObject);
         }
 
-        keIuciGuZg = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42006));
+        m_lightningPoints = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42006));
         GameObject lightningObj = Object.Instantiate(AssetManager.Load(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42040)), transform.position, transform.rotation) as GameObject;
         lightningObj.transform.parent = transform;
         // Lightning children are read in pairs; with an odd count the last child is dropped, e.g.
         // 7 children give 3 pairs and 6 points.
-        int pairCount = keIuciGuZg.childCount / 2;
-        ubTuf0LRi9 = new LiveLightning(pairCount, 4, 0f, 0.2f, Color.white, 1f, 0.1f, 0.3f);
-        ubTuf0LRi9.material = lightningObj.GetComponent<MeshRenderer>().material;
+        int pairCount = m_lightningPoints.childCount / 2;
+        m_liveLightning = new LiveLightning(pairCount, 4, 0f, 0.2f, Color.white, 1f, 0.1f, 0.3f);
+        m_liveLightning.material = lightningObj.GetComponent<MeshRenderer>().material;
         Vector3[] pairPoints = new Vector3[pairCount * 2];
         for (int i = 0; i < pairPoints.Length; ++i)
         {
-            pairPoints[i] = keIuciGuZg.GetChild(i).localPosition;
+            pairPoints[i] = m_lightningPoints.GetChild(i).localPosition;
         }
-        ubTuf0LRi9.CreatePairs(lightningObj.transform, pairPoints);
+        m_liveLightning.CreatePairs(lightningObj.transform, pairPoints);
         // The marker children are only position sources, so they are hidden once their positions
         // are copied.
-        keIuciGuZg.gameObject.SetActive(false);
+        m_lightningPoints.gameObject.SetActive(false);
 
         MeshRenderer[] meshRenderers = transform.GetComponentsInChildren<MeshRenderer>();
         foreach (MeshRenderer meshRenderer in meshRenderers)
@@ -152,28 +152,28 @@ public partial class Aircraft : Unit
             if (meshRenderer.transform.name.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42110))
                 || (meshRenderer.transform.parent && meshRenderer.transform.parent.name == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42136)))
             {
-                fv2uW9LB5S.Add(meshRenderer);
+                m_glowRenderers.Add(meshRenderer);
             }
         }
 
-        fRsueogs98 = new Material[fv2uW9LB5S.Count];
-        for (int i = 0; i < fv2uW9LB5S.Count; ++i)
+        m_glowMaterials = new Material[m_glowRenderers.Count];
+        for (int i = 0; i < m_glowRenderers.Count; ++i)
         {
-            fRsueogs98[i] = fv2uW9LB5S[i].material;
+            m_glowMaterials[i] = m_glowRenderers[i].material;
             // Each material gets its own texture offset, spread evenly over [0,1). For example, 4
             // renderers get offsets 0, 0.25, 0.5 and 0.75.
-            fRsueogs98[i].mainTextureOffset = new Vector2((float)i / fv2uW9LB5S.Count, 0f);
+            m_glowMaterials[i].mainTextureOffset = new Vector2((float)i / m_glowRenderers.Count, 0f);
             if (i == 0)
             {
                 // Only the first material's colour is kept as the shared base colour.
-                n7Su9Lx3QY = fRsueogs98[i].GetColor(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42164));
+                m_glowBaseColor = m_glowMaterials[i].GetColor(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42164));
             }
         }
 
-        D3buzoAqoU = Object.Instantiate(AssetManager.Load<GameObject>(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42188)));
-        D3buzoAqoU.transform.parent = transform;
-        BhYtmP9W8R = D3buzoAqoU.GetComponent<MeshRenderer>().material;
-        BhYtmP9W8R.mainTexture = AssetManager.Load<Texture2D>(data.config.ModelPath + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42252));
+        m_shadowQuad = Object.Instantiate(AssetManager.Load<GameObject>(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42188)));
+        m_shadowQuad.transform.parent = transform;
+        m_shadowQuadMaterial = m_shadowQuad.GetComponent<MeshRenderer>().material;
+        m_shadowQuadMaterial.mainTexture = AssetManager.Load<Texture2D>(data.config.ModelPath + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42252));
 
         m_rubPoints = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42278)).GetChildren();
         for (int i = 0; i < m_rubPoints.Length; ++i)
@@ -193,22 +193,22 @@ public partial class Aircraft : Unit
         // The trail sits halfway down to the bottom of the mesh bounds, e.g. min.y = -2 gives y =
         // -1.
         trail.transform.localPosition = new Vector3(0f, m_bounds.min.y / 2f, 0f);
-        Ogct1lOJ9D = trail.GetComponent<ParticleSystem>();
+        m_smokeTrail = trail.GetComponent<ParticleSystem>();
         // The original emission rate and lifetime are stored so they can be restored after later
         // scaling.
-        HYStIfSqE1 = Ogct1lOJ9D.emissionRate;
-        vYwt8ryvCh = Ogct1lOJ9D.startLifetime;
+        m_smokeEmissionRate = m_smokeTrail.emissionRate;
+        m_smokeLifetime = m_smokeTrail.startLifetime;
 
-        mgRtCt3KFy = AssetManager.Load<Mesh>(data.config.ModelPath + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42362));
-        PV8tNGX885 = Object.Instantiate(AssetManager.Load(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42388)), transform.position, transform.rotation) as GameObject;
-        PV8tNGX885.transform.parent = transform;
-        PV8tNGX885.GetComponent<MeshFilter>().sharedMesh = mgRtCt3KFy;
-        PV8tNGX885.SetActive(false);
+        m_hullMesh = AssetManager.Load<Mesh>(data.config.ModelPath + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42362));
+        m_burnObject = Object.Instantiate(AssetManager.Load(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42388)), transform.position, transform.rotation) as GameObject;
+        m_burnObject.transform.parent = transform;
+        m_burnObject.GetComponent<MeshFilter>().sharedMesh = m_hullMesh;
+        m_burnObject.SetActive(false);
 
-        miKtAtVfn1 = Object.Instantiate(AssetManager.Load(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42454))) as GameObject;
-        miKtAtVfn1.transform.SetParent(transform);
-        RQKtkQFeJh = miKtAtVfn1.GetComponent<AircraftTitle>();
-        RQKtkQFeJh.Init(data, this);
+        m_titleObj = Object.Instantiate(AssetManager.Load(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42454))) as GameObject;
+        m_titleObj.transform.SetParent(transform);
+        m_aircraftTitle = m_titleObj.GetComponent<AircraftTitle>();
+        m_aircraftTitle.Init(data, this);
 
         AKQtLG7XXT = data.spawnPos;
         Sw6twsCfUX = data.spawnDirection;
@@ -218,7 +218,7 @@ public partial class Aircraft : Unit
         OKHtyZIOfR.Shuffle();
 
         ShadowManager.AddReceiver(gameObject);
-        ShadowManager.AddReceiver(D3buzoAqoU);
+        ShadowManager.AddReceiver(m_shadowQuad);
         IndirectLightManager.AddReceiver(gameObject);
 
         if (IsAIPlayer())
@@ -232,8 +232,8 @@ public partial class Aircraft : Unit
         GameObject wingmanFxPrefab = AssetManager.Load<GameObject>(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42516));
         GameObject wingmanFx = Object.Instantiate(wingmanFxPrefab);
         wingmanFx.transform.SetParent(transform, false);
-        rKCt21CTWT = wingmanFx.GetComponent<ParticleSystem>();
-        rKCt21CTWT.Stop();
+        m_waveParticles = wingmanFx.GetComponent<ParticleSystem>();
+        m_waveParticles.Stop();
         // The model bundle is unloaded last, after every asset under ModelPath has been loaded.
         AssetManager.UnloadBundle(data.config.ModelPath);
     }

@@ -355,7 +355,7 @@ public partial class Aircraft : Unit
                 case 3:
                     OnSkill(m_selfSkill.ID, null, null);
 
-                    Singleton<EffectManager>.Instance.ExplosionAt(transform, transform.forward, qTjtZ5gQVm, true);
+                    Singleton<EffectManager>.Instance.ExplosionAt(transform, transform.forward, m_fracturePool, true);
                     break;
 
                 case 4:

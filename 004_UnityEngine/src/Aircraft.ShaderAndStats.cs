@@ -18,7 +18,7 @@ public partial class Aircraft : Unit
         // Clearing the stored killer makes Killer return null until another kill is recorded.
         Y9ru2wQ122 = null;
         m_throttle = 0;
-        JWOuhmxygD = 0f;
+        m_sparksEndTime = 0f;
         // This resets the material to Normal without the priority check, so it also clears effects
         // ReplaceShaderTo would not override.
         ApplyShaderFeature(CharacterShaderFeature.Normal);
@@ -45,7 +45,7 @@ public partial class Aircraft : Unit
                 // Only the local player's engine gets its Doppler level changed; other aircraft
                 // keep theirs.
                 if (IsSelfPlayer())
-                    Qclt7gDMqJ.dopplerLevel = 1;
+                    m_engineSound.dopplerLevel = 1;
                 break;
             case BattleState.PreStart:
                 break;
@@ -53,18 +53,18 @@ public partial class Aircraft : Unit
                 // The time at which flying starts is recorded here.
                 wvLtPd1xEx = Time.time;
                 if (IsSelfPlayer())
-                    Qclt7gDMqJ.dopplerLevel = 0;
-                Qclt7gDMqJ.Play();
+                    m_engineSound.dopplerLevel = 0;
+                m_engineSound.Play();
                 break;
             case BattleState.Knockout:
                 if (IsSelfPlayer())
-                    Qclt7gDMqJ.dopplerLevel = 1;
+                    m_engineSound.dopplerLevel = 1;
                 break;
             case BattleState.EndFormation:
             case BattleState.Die:
                 // Leaving the formation and dying both stop the engine sound; the other states
                 // leave playback as it is.
-                Qclt7gDMqJ.Stop();
+                m_engineSound.Stop();
                 break;
         }
     }
@@ -72,14 +72,14 @@ public partial class Aircraft : Unit
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public bool ReplaceShaderTo(CharacterShaderFeature feature)
     {
-        if (aiytYCjQfS == null)
+        if (m_uniqueMaterial == null)
         {
             Debug.LogError("/gr8/tjz2.Vk751Zfi?nEZh=ya.FAZT.cGA");
             return false;
         }
         // A feature ordered below the one now applied is refused, so a lower-priority effect
         // cannot override a higher one.
-        if (feature < ubCtqWWXh4)
+        if (feature < m_currentShaderFeature)
             return false;
 
         ApplyShaderFeature(feature);
@@ -90,11 +90,11 @@ public partial class Aircraft : Unit
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public bool RestoreShaderFrom(CharacterShaderFeature feature)
     {
-        if (aiytYCjQfS == null)
+        if (m_uniqueMaterial == null)
             return false;
         // Only the feature now applied can be removed; if another effect replaced it, this call
         // does nothing and returns false.
-        if (ubCtqWWXh4 != feature)
+        if (m_currentShaderFeature != feature)
             return false;
 
         ApplyShaderFeature(CharacterShaderFeature.Normal);
@@ -110,44 +110,44 @@ public partial class Aircraft : Unit
         {
             case CharacterShaderFeature.Normal:
                 {
-                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
-                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
-                    aiytYCjQfS.SetInt("_Src", 1);
-                    aiytYCjQfS.SetInt("_Dst", 0);
-                    aiytYCjQfS.SetOverrideTag("ParticleType", "Opac");
-                    aiytYCjQfS.SetInt("_ZWrite", 1);
-                    aiytYCjQfS.DisableKeyword("windLowEnd");
+                    m_uniqueMaterial.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
+                    m_uniqueMaterial.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
+                    m_uniqueMaterial.SetInt("_Src", 1);
+                    m_uniqueMaterial.SetInt("_Dst", 0);
+                    m_uniqueMaterial.SetOverrideTag("ParticleType", "Opac");
+                    m_uniqueMaterial.SetInt("_ZWrite", 1);
+                    m_uniqueMaterial.DisableKeyword("windLowEnd");
                     // A render queue of -1 makes the material use the queue from its shader again.
-                    aiytYCjQfS.renderQueue = -1; //恢复渲染队列
+                    m_uniqueMaterial.renderQueue = -1; //恢复渲染队列
                 }
                 break;
             case CharacterShaderFeature.Stealth:
                 {
                     // Stealth switches to blended, see-through drawing: depth writes off and the
                     // transparent render queue of 3000.
-                    aiytYCjQfS.SetInt("_Src", 5);
-                    aiytYCjQfS.SetInt("_Dst", 10);
-                    aiytYCjQfS.SetInt("_ZWrite", 0);
-                    aiytYCjQfS.EnableKeyword("windLowEnd");
-                    aiytYCjQfS.renderQueue = 3000;
-                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
-                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
-                    aiytYCjQfS.SetOverrideTag("ParticleType", "Trans");
-                    aiytYCjQfS.SetTexture("_RemapTex", zDotRT4QCh);
+                    m_uniqueMaterial.SetInt("_Src", 5);
+                    m_uniqueMaterial.SetInt("_Dst", 10);
+                    m_uniqueMaterial.SetInt("_ZWrite", 0);
+                    m_uniqueMaterial.EnableKeyword("windLowEnd");
+                    m_uniqueMaterial.renderQueue = 3000;
+                    m_uniqueMaterial.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
+                    m_uniqueMaterial.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
+                    m_uniqueMaterial.SetOverrideTag("ParticleType", "Trans");
+                    m_uniqueMaterial.SetTexture("_RemapTex", m_remapTexture);
                 }
                 break;
             case CharacterShaderFeature.CrossTravel:
                 {
                     // Cross-travel keeps the opaque settings of Normal but enables its own
                     // keyword.
-                    aiytYCjQfS.SetOverrideTag("ParticleType", "Opac");
-                    aiytYCjQfS.SetInt("_Src", 1);
-                    aiytYCjQfS.SetInt("_Dst", 0);
-                    aiytYCjQfS.SetInt("_ZWrite", 1);
-                    aiytYCjQfS.DisableKeyword("windLowEnd");
-                    aiytYCjQfS.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
-                    aiytYCjQfS.EnableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
-                    aiytYCjQfS.renderQueue = -1;
+                    m_uniqueMaterial.SetOverrideTag("ParticleType", "Opac");
+                    m_uniqueMaterial.SetInt("_Src", 1);
+                    m_uniqueMaterial.SetInt("_Dst", 0);
+                    m_uniqueMaterial.SetInt("_ZWrite", 1);
+                    m_uniqueMaterial.DisableKeyword("windLowEnd");
+                    m_uniqueMaterial.DisableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44016));
+                    m_uniqueMaterial.EnableKeyword(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44050));
+                    m_uniqueMaterial.renderQueue = -1;
                 }
                 break;
             default:
@@ -156,7 +156,7 @@ public partial class Aircraft : Unit
         }
         // This is set even for an unknown feature that hits the default case, so the recorded
         // feature may not match the material.
-        ubCtqWWXh4 = feature;
+        m_currentShaderFeature = feature;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -170,7 +170,7 @@ public partial class Aircraft : Unit
         data.endTime = data.startTime + duration;
         data.colorFunc = colorFunction;
 
-        HeNtD1fo18.Add(data);
+        m_activeHighLights.Add(data);
 
         // The caller keeps this reference, since RemoveHighLight removes by identity before the
         // entry expires.
@@ -180,7 +180,7 @@ public partial class Aircraft : Unit
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void RemoveHighLight(HighLightData data)
     {
-        HeNtD1fo18.Remove(data);
+        m_activeHighLights.Remove(data);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -189,15 +189,15 @@ public partial class Aircraft : Unit
         // With no active highlights the emission colour is set to black, clearing any earlier
         // glow.
         Color color = Color.black;
-        for (int i = 0; i < HeNtD1fo18.Count; i++)
+        for (int i = 0; i < m_activeHighLights.Count; i++)
         {
-            HighLightData data = HeNtD1fo18[i];
+            HighLightData data = m_activeHighLights[i];
 
             if (Time.time > data.endTime)
             {
                 // Stepping i back after RemoveAt keeps the next entry, which has shifted into slot
                 // i, from being skipped.
-                HeNtD1fo18.RemoveAt(i);
+                m_activeHighLights.RemoveAt(i);
                 i--;
                 continue;
             }
@@ -210,16 +210,16 @@ public partial class Aircraft : Unit
 
         // Expired entries are dropped before this check, so the list is still pruned when the
         // material is missing.
-        if ((bool)aiytYCjQfS == false)
+        if ((bool)m_uniqueMaterial == false)
             return;
 
-        aiytYCjQfS.SetColor("_EmissionColor", color);
+        m_uniqueMaterial.SetColor("_EmissionColor", color);
     }
 
     public Mesh Hull
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return mgRtCt3KFy; }
+        get { return m_hullMesh; }
     }
 
     public float Throttle

@@ -28,14 +28,14 @@ public partial class Aircraft : Unit
         Ig8uuMXsIJ();
         PlayTrail();
         // Waves are limited to at most one every 0.1 s, no matter the frame rate.
-        if (Time.time - h4VtdLiWpD > 0.1f)
+        if (Time.time - m_lastWaveTime > 0.1f)
         {
             PlayWave();
-            h4VtdLiWpD = Time.time;
+            m_lastWaveTime = Time.time;
         }
         // Pitch follows the throttle at half scale, for example a throttle of 1 gives a pitch of
         // 0.5.
-        Qclt7gDMqJ.pitch = m_throttle * .5f;
+        m_engineSound.pitch = m_throttle * .5f;
         // Energy and control steps run only while flying.
         if (State != BattleState.Fly)
         {
@@ -227,11 +227,11 @@ public partial class Aircraft : Unit
         // infinity. Otherwise the end time is absolute game time.
         if (duration < 0)
         {
-            JWOuhmxygD = float.PositiveInfinity;
+            m_sparksEndTime = float.PositiveInfinity;
         }
         else
         {
-            JWOuhmxygD = Time.time + duration;
+            m_sparksEndTime = Time.time + duration;
         }
     }
 
@@ -239,21 +239,21 @@ public partial class Aircraft : Unit
     public void StopSparks()
     {
         // An end time of 0 is always in the past, so the sparks count as stopped.
-        JWOuhmxygD = 0;
+        m_sparksEndTime = 0;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void StartBurning(Color tintColor)
     {
-        PV8tNGX885.SetActive(true);
-        AnimationParameter par = PV8tNGX885.GetComponent<AnimationParameter>();
+        m_burnObject.SetActive(true);
+        AnimationParameter par = m_burnObject.GetComponent<AnimationParameter>();
         par.tintColor = tintColor;
         // Reading .material gives this renderer its own material instance, so the tint does not
         // change other objects that share the material.
-        Material mat = PV8tNGX885.GetComponent<MeshRenderer>().material;
+        Material mat = m_burnObject.GetComponent<MeshRenderer>().material;
         par.TuneMaterialTintColor(mat, AnimationParameter.ColorBlendMode.Override);
-        par.TuneGameObjectActivation(PV8tNGX885);
-        par.TuneTransformScale(PV8tNGX885.transform);
+        par.TuneGameObjectActivation(m_burnObject);
+        par.TuneTransformScale(m_burnObject.transform);
     }
 
     #region 落雷
@@ -261,7 +261,7 @@ public partial class Aircraft : Unit
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void StartLightning(float duration)
     {
-        ubTuf0LRi9.Play(duration);
+        m_liveLightning.Play(duration);
     }
 
     #endregion

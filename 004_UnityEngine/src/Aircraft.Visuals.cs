@@ -16,19 +16,19 @@ public partial class Aircraft : Unit
 		{
 			// Fade faster toward the target opacity than out, and hold to 0 while dead or
 			// stealthed.
-			ecetneRUNs = Mathf.Lerp(ecetneRUNs, 0f, Time.smoothDeltaTime * 10f);
+			m_shadowAlpha = Mathf.Lerp(m_shadowAlpha, 0f, Time.smoothDeltaTime * 10f);
 		}
 		else
 		{
-			ecetneRUNs = Mathf.Lerp(ecetneRUNs, 0.5f * lightIntensity, Time.smoothDeltaTime * 20f);
+			m_shadowAlpha = Mathf.Lerp(m_shadowAlpha, 0.5f * lightIntensity, Time.smoothDeltaTime * 20f);
 		}
 
 		RaycastHit raycastHit;
 		if (!Physics.Raycast(base.transform.position, lightDirection, out raycastHit, float.PositiveInfinity, GameLayers.SolidMask) || !(raycastHit.collider is MeshCollider))
 		{
-			if (D3buzoAqoU.activeSelf)
+			if (m_shadowQuad.activeSelf)
 			{
-				D3buzoAqoU.SetActive(false);
+				m_shadowQuad.SetActive(false);
 			}
 			return;
 		}
@@ -41,11 +41,11 @@ public partial class Aircraft : Unit
 			// Footprint width along the light: 5 units divided by |cos| of the light-to-normal
 			// angle, e.g. a normal 60° off the light gives 5 / 0.5 = 10.
 			float minWidth = 5f / Mathf.Abs(Vector3.Dot(raycastHit.normal, lightDirection));
-			Vector3 offset = yo5t4PoDPs - raycastHit.point;
+			Vector3 offset = m_lastShadowPoint - raycastHit.point;
 			// The hit counts as a jump when it moved more than five frames of travel at current
 			// speed from the last shadow point, or the surface normal turned by more than about
 			// 60° from the last one.
-			bool jumped = offset.magnitude > Speed * Time.smoothDeltaTime * 5f || Vector3.Dot(hs8tB1ZLK4, raycastHit.normal) < 0.5f;
+			bool jumped = offset.magnitude > Speed * Time.smoothDeltaTime * 5f || Vector3.Dot(m_lastShadowNormal, raycastHit.normal) < 0.5f;
 			if (!jumped)
 			{
 				break;
@@ -65,13 +65,13 @@ public partial class Aircraft : Unit
 			}
 		}
 
-		yo5t4PoDPs = raycastHit.point;
-		hs8tB1ZLK4 = raycastHit.normal;
-		if (!D3buzoAqoU.activeSelf)
+		m_lastShadowPoint = raycastHit.point;
+		m_lastShadowNormal = raycastHit.normal;
+		if (!m_shadowQuad.activeSelf)
 		{
-			D3buzoAqoU.SetActive(true);
+			m_shadowQuad.SetActive(true);
 		}
-		Transform shadow = D3buzoAqoU.transform;
+		Transform shadow = m_shadowQuad.transform;
 		shadow.position = raycastHit.point - lightDirection * 0.5f;
 		shadow.rotation = Quaternion.LookRotation(raycastHit.normal, base.transform.forward);
 		Vector3 projected = Vector3.ProjectOnPlane(lightDirection, raycastHit.normal);
@@ -103,16 +103,16 @@ public partial class Aircraft : Unit
 		// The shadow texture is an 8x8 atlas: column from pitch in 0..90° mapped to 0..7, shifted
 		// one cell and mirrored by a negative x scale when flip is -1; row from roll the same way.
 		// E.g. pitch 45° gives floor(3.5) = 3, offset 3/8.
-		BhYtmP9W8R.SetTextureOffset(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43568), new Vector2((Mathf.Floor(pitch * 7f / 90f) + (1 - flip) / 2) / 8f, Mathf.Floor(roll * 7f / 90f) / 8f));
-		BhYtmP9W8R.SetTextureScale(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43568), new Vector2(flip / 8f, 0.125f));
-		BhYtmP9W8R.SetFloat(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43588), ecetneRUNs);
+		m_shadowQuadMaterial.SetTextureOffset(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43568), new Vector2((Mathf.Floor(pitch * 7f / 90f) + (1 - flip) / 2) / 8f, Mathf.Floor(roll * 7f / 90f) / 8f));
+		m_shadowQuadMaterial.SetTextureScale(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43568), new Vector2(flip / 8f, 0.125f));
+		m_shadowQuadMaterial.SetFloat(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43588), m_shadowAlpha);
 	}
 
 	private void UpdateEngineGlow()
 	{
 		// Blend only starts above twice BasicMaxSpeed: at 2x it is 0, at 2.5x it is fully white.
-		Color value = Color.Lerp(n7Su9Lx3QY, Color.white, Mathf.Clamp01(Speed / BasicMaxSpeed * 2f - 2f));
-		foreach (MeshRenderer renderer in fv2uW9LB5S)
+		Color value = Color.Lerp(m_glowBaseColor, Color.white, Mathf.Clamp01(Speed / BasicMaxSpeed * 2f - 2f));
+		foreach (MeshRenderer renderer in m_glowRenderers)
 		{
 			renderer.material.SetColor(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42164), value);
 			Vector3 localScale = renderer.transform.localScale;
@@ -149,13 +149,13 @@ public partial class Aircraft : Unit
 			return;
 		}
 		bool active = !VeryFarFromCamera();
-		if (!kVJuSWMaQ6)
+		if (!m_meshRenderer)
 		{
 			return;
 		}
 		// Show or Hide runs only when the renderer's enabled state differs from the wanted one,
 		// unless forced.
-		if (kVJuSWMaQ6.enabled == active && !force)
+		if (m_meshRenderer.enabled == active && !force)
 		{
 			return;
 		}
@@ -171,11 +171,11 @@ public partial class Aircraft : Unit
 
 	private void UpdateDamageEffects()
 	{
-		// Sparks play only within the window ending at JWOuhmxygD, at random intervals of up to
+		// Sparks play only within the window ending at m_sparksEndTime, at random intervals of up to
 		// 0.1 s.
-		if (Time.time < JWOuhmxygD && Time.time >= ObTugHnPev)
+		if (Time.time < m_sparksEndTime && Time.time >= m_nextSparkTime)
 		{
-			ObTugHnPev = Time.time + UnityEngine.Random.Range(0f, 0.1f);
+			m_nextSparkTime = Time.time + UnityEngine.Random.Range(0f, 0.1f);
 			ParticleSystem[] sparks = m_sparkPoints.GetComponentsInChildren<ParticleSystem>();
 			if (sparks.Length > 0)
 			{
@@ -186,26 +186,26 @@ public partial class Aircraft : Unit
 				}
 			}
 		}
-		ubTuf0LRi9.Update();
+		m_liveLightning.Update();
 		// Smoke starts below 40% HP and thickens toward 0 HP: at 20% HP emission is half of
-		// HYStIfSqE1 and lifetime 60% of vYwt8ryvCh.
+		// m_smokeEmissionRate and lifetime 60% of m_smokeLifetime.
 		if (!IsDead() && HP / MaxHP < 0.4f)
 		{
-			Ogct1lOJ9D.emissionRate = HYStIfSqE1 * (1f - HP / MaxHP * 2.5f);
-			Ogct1lOJ9D.startLifetime = vYwt8ryvCh * (1f - HP / MaxHP * 2f);
-			Ogct1lOJ9D.startSpeed = Speed / 2f;
-			if (!Ogct1lOJ9D.isPlaying)
+			m_smokeTrail.emissionRate = m_smokeEmissionRate * (1f - HP / MaxHP * 2.5f);
+			m_smokeTrail.startLifetime = m_smokeLifetime * (1f - HP / MaxHP * 2f);
+			m_smokeTrail.startSpeed = Speed / 2f;
+			if (!m_smokeTrail.isPlaying)
 			{
 				// Each time the smoke restarts it moves to a random spark point, pointing
 				// backward.
-				Ogct1lOJ9D.transform.SetParent(m_sparkPoints.GetChild(UnityEngine.Random.Range(0, m_sparkPoints.childCount)), false);
-				Ogct1lOJ9D.transform.forward = -base.transform.forward;
-				Ogct1lOJ9D.Play();
+				m_smokeTrail.transform.SetParent(m_sparkPoints.GetChild(UnityEngine.Random.Range(0, m_sparkPoints.childCount)), false);
+				m_smokeTrail.transform.forward = -base.transform.forward;
+				m_smokeTrail.Play();
 			}
 		}
-		else if (Ogct1lOJ9D.isPlaying)
+		else if (m_smokeTrail.isPlaying)
 		{
-			Ogct1lOJ9D.Stop();
+			m_smokeTrail.Stop();
 		}
 	}
 
@@ -215,7 +215,7 @@ public partial class Aircraft : Unit
 		// The wake needs ground within 5 units below and the Fly state; otherwise it stops.
 		if (!Physics.Raycast(base.transform.position, Vector3.down, out raycastHit, 5f, GameLayers.SolidMask) || State != BattleState.Fly)
 		{
-			rKCt21CTWT.Stop();
+			m_waveParticles.Stop();
 			return;
 		}
 		MapMaterialConfig physicMaterial = MapMaterialManager.GetPhysicMaterial(raycastHit.collider, raycastHit.triangleIndex);
@@ -224,10 +224,10 @@ public partial class Aircraft : Unit
 		{
 			Color color = Color.white;
 			color.a = 0.33333334f;
-			ParticleSystemRenderer particleSystemRenderer = rKCt21CTWT.GetComponent<ParticleSystemRenderer>();
+			ParticleSystemRenderer particleSystemRenderer = m_waveParticles.GetComponent<ParticleSystemRenderer>();
 			Material material = particleSystemRenderer.material;
 			material.SetColor(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43626), color);
-			ParticleSystem.MainModule main = rKCt21CTWT.main;
+			ParticleSystem.MainModule main = m_waveParticles.main;
 			main.gravityModifier = 3f;
 			main.startLifetime = new ParticleSystem.MinMaxCurve(0.1f, 1f);
 			ShadowBlock shadowBlock = ShadowManager.GetShadowBlock(base.transform.gameObject);
@@ -237,7 +237,7 @@ public partial class Aircraft : Unit
 				material.SetMatrix(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43666), shadowBlock.matrix);
 			}
 			material.SetColor(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43696), IndirectLightManager.GetColor(base.transform.gameObject));
-			ShadowManager.AddReceiver(rKCt21CTWT.gameObject);
+			ShadowManager.AddReceiver(m_waveParticles.gameObject);
 			particleSystemRenderer.material = material;
 		}
 		else if (physicMaterial.Name == eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43728) || physicMaterial.Name == eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43740))
@@ -246,10 +246,10 @@ public partial class Aircraft : Unit
 			Color brighter = new Color(color.maxColorComponent + 0.2f, color.maxColorComponent + 0.2f, color.maxColorComponent + 0.2f);
 			color = Color.Lerp(color, brighter, 0.3f);
 			color.a = 0.2509804f;
-			ParticleSystemRenderer particleSystemRenderer = rKCt21CTWT.GetComponent<ParticleSystemRenderer>();
+			ParticleSystemRenderer particleSystemRenderer = m_waveParticles.GetComponent<ParticleSystemRenderer>();
 			Material material = particleSystemRenderer.material;
 			material.SetColor(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43626), color);
-			ParticleSystem.MainModule main = rKCt21CTWT.main;
+			ParticleSystem.MainModule main = m_waveParticles.main;
 			main.gravityModifier = 1.5f;
 			main.startLifetime = new ParticleSystem.MinMaxCurve(0.5f, 2f);
 			minArc = 45f;
@@ -261,7 +261,7 @@ public partial class Aircraft : Unit
 				material.SetTexture(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43750), shadowBlock.textureDetail);
 			}
 			material.SetColor(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(43696), IndirectLightManager.GetColor(base.transform.gameObject));
-			ShadowManager.AddReceiver(rKCt21CTWT.gameObject);
+			ShadowManager.AddReceiver(m_waveParticles.gameObject);
 			particleSystemRenderer.material = material;
 		}
 		else
@@ -274,16 +274,16 @@ public partial class Aircraft : Unit
 		Vector3 flatForward = Vector3.ProjectOnPlane(base.transform.forward, Vector3.up).normalized;
 		// At 0 height the emitter sits 5 units behind on the flat forward, moving under the
 		// aircraft by 5 units of height; arc narrows from 180° to minArc the same way.
-		rKCt21CTWT.transform.position = raycastHit.point + flatForward * -Mathf.Lerp(5f, 0f, distance / 5f);
-		ParticleSystem.ShapeModule shape = rKCt21CTWT.shape;
+		m_waveParticles.transform.position = raycastHit.point + flatForward * -Mathf.Lerp(5f, 0f, distance / 5f);
+		ParticleSystem.ShapeModule shape = m_waveParticles.shape;
 		shape.arc = Mathf.Lerp(180f, minArc, distance / 5f);
 		shape.angle = Mathf.Lerp(45f, 90f, Vector3.Dot(Vector3.forward, base.transform.forward));
 		// The cone points up, rotated so the arc opens behind the aircraft and centred on its flat
 		// backward direction.
-		rKCt21CTWT.transform.LookAt(rKCt21CTWT.transform.position + new Vector3(0f, 1f, 0f), Quaternion.AngleAxis(90f - shape.arc / 2f, Vector3.up) * -flatForward);
-		if (!rKCt21CTWT.isPlaying)
+		m_waveParticles.transform.LookAt(m_waveParticles.transform.position + new Vector3(0f, 1f, 0f), Quaternion.AngleAxis(90f - shape.arc / 2f, Vector3.up) * -flatForward);
+		if (!m_waveParticles.isPlaying)
 		{
-			rKCt21CTWT.Play();
+			m_waveParticles.Play();
 		}
 	}
 

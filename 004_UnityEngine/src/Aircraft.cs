@@ -79,7 +79,7 @@ public partial class Aircraft : Unit {
     /// </summary>
     public GameObject Shadow {
       [MethodImpl(MethodImplOptions.NoInlining)]
-      get { return this.D3buzoAqoU; }
+      get { return this.m_shadowQuad; }
     }
 
     private Material m_shadowMaterial;
@@ -127,7 +127,7 @@ public partial class Aircraft : Unit {
     private AircraftTitle m_airplaneTitle;
     public AircraftTitle AirplaneTitle {
       [MethodImpl(MethodImplOptions.NoInlining)]
-      get { return this.RQKtkQFeJh; }
+      get { return this.m_aircraftTitle; }
     }
 
     private ParticleSystem m_trailFx;
@@ -278,35 +278,35 @@ public partial class Aircraft : Unit {
     private BattleState GBBuKJdx46 { get { return m_state; } }
 
     // Body, sound and effects built in Init.
-    private AudioSource Qclt7gDMqJ;
-    private Material aiytYCjQfS;
-    private Texture2D zDotRT4QCh;
-    private MeshRenderer kVJuSWMaQ6;
-    private CharacterShaderFeature ubCtqWWXh4;
-    private InstancePool qTjtZ5gQVm;
-    private Transform keIuciGuZg;
-    private LiveLightning ubTuf0LRi9;
-    private List<MeshRenderer> fv2uW9LB5S = new List<MeshRenderer>();
-    private Material[] fRsueogs98;
-    private Color n7Su9Lx3QY;
-    private GameObject D3buzoAqoU;
-    private Material BhYtmP9W8R;
-    private float ecetneRUNs;
-    private Vector3 yo5t4PoDPs;
-    private Vector3 hs8tB1ZLK4;
-    private ParticleSystem Ogct1lOJ9D;
-    private float HYStIfSqE1;
-    private float vYwt8ryvCh;
-    private Mesh mgRtCt3KFy;
-    private GameObject PV8tNGX885;
-    private GameObject miKtAtVfn1;
-    private AircraftTitle RQKtkQFeJh;
-    private ParticleSystem rKCt21CTWT;
-    private float h4VtdLiWpD;
-    private float JWOuhmxygD;
-    private float ObTugHnPev;
-    private Tween dMFtredWKV;
-    private List<HighLightData> HeNtD1fo18 = new List<HighLightData>();
+    private AudioSource m_engineSound;
+    private Material m_uniqueMaterial;
+    private Texture2D m_remapTexture;
+    private MeshRenderer m_meshRenderer;
+    private CharacterShaderFeature m_currentShaderFeature;
+    private InstancePool m_fracturePool;
+    private Transform m_lightningPoints;
+    private LiveLightning m_liveLightning;
+    private List<MeshRenderer> m_glowRenderers = new List<MeshRenderer>();
+    private Material[] m_glowMaterials;
+    private Color m_glowBaseColor;
+    private GameObject m_shadowQuad;
+    private Material m_shadowQuadMaterial;
+    private float m_shadowAlpha;
+    private Vector3 m_lastShadowPoint;
+    private Vector3 m_lastShadowNormal;
+    private ParticleSystem m_smokeTrail;
+    private float m_smokeEmissionRate;
+    private float m_smokeLifetime;
+    private Mesh m_hullMesh;
+    private GameObject m_burnObject;
+    private GameObject m_titleObj;
+    private AircraftTitle m_aircraftTitle;
+    private ParticleSystem m_waveParticles;
+    private float m_lastWaveTime;
+    private float m_sparksEndTime;
+    private float m_nextSparkTime;
+    private Tween m_luminousTween;
+    private List<HighLightData> m_activeHighLights = new List<HighLightData>();
     private string[] OKHtyZIOfR;
     private int nNJuQAINkg;
 
