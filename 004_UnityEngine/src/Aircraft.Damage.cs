@@ -140,13 +140,13 @@ public partial class Aircraft : Unit
         if (m_selfSkill == null || m_selfSkill.ID != GlobalConst.SKILL_WINGMAN)
             return;
 
-        if (type == TrackState.Track && useSkill != null && !AowtTOf9UH)
+        if (type == TrackState.Track && useSkill != null && !m_trackAnswered)
         {
             int roll = UnityEngine.Random.Range(0, 100);
             bool used = false;
-            for (int i = 0; i < ioiuEM84Mo.Count; i++)
+            for (int i = 0; i < m_wingmen.Count; i++)
             {
-                WingPlane wingPlane = ioiuEM84Mo[i];
+                WingPlane wingPlane = m_wingmen[i];
                 if (wingPlane == null || !wingPlane.SkillEnable)
                     continue;
                 bool isPicked = roll >= 30 * i && roll < 30 * (i + 1);
@@ -160,8 +160,8 @@ public partial class Aircraft : Unit
                     wingPlane.UseSkill(null);
                 }
             }
-            cHEtGgANEH = useSkill;
-            AowtTOf9UH = true;
+            m_trackedSkill = useSkill;
+            m_trackAnswered = true;
             if (!used)
             {
                 onTracked.Invoke(this, TrackState.Track, -3f, null);
@@ -171,12 +171,12 @@ public partial class Aircraft : Unit
 
         if ((TrackState.Miss == type) || (TrackState.Elude == type) || (TrackState.Hit == type))
         {
-            if (cHEtGgANEH != null)
+            if (m_trackedSkill != null)
             {
                 sfxManager.RemoveWingPlaneSkill();
-                cHEtGgANEH = null;
+                m_trackedSkill = null;
             }
-            AowtTOf9UH = false;
+            m_trackAnswered = false;
         }
     }
 
@@ -197,7 +197,7 @@ public partial class Aircraft : Unit
         if (m_selfSkill == null || IsNpc())
             return;
 
-        if (m_selfSkill.ID == GlobalConst.SKILL_HARVEST && Time.time >= p5ltj9KiSw && Time.time - XC5uGqfuai > 1)
+        if (m_selfSkill.ID == GlobalConst.SKILL_HARVEST && Time.time >= m_selfSkillReadyTime && Time.time - m_lastPowerUpTime > 1)
         {
             int gold = 0;
             bool isHit = MySceneManager.PowerUpManager.TryHarvest(this, m_selfSkill.AttackRange, out gold);
@@ -217,22 +217,22 @@ public partial class Aircraft : Unit
                 {
                     MySceneManager.PowerUpManager.Harvest(this, gold, null);
                 }
-                p5ltj9KiSw = Time.time + (m_selfSkill.CD / 1000f);
+                m_selfSkillReadyTime = Time.time + (m_selfSkill.CD / 1000f);
             }
         }
 
-        if (m_selfSkill.ID == GlobalConst.SKILL_SCOUT && Time.time >= p5ltj9KiSw)
+        if (m_selfSkill.ID == GlobalConst.SKILL_SCOUT && Time.time >= m_selfSkillReadyTime)
         {
             OnSkill(m_selfSkill.ID);
-            p5ltj9KiSw = Time.time + (m_selfSkill.CD / 1000f);
+            m_selfSkillReadyTime = Time.time + (m_selfSkill.CD / 1000f);
         }
 
         if (m_selfSkill.ID == "discharge_41" && (IsSelfPlayer() || IsAIPlayer()))
         {
-            if (Time.time >= p5ltj9KiSw)
+            if (Time.time >= m_selfSkillReadyTime)
             {
                 OnSkill(m_selfSkill.ID);
-                p5ltj9KiSw = Time.time + (m_selfSkill.CD / 1000f);
+                m_selfSkillReadyTime = Time.time + (m_selfSkill.CD / 1000f);
             }
         }
     }

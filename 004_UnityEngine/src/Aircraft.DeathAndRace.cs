@@ -66,7 +66,7 @@ public partial class Aircraft : Unit
             }
         }
 
-        IO6tJ5qCt4 = null;
+        m_targetEntity = null;
 
         // Energy is reduced after the killer is rewarded, so a self-kill still loses energy after
         // any gain.
@@ -112,10 +112,10 @@ public partial class Aircraft : Unit
             StartCoroutine(CheckRespawn());
         }
 
-        if (joWtp60H7O != null)
+        if (m_normalShootRoutine != null)
         {
-            StopCoroutine(joWtp60H7O);
-            joWtp60H7O = null;
+            StopCoroutine(m_normalShootRoutine);
+            m_normalShootRoutine = null;
         }
 
         // One self-skill is triggered again on death so that it can run its own handling.
@@ -224,12 +224,12 @@ public partial class Aircraft : Unit
         if (GameInfo.subMode != GameSubMode.TotemMode)
         {
             var ctl = gameObject.AddComponent<Rot_Pos_Lerp>();
-            ctl.Init(AKQtLG7XXT, Sw6twsCfUX);
+            ctl.Init(m_spawnPosition, m_spawnDirection);
         }
         else
         {
             var ctl = gameObject.AddComponent<AicraftStartController>();
-            ctl.Init(yA7tusF9kK);
+            ctl.Init(m_spawnDistance);
         }
     }
 
@@ -266,16 +266,16 @@ public partial class Aircraft : Unit
 
         // Both stored positions and directions are seeded with the start pose, so Drift has valid
         // values to fall back to.
-        AjHuXeF86B = GjRuUhyYYs = transform.position;
-        wdqubS4Jhn = SAxu52eSiV = transform.forward;
+        m_respawnPosition = m_lastSafePosition = transform.position;
+        m_respawnDirection = m_lastSafeDirection = transform.forward;
 
         // Wrong-way timing starts now, so the first check runs from take-off.
-        wvLtPd1xEx = Time.time;
+        m_lastRightWayTime = Time.time;
 
         if (m_selfSkill != null)
         {
             // CD is in milliseconds; a CD of 5000 makes the skill usable 5 s after take-off.
-            p5ltj9KiSw = Time.time + m_selfSkill.CD / 1000f;
+            m_selfSkillReadyTime = Time.time + m_selfSkill.CD / 1000f;
         }
 
         Transform head = transform.Find("head");
@@ -293,19 +293,19 @@ public partial class Aircraft : Unit
     private void Drift()
     {
         // This runs at most once per second.
-        if (Time.time > o0nuTQc3ay + 1)
+        if (Time.time > m_lastDriftTime + 1)
         {
-            o0nuTQc3ay = Time.time;
+            m_lastDriftTime = Time.time;
 
             // A new pose is recorded only when nothing solid or bounding lies within three times
             // the top speed ahead, and the previous pose is kept one step behind.
             var hit = Physics.Raycast(transform.position, transform.forward, BasicMaxSpeed * 3, GameLayers.SolidMask | GameLayers.BoundMask);
             if (!hit)
             {
-                AjHuXeF86B = GjRuUhyYYs;
-                wdqubS4Jhn = SAxu52eSiV;
-                GjRuUhyYYs = transform.position;
-                SAxu52eSiV = Vector3.ProjectOnPlane(transform.forward, Vector3.up).normalized;
+                m_respawnPosition = m_lastSafePosition;
+                m_respawnDirection = m_lastSafeDirection;
+                m_lastSafePosition = transform.position;
+                m_lastSafeDirection = Vector3.ProjectOnPlane(transform.forward, Vector3.up).normalized;
             }
         }
     }
@@ -337,19 +337,19 @@ public partial class Aircraft : Unit
 
         if (result.correctDirection == true)
         {
-            wvLtPd1xEx = Time.time;
-            EUDtHXdphS = false;
+            m_lastRightWayTime = Time.time;
+            m_wrongWayWarned = false;
         }
 
         // The warning fires once after 2 s facing the wrong way, and the aircraft respawns after 3
         // s.
-        if (Time.time - wvLtPd1xEx > 2 && EUDtHXdphS == false)
+        if (Time.time - m_lastRightWayTime > 2 && m_wrongWayWarned == false)
         {
             onGeneralEvent.Invoke(GeneralEventType.WrongDirection);
-            EUDtHXdphS = true;
+            m_wrongWayWarned = true;
         }
 
-        if (Time.time - wvLtPd1xEx > 3)
+        if (Time.time - m_lastRightWayTime > 3)
         {
             this.Respawn();
         }
@@ -370,8 +370,8 @@ public partial class Aircraft : Unit
             return;
         }
 
-        AjHuXeF86B = result.projectedPosition;
-        wdqubS4Jhn = result.projectedDirection;
+        m_respawnPosition = result.projectedPosition;
+        m_respawnDirection = result.projectedDirection;
 
         // On a new lap the path follower restarts from the next node.
         if (result.newLap)

@@ -179,9 +179,9 @@ public partial class Aircraft : Unit
             } while (State == BattleState.Fly && m_leftSkillSlot.On && m_leftSkillSlot.Verify(true));
 
             // After the repeat loop ends, this stops the stored coroutine and clears its handle.
-            if (kQ4t0C0GNl != null) {
-                StopCoroutine(kQ4t0C0GNl);
-                kQ4t0C0GNl = null;
+            if (m_leftShootRoutine != null) {
+                StopCoroutine(m_leftShootRoutine);
+                m_leftShootRoutine = null;
             }
         }
         else if (m_leftSkillSlot.On && m_leftSkillSlot.Verify(false)) {
@@ -233,10 +233,10 @@ public partial class Aircraft : Unit
             } while (State == BattleState.Fly && m_rightSkillSlot.On && m_rightSkillSlot.Verify(true));
 
             // This clears the stored right-slot coroutine handle once firing stops.
-            if (rp8tvs6hwQ != null)
+            if (m_rightShootRoutine != null)
             {
-                StopCoroutine(rp8tvs6hwQ);
-                rp8tvs6hwQ = null;
+                StopCoroutine(m_rightShootRoutine);
+                m_rightShootRoutine = null;
             }
         }
         else if (m_rightSkillSlot.On && m_rightSkillSlot.Verify(false))

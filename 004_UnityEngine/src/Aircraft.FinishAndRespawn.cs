@@ -217,9 +217,9 @@ public partial class Aircraft : Unit
         base.OnDestroy();
 
         #region 收尾子弹
-        if (ioiuEM84Mo != null && ioiuEM84Mo.Count != 0)
+        if (m_wingmen != null && m_wingmen.Count != 0)
         {
-            foreach (WingPlane wingPlane in ioiuEM84Mo)
+            foreach (WingPlane wingPlane in m_wingmen)
             {
                 if (wingPlane)
                     Destroy(wingPlane.gameObject);
@@ -260,9 +260,9 @@ public partial class Aircraft : Unit
         UnityEngineExt.ShadowManager.RemoveReceiver(m_shadowQuad);
         UnityEngineExt.IndirectLightManager.RemoveReceiver(gameObject);
 
-        for (int i = 0; i < jW9t5cSR7w.Count; i++)
+        for (int i = 0; i < m_wingWeapons.Count; i++)
         {
-            gLQuFFD716(jW9t5cSR7w[i]);
+            gLQuFFD716(m_wingWeapons[i]);
         }
     }
 
@@ -277,15 +277,15 @@ public partial class Aircraft : Unit
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void Respawn()
     {
-        this.Respawn(AjHuXeF86B, wdqubS4Jhn);
+        this.Respawn(m_respawnPosition, m_respawnDirection);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public override void Respawn(Vector3 position, Vector3 direction)
     {
         // Stores the spawn point so the parameterless Respawn can reuse it.
-        AjHuXeF86B = position;
-        wdqubS4Jhn = direction;
+        m_respawnPosition = position;
+        m_respawnDirection = direction;
         var rot = Quaternion.LookRotation(direction, Vector3.up);
         transform.position = position;
         transform.rotation = rot;
@@ -304,7 +304,7 @@ public partial class Aircraft : Unit
             bufferManager.CreateStateBuffer(BufferState.Invincible, GlobalVar.Const.RespawnInvincibleTime / 1000f);
         }
 
-        wvLtPd1xEx = Time.time;
+        m_lastRightWayTime = Time.time;
 
         Reset();
 
@@ -312,14 +312,14 @@ public partial class Aircraft : Unit
         // data.
         if (IsSelfPlayer() || IsAIPlayer())
         {
-            RequireRelive(AjHuXeF86B, wdqubS4Jhn);
+            RequireRelive(m_respawnPosition, m_respawnDirection);
         }
 
         // An ID of "0" means no skill, so no cooldown is set; the CD in milliseconds is turned
         // into a future Time.time.
         if (m_selfSkill != null && m_selfSkill.ID != "0")
         {
-            p5ltj9KiSw = Time.time + m_selfSkill.CD / 1000f;
+            m_selfSkillReadyTime = Time.time + m_selfSkill.CD / 1000f;
         }
     }
 }

@@ -49,7 +49,7 @@ public partial class Aircraft : Unit
         if (data.playerInfo.aircraft_info.wingman != string.Empty && !IsNpc() && GameInfo.subMode != GameSubMode.EndlessMode && !GameInfo.StrafeMode)
         {
             WingmanConfig wingmanConfig = ConfigManager.GetWingmanConfig(data.playerInfo.aircraft_info.wingman);
-            ioiuEM84Mo = new List<WingPlane>();
+            m_wingmen = new List<WingPlane>();
             // The skill is looked up only when wingmanConfig was found; a missing config returns
             // at the check on the next line.
             m_selfSkill = wingmanConfig != null ? ConfigManager.GetSkillConfig(wingmanConfig.Skill) : null;
@@ -72,7 +72,7 @@ public partial class Aircraft : Unit
                 Type wingType = ReflectManager.GetTypeByName(wingmanConfig.Script);
                 WingPlane wingPlane = (WingPlane)wingman.AddComponent(wingType);
                 wingPlane.Init(this, i, wingmanConfig);
-                ioiuEM84Mo.Add(wingman.GetComponent<WingPlane>());
+                m_wingmen.Add(wingman.GetComponent<WingPlane>());
             }
             if (m_selfSkill.ID == GlobalConst.SKILL_WINGMAN && !IsNetPlayer())
             {
@@ -210,9 +210,9 @@ public partial class Aircraft : Unit
         m_aircraftTitle = m_titleObj.GetComponent<AircraftTitle>();
         m_aircraftTitle.Init(data, this);
 
-        AKQtLG7XXT = data.spawnPos;
-        Sw6twsCfUX = data.spawnDirection;
-        yA7tusF9kK = data.spawnDistance;
+        m_spawnPosition = data.spawnPos;
+        m_spawnDirection = data.spawnDirection;
+        m_spawnDistance = data.spawnDistance;
         OKHtyZIOfR = new string[3];
         // Shuffling an array of three nulls has no visible effect here.
         OKHtyZIOfR.Shuffle();

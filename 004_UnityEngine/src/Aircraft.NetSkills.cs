@@ -72,10 +72,10 @@ public partial class Aircraft : Unit
 
                 // Cooldown gate: CD is in milliseconds. With CD = 3000 and a hit at Time.time
                 // 10.0, the next counter-strike is allowed from 13.0 on.
-                if (Time.time >= p5ltj9KiSw)
+                if (Time.time >= m_selfSkillReadyTime)
                 {
                     PlayWingCounterAttack(fx.owner);
-                    p5ltj9KiSw = Time.time + m_selfSkill.CD / 1000f;
+                    m_selfSkillReadyTime = Time.time + m_selfSkill.CD / 1000f;
                 }
             }
         }
@@ -89,20 +89,20 @@ public partial class Aircraft : Unit
     {
         // Only checks that the wingman object is still alive, not its HP, so hits reach wingmen
         // already at zero health. The index must be in range of the list.
-        if (ioiuEM84Mo[index])//不判断血量
-            ioiuEM84Mo[index].HitByNet(skillId, attacker, result, skillIndex, type);
+        if (m_wingmen[index])//不判断血量
+            m_wingmen[index].HitByNet(skillId, attacker, result, skillIndex, type);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void WingPlaneUseSkill(string skillID, int index, Entity target, int skillindex, Vector3 position, Quaternion rotation)
     {
-        if (ioiuEM84Mo[index]) ioiuEM84Mo[index].UseSkillNet(skillID, skillindex, target, position, rotation);
+        if (m_wingmen[index]) m_wingmen[index].UseSkillNet(skillID, skillindex, target, position, rotation);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public void WingPlaneUseSkillEnd(int index, Entity target)
     {
-        if (ioiuEM84Mo[index]) ioiuEM84Mo[index].UseSkillEndNet(target);
+        if (m_wingmen[index]) m_wingmen[index].UseSkillEndNet(target);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -156,11 +156,11 @@ public partial class Aircraft : Unit
     {
         // Only Defender wingmen turn, and only when the self skill matches this id; other wingman
         // types are left alone.
-        if (ioiuEM84Mo != null && ioiuEM84Mo.Count > 0)
+        if (m_wingmen != null && m_wingmen.Count > 0)
         {
             if (SelfSkillID == VerifyConfig.aengfege)
             {
-                foreach (var wingPlane in ioiuEM84Mo)
+                foreach (var wingPlane in m_wingmen)
                 {
                     if (wingPlane is WingPlaneDefender)
                     {
@@ -341,9 +341,9 @@ public partial class Aircraft : Unit
 
                 case 1:
                     {
-                        for (int i = 0; i < ioiuEM84Mo.Count; ++i)
+                        for (int i = 0; i < m_wingmen.Count; ++i)
                         {
-                            ioiuEM84Mo[i].UseSkill(null);
+                            m_wingmen[i].UseSkill(null);
                         }
                     }
                     break;
@@ -371,25 +371,25 @@ public partial class Aircraft : Unit
     private void PlayWingCounterAttack(Entity target)
     {
         // Both wing transforms must exist; without them no tween or counter-strike skill runs.
-        if (this.C0WtQ2dvjD == null || this.RZNt30IFnC == null)
+        if (this.m_leftCounterWing == null || this.m_rightCounterWing == null)
             return;
 
         // The wings spread out over 0.2 s. The skill fires only when the left wing finishes
         // moving. After 0.6 s both wings return to the stored rest x values.
-        this.C0WtQ2dvjD.DOLocalMoveX(-0.46f, 0.2f, false).OnComplete(() =>
+        this.m_leftCounterWing.DOLocalMoveX(-0.46f, 0.2f, false).OnComplete(() =>
         {
             // Sets the target's height to 1.5 plus a tenth of its current height before the shot,
             // e.g. y = 20 becomes 3.5.
             target.transform.position = new Vector3(target.transform.position.x, 1.5f + target.transform.position.y / 10, target.transform.position.z);
             PlaySkill(empskillID, new List<Entity>() { target });
         });
-        this.RZNt30IFnC.DOLocalMoveX(0.46f, 0.2f, false);
+        this.m_rightCounterWing.DOLocalMoveX(0.46f, 0.2f, false);
 
-        this.C0WtQ2dvjD
-            .DOLocalMoveX(this.G6ItoQ1uLO.x, 0.2f, false)
+        this.m_leftCounterWing
+            .DOLocalMoveX(this.m_leftCounterWingRest.x, 0.2f, false)
             .SetDelay(.6f);
-        this.RZNt30IFnC
-            .DOLocalMoveX(this.UTmtzcDsBW.x, 0.2f, false)
+        this.m_rightCounterWing
+            .DOLocalMoveX(this.m_rightCounterWingRest.x, 0.2f, false)
             .SetDelay(.6f);
     }
 
@@ -404,9 +404,9 @@ public partial class Aircraft : Unit
             // on three frames in a row. The count is read again each frame.
             yield return 0f;
 
-            if (wingPlaneIndex < ioiuEM84Mo.Count)
+            if (wingPlaneIndex < m_wingmen.Count)
             {
-                ioiuEM84Mo[wingPlaneIndex].UseSkill(null);
+                m_wingmen[wingPlaneIndex].UseSkill(null);
                 wingPlaneIndex++;
                 continue;
             }

@@ -93,7 +93,7 @@ public partial class Aircraft : Unit
             return;
         }
         // Only the first model with this id is removed; a duplicate stays attached.
-        foreach (vxJXGAxQPicFPmZ6iv9 current in jW9t5cSR7w)
+        foreach (vxJXGAxQPicFPmZ6iv9 current in m_wingWeapons)
         {
             if (current.X41iOltpbT == sid)
             {
@@ -208,10 +208,10 @@ public partial class Aircraft : Unit
             children[i].gameObject.SetActive(false);
         }
         vxJXGAxQPicFPmZ6iv9 item = default(vxJXGAxQPicFPmZ6iv9);
-        item.vQgiFcCBL5 = rxdt9s67AS;
+        item.vQgiFcCBL5 = m_onLeftWing;
         item.E2iiyDs92J = weaponObject;
         item.X41iOltpbT = powerUpID;
-        jW9t5cSR7w.Add(item);
+        m_wingWeapons.Add(item);
         ShadowManager.AddReceiver(item.E2iiyDs92J);
         IndirectLightManager.AddReceiver(item.E2iiyDs92J);
         if (SelfSkillID == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42752))

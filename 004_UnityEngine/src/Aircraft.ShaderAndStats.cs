@@ -51,7 +51,7 @@ public partial class Aircraft : Unit
                 break;
             case BattleState.Fly:
                 // The time at which flying starts is recorded here.
-                wvLtPd1xEx = Time.time;
+                m_lastRightWayTime = Time.time;
                 if (IsSelfPlayer())
                     m_engineSound.dopplerLevel = 0;
                 m_engineSound.Play();
@@ -362,44 +362,44 @@ public partial class Aircraft : Unit
     public Entity Target
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return IO6tJ5qCt4; }
+        get { return m_targetEntity; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        set { IO6tJ5qCt4 = value; }
+        set { m_targetEntity = value; }
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public void InitWeaponPoints()
     {
-        EV5thqdvrd = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44260));
+        m_weaponPointRoot = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44260));
 
-        rnNtgqXtQu = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44288));
-        sfktfic88s = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44300));
-        tRotcmnUtl = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44314));
-        uf2tSdaiHr = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44328));
-        JwwtWqDJ6I = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44340));
-        GoRteOHW6S = EV5thqdvrd.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44352));
+        m_leftWeaponPoint = m_weaponPointRoot.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44288));
+        m_rightWeaponPoint = m_weaponPointRoot.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44300));
+        m_frontWeaponPoint = m_weaponPointRoot.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44314));
+        m_tailWeaponPoint = m_weaponPointRoot.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44328));
+        m_gun1Point = m_weaponPointRoot.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44340));
+        m_gun2Point = m_weaponPointRoot.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44352));
 
         // Unity's object bool check is false for a missing child, so the count is set to 2 only
         // when both mounts exist.
-        if (JwwtWqDJ6I && GoRteOHW6S)
-            P2vtbdrff8 = 2;
+        if (m_gun1Point && m_gun2Point)
+            m_gunCount = 2;
 
         // The mount root is hidden after the lookups; Find on a transform still works for inactive
         // children.
-        EV5thqdvrd.gameObject.SetActive(false);
+        m_weaponPointRoot.gameObject.SetActive(false);
 
-        YsTtU6QUjq = ConfigManager.GetSkillConfig(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42730)).AttackRange;
+        m_gunAttackRange = ConfigManager.GetSkillConfig(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42730)).AttackRange;
 
-        C0WtQ2dvjD = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44364));
-        RZNt30IFnC = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44406));
+        m_leftCounterWing = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44364));
+        m_rightCounterWing = transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44406));
 
         // Without both points, RevengePoint keeps whatever value it had before.
-        if (C0WtQ2dvjD == null || RZNt30IFnC == null)
+        if (m_leftCounterWing == null || m_rightCounterWing == null)
             return;
 
-        G6ItoQ1uLO = C0WtQ2dvjD.localPosition;
-        UTmtzcDsBW = RZNt30IFnC.localPosition;
+        m_leftCounterWingRest = m_leftCounterWing.localPosition;
+        m_rightCounterWingRest = m_rightCounterWing.localPosition;
         // A Lerp at 0.5 is the midpoint: points (0,0,2) and (0,0,-2) give (0,0,0).
-        RevengePoint = Vector3.Lerp(G6ItoQ1uLO, UTmtzcDsBW, 0.5f);
+        RevengePoint = Vector3.Lerp(m_leftCounterWingRest, m_rightCounterWingRest, 0.5f);
     }
 }

@@ -17,12 +17,12 @@ public partial class Aircraft : Unit
 
         if (use)
         {
-            for (int i = 0; i < jW9t5cSR7w.Count; i++)
+            for (int i = 0; i < m_wingWeapons.Count; i++)
             {
-                if (jW9t5cSR7w[i].X41iOltpbT == skillConfig.ID)
+                if (m_wingWeapons[i].X41iOltpbT == skillConfig.ID)
                 {
-                    flag = jW9t5cSR7w[i].vQgiFcCBL5 ? WeaponPoint.Left : WeaponPoint.Right;
-                    RemoveWingPlane(jW9t5cSR7w[i]);
+                    flag = m_wingWeapons[i].vQgiFcCBL5 ? WeaponPoint.Left : WeaponPoint.Right;
+                    RemoveWingPlane(m_wingWeapons[i]);
                     break;
                 }
             }
@@ -34,23 +34,23 @@ public partial class Aircraft : Unit
                 InList = transform;
                 break;
             case WeaponPoint.Gun1:
-                InList = JwwtWqDJ6I;
+                InList = m_gun1Point;
                 break;
             case WeaponPoint.Front:
-                InList = tRotcmnUtl;
+                InList = m_frontWeaponPoint;
                 break;
             case WeaponPoint.Gun:
-                ++mw8tXMdiFT;
-                // Alternates between the two guns by shot count. With P2vtbdrff8 = 2, odd shots
-                // use GoRteOHW6S and even shots use JwwtWqDJ6I. A P2vtbdrff8 of zero would throw
+                ++m_gunShotCount;
+                // Alternates between the two guns by shot count. With m_gunCount = 2, odd shots
+                // use m_gun2Point and even shots use m_gun1Point. A m_gunCount of zero would throw
                 // on the modulo.
-                InList = (mw8tXMdiFT % P2vtbdrff8 == 0) ? JwwtWqDJ6I : GoRteOHW6S;
+                InList = (m_gunShotCount % m_gunCount == 0) ? m_gun1Point : m_gun2Point;
                 break;
             case WeaponPoint.Tail:
-                InList = uf2tSdaiHr;
+                InList = m_tailWeaponPoint;
                 break;
             case WeaponPoint.Gun2:
-                InList = GoRteOHW6S;
+                InList = m_gun2Point;
                 break;
             case WeaponPoint.Wings:
                 // Strafe mode alternates sides on each call. Otherwise it fires from the left
@@ -58,28 +58,28 @@ public partial class Aircraft : Unit
                 // every time here.
                 if (GameInfo.StrafeMode)
                 {
-                    InList = rxdt9s67AS ? rnNtgqXtQu : sfktfic88s;
-                    rxdt9s67AS = !rxdt9s67AS;
+                    InList = m_onLeftWing ? m_leftWeaponPoint : m_rightWeaponPoint;
+                    m_onLeftWing = !m_onLeftWing;
                 }
                 else
                 {
-                    InList = rnNtgqXtQu;
-                    rxdt9s67AS = true;
-                    foreach (var wing in jW9t5cSR7w)
+                    InList = m_leftWeaponPoint;
+                    m_onLeftWing = true;
+                    foreach (var wing in m_wingWeapons)
                     {
                         if (wing.vQgiFcCBL5)
                         {
-                            InList = sfktfic88s;
-                            rxdt9s67AS = false;
+                            InList = m_rightWeaponPoint;
+                            m_onLeftWing = false;
                         }
                     }
                 }
                 break;
             case WeaponPoint.Right:
-                InList = sfktfic88s;
+                InList = m_rightWeaponPoint;
                 break;
             case WeaponPoint.Left:
-                InList = rnNtgqXtQu;
+                InList = m_leftWeaponPoint;
                 break;
             default:
                 Debug.LogErrorFormat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44450), flag);
@@ -95,7 +95,7 @@ public partial class Aircraft : Unit
 
     private void RemoveWingPlane(vxJXGAxQPicFPmZ6iv9 config)
     {
-        jW9t5cSR7w.Remove(config);
+        m_wingWeapons.Remove(config);
         // The wing plane is taken off the list before its object is destroyed. The shadow and
         // light receivers are then unregistered for that object.
         if (config.E2iiyDs92J)
@@ -182,7 +182,7 @@ public partial class Aircraft : Unit
             if (IsSelfPlayer())
             {
                 float distance;
-                Entity aimTarget = (this as PlayerAircraft).AimAt(YsTtU6QUjq, out distance, true, 0.5f);
+                Entity aimTarget = (this as PlayerAircraft).AimAt(m_gunAttackRange, out distance, true, 0.5f);
                 if (aimTarget)
                 {
                     targets.Add(aimTarget);
@@ -193,9 +193,9 @@ public partial class Aircraft : Unit
             || skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44582)
             || skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44610))
         {
-            if (IO6tJ5qCt4)
+            if (m_targetEntity)
             {
-                targets.Add(IO6tJ5qCt4);
+                targets.Add(m_targetEntity);
             }
         }
         else if (skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42702))
@@ -330,12 +330,12 @@ public partial class Aircraft : Unit
             && !HasState(BufferState.UnControllable)
             && skill.skillId != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44682)
             && skill.skillId != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42938)
-            && UnityEngine.Time.time >= p5ltj9KiSw)
+            && UnityEngine.Time.time >= m_selfSkillReadyTime)
         {
             YeQuv0aibv(skill.owner);
             // CD is in milliseconds; e.g. CD 2500 blocks the next counter until 2.5 s after this
             // one.
-            p5ltj9KiSw = UnityEngine.Time.time + m_selfSkill.CD / 1000f;
+            m_selfSkillReadyTime = UnityEngine.Time.time + m_selfSkill.CD / 1000f;
         }
 
         return true;

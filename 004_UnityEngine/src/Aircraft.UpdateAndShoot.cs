@@ -67,9 +67,9 @@ public partial class Aircraft : Unit
     public int GetWingPlaneIndex(WingPlane wing)
     {
         // Returns -1 for a wing plane that is not in the list.
-        if (ioiuEM84Mo.Contains(wing))
+        if (m_wingmen.Contains(wing))
         {
-            return ioiuEM84Mo.IndexOf(wing);
+            return m_wingmen.IndexOf(wing);
         }
         return -1;
     }
@@ -108,7 +108,7 @@ public partial class Aircraft : Unit
             }
             // Within one second of the last counted pickup, a power-up is destroyed without any
             // effect, so two overlapping pickups cannot both apply.
-            if (Time.time - XC5uGqfuai < 1f)
+            if (Time.time - m_lastPowerUpTime < 1f)
             {
                 var fxHarvest = other.GetComponent<FXHarvest>();
                 if (fxHarvest != null)
@@ -120,7 +120,7 @@ public partial class Aircraft : Unit
             // Pickups whose name has this prefix do not restart the one-second cooldown.
             if (!other.gameObject.name.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42582)))
             {
-                XC5uGqfuai = Time.time;
+                m_lastPowerUpTime = Time.time;
             }
             if (IsSelfPlayer())
             {
@@ -282,46 +282,46 @@ public partial class Aircraft : Unit
             case ShootType.Normal:
                 if (!on)
                 {
-                    if (joWtp60H7O != null)
+                    if (m_normalShootRoutine != null)
                     {
-                        StopCoroutine(joWtp60H7O);
-                        joWtp60H7O = null;
+                        StopCoroutine(m_normalShootRoutine);
+                        m_normalShootRoutine = null;
                     }
                     return true;
                 }
                 // Normal fire starts only when no routine is running, so repeated calls keep one
                 // coroutine.
-                if (joWtp60H7O == null)
+                if (m_normalShootRoutine == null)
                 {
-                    joWtp60H7O = StartCoroutine(NormalShoot(customTarget));
+                    m_normalShootRoutine = StartCoroutine(NormalShoot(customTarget));
                 }
                 return true;
             case ShootType.Left:
                 if (!on)
                 {
-                    if (kQ4t0C0GNl != null)
+                    if (m_leftShootRoutine != null)
                     {
-                        StopCoroutine(kQ4t0C0GNl);
-                        kQ4t0C0GNl = null;
+                        StopCoroutine(m_leftShootRoutine);
+                        m_leftShootRoutine = null;
                     }
                 }
                 else
                 {
-                    kQ4t0C0GNl = StartCoroutine(LeftShoot(customTarget, AI));
+                    m_leftShootRoutine = StartCoroutine(LeftShoot(customTarget, AI));
                 }
                 break;
             case ShootType.Right:
                 if (!on)
                 {
-                    if (rp8tvs6hwQ != null)
+                    if (m_rightShootRoutine != null)
                     {
-                        StopCoroutine(rp8tvs6hwQ);
-                        rp8tvs6hwQ = null;
+                        StopCoroutine(m_rightShootRoutine);
+                        m_rightShootRoutine = null;
                     }
                 }
                 else
                 {
-                    rp8tvs6hwQ = StartCoroutine(RightShoot(customTarget, AI));
+                    m_rightShootRoutine = StartCoroutine(RightShoot(customTarget, AI));
                 }
                 break;
             default:
@@ -358,28 +358,28 @@ public partial class Aircraft : Unit
         {
             return null;
         }
-        if (ioiuEM84Mo == null)
+        if (m_wingmen == null)
         {
             return null;
         }
-        if (ioiuEM84Mo.Count != 2)
+        if (m_wingmen.Count != 2)
         {
             return null;
         }
 
         // The flag picks which of the two wing planes goes first. It flips whenever a plane is
         // returned, so fire alternates, and if the current one is disabled the other one is used.
-        int iCurrentIndex = ICKtKMPkck ? 0 : 1;
-        int iOtherIndex = ICKtKMPkck ? 1 : 0;
-        if (ioiuEM84Mo[iCurrentIndex].SkillEnable)
+        int iCurrentIndex = m_firstWingPlaneTurn ? 0 : 1;
+        int iOtherIndex = m_firstWingPlaneTurn ? 1 : 0;
+        if (m_wingmen[iCurrentIndex].SkillEnable)
         {
-            ICKtKMPkck = !ICKtKMPkck;
-            return ioiuEM84Mo[iCurrentIndex];
+            m_firstWingPlaneTurn = !m_firstWingPlaneTurn;
+            return m_wingmen[iCurrentIndex];
         }
-        if (ioiuEM84Mo[iOtherIndex].SkillEnable)
+        if (m_wingmen[iOtherIndex].SkillEnable)
         {
-            ICKtKMPkck = !ICKtKMPkck;
-            return ioiuEM84Mo[iOtherIndex];
+            m_firstWingPlaneTurn = !m_firstWingPlaneTurn;
+            return m_wingmen[iOtherIndex];
         }
         return null;
     }
@@ -392,11 +392,11 @@ public partial class Aircraft : Unit
         {
             return 1f;
         }
-        if (ioiuEM84Mo == null)
+        if (m_wingmen == null)
         {
             return 1;
         }
-        if (ioiuEM84Mo.Count != 2)
+        if (m_wingmen.Count != 2)
         {
             return 1;
         }
@@ -405,7 +405,7 @@ public partial class Aircraft : Unit
         if (CameraControl.Instance.Backward)
         {
             activeNumObj = 0;
-            foreach (var wingPlane in ioiuEM84Mo)
+            foreach (var wingPlane in m_wingmen)
             {
                 if (wingPlane.SkillEnable == false)
                 {

@@ -128,7 +128,7 @@ public partial class Aircraft : Unit
 
 	private void UpdateHideObjects()
 	{
-		foreach (var hideObject in jW9t5cSR7w)
+		foreach (var hideObject in m_wingWeapons)
 		{
 			hideObject.E2iiyDs92J.SetActive(!HasState(BufferState.Stealth));
 		}
