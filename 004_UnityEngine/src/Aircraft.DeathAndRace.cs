@@ -31,23 +31,23 @@ public partial class Aircraft : Unit
 
         // A killer that is not an Aircraft yields null, so the kill credit, energy reward and
         // sound below run only for aircraft killers.
-        Y9ru2wQ122 = killer != null ? killer as Aircraft : null;
+        m_killer = killer != null ? killer as Aircraft : null;
 
         onKilled.Invoke(this, killer, skillID, deathType);
 
-        swktikstud++;
+        m_deaths++;
 
         // 处理杀人方的信息
-        if (Y9ru2wQ122 != null)
+        if (m_killer != null)
         {
-            Y9ru2wQ122.xuVttAgwxA++;
-            Y9ru2wQ122.kickedTime = Time.time;
+            m_killer.m_kills++;
+            m_killer.kickedTime = Time.time;
 
             // A kill with no skill ID increments a separate counter as well as the general kill
             // counter.
             if (string.IsNullOrEmpty(skillID))
             {
-                Y9ru2wQ122.XS8tFUyegk++;
+                m_killer.m_impacts++;
             }
 
             if (killer.IsSelfPlayer())
@@ -57,7 +57,7 @@ public partial class Aircraft : Unit
 
             if (GameInfo.gameType == GameType.PVE && skillID != VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42904))
             {
-                Y9ru2wQ122.Energy += (int)GlobalVar.Const.KillingEnergyCharge;
+                m_killer.Energy += (int)GlobalVar.Const.KillingEnergyCharge;
             }
 
             if (GlobalData.instance.firstBlood)
@@ -319,7 +319,7 @@ public partial class Aircraft : Unit
         }
 
         // The post-increment passes the current count and then advances it.
-        DoFinish(ok, p1uts5hNYQ++);
+        DoFinish(ok, s_finishOrder++);
 
         Singleton<BattleRoom>.Instance.PVEFinish(this, ok);
 
@@ -376,7 +376,7 @@ public partial class Aircraft : Unit
         // On a new lap the path follower restarts from the next node.
         if (result.newLap)
         {
-            U1au3cRSdv++;
+            m_lapCount++;
             FollowPath controll = GetComponent<FollowPath>();
             if ((bool)controll)
             {

@@ -45,7 +45,7 @@ public partial class Aircraft : Unit
             // Rank 0 is first place, so this aircraft is stored as the winner.
             if (Rank == 0)
             {
-                bdjtaOKPr3 = this;
+                s_winner = this;
             }
             State = BattleState.Finish;
             Debug.LogFormat("{0} finish", name);
@@ -64,7 +64,7 @@ public partial class Aircraft : Unit
         {
             // Elapsed race time is measured from the battle start on server time; in PVP SetResult
             // later overwrites it with the total time from the result.
-            j1EuoFChHQ = Singleton<PlayerManager>.Instance.ServerTime - Singleton<BattleRoom>.Instance.GameBeginTime;
+            m_totalTime = Singleton<PlayerManager>.Instance.ServerTime - Singleton<BattleRoom>.Instance.GameBeginTime;
         }
 
         foreach (var weapon in GetComponentsInChildren<FXBase>())
@@ -192,7 +192,7 @@ public partial class Aircraft : Unit
         // must not run DoFinish again, which would replay music and rebuild paths.
         if ((int)State >= (int)BattleState.Finish)
         {
-            Hxotx2YccZ = result.rank;
+            m_raceRank = result.rank;
         }
         else
         {
@@ -201,14 +201,14 @@ public partial class Aircraft : Unit
             this.DoFinish(result.total_time > 0, result.rank);
         }
 
-        j1EuoFChHQ = result.total_time;
+        m_totalTime = result.total_time;
 
-        xuVttAgwxA = result.kill;
-        swktikstud = result.death;
-        XS8tFUyegk = result.impact;
-        BURtOKWKOn = result.escape;
+        m_kills = result.kill;
+        m_deaths = result.death;
+        m_impacts = result.impact;
+        m_escapes = result.escape;
 
-        Debug.LogFormat("not finish kill:{0} / {1}, die:{2} / {3}, impact:{4} / {5}, escape: {6} / {7}", xuVttAgwxA, result.kill, swktikstud, result.death, XS8tFUyegk, result.impact, BURtOKWKOn, result.escape);
+        Debug.LogFormat("not finish kill:{0} / {1}, die:{2} / {3}, impact:{4} / {5}, escape: {6} / {7}", m_kills, result.kill, m_deaths, result.death, m_impacts, result.impact, m_escapes, result.escape);
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -24,7 +24,7 @@ public partial class Aircraft : Unit
         InitWeaponPoints();
         State = data.state;
         m_aircraftConfigId = data.playerInfo.aircraft_info.aircraft_id;
-        p1uts5hNYQ = 0;
+        s_finishOrder = 0;
         m_leftSkillSlot.Init(this, ShootType.Left);
         m_rightSkillSlot.Init(this, ShootType.Right);
         m_normalSkillSlot.Init(this, ShootType.Normal);
@@ -243,9 +243,9 @@ public partial class Aircraft : Unit
     {
         // The buff listener is attached in Start, not Init, and only when that reference is set;
         // no listener is added when it is null.
-        if (NJYudDd3eX)
+        if (s_self)
         {
-            NJYudDd3eX.onBuferStateChanged.AddListener(p9BuRMsm22);
+            s_self.onBuferStateChanged.AddListener(p9BuRMsm22);
         }
     }
 }

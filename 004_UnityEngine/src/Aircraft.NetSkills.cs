@@ -298,7 +298,7 @@ public partial class Aircraft : Unit
             Dictionary<string, int> skillDamageMapping;
             // The id-to-case table is built once, on the first preview, and cached for later
             // calls; ids not in it preview nothing.
-            if (uSkiirdj1A == null)
+            if (s_previewSkillCases == null)
             {
                 skillDamageMapping = new Dictionary<string, int>(10);
                 skillDamageMapping.Add(VerifyConfig.abhssahs, 5);
@@ -312,11 +312,11 @@ public partial class Aircraft : Unit
                 skillDamageMapping.Add(VerifyConfig.kaifsaggw, 1);
                 // Case 0 only takes 50 HP off locally as a preview, with no message sent.
                 skillDamageMapping.Add(VerifyConfig.kasefseiel, 0);
-                uSkiirdj1A = skillDamageMapping;
+                s_previewSkillCases = skillDamageMapping;
             }
 
             int skillCase;
-            if (!uSkiirdj1A.TryGetValue(selfSkillId, out skillCase))
+            if (!s_previewSkillCases.TryGetValue(selfSkillId, out skillCase))
                 return;
 
             switch (skillCase)

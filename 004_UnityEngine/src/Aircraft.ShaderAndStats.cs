@@ -9,14 +9,14 @@ public partial class Aircraft : Unit
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public static void SetSelf(PlayerAircraft self)
     {
-        NJYudDd3eX = self;
+        s_self = self;
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     public virtual void Reset()
     {
         // Clearing the stored killer makes Killer return null until another kill is recorded.
-        Y9ru2wQ122 = null;
+        m_killer = null;
         m_throttle = 0;
         m_sparksEndTime = 0f;
         // This resets the material to Normal without the priority check, so it also clears effects
@@ -231,29 +231,29 @@ public partial class Aircraft : Unit
     public float TotleTime
     { // 总耗时
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return j1EuoFChHQ / 1000.0f; }
+        get { return m_totalTime / 1000.0f; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        set { j1EuoFChHQ = value; }
+        set { m_totalTime = value; }
     }
 
     public int LapCount
     { // 当前圈数额
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return U1au3cRSdv; }
+        get { return m_lapCount; }
     }
 
     public int Rank
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return Hxotx2YccZ; }
+        get { return m_raceRank; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         set
         {
             // onRankChanged fires only when the rank really changes, not for repeated sets of the
             // same value.
-            if (Hxotx2YccZ != value)
+            if (m_raceRank != value)
             {
-                Hxotx2YccZ = value;
+                m_raceRank = value;
                 onRankChanged.Invoke();
             }
         }
@@ -262,33 +262,33 @@ public partial class Aircraft : Unit
     public Aircraft Killer
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return Y9ru2wQ122; }
+        get { return m_killer; }
     }
 
     public int Kills
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return xuVttAgwxA; }
+        get { return m_kills; }
     }
 
     public int Deaths
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return swktikstud; }
+        get { return m_deaths; }
     }
 
     public int Impact
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return XS8tFUyegk; }
+        get { return m_impacts; }
     }
 
     public int Escape
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        get { return BURtOKWKOn; }
+        get { return m_escapes; }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        set { BURtOKWKOn = value; }
+        set { m_escapes = value; }
     }
 
     public UnityEngineExt.RacePathNew RacePath

@@ -295,7 +295,7 @@ public partial class Aircraft : Unit
 	{
 		get
 		{
-			return NJYudDd3eX;
+			return s_self;
 		}
 	}
 }

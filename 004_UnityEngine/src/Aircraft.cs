@@ -212,7 +212,7 @@ public partial class Aircraft : Unit {
     /// Arena score (the kill count) and the time of the last kill, which breaks ties in the arena
     /// ranking in favour of the earlier one.
     /// </summary>
-    public int Score { get { return xuVttAgwxA; } }
+    public int Score { get { return m_kills; } }
     public float kickedTime;
 
     /// <summary>Boost level above normal flight (0).</summary>
@@ -235,10 +235,10 @@ public partial class Aircraft : Unit {
 
     // Shared by every aircraft: the local player's aircraft, the winner, the finish order handed
     // out as rank, and the preview cases by self-skill ID.
-    private static PlayerAircraft NJYudDd3eX;
-    private static Aircraft bdjtaOKPr3;
-    private static int p1uts5hNYQ;
-    private static Dictionary<string, int> uSkiirdj1A;
+    private static PlayerAircraft s_self;
+    private static Aircraft s_winner;
+    private static int s_finishOrder;
+    private static Dictionary<string, int> s_previewSkillCases;
 
     // Identity and attributes (InitProperty).
     private string m_aircraftConfigId;
@@ -351,14 +351,14 @@ public partial class Aircraft : Unit {
     private Entity m_targetEntity;
 
     // Battle record.
-    private Aircraft Y9ru2wQ122;
-    private int xuVttAgwxA;
-    private int swktikstud;
-    private int XS8tFUyegk;
-    private int BURtOKWKOn;
-    private int Hxotx2YccZ;
-    private int U1au3cRSdv;
-    private float j1EuoFChHQ;
+    private Aircraft m_killer;
+    private int m_kills;
+    private int m_deaths;
+    private int m_impacts;
+    private int m_escapes;
+    private int m_raceRank;
+    private int m_lapCount;
+    private float m_totalTime;
 
     // The steps of the same roles under their obfuscated names.
     private void RsYuih9hcj() { UpdateHighLights(); }
