@@ -31,7 +31,7 @@ public partial class Aircraft : Unit
             // Count runs 5 down to 1, so dashes alternate right, left, right, left, right.
             dashInfo.isLeft = count % 2 == 0;
             dashInfo.skillId = "45014";
-            m_wingWeapons.Add(new vxJXGAxQPicFPmZ6iv9 { vQgiFcCBL5 = dashInfo.isLeft, X41iOltpbT = dashInfo.skillId, E2iiyDs92J = dashInfo.dash });
+            m_wingWeapons.Add(new WingWeapon { isLeft = dashInfo.isLeft, skillId = dashInfo.skillId, model = dashInfo.dash });
             OnSkill("45014", target);
             count--;
         }

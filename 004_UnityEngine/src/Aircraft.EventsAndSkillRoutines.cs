@@ -130,7 +130,7 @@ public partial class Aircraft : Unit
             }
         }
 
-        m_speedLevel = (Aircraft.kJcEZwxKAhCg8gP3B0X)level;
+        m_speedLevel = (Aircraft.SpeedLevel)level;
     }
 
     public int GetSpeedUpLevel() {

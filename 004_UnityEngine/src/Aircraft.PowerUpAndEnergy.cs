@@ -10,9 +10,9 @@ public partial class Aircraft : Unit
     private const GameSubMode BurnLockedSubMode2 = (GameSubMode)11;
     private const int WeaponSpawnPoint = 2;
 
-    private const kJcEZwxKAhCg8gP3B0X SpeedLevelNormal = (kJcEZwxKAhCg8gP3B0X)0;
-    private const kJcEZwxKAhCg8gP3B0X SpeedLevelBoost1 = (kJcEZwxKAhCg8gP3B0X)1;
-    private const kJcEZwxKAhCg8gP3B0X SpeedLevelBoost2 = (kJcEZwxKAhCg8gP3B0X)2;
+    private const SpeedLevel SpeedLevelNormal = (SpeedLevel)0;
+    private const SpeedLevel SpeedLevelBoost1 = (SpeedLevel)1;
+    private const SpeedLevel SpeedLevelBoost2 = (SpeedLevel)2;
 
     public void Burn(ShootType shootType)
     {
@@ -93,9 +93,9 @@ public partial class Aircraft : Unit
             return;
         }
         // Only the first model with this id is removed; a duplicate stays attached.
-        foreach (vxJXGAxQPicFPmZ6iv9 current in m_wingWeapons)
+        foreach (WingWeapon current in m_wingWeapons)
         {
-            if (current.X41iOltpbT == sid)
+            if (current.skillId == sid)
             {
                 gLQuFFD716(current);
                 break;
@@ -207,13 +207,13 @@ public partial class Aircraft : Unit
         {
             children[i].gameObject.SetActive(false);
         }
-        vxJXGAxQPicFPmZ6iv9 item = default(vxJXGAxQPicFPmZ6iv9);
-        item.vQgiFcCBL5 = m_onLeftWing;
-        item.E2iiyDs92J = weaponObject;
-        item.X41iOltpbT = powerUpID;
+        WingWeapon item = default(WingWeapon);
+        item.isLeft = m_onLeftWing;
+        item.model = weaponObject;
+        item.skillId = powerUpID;
         m_wingWeapons.Add(item);
-        ShadowManager.AddReceiver(item.E2iiyDs92J);
-        IndirectLightManager.AddReceiver(item.E2iiyDs92J);
+        ShadowManager.AddReceiver(item.model);
+        IndirectLightManager.AddReceiver(item.model);
         if (SelfSkillID == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(42752))
         {
             weaponObject.AddComponent<WeaponFloat>();

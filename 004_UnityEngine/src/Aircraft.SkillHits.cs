@@ -19,9 +19,9 @@ public partial class Aircraft : Unit
         {
             for (int i = 0; i < m_wingWeapons.Count; i++)
             {
-                if (m_wingWeapons[i].X41iOltpbT == skillConfig.ID)
+                if (m_wingWeapons[i].skillId == skillConfig.ID)
                 {
-                    flag = m_wingWeapons[i].vQgiFcCBL5 ? WeaponPoint.Left : WeaponPoint.Right;
+                    flag = m_wingWeapons[i].isLeft ? WeaponPoint.Left : WeaponPoint.Right;
                     RemoveWingPlane(m_wingWeapons[i]);
                     break;
                 }
@@ -54,7 +54,7 @@ public partial class Aircraft : Unit
                 break;
             case WeaponPoint.Wings:
                 // Strafe mode alternates sides on each call. Otherwise it fires from the left
-                // unless any wing plane has vQgiFcCBL5 set, then from the right. The flag is reset
+                // unless any wing plane has isLeft set, then from the right. The flag is reset
                 // every time here.
                 if (GameInfo.StrafeMode)
                 {
@@ -67,7 +67,7 @@ public partial class Aircraft : Unit
                     m_onLeftWing = true;
                     foreach (var wing in m_wingWeapons)
                     {
-                        if (wing.vQgiFcCBL5)
+                        if (wing.isLeft)
                         {
                             InList = m_rightWeaponPoint;
                             m_onLeftWing = false;
@@ -93,16 +93,16 @@ public partial class Aircraft : Unit
     }
 
 
-    private void RemoveWingPlane(vxJXGAxQPicFPmZ6iv9 config)
+    private void RemoveWingPlane(WingWeapon config)
     {
         m_wingWeapons.Remove(config);
         // The wing plane is taken off the list before its object is destroyed. The shadow and
         // light receivers are then unregistered for that object.
-        if (config.E2iiyDs92J)
+        if (config.model)
         {
-            Destroy(config.E2iiyDs92J);
-            UnityEngineExt.ShadowManager.RemoveReceiver(config.E2iiyDs92J);
-            UnityEngineExt.IndirectLightManager.RemoveReceiver(config.E2iiyDs92J);
+            Destroy(config.model);
+            UnityEngineExt.ShadowManager.RemoveReceiver(config.model);
+            UnityEngineExt.IndirectLightManager.RemoveReceiver(config.model);
         }
     }
     #endregion

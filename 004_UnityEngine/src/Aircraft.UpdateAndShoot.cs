@@ -162,7 +162,7 @@ public partial class Aircraft : Unit
         }
         // At the top level this reports success without replaying effects or raising the level
         // again.
-        if (m_speedLevel >= kJcEZwxKAhCg8gP3B0X.Level2)
+        if (m_speedLevel >= SpeedLevel.Level2)
         {
             return true;
         }
@@ -170,7 +170,7 @@ public partial class Aircraft : Unit
 
         LuminousAnimation(LuminousAnimationType.HightLight);
         m_speedLevel++;
-        if (m_speedLevel == kJcEZwxKAhCg8gP3B0X.Level1)
+        if (m_speedLevel == SpeedLevel.Level1)
         {
             if (IsSelfPlayer())
             {
@@ -181,7 +181,7 @@ public partial class Aircraft : Unit
                 }
             }
         }
-        if (m_speedLevel == kJcEZwxKAhCg8gP3B0X.Level2)
+        if (m_speedLevel == SpeedLevel.Level2)
         {
             if (IsSelfPlayer())
             {

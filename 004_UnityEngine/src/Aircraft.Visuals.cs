@@ -130,7 +130,7 @@ public partial class Aircraft : Unit
 	{
 		foreach (var hideObject in m_wingWeapons)
 		{
-			hideObject.E2iiyDs92J.SetActive(!HasState(BufferState.Stealth));
+			hideObject.model.SetActive(!HasState(BufferState.Stealth));
 		}
 	}
 

@@ -216,18 +216,18 @@ public partial class Aircraft : Unit {
     public float kickedTime;
 
     /// <summary>Boost level above normal flight (0).</summary>
-    private enum kJcEZwxKAhCg8gP3B0X
+    private enum SpeedLevel
     {
         Level1 = 1,
         Level2 = 2,
     }
 
     /// <summary>A weapon model or dash on a wing: its object, its skill ID, and whether it is on the left.</summary>
-    private struct vxJXGAxQPicFPmZ6iv9
+    private struct WingWeapon
     {
-        public GameObject E2iiyDs92J;
-        public string X41iOltpbT;
-        public bool vQgiFcCBL5;
+        public GameObject model;
+        public string skillId;
+        public bool isLeft;
     }
 
     /// <summary>The skill the counter-strike wings fire.</summary>
@@ -271,7 +271,7 @@ public partial class Aircraft : Unit {
     private float m_leadPoint;
     private Vector2 m_angularVelocityTrend;
     private float m_beHitTime;
-    private kJcEZwxKAhCg8gP3B0X m_speedLevel;
+    private SpeedLevel m_speedLevel;
     private int m_boostSoundId;
     private float m_lastEnergy;
     /// <summary>The state OnStateChanged resets from: the State's own field.</summary>
@@ -338,7 +338,7 @@ public partial class Aircraft : Unit {
     private Transform m_rightCounterWing;
     private Vector3 m_leftCounterWingRest;
     private Vector3 m_rightCounterWingRest;
-    private List<vxJXGAxQPicFPmZ6iv9> m_wingWeapons = new List<vxJXGAxQPicFPmZ6iv9>();
+    private List<WingWeapon> m_wingWeapons = new List<WingWeapon>();
     private List<WingPlane> m_wingmen;
     private bool m_firstWingPlaneTurn;
     private Coroutine m_normalShootRoutine;
@@ -377,7 +377,7 @@ public partial class Aircraft : Unit {
     private void WEkuyLPHXY(Aircraft track, TrackState type, float distance, FXBase useSkill) { UseSkillsByEvent(track, type, distance, useSkill); }
     private void YeQuv0aibv(Entity target) { PlayWingCounterAttack(target); }
     private void JNpu0WpCcm(Unit source, string skillID, int value, EResultMask resultMask, int wingmanIndex) { SendItemResult(source, skillID, value, resultMask, wingmanIndex); }
-    private void gLQuFFD716(vxJXGAxQPicFPmZ6iv9 config) { RemoveWingPlane(config); }
+    private void gLQuFFD716(WingWeapon config) { RemoveWingPlane(config); }
     private WingPlane OMyuPmGEk8() { return NextWingPlane(); }
     private float aH3uHxWsbp() { return GetWingPlaneFactor(); }
     private IEnumerator VN2uM8L82d(Unit target) { return ShootAtTarget(target); }
