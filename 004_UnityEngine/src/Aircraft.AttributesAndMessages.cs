@@ -101,7 +101,7 @@ public partial class Aircraft : Unit
     {
         // Buffed value is a percentage with 100 as neutral, turned into an extra fraction, e.g.
         // 150 gives 0.5 and no buff gives 0.
-        get { return (float)BufferedValue(ModAttributeType.Damage2Energy, 100) / 100 - 1; }
+        get { return BufferedValue(ModAttributeType.Damage2Energy, 100) / 100 - 1; }
     }
 
     /// <summary>
@@ -239,7 +239,7 @@ public void RequirePickItem(int index, int rank, string skillid)
         // Picking PropHide also applies its effect locally right after the pickup is reported.
         if (skillid == "PropHide")
         {
-            JNpu0WpCcm(Self, skillid, index, (EResultMask)1, -1);
+            JNpu0WpCcm(Self, skillid, index, EResultMask.EMASK_DAMAGE, -1);
         }
     }
 
@@ -420,7 +420,7 @@ public void InitProperty(PlayerBattleInfo info, AircraftConfig config, int index
 
         float speedCoefficient;
 
-        if (GameInfo.subMode == (GameSubMode)2)
+        if (GameInfo.subMode == GameSubMode.ArenaMode)
         {
             speedCoefficient = 1.7f;
         }
@@ -429,7 +429,7 @@ public void InitProperty(PlayerBattleInfo info, AircraftConfig config, int index
             speedCoefficient = 1.1f;
         }
 
-        // Maneuverability is a percentage; sub mode 2 scales it by 1.7 instead of 1.1, e.g. 100
+        // Maneuverability is a percentage; arena mode scales it by 1.7 instead of 1.1, e.g. 100
         // gives y = 1.7 or 1.1.
         float y = speed / 100f * speedCoefficient;
 

@@ -45,16 +45,15 @@ public partial class Aircraft : Unit
             {
                 Energy += damage * Damage2Energy;
             }
-            Aircraft armor = this;
-            if (string.IsNullOrEmpty(skillID) && armor.IsSelfPlayer())
+            if (string.IsNullOrEmpty(skillID) && IsSelfPlayer())
             {
                 if (Shield > 0)
                 {
-                    armor.onGeneralEvent.Invoke(GeneralEventType.Parry);
+                    onGeneralEvent.Invoke(GeneralEventType.Parry);
                 }
-                else if (damage >= armor.MaxHP / 2f)
+                else if (damage >= MaxHP / 2f)
                 {
-                    armor.onAttackedEvent.Invoke(null);
+                    onAttackedEvent.Invoke(null);
                 }
             }
             Aircraft killer = attacker as Aircraft;
@@ -91,16 +90,15 @@ public partial class Aircraft : Unit
         Shield = newShield;
         Energy = newEnergy;
 
-        Aircraft armor = this;
-        if (string.IsNullOrEmpty(skillID) && armor.IsSelfPlayer())
+        if (string.IsNullOrEmpty(skillID) && IsSelfPlayer())
         {
             if (Shield > 0)
             {
-                armor.onGeneralEvent.Invoke(GeneralEventType.Parry);
+                onGeneralEvent.Invoke(GeneralEventType.Parry);
             }
-            else if (HP - newHP >= armor.MaxHP / 2f)
+            else if (HP - newHP >= MaxHP / 2f)
             {
-                armor.onAttackedEvent.Invoke(null);
+                onAttackedEvent.Invoke(null);
             }
         }
 

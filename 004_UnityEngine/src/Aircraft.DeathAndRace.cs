@@ -378,7 +378,7 @@ public partial class Aircraft : Unit
         {
             m_lapCount++;
             FollowPath controll = GetComponent<FollowPath>();
-            if ((bool)controll)
+            if (controll)
             {
                 controll.SetPathStart(m_racePath.NextNode);
             }

@@ -130,7 +130,7 @@ public partial class Aircraft : Unit
             }
         }
 
-        m_speedLevel = (Aircraft.SpeedLevel)level;
+        m_speedLevel = (SpeedLevel)level;
     }
 
     public int GetSpeedUpLevel() {

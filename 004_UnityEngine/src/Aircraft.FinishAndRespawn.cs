@@ -15,7 +15,7 @@ public partial class Aircraft : Unit
     {
         // Guards against finishing twice, since SetResult can also reach this method. Relies on
         // the BattleState order placing Finish below every later end state.
-        if ((int)State >= (int)BattleState.Finish)
+        if (State >= BattleState.Finish)
         {
             Debug.LogFormat("{0} DoFinish, Ok:{1} State:{2}", name, ok, State);
             return;
@@ -190,7 +190,7 @@ public partial class Aircraft : Unit
     {
         // A result arriving after the aircraft already finished only updates the stored rank; it
         // must not run DoFinish again, which would replay music and rebuild paths.
-        if ((int)State >= (int)BattleState.Finish)
+        if (State >= BattleState.Finish)
         {
             m_raceRank = result.rank;
         }

@@ -5,14 +5,14 @@ using UnityEngineExt;
 
 public partial class Aircraft : Unit
 {
-    private const GameType DefaultGameType = (GameType)0;
-    private const GameSubMode BurnLockedSubMode1 = (GameSubMode)7;
-    private const GameSubMode BurnLockedSubMode2 = (GameSubMode)11;
-    private const int WeaponSpawnPoint = 2;
+    private const GameType DefaultGameType = GameType.PVE;
+    private const GameSubMode BurnLockedSubMode1 = GameSubMode.AssaultMode;
+    private const GameSubMode BurnLockedSubMode2 = GameSubMode.BossMode;
+    private const int WeaponSpawnPoint = (int)WeaponPoint.Wings;
 
     private const SpeedLevel SpeedLevelNormal = (SpeedLevel)0;
-    private const SpeedLevel SpeedLevelBoost1 = (SpeedLevel)1;
-    private const SpeedLevel SpeedLevelBoost2 = (SpeedLevel)2;
+    private const SpeedLevel SpeedLevelBoost1 = SpeedLevel.Level1;
+    private const SpeedLevel SpeedLevelBoost2 = SpeedLevel.Level2;
 
     public void Burn(ShootType shootType)
     {

@@ -210,7 +210,7 @@ public partial class Aircraft : Unit
 
         // Expired entries are dropped before this check, so the list is still pruned when the
         // material is missing.
-        if ((bool)m_uniqueMaterial == false)
+        if (!m_uniqueMaterial)
             return;
 
         m_uniqueMaterial.SetColor("_EmissionColor", color);

@@ -114,7 +114,7 @@ public partial class Aircraft : Unit
     /// </summary>
     public bool OnSkill(string skillId, Entity customTarget = null, WingPlane wingplane = null)
     {
-        if (GameInfo.subMode == (GameSubMode)8)
+        if (GameInfo.subMode == GameSubMode.GuidanceMode)
         {
             GameMain.OnResumeGame();
         }
@@ -139,10 +139,10 @@ public partial class Aircraft : Unit
             List<Aircraft> aircrafts = Singleton<BattleRoom>.Instance.m_aircrafts;
             for (int i = 0; i < aircrafts.Count; i++)
             {
-                // In sub-mode 2 the nearest-foe search runs once and the outer loop then stops,
+                // In arena mode the nearest-foe search runs once and the outer loop then stops,
                 // so the closest foe is added at most once. Other modes take
                 // the first live enemy in list order. Squared distance is enough for comparing.
-                if (GameInfo.subMode == (GameSubMode)2)
+                if (GameInfo.subMode == GameSubMode.ArenaMode)
                 {
                     float minDis = float.PositiveInfinity;
                     Aircraft closestOne = null;
@@ -244,9 +244,9 @@ public partial class Aircraft : Unit
             can_hurt = true;
         }
 
-        // When gameType is not 0, the hit is handed off here and none of the shield, energy, buff,
+        // When gameType is not PVE, the hit is handed off here and none of the shield, energy, buff,
         // damage or counter-skill steps below run.
-        if ((int)GameInfo.gameType != 0)
+        if (GameInfo.gameType != GameType.PVE)
         {
             if (skill.skillId == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44706))
             {
@@ -273,7 +273,7 @@ public partial class Aircraft : Unit
 
         // Bit 2 of the result mask gates energy transfer: the attacker gains EnergyCharge, and
         // this aircraft loses TargetEnergyLose only while its shield is down.
-        if (skill.skillConfig.EnergyCharge > 0 && ((int)resultType & 2) > 0)
+        if (skill.skillConfig.EnergyCharge > 0 && ((int)resultType & (int)EResultMask.EMASK_MP_CHARGE) > 0)
         {
             Aircraft air2 = skill.owner as Aircraft;
             if (air2)
@@ -301,7 +301,7 @@ public partial class Aircraft : Unit
         {
             // Damage is applied only when bit 1 of the result mask is set; a damaging skill
             // without that bit still gets its buffs and energy effects.
-            if (((int)resultType & 1) > 0)
+            if (((int)resultType & (int)EResultMask.EMASK_DAMAGE) > 0)
             {
                 OnDamage((int)skill.skillConfig.Damage, skill.owner, skill.skillId);
             }
@@ -343,13 +343,13 @@ public partial class Aircraft : Unit
 
     public void OnWingPlaneHitBy(FXBase fx, WingPlane wing)
     {
-        JNpu0WpCcm(fx.owner, fx.skillId, fx.skillIndex, (Protocols.EResultMask)1, GetWingPlaneIndex(wing));
+        JNpu0WpCcm(fx.owner, fx.skillId, fx.skillIndex, Protocols.EResultMask.EMASK_DAMAGE, GetWingPlaneIndex(wing));
     }
 
     private void AttachBufferFilterResult(FXBase skill, int index, Protocols.EResultMask resultType)
     {
         BuffConfig config = skill.buffConfigs[index];
-        if (config.Target == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44748) && ((int)resultType & 16) > 0)
+        if (config.Target == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44748) && ((int)resultType & (int)EResultMask.EMASK_BUFF_SELF) > 0)
         {
             // Owner-targeted buffs are created on the attacker's manager, gated by bit 16. The
             // branch below is for buffs on this aircraft, gated by bit 32. Only buffs with a
@@ -360,7 +360,7 @@ public partial class Aircraft : Unit
                 skill.AttachBuffer(skill.owner, bufferId);
             }
         }
-        else if (config.Target == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44760) && ((int)resultType & 32) > 0)
+        else if (config.Target == VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44760) && ((int)resultType & (int)EResultMask.EMASK_BUFF_ENEMY) > 0)
         {
             int bufferId = bufferManager.CreateBuffer(config.ID, skill.owner, skill.skillId, skill.level, skill.skillIndex);
             if (config.Duration < 0)
