@@ -7,13 +7,13 @@ public partial class Aircraft : Unit
 {
     #region 被动技能
     /// <summary>
-    /// With use set, the first wing plane bound to this skill decides the side and is removed, so
-    /// each use spends one wing plane.
+    /// With use set, the first wing weapon bound to this skill decides the side and is removed, so
+    /// each use spends one wing weapon.
     /// </summary>
     public override Transform GetWeaponPoint(SkillConfig skillConfig, bool use = false)
     {
         WeaponPoint flag = (WeaponPoint)skillConfig.SpawnPoint;
-        Transform InList = null;
+        Transform weaponPoint = null;
 
         if (use)
         {
@@ -22,7 +22,7 @@ public partial class Aircraft : Unit
                 if (m_wingWeapons[i].skillId == skillConfig.ID)
                 {
                     flag = m_wingWeapons[i].isLeft ? WeaponPoint.Left : WeaponPoint.Right;
-                    RemoveWingPlane(m_wingWeapons[i]);
+                    RemoveWingWeapon(m_wingWeapons[i]);
                     break;
                 }
             }
@@ -31,78 +31,78 @@ public partial class Aircraft : Unit
         switch (flag)
         {
             case WeaponPoint.Center:
-                InList = transform;
+                weaponPoint = transform;
                 break;
             case WeaponPoint.Gun1:
-                InList = m_gun1Point;
+                weaponPoint = m_gun1Point;
                 break;
             case WeaponPoint.Front:
-                InList = m_frontWeaponPoint;
+                weaponPoint = m_frontWeaponPoint;
                 break;
             case WeaponPoint.Gun:
                 ++m_gunShotCount;
                 // Alternates between the two guns by shot count. With m_gunCount = 2, odd shots
                 // use m_gun2Point and even shots use m_gun1Point. A m_gunCount of zero would throw
                 // on the modulo.
-                InList = (m_gunShotCount % m_gunCount == 0) ? m_gun1Point : m_gun2Point;
+                weaponPoint = (m_gunShotCount % m_gunCount == 0) ? m_gun1Point : m_gun2Point;
                 break;
             case WeaponPoint.Tail:
-                InList = m_tailWeaponPoint;
+                weaponPoint = m_tailWeaponPoint;
                 break;
             case WeaponPoint.Gun2:
-                InList = m_gun2Point;
+                weaponPoint = m_gun2Point;
                 break;
             case WeaponPoint.Wings:
                 // Strafe mode alternates sides on each call. Otherwise it fires from the left
-                // unless any wing plane has isLeft set, then from the right. The flag is reset
+                // unless any wing weapon has isLeft set, then from the right. The flag is reset
                 // every time here.
                 if (GameInfo.StrafeMode)
                 {
-                    InList = m_onLeftWing ? m_leftWeaponPoint : m_rightWeaponPoint;
+                    weaponPoint = m_onLeftWing ? m_leftWeaponPoint : m_rightWeaponPoint;
                     m_onLeftWing = !m_onLeftWing;
                 }
                 else
                 {
-                    InList = m_leftWeaponPoint;
+                    weaponPoint = m_leftWeaponPoint;
                     m_onLeftWing = true;
                     foreach (var wing in m_wingWeapons)
                     {
                         if (wing.isLeft)
                         {
-                            InList = m_rightWeaponPoint;
+                            weaponPoint = m_rightWeaponPoint;
                             m_onLeftWing = false;
                         }
                     }
                 }
                 break;
             case WeaponPoint.Right:
-                InList = m_rightWeaponPoint;
+                weaponPoint = m_rightWeaponPoint;
                 break;
             case WeaponPoint.Left:
-                InList = m_leftWeaponPoint;
+                weaponPoint = m_leftWeaponPoint;
                 break;
             default:
                 Debug.LogErrorFormat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(44450), flag);
                 // An unknown mount point is logged and falls back to the aircraft's own transform,
                 // so callers always get a non-null Transform.
-                InList = transform;
+                weaponPoint = transform;
                 break;
         }
 
-        return InList;
+        return weaponPoint;
     }
 
 
-    private void RemoveWingPlane(WingWeapon config)
+    private void RemoveWingWeapon(WingWeapon weapon)
     {
-        m_wingWeapons.Remove(config);
-        // The wing plane is taken off the list before its object is destroyed. The shadow and
+        m_wingWeapons.Remove(weapon);
+        // The wing weapon is taken off the list before its object is destroyed. The shadow and
         // light receivers are then unregistered for that object.
-        if (config.model)
+        if (weapon.model)
         {
-            Destroy(config.model);
-            UnityEngineExt.ShadowManager.RemoveReceiver(config.model);
-            UnityEngineExt.IndirectLightManager.RemoveReceiver(config.model);
+            Destroy(weapon.model);
+            UnityEngineExt.ShadowManager.RemoveReceiver(weapon.model);
+            UnityEngineExt.IndirectLightManager.RemoveReceiver(weapon.model);
         }
     }
     #endregion
@@ -234,14 +234,14 @@ public partial class Aircraft : Unit
             CameraControl.Instance.Shake(0.015f);
         }
 
-        bool can_hurt = false;
-        // can_hurt is true when the shield absorbs the hit: a shield is up and either the skill
+        bool shieldAbsorbs = false;
+        // shieldAbsorbs is true when the shield absorbs the hit: a shield is up and either the skill
         // deals no damage or the shield exceeds the damage. E.g. Shield 50 vs Damage 30 parries;
         // Shield 30 vs Damage 30 does not. A true value raises Parry instead of the attacked
         // event.
         if (Shield > 0 && ((int)skill.skillConfig.Damage <= 0 || Shield > (int)skill.skillConfig.Damage))
         {
-            can_hurt = true;
+            shieldAbsorbs = true;
         }
 
         // When gameType is not PVE, the hit is handed off here and none of the shield, energy, buff,
@@ -261,7 +261,7 @@ public partial class Aircraft : Unit
 
         if (this)
         {
-            if (can_hurt)
+            if (shieldAbsorbs)
             {
                 onGeneralEvent.Invoke(GeneralEventType.Parry);
             }

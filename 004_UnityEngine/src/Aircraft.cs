@@ -377,7 +377,7 @@ public partial class Aircraft : Unit {
     private void WEkuyLPHXY(Aircraft track, TrackState type, float distance, FXBase useSkill) { UseSkillsByEvent(track, type, distance, useSkill); }
     private void YeQuv0aibv(Entity target) { PlayWingCounterAttack(target); }
     private void JNpu0WpCcm(Unit source, string skillID, int value, EResultMask resultMask, int wingmanIndex) { SendItemResult(source, skillID, value, resultMask, wingmanIndex); }
-    private void gLQuFFD716(WingWeapon config) { RemoveWingPlane(config); }
+    private void gLQuFFD716(WingWeapon config) { RemoveWingWeapon(config); }
     private WingPlane OMyuPmGEk8() { return NextWingPlane(); }
     private float aH3uHxWsbp() { return GetWingPlaneFactor(); }
     private IEnumerator VN2uM8L82d(Unit target) { return ShootAtTarget(target); }
