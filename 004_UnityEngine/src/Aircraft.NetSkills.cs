@@ -295,24 +295,24 @@ public partial class Aircraft : Unit
         string selfSkillId = m_selfSkill.ID;
         if (selfSkillId != null)
         {
-            Dictionary<string, int> skillDamageMapping;
+            Dictionary<string, int> previewCases;
             // The id-to-case table is built once, on the first preview, and cached for later
             // calls; ids not in it preview nothing.
             if (s_previewSkillCases == null)
             {
-                skillDamageMapping = new Dictionary<string, int>(10);
-                skillDamageMapping.Add(VerifyConfig.abhssahs, 5);
-                skillDamageMapping.Add(empskillID, 2);
-                skillDamageMapping.Add(CVHalfSize.ID, 4);
-                skillDamageMapping.Add(VerifyConfig.vsjglsko, 2);
-                skillDamageMapping.Add(VerifyConfig.hscsfaefse, 3);
-                skillDamageMapping.Add(VerifyConfig.aengfege, 6);
-                skillDamageMapping.Add(VerifyConfig.vorgrdio, 7);
-                skillDamageMapping.Add(VerifyConfig.vsuruie, 2);
-                skillDamageMapping.Add(VerifyConfig.kaifsaggw, 1);
+                previewCases = new Dictionary<string, int>(10);
+                previewCases.Add(VerifyConfig.abhssahs, 5);
+                previewCases.Add(empskillID, 2);
+                previewCases.Add(CVHalfSize.ID, 4);
+                previewCases.Add(VerifyConfig.vsjglsko, 2);
+                previewCases.Add(VerifyConfig.hscsfaefse, 3);
+                previewCases.Add(VerifyConfig.aengfege, 6);
+                previewCases.Add(VerifyConfig.vorgrdio, 7);
+                previewCases.Add(VerifyConfig.vsuruie, 2);
+                previewCases.Add(VerifyConfig.kaifsaggw, 1);
                 // Case 0 only takes 50 HP off locally as a preview, with no message sent.
-                skillDamageMapping.Add(VerifyConfig.kasefseiel, 0);
-                s_previewSkillCases = skillDamageMapping;
+                previewCases.Add(VerifyConfig.kasefseiel, 0);
+                s_previewSkillCases = previewCases;
             }
 
             int skillCase;
