@@ -6,7 +6,7 @@ public partial class Aircraft : Unit
 {
 	private void UpdateShadow()
 	{
-		if (D3buzoAqoU == null || VeryFarFromCamera())
+		if (m_shadowQuad == null || VeryFarFromCamera())
 		{
 			return;
 		}
