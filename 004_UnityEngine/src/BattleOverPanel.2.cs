@@ -7,25 +7,25 @@ using UnityEngine;
 using UnityEngine.UI;
 public partial class BattleOverPanel : UIControllerBase {
     private void InitPanel() {
-        sI2VzJnCnQ.gameObject.SetActive(true);
-        Transform aircraft = quyD7byGDL;
+        resultPage.gameObject.SetActive(true);
+        Transform layout = winOverLayout;
         // The layout depends on fightsOfTaday minus score compared with FightsOfTodayAward. For
         // example, with 5 fights, a score of 2 and an award threshold of 4, 5 - 2 = 3 is below 4,
-        // so the quyD7byGDL layout is used.
-        if (VPNDKPUGNs.fightsOfTaday - VPNDKPUGNs.score < ConfigManager.GetConstConfig().FightsOfTodayAward) {
-            LoadResultPrefab(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48348), sI2VzJnCnQ);
+        // so winOverLayout is used.
+        if (myAward.fightsOfTaday - myAward.score < ConfigManager.GetConstConfig().FightsOfTodayAward) {
+            LoadResultPrefab(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48348), resultPage);
             BindGameObject(true);
-            aircraft = quyD7byGDL;
+            layout = winOverLayout;
         }
         else {
-            LoadResultPrefab("WinOverAwardUI", sI2VzJnCnQ);
+            LoadResultPrefab("WinOverAwardUI", resultPage);
             BindGameObject(true);
-            aircraft = EE6DlO32dW;
+            layout = winOverAwardLayout;
         }
         // Both panels are looked up under the chosen layout, so each layout must contain its own
         // WinPanel and LosePanel.
-        Transform cur = aircraft.Find("WinPanel");
-        Transform lose = aircraft.Find("LosePanel");
+        Transform cur = layout.Find("WinPanel");
+        Transform lose = layout.Find("LosePanel");
         if (GameInfo.teamType == TeamType.Team) {
             if (m_isWin) {
                 cur.gameObject.SetActive(true);
@@ -53,87 +53,87 @@ public partial class BattleOverPanel : UIControllerBase {
                 lose.Find("Score").GetComponent<Text>().text = StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50394));
             }
         }
-        TAuD4ebXlN.Clear();
+        starSlots.Clear();
         // Slot order is fixed: indices 0 to 2 are the PrizeFrame slots, 3 and 4 are the two extra
         // frames below. Later code picks slots by these indices, so the order of these Add calls
         // must not change.
         for (int i = 0; i < 3; i++) {
-            TAuD4ebXlN.Add(aircraft.Find("PrizeFrame" + i).Find("Prize"));
+            starSlots.Add(layout.Find("PrizeFrame" + i).Find("Prize"));
         }
-        TAuD4ebXlN.Add(aircraft.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50570)).Find("Prize"));
-        TAuD4ebXlN.Add(aircraft.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50652)).Find("Prize"));
-        rnqDxLZsfk = aircraft.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50734));
-        e4vVXXNtwK = aircraft.Find("Exp").GetComponent<Slider>();
-        DR0VbLhqUA = e4vVXXNtwK.transform.Find("ExpCount").GetComponent<Text>();
-        z2MVUTtRhQ = e4vVXXNtwK.transform.Find("LvCount").GetComponent<Text>();
-        GjeV50gwyc = e4vVXXNtwK.transform.Find("UpExp").GetComponent<Text>();
-        Wc8VTKTo14 = e4vVXXNtwK.transform.Find("UpLevel").GetComponent<Text>();
-        Transform awardFrame = e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50926));
-        GjeV50gwyc.gameObject.SetActive(false);
+        starSlots.Add(layout.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50570)).Find("Prize"));
+        starSlots.Add(layout.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50652)).Find("Prize"));
+        levelBox = layout.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50734));
+        expBar = layout.Find("Exp").GetComponent<Slider>();
+        curLevelText = expBar.transform.Find("ExpCount").GetComponent<Text>();
+        nextLevelText = expBar.transform.Find("LvCount").GetComponent<Text>();
+        gainedExpText = expBar.transform.Find("UpExp").GetComponent<Text>();
+        expProgressText = expBar.transform.Find("UpLevel").GetComponent<Text>();
+        Transform awardFrame = expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50926));
+        gainedExpText.gameObject.SetActive(false);
         awardFrame.gameObject.SetActive(true);
-        V3wDcBEK10 = new List<BattleAwardConfig>();
+        expAwardConfigs = new List<BattleAwardConfig>();
         // Only prizes whose config gives experience are kept; the award frame shows the first of
         // them.
-        foreach (string prize in VPNDKPUGNs.prizes) {
+        foreach (string prize in myAward.prizes) {
             BattleAwardConfig config = ConfigManager.GetBattleAwardConfig(prize);
             if (config.Exp > 0) {
-                V3wDcBEK10.Add(config);
+                expAwardConfigs.Add(config);
             }
         }
         // With no experience prize the award frame is hidden, so its text is set only when there
         // is something to show.
-        if (V3wDcBEK10.Count != 0) {
+        if (expAwardConfigs.Count != 0) {
             //加载本局战斗奖励
-            awardFrame.GetChild(0).GetComponent<Text>().text = GetBattleAwardTitle(V3wDcBEK10[0]);
-            awardFrame.GetChild(0).GetChild(0).GetComponent<Text>().text = StringManager.GetString("bag.Coin") + V3wDcBEK10[0].Exp.ToString() + StringManager.GetString("PublicWords0");
+            awardFrame.GetChild(0).GetComponent<Text>().text = GetBattleAwardTitle(expAwardConfigs[0]);
+            awardFrame.GetChild(0).GetChild(0).GetComponent<Text>().text = StringManager.GetString("bag.Coin") + expAwardConfigs[0].Exp.ToString() + StringManager.GetString("PublicWords0");
         }
         else {
             awardFrame.gameObject.SetActive(false);
         }
         List<Transform> transList = new List<Transform>();
-        foreach (string prize in VPNDKPUGNs.prizes) {
+        foreach (string prize in myAward.prizes) {
             BattleAwardConfig config = ConfigManager.GetBattleAwardConfig(prize);
             if (prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50958)) || prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50982))) {
                 for (int x = 0; x < config.Score; x++) {
-                    // Each score prize fills the first config.Score slots of TAuD4ebXlN; a Score
+                    // Each score prize fills the first config.Score slots of starSlots; a Score
                     // above 3 would reach the two extra slots at indices 3 and 4, and above 5
                     // would index past the list.
-                    transList.Add(TAuD4ebXlN[x]);
+                    transList.Add(starSlots[x]);
                 }
             }
             else if (prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51002))) {
-                transList.Add(TAuD4ebXlN[3]);
+                transList.Add(starSlots[3]);
             }
             else if (prize.StartsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51022))) {
-                transList.Add(TAuD4ebXlN[4]);
+                transList.Add(starSlots[4]);
             }
         }
         StartCoroutine(ShowStars(transList));
         // The bar starts from the level and experience held before the match, so the animation can
         // grow from there toward the new values.
         LevelConfig lvConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + Singleton<PlayerManager>.Instance.LastLevel);
-        e4vVXXNtwK.maxValue = lvConfig.UpExp;
-        e4vVXXNtwK.value = Singleton<PlayerManager>.Instance.LastExperience;
+        expBar.maxValue = lvConfig.UpExp;
+        expBar.value = Singleton<PlayerManager>.Instance.LastExperience;
         // The level-up count is the current level minus the level before the match; it is zero
         // when the player did not level up.
         UpdateLevelText(Singleton<PlayerManager>.Instance.LastLevel, lvConfig, Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel);
-        // The last character of the level award picks which of the two children of rnqDxLZsfk is
+        // The last character of the level award picks which of the two children of levelBox is
         // shown. With any other ending, both keep their previous state.
         if (lvConfig.Award.EndsWith("&")) {
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(false);
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(true);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(false);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(true);
         }
         else if (lvConfig.Award.EndsWith("#")) {
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(true);
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(false);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(true);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(false);
         }
-        // Only the quyD7byGDL layout plays the animation coroutine; the other layout hands off
-        // through cV4VqWnmMY right away.
-        if (aircraft == quyD7byGDL) {
-            StartCoroutine(ShowOtherReward(aircraft));
+        // Only winOverLayout plays the animation coroutine; the other layout hands off
+        // through ShowExpAwardsAndBar right away.
+        if (layout == winOverLayout) {
+            StartCoroutine(ShowOtherReward(layout));
         }
         else {
-            cV4VqWnmMY();
+            ShowExpAwardsAndBar();
         }
     }
     /// <summary>
@@ -163,12 +163,12 @@ public partial class BattleOverPanel : UIControllerBase {
         return string.Empty;
     }
     /// <summary>
-    /// Hides this panel's content and shows the main panel before W32VjO32w1 is made visible.
+    /// Hides this panel's content and shows the main panel before buttonBar is made visible.
     /// </summary>
     private void HandleOverPanelHide() {
-        NkHVfWYsmI.gameObject.SetActive(false);
+        playerListPage.gameObject.SetActive(false);
         LoadResultPrefab("MainPanel", transform);
         BindGameObject(false);
-        W32VjO32w1.gameObject.SetActive(true);
+        buttonBar.gameObject.SetActive(true);
     }
 }

@@ -14,48 +14,48 @@ public partial class BattleOverPanel : UIControllerBase
 	private void BindGameObject(bool bindPanel) {
         if (bindPanel)
         {
-            this.HQMDZIpm6v = this.sI2VzJnCnQ.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51462));
-            this.R85DCu6cq1 = this.sI2VzJnCnQ.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51482));
-            this.quyD7byGDL = this.sI2VzJnCnQ.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48348));
-            this.EE6DlO32dW = this.sI2VzJnCnQ.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50136));
+            this.goldResultPanel = this.resultPage.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51462));
+            this.plainResultPanel = this.resultPage.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51482));
+            this.winOverLayout = this.resultPage.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(48348));
+            this.winOverAwardLayout = this.resultPage.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50136));
             // Whichever panel was loaded supplies the stars; when neither exists, the star list is
             // left unchanged.
-            Transform starParent = this.HQMDZIpm6v ? this.HQMDZIpm6v : this.R85DCu6cq1;
+            Transform starParent = this.goldResultPanel ? this.goldResultPanel : this.plainResultPanel;
             if (starParent)
             {
                 // The three basic star slots are named by a shared prefix plus index 0, 1, 2.
                 for (int i = 0; i < 3; i++) {
-                    TAuD4ebXlN.Add(starParent.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50478) + i).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
+                    starSlots.Add(starParent.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50478) + i).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
                 }
-                TAuD4ebXlN.Add(starParent.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50570)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
-                TAuD4ebXlN.Add(starParent.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50652)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
+                starSlots.Add(starParent.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50570)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
+                starSlots.Add(starParent.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50652)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
             }
-            if (this.HQMDZIpm6v)
+            if (this.goldResultPanel)
             {
-                this.xYrDBXTIrD = this.HQMDZIpm6v.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51504)).GetComponent<Text>();
-                this.rnqDxLZsfk = this.HQMDZIpm6v.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50734));
+                this.goldCountText = this.goldResultPanel.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51504)).GetComponent<Text>();
+                this.levelBox = this.goldResultPanel.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50734));
                 //滑动条
-                this.e4vVXXNtwK = this.HQMDZIpm6v.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50766)).GetComponent<Slider>();
-                this.DR0VbLhqUA = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50832)).GetComponent<Text>();
-                this.z2MVUTtRhQ = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50852)).GetComponent<Text>();
-                this.GjeV50gwyc = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50874)).GetComponent<Text>();
-                this.Wc8VTKTo14 = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50902)).GetComponent<Text>();
+                this.expBar = this.goldResultPanel.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50766)).GetComponent<Slider>();
+                this.curLevelText = this.expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50832)).GetComponent<Text>();
+                this.nextLevelText = this.expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50852)).GetComponent<Text>();
+                this.gainedExpText = this.expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50874)).GetComponent<Text>();
+                this.expProgressText = this.expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50902)).GetComponent<Text>();
             }
         }
         else
         {
             // The button set lives on this panel itself rather than on a loaded prefab, so it is
             // bound separately when bindPanel is false.
-            this.W32VjO32w1 = this.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51436));
-            this.L3aVQ9SLL4 = this.W32VjO32w1.GetComponent<Button>();
+            this.buttonBar = this.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51436));
+            this.okButton = this.buttonBar.GetComponent<Button>();
             //退出
-            this.fF5V3uG5cA = this.W32VjO32w1.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51574)).GetComponent<Button>();
-            this.yl8VoaMOqt = this.W32VjO32w1.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51610)).GetComponent<Button>();
+            this.backButton = this.buttonBar.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51574)).GetComponent<Button>();
+            this.doubleButton = this.buttonBar.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51610)).GetComponent<Button>();
             // Listeners are added on every call, so calling this more than once would run each
             // handler several times per click.
-            L3aVQ9SLL4.onClick.AddListener(OnOKClick);
-            fF5V3uG5cA.onClick.AddListener(OnBackClick);
-            yl8VoaMOqt.onClick.AddListener(OnDoubleClick);
+            okButton.onClick.AddListener(OnOKClick);
+            backButton.onClick.AddListener(OnBackClick);
+            doubleButton.onClick.AddListener(OnDoubleClick);
         }
     }
 
@@ -71,56 +71,56 @@ public partial class BattleOverPanel : UIControllerBase
     //init show
     void InitShow() {
         //是否胜利
-        if (this.gRcDL0IFB0.award.basic_stars <= 0)
+        if (this.singleGameEndAck.award.basic_stars <= 0)
         {
             return;
         }
-        sI2VzJnCnQ.gameObject.SetActive(true);
+        resultPage.gameObject.SetActive(true);
 
         Transform activeCollect;
         // The gold amount picks which result prefab to load; both are built under the same parent
         // and bound by the same lookup.
-        if (gRcDL0IFB0.award.gold > 0)
+        if (singleGameEndAck.award.gold > 0)
         {
-            this.LoadResultPrefab(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51462), sI2VzJnCnQ);
+            this.LoadResultPrefab(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51462), resultPage);
             // Binding has to follow loading, because Find only sees children that already exist.
             this.BindGameObject(true);
-            activeCollect = HQMDZIpm6v;
+            activeCollect = goldResultPanel;
         }
         else
         {
-            this.LoadResultPrefab(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51482), sI2VzJnCnQ);
+            this.LoadResultPrefab(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51482), resultPage);
             this.BindGameObject(true);
-            activeCollect = R85DCu6cq1;
+            activeCollect = plainResultPanel;
         }
 
-        TAuD4ebXlN.Clear();
+        starSlots.Clear();
         for (int i = 0; i < 3; i++)
         {
             // Rebuilt from the panel just loaded, so the star list points into the live instance
             // rather than whatever BindGameObject gathered; order must stay three basic stars at
             // indices 0-2, then the two bonus stars at 3 and 4.
-            TAuD4ebXlN.Add(activeCollect.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50478) + i).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
+            starSlots.Add(activeCollect.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50478) + i).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
         }
-        TAuD4ebXlN.Add(activeCollect.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50570)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
-        TAuD4ebXlN.Add(activeCollect.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50652)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
+        starSlots.Add(activeCollect.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50570)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
+        starSlots.Add(activeCollect.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50652)).Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50558)));
 
         List<Transform> brightStarList = new List<Transform>();
         // basic_stars indexes the list directly, so a value above 3 would reach a bonus star slot,
         // and one above 5 would run past the list.
-        for (int i = 0; i < gRcDL0IFB0.award.basic_stars; ++i)
+        for (int i = 0; i < singleGameEndAck.award.basic_stars; ++i)
         {
-            brightStarList.Add(TAuD4ebXlN[i]);
+            brightStarList.Add(starSlots[i]);
         }
         // Bonus stars are shown by position, not by count: any positive extra_stars1 lights slot 3
         // and any positive extra_stars2 lights slot 4.
-        if (gRcDL0IFB0.award.extra_stars1 > 0)
+        if (singleGameEndAck.award.extra_stars1 > 0)
         {
-            brightStarList.Add(TAuD4ebXlN[3]);
+            brightStarList.Add(starSlots[3]);
         }
-        if (this.gRcDL0IFB0.award.extra_stars2 > 0)
+        if (this.singleGameEndAck.award.extra_stars2 > 0)
         {
-            brightStarList.Add(TAuD4ebXlN[4]);
+            brightStarList.Add(starSlots[4]);
         }
         base.StartCoroutine(this.ShowStars(brightStarList));
 
@@ -137,7 +137,7 @@ public partial class BattleOverPanel : UIControllerBase
         }
         // Experience and the level bar exist only in the panel chosen when gold was awarded, so
         // the other panel skips them.
-        if (activeCollect == HQMDZIpm6v)
+        if (activeCollect == goldResultPanel)
         {
             this.ShowExpInfo();
         }
@@ -186,23 +186,23 @@ public partial class BattleOverPanel : UIControllerBase
     {
         // When no experience was gained, the gained-experience row is hidden and its text cleared,
         // so an earlier value cannot linger.
-        if (gRcDL0IFB0.award.exp > 0)
+        if (singleGameEndAck.award.exp > 0)
         {
-            GjeV50gwyc.transform.parent.gameObject.SetActive(true);
-            GjeV50gwyc.text = VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50944) + gRcDL0IFB0.award.exp.ToString() + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50950);
+            gainedExpText.transform.parent.gameObject.SetActive(true);
+            gainedExpText.text = VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50944) + singleGameEndAck.award.exp.ToString() + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50950);
         }
         else
         {
-            GjeV50gwyc.transform.parent.gameObject.SetActive(false);
-            GjeV50gwyc.text = string.Empty;
+            gainedExpText.transform.parent.gameObject.SetActive(false);
+            gainedExpText.text = string.Empty;
         }
-        xYrDBXTIrD.text = VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(4830);
+        goldCountText.text = VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(4830);
 
         LevelConfig levelConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + Singleton<PlayerManager>.Instance.LastLevel);
         // The bar starts from the player's level and experience before this battle; LastLevel also
         // selects the config whose UpExp sets the bar's maximum.
-        this.e4vVXXNtwK.maxValue = levelConfig.UpExp;
-        this.e4vVXXNtwK.value = Singleton<PlayerManager>.Instance.LastExperience;
+        this.expBar.maxValue = levelConfig.UpExp;
+        this.expBar.value = Singleton<PlayerManager>.Instance.LastExperience;
         // 主玩家升级经验改变后，更新主界面等级及经验
         this.UpdateLevelText(Singleton<PlayerManager>.Instance.LastLevel, levelConfig, Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel);
 
@@ -210,20 +210,20 @@ public partial class BattleOverPanel : UIControllerBase
         // matches, both keep their previous state.
         if (levelConfig.Award.EndsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51046)))
         {
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(false);
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(true);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(false);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(true);
         }
         else if (levelConfig.Award.EndsWith(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51090)))
         {
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(true);
-            rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(false);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).gameObject.SetActive(true);
+            levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.SetActive(false);
         }
-        base.StartCoroutine(this.D6JVHZqjQ4());
+        base.StartCoroutine(this.ShowGoldAndExp());
     }
 
     //经验条动画完成
     private void OnExpAnimationOver()
     {
-        base.StartCoroutine(this.Pv2VYMgqef());
+        base.StartCoroutine(this.ShowLevelUpAndButtons());
     }
 }

@@ -16,9 +16,9 @@ public partial class BattleOverPanel : UIControllerBase
         N7EDYaAe19.Clear();
         iy8DV1bYsZ.Clear();
         ppiDqSjPc2.Clear();
-        ISCDHNMw4A.Clear();
+        awardCards.Clear();
         htuDrnUhdY.Clear();
-        GGPVpe39NG();
+        LockContinueButton();
         // Subscriptions are made on every Show and removed in Hide, so Show and Hide must stay
         // paired, or each event will run its handler once per extra Show.
         Singleton<BattleRoom>.Instance.onCountDown.AddListener(new UnityAction<BattleState, int>(m_BattleRoom_onCountDown));
@@ -39,24 +39,24 @@ public partial class BattleOverPanel : UIControllerBase
         // Running tweens in both lists are killed without completing, so their callbacks do not
         // fire after the panel is hidden.
         int i = 0;
-        while (i < fjGD2K1G83.Count)
+        while (i < runningTweens.Count)
         {
-            if ((fjGD2K1G83[i] != null))
+            if ((runningTweens[i] != null))
             {
-                fjGD2K1G83[i].Kill(false);
+                runningTweens[i].Kill(false);
             }
             i++;
         }
         i = 0;
-        while (i < dnqDdkfJkt.Count)
+        while (i < countUpTweens.Count)
         {
-            if ((dnqDdkfJkt[i] != null))
+            if ((countUpTweens[i] != null))
             {
-                dnqDdkfJkt[i].Kill(false);
+                countUpTweens[i].Kill(false);
             }
             i++;
         }
-        DOTween.Kill(e4vVXXNtwK, false);
+        DOTween.Kill(expBar, false);
         // Listeners are removed by constructing new delegates to the same instance methods;
         // UnityEvent matches them by target and method, so these calls undo the AddListener calls
         // made in Show.
@@ -67,27 +67,27 @@ public partial class BattleOverPanel : UIControllerBase
 
     private void m_BattleRoom_onCountDown(BattleState state, int time)
     {
-        for (int i = 0; i < this.t0bVGCJc15.Count; i++)
+        for (int i = 0; i < this.countDownItems.Count; i++)
         {
-            this.t0bVGCJc15[i].gameObject.SetActive(false);
-            this.t0bVGCJc15[i].Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52440)).gameObject.SetActive(false);
+            this.countDownItems[i].gameObject.SetActive(false);
+            this.countDownItems[i].Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52440)).gameObject.SetActive(false);
         }
-        if (this.KCtDtNm7fc)
+        if (this.canContinue)
         {
-            this.K9FVWAPU4h.gameObject.SetActive(true);
-            this.K9FVWAPU4h.GetComponent<Text>().text = string.Format(StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52470)), time);
+            this.countDownLabel.gameObject.SetActive(true);
+            this.countDownLabel.GetComponent<Text>().text = string.Format(StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52470)), time);
             this.continueButton.interactable = true;
             this.continueArea.gameObject.SetActive(true);
         }
         else
         {
-            this.K9FVWAPU4h.gameObject.SetActive(true);
-            this.K9FVWAPU4h.GetComponent<Text>().text = string.Format(StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52470)), time);
+            this.countDownLabel.gameObject.SetActive(true);
+            this.countDownLabel.GetComponent<Text>().text = string.Format(StringManager.GetString(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52470)), time);
             this.continueButton.interactable = false;
             this.continueArea.gameObject.SetActive(false);
             // When the battle-end message has already arrived, the continue button is enabled
             // again even though a countdown is still running.
-            if ((this.tw4DwSMfED != null))
+            if ((this.battleEndNtf != null))
             {
                 this.continueArea.gameObject.SetActive(true);
                 this.continueButton.interactable = true;
@@ -97,7 +97,7 @@ public partial class BattleOverPanel : UIControllerBase
         // 0.5 second delay, and then the completion callback runs.
         if ((time <= 0))
         {
-            this.K9FVWAPU4h.GetComponent<Text>().DOFade(0f, 0.5f).SetDelay(0.5f).OnComplete(OnLoseCloseClick);
+            this.countDownLabel.GetComponent<Text>().DOFade(0f, 0.5f).SetDelay(0.5f).OnComplete(OnLoseCloseClick);
         }
         OnSwitchWorldAircraftCall();
     }
@@ -109,13 +109,13 @@ public partial class BattleOverPanel : UIControllerBase
 
     private void OnBattleSingleGameEnd(AckSingleGameEnd singleGameEnd)
     {
-        this.pNjDNasoHs = false;
-        this.gRcDL0IFB0 = singleGameEnd;
+        this.singleGameHasStars = false;
+        this.singleGameEndAck = singleGameEnd;
         // A positive basic_stars value marks this single game as having earned stars. Zero or a
         // negative value leaves the flag false.
         if ((singleGameEnd.award.basic_stars > 0))
         {
-            this.pNjDNasoHs = true;
+            this.singleGameHasStars = true;
         }
         this.continueButton.interactable = true;
         this.continueArea.gameObject.SetActive(true);
@@ -136,7 +136,7 @@ public partial class BattleOverPanel : UIControllerBase
         {
             if ((list[i].id == Singleton<PlayerManager>.Instance.PlayerID))
             {
-                this.UC1DDoAqSM = list[i];
+                this.myResult = list[i];
                 break;
             }
         }
@@ -145,14 +145,14 @@ public partial class BattleOverPanel : UIControllerBase
         {
             if ((award[j].id == Singleton<PlayerManager>.Instance.PlayerID))
             {
-                this.VPNDKPUGNs = award[j];
+                this.myAward = award[j];
                 Debug.LogWarningFormat(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52510), new object[]
                 {
-                    this.VPNDKPUGNs.fightsOfTaday,
-                    this.VPNDKPUGNs.exp,
-                    this.VPNDKPUGNs.gold
+                    this.myAward.fightsOfTaday,
+                    this.myAward.exp,
+                    this.myAward.gold
                 });
-                foreach (string text in this.VPNDKPUGNs.prizes)
+                foreach (string text in this.myAward.prizes)
                 {
                     Debug.LogWarning(text);
                 }
@@ -160,9 +160,9 @@ public partial class BattleOverPanel : UIControllerBase
             }
         }
         // The message is stored before the refresh call, so the refresh sees the new battle end.
-        this.tw4DwSMfED = msg;
+        this.battleEndNtf = msg;
         OnSwitchWorldAircraftCall();
-        if ((this.tw4DwSMfED != null))
+        if ((this.battleEndNtf != null))
         {
             this.continueArea.gameObject.SetActive(true);
             this.continueButton.interactable = true;
@@ -180,7 +180,7 @@ public partial class BattleOverPanel : UIControllerBase
 
     private void UpdateLevelText(long level, LevelConfig levelConfig, int levelUps)
     {
-        this.DR0VbLhqUA.text = Utility.ColorText(Palette.Yellow_Common, level.ToString());
+        this.curLevelText.text = Utility.ColorText(Palette.Yellow_Common, level.ToString());
         string nextLevel;
         // Past the level cap the next-level text shows a localized string instead of a number. For
         // example, with a cap of 50, level 50 shows the string, while level 49 shows "50".
@@ -192,17 +192,17 @@ public partial class BattleOverPanel : UIControllerBase
         {
             nextLevel = (level + 1L).ToString();
         }
-        this.z2MVUTtRhQ.text = Utility.ColorText(Palette.White, nextLevel);
+        this.nextLevelText.text = Utility.ColorText(Palette.White, nextLevel);
         // With no level-ups the text shows current experience over the level's UpExp. With
         // level-ups the bar is full, so it shows UpExp over UpExp.
         if ((levelUps <= 0))
         {
             int experience = Singleton<PlayerManager>.Instance.PlayerInfo.experience;
-            this.Wc8VTKTo14.text = experience.ToString() + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(5960) + levelConfig.UpExp.ToString();
+            this.expProgressText.text = experience.ToString() + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(5960) + levelConfig.UpExp.ToString();
         }
         else
         {
-            this.Wc8VTKTo14.text = levelConfig.UpExp.ToString() + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(5960) + levelConfig.UpExp.ToString();
+            this.expProgressText.text = levelConfig.UpExp.ToString() + VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(5960) + levelConfig.UpExp.ToString();
         }
     }
 
@@ -213,31 +213,31 @@ public partial class BattleOverPanel : UIControllerBase
         expState.lvNum = levelUps;
         expState.exp = exp;
         expState.panel = this;
-        expState.colorTune = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<ColorTune>();
-        expState.img = this.e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<Image>();
+        expState.colorTune = this.expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<ColorTune>();
+        expState.img = this.expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(52642)).GetComponent<Image>();
         // The level config is looked up by a key prefix joined with the starting level.
         LevelConfig levelConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + expState.beforeLv);
-        if ((this.rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.activeSelf == true))
+        if ((this.levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).gameObject.activeSelf == true))
         {
-            expState.boxenabled = this.rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).transform;
+            expState.boxenabled = this.levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51072)).transform;
         }
         else
         {
-            expState.boxenabled = this.rnqDxLZsfk.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).transform;
+            expState.boxenabled = this.levelBox.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(51062)).transform;
         }
-        this.e4vVXXNtwK.maxValue = levelConfig.UpExp;
+        this.expBar.maxValue = levelConfig.UpExp;
         UpdateLevelText(expState.beforeLv, levelConfig, expState.lvNum);
         // With level-ups, the bar fills to its maximum over 1.5 seconds and the next step runs in
         // the state's callback. Otherwise it animates to the gained experience. If the experience
         // is zero, no tween runs and the last step is taken only when the flag is set.
         if ((expState.lvNum > 0))
         {
-            this.e4vVXXNtwK.DOValue(this.e4vVXXNtwK.maxValue, 1.5f, false).OnComplete(expState.PlayLevelUp);
+            this.expBar.DOValue(this.expBar.maxValue, 1.5f, false).OnComplete(expState.PlayLevelUp);
             return;
         }
         if ((expState.exp != 0L))
         {
-            this.e4vVXXNtwK.DOValue((float)expState.exp, 1.5f, false).OnComplete(expState.CheckFinished);
+            this.expBar.DOValue((float)expState.exp, 1.5f, false).OnComplete(expState.CheckFinished);
             return;
         }
         if (this._hasLeveledUp)

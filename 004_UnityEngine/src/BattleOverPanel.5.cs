@@ -14,33 +14,33 @@ public partial class BattleOverPanel : UIControllerBase
     {
         GameMain.PlaySound(ConfigManager.GetSoundConfig().LevelUp, false);
 
-        // All child lookups go through wQ9DstVrFW by name; renaming a child in the prefab makes
+        // All child lookups go through levelUpPopup by name; renaming a child in the prefab makes
         // Find return null and the GetComponent call throws.
-        CanvasGroup rewardGroup = wQ9DstVrFW.Find("rwd_lv").GetComponent<CanvasGroup>();
-        CanvasGroup canvasContent = wQ9DstVrFW.Find("canvas_content").GetComponent<CanvasGroup>();
-        Text playerText = wQ9DstVrFW.Find("player").GetComponent<Text>();
+        CanvasGroup rewardGroup = levelUpPopup.Find("rwd_lv").GetComponent<CanvasGroup>();
+        CanvasGroup canvasContent = levelUpPopup.Find("canvas_content").GetComponent<CanvasGroup>();
+        Text playerText = levelUpPopup.Find("player").GetComponent<Text>();
         playerText.text = string.Format(StringManager.GetString("ID_battle_over_platyer_lv"), Singleton<PlayerManager>.Instance.PlayerInfo.level.ToString());
 
         LevelConfig levelConfig = ConfigManager.GetLevelConfig(ConfigManager.LEVEL_PREFIX + Singleton<PlayerManager>.Instance.LastLevel);
         // If Award ends with neither suffix, log_win and ii keep whatever state they already had.
         if (levelConfig.Award.EndsWith(ConfigManager.MODULE_NODE_SEPERATOR))
         {
-            wQ9DstVrFW.Find("log_win").gameObject.SetActive(true);
-            wQ9DstVrFW.Find("ii").gameObject.SetActive(false);
+            levelUpPopup.Find("log_win").gameObject.SetActive(true);
+            levelUpPopup.Find("ii").gameObject.SetActive(false);
         }
         else if (levelConfig.Award.EndsWith("_ii"))
         {
-            wQ9DstVrFW.Find("log_win").gameObject.SetActive(false);
-            wQ9DstVrFW.Find("ii").gameObject.SetActive(true);
+            levelUpPopup.Find("log_win").gameObject.SetActive(false);
+            levelUpPopup.Find("ii").gameObject.SetActive(true);
         }
 
         RandItemConfig randItemConfig = ConfigManager.GetRandItemConfig(levelConfig.Award);
-        Text rewardName = wQ9DstVrFW.Find("rwd_name").GetComponent<Text>();
+        Text rewardName = levelUpPopup.Find("rwd_name").GetComponent<Text>();
         rewardName.text = randItemConfig.Name;
 
-        RectTransform rect = wQ9DstVrFW.Find("content").GetComponent<RectTransform>();
+        RectTransform rect = levelUpPopup.Find("content").GetComponent<RectTransform>();
 
-        wQ9DstVrFW.gameObject.SetActive(true);
+        levelUpPopup.gameObject.SetActive(true);
 
         // Both groups start at alpha 0 so the panel is enabled invisible and then faded in,
         // avoiding a one-frame flash at full opacity.
@@ -76,12 +76,12 @@ public partial class BattleOverPanel : UIControllerBase
             return;
         }
 
-        // OnBattleResult runs first because the checks below read VPNDKPUGNs after it returns.
+        // OnBattleResult runs first because the checks below read myAward after it returns.
         OnBattleResult(bte, null);
 
-        if (VPNDKPUGNs.prizes.Count != 0)
+        if (myAward.prizes.Count != 0)
         {
-            var prizes = VPNDKPUGNs.prizes;
+            var prizes = myAward.prizes;
 
             for (int i = 0; i < prizes.Count; i++)
             {
@@ -89,19 +89,19 @@ public partial class BattleOverPanel : UIControllerBase
             }
         }
 
-        if (VPNDKPUGNs.gold > 0)
+        if (myAward.gold > 0)
         {
             PopGold(null, bte);
         }
 
-        if (VPNDKPUGNs.score > 0)
+        if (myAward.score > 0)
         {
             showBattleInfo(null, bte);
         }
 
-        if (VPNDKPUGNs.medals.Count != 0)
+        if (myAward.medals.Count != 0)
         {
-            var medals = VPNDKPUGNs.medals;
+            var medals = myAward.medals;
 
             for (int i = 0; i < medals.Count; i++)
             {
@@ -217,10 +217,10 @@ public partial class BattleOverPanel : UIControllerBase
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void ClearAwards()
     {
-        // The destroyed entries stay in ISCDHNMw4A; the list is not cleared here.
-        for (int i = 0; i < ISCDHNMw4A.Count; i++)
+        // The destroyed entries stay in awardCards; the list is not cleared here.
+        for (int i = 0; i < awardCards.Count; i++)
         {
-            Destroy(ISCDHNMw4A[i].gameObject);
+            Destroy(awardCards[i].gameObject);
         }
     }
 

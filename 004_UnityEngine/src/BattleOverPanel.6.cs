@@ -254,14 +254,14 @@ public partial class BattleOverPanel : UIControllerBase
             }
 
             Protocols.BattleResult curFinishBattleResult = null;
-            if (tw4DwSMfED != null)
+            if (battleEndNtf != null)
             {
                 // Finds this aircraft's server result by id. If no entry matches, it stays null.
-                for (int j = 0; j < tw4DwSMfED.result.Count; ++j)
+                for (int j = 0; j < battleEndNtf.result.Count; ++j)
                 {
-                    if (ac.IdentID == tw4DwSMfED.result[j].id)
+                    if (ac.IdentID == battleEndNtf.result[j].id)
                     {
-                        curFinishBattleResult = tw4DwSMfED.result[j];
+                        curFinishBattleResult = battleEndNtf.result[j];
                     }
                 }
 
@@ -269,7 +269,7 @@ public partial class BattleOverPanel : UIControllerBase
                 // winning camp.
                 if (curFinishBattleResult != null
                     && curFinishBattleResult.id == Singleton<PlayerManager>.Instance.PlayerID
-                    && VPNDKPUGNs.win_team == curFinishBattleResult.camp)
+                    && myAward.win_team == curFinishBattleResult.camp)
                 {
                     m_isWin = true;
                 }
@@ -309,7 +309,7 @@ public partial class BattleOverPanel : UIControllerBase
 
         // The team win or loss item replaces the earlier award item only in team games that have a
         // team result.
-        if (GameInfo.teamType != TeamType.Team || tw4DwSMfED == null)
+        if (GameInfo.teamType != TeamType.Team || battleEndNtf == null)
         {
             return;
         }

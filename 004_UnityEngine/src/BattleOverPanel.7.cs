@@ -14,19 +14,19 @@ public partial class BattleOverPanel : UIControllerBase
     {
         if (GameInfo.gameType == GameType.PVE)
         {
-            if (!pNjDNasoHs)
+            if (!singleGameHasStars)
             {
                 HandleOverPanelHide();
             }
             else
             {
-                NkHVfWYsmI.gameObject.SetActive(false);
+                playerListPage.gameObject.SetActive(false);
                 InitShow();
             }
         }
         else
         {
-            NkHVfWYsmI.gameObject.SetActive(false);
+            playerListPage.gameObject.SetActive(false);
             InitPanel();
         }
     }
@@ -45,7 +45,7 @@ public partial class BattleOverPanel : UIControllerBase
     /// </summary>
     void OnLaterOnClick()
     {
-        wQ9DstVrFW.gameObject.SetActive(false);
+        levelUpPopup.gameObject.SetActive(false);
     }
 
     /// <summary>
@@ -53,7 +53,7 @@ public partial class BattleOverPanel : UIControllerBase
     /// </summary>
     void OnGetFreeClick()
     {
-        wQ9DstVrFW.gameObject.SetActive(false);
+        levelUpPopup.gameObject.SetActive(false);
     }
 
     static void OnLoseOKClick()
@@ -91,7 +91,7 @@ public partial class BattleOverPanel : UIControllerBase
 
     void OnLoseCloseClick()
     {
-        K9FVWAPU4h.gameObject.SetActive(false);
+        countDownLabel.gameObject.SetActive(false);
     }
 
     IEnumerator ShowStars(List<Transform> brightStarList)
@@ -109,7 +109,7 @@ public partial class BattleOverPanel : UIControllerBase
         // would wait forever.
         if (brightStarList.Count == 0)
         {
-            BWWDfcw9wi = true;
+            starsAllLit = true;
         }
     }
 
@@ -136,7 +136,7 @@ public partial class BattleOverPanel : UIControllerBase
         }
         if (islast)
         {
-            BWWDfcw9wi = true;
+            starsAllLit = true;
         }
     }
 
@@ -153,33 +153,33 @@ public partial class BattleOverPanel : UIControllerBase
 
         // The bar starts at the count before this fight's score is added. For example, with
         // fightsOfTaday 5, score 1 and a target of 10, it starts at 0.4 and shows "4/10".
-        process.value = (float)(VPNDKPUGNs.fightsOfTaday - VPNDKPUGNs.score) / targetCount;
+        process.value = (float)(myAward.fightsOfTaday - myAward.score) / targetCount;
         label1.text = StringManager.GetString("120518");
         label2.text = ConfigManager.GetBattleAwardConfig("120574").Gold.ToString();
-        percentText.text = (VPNDKPUGNs.fightsOfTaday - VPNDKPUGNs.score) + "/" + targetCount;
+        percentText.text = (myAward.fightsOfTaday - myAward.score) + "/" + targetCount;
 
         // Hold the bar still until every star has finished its entrance.
-        while (!BWWDfcw9wi)
+        while (!starsAllLit)
         {
             yield return 0;
         }
 
-        int curCount = VPNDKPUGNs.fightsOfTaday - VPNDKPUGNs.score;
+        int curCount = myAward.fightsOfTaday - myAward.score;
 
         // Count the label up to today's total over 0.5 s, alongside the bar tween below.
-        DOTween.To(() => curCount, a => curCount = a, VPNDKPUGNs.fightsOfTaday, 0.5f).OnUpdate(() =>
+        DOTween.To(() => curCount, a => curCount = a, myAward.fightsOfTaday, 0.5f).OnUpdate(() =>
         {
             percentText.text = curCount + "/" + targetCount;
         });
 
-        process.DOValue((float)VPNDKPUGNs.fightsOfTaday / targetCount, 0.5f).OnComplete(delegate ()
+        process.DOValue((float)myAward.fightsOfTaday / targetCount, 0.5f).OnComplete(delegate ()
         {
-            percentText.text = VPNDKPUGNs.fightsOfTaday + "/" + targetCount;
+            percentText.text = myAward.fightsOfTaday + "/" + targetCount;
             // The bonus is not reached yet, so skip the handle flash and go straight to the next
             // step.
-            if (VPNDKPUGNs.fightsOfTaday < targetCount)
+            if (myAward.fightsOfTaday < targetCount)
             {
-                cV4VqWnmMY();
+                ShowExpAwardsAndBar();
                 return;
             }
 
@@ -188,7 +188,7 @@ public partial class BattleOverPanel : UIControllerBase
             DOTween.To(() => material.Brightness, a => material.Brightness = a, 1.5f, 0.5f).SetLoops(2, LoopType.Yoyo).SetEase(Ease.Linear).OnComplete(delegate ()
             {
                 percentcg.DOFade(0f, 1).SetDelay(0.5f);
-                cV4VqWnmMY();
+                ShowExpAwardsAndBar();
             });
             handle.transform.DOScale(1.1f, 0.5f).SetLoops(2, LoopType.Yoyo).SetEase(Ease.Linear);
             GameMain.PlaySound(GlobalVar.AudioId.Coin, false);

@@ -14,41 +14,41 @@ public partial class BattleOverPanel : UIControllerBase
     {
         long currentGold = 0;
 
-        long targetGold = gRcDL0IFB0.award.gold;
+        long targetGold = singleGameEndAck.award.gold;
 
         // Gold counts up at 3 ms per unit, clamped to 1–3 s. For example, 500 gold takes 1.5 s,
         // 5000 takes 3 s and 100 takes 1 s. Amounts from 200 to 333 give under 1 s and are raised
         // to 1 s by the clamp.
-        var duration = gRcDL0IFB0.award.gold <= 1000
-            ? gRcDL0IFB0.award.gold >= 200 ? gRcDL0IFB0.award.gold * 0.003f : 1f
-            : gRcDL0IFB0.award.gold * 0.003f;
+        var duration = singleGameEndAck.award.gold <= 1000
+            ? singleGameEndAck.award.gold >= 200 ? singleGameEndAck.award.gold * 0.003f : 1f
+            : singleGameEndAck.award.gold * 0.003f;
         var clampedDuration = Mathf.Clamp(duration, 1f, 3f);
 
         // The count must not start until the panel's opening has finished.
-        while (!BWWDfcw9wi)
+        while (!starsAllLit)
             yield return 0;
 
         Tween goldTween = DOTween.To(() => currentGold, x => currentGold = x, targetGold, clampedDuration)
-            .OnUpdate(() => xYrDBXTIrD.text = currentGold.ToString())
+            .OnUpdate(() => goldCountText.text = currentGold.ToString())
             .OnComplete(() => OnGoldAnimationFinished());
 
         // The coin sound plays only when there is gold to count.
         if (targetGold > 0)
             GameMain.PlaySound(GlobalVar.AudioId.Coin, false);
 
-        fjGD2K1G83.Add(goldTween);
+        runningTweens.Add(goldTween);
     }
 
     private IEnumerator LoadBattleData()
     {
-        while (!BWWDfcw9wi)
+        while (!starsAllLit)
             yield return 0;
 
         if (!_hideExpAwards)
         {
             var pos = Vector3.zero;
 
-            var exp = e4vVXXNtwK.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50926));
+            var exp = expBar.transform.Find(VcTi7a2zy7oRaQljq3F.eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(50926));
 
             var left = exp.GetChild(0).GetComponent<Text>();
 
@@ -56,7 +56,7 @@ public partial class BattleOverPanel : UIControllerBase
 
             pos = left.transform.localPosition;
 
-            for (var i = 0; i < V3wDcBEK10.Count; i++)
+            for (var i = 0; i < expAwardConfigs.Count; i++)
             {
                 var isEven = i % 2 == 0;
 
@@ -64,18 +64,18 @@ public partial class BattleOverPanel : UIControllerBase
                 // blank so nothing scrolls in.
                 if (i == 0)
                 {
-                    left.text = GetBattleAwardTitle(V3wDcBEK10[0]);
-                    left.transform.GetChild(0).GetComponent<Text>().text = $"{"经验+"}{V3wDcBEK10[0].Exp}{"!"}";
+                    left.text = GetBattleAwardTitle(expAwardConfigs[0]);
+                    left.transform.GetChild(0).GetComponent<Text>().text = $"{"经验+"}{expAwardConfigs[0].Exp}{"!"}";
 
-                    if (V3wDcBEK10.Count == 1)
+                    if (expAwardConfigs.Count == 1)
                     {
                         right.text = string.Empty;
                         right.transform.GetChild(0).GetComponent<Text>().text = string.Empty;
                     }
                     else
                     {
-                        right.text = GetBattleAwardTitle(V3wDcBEK10[1]);
-                        right.transform.GetChild(0).GetComponent<Text>().text = $"{"经验+"}{V3wDcBEK10[1].Exp}{"!"}";
+                        right.text = GetBattleAwardTitle(expAwardConfigs[1]);
+                        right.transform.GetChild(0).GetComponent<Text>().text = $"{"经验+"}{expAwardConfigs[1].Exp}{"!"}";
                     }
                 }
 
@@ -106,11 +106,11 @@ public partial class BattleOverPanel : UIControllerBase
                         // the award two ahead, because the other label shows the next one.
                         outgoing.transform.localPosition = new Vector3(pos.x, pos.y - 50f, pos.z);
 
-                        if (index + 2 < V3wDcBEK10.Count)
+                        if (index + 2 < expAwardConfigs.Count)
                         {
-                            outgoing.text = GetBattleAwardTitle(V3wDcBEK10[index + 2]);
+                            outgoing.text = GetBattleAwardTitle(expAwardConfigs[index + 2]);
                             var content = outgoing.transform.GetChild(0).GetComponent<Text>();
-                            content.text = $"{"经验+"}{V3wDcBEK10[index + 2].Exp}{"!"}";
+                            content.text = $"{"经验+"}{expAwardConfigs[index + 2].Exp}{"!"}";
                         }
                         else
                         {
@@ -172,7 +172,7 @@ public partial class BattleOverPanel : UIControllerBase
                     panel._hasLeveledUp = true;
                     beforeLv = beforeLv + 1;
                     lvNum = lvNum - 1;
-                    panel.e4vVXXNtwK.value = 0f;
+                    panel.expBar.value = 0f;
                     panel.PlayExpAnimation(lvNum, exp, beforeLv);
                 });
 

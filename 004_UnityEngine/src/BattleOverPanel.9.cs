@@ -38,7 +38,7 @@ public partial class BattleOverPanel : UIControllerBase
                 initValue = value;
             }, targetValue, t).OnUpdate(() => runningAnimalGrowthText.text = initValue.ToString()).OnComplete(() => {
                 runningAnimalGrowth.DOScale(new Vector3(1, 1, 1), 0.2f);
-                if (index == ISCDHNMw4A.Count - 1)
+                if (index == awardCards.Count - 1)
                 {
                     int value = Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel;
                     var lastLevel = Singleton<PlayerManager>.Instance.LastLevel;
@@ -49,9 +49,9 @@ public partial class BattleOverPanel : UIControllerBase
 
             });
             // Kept so the count-up tweens can be reached later.
-            dnqDdkfJkt.Add(tween);
+            countUpTweens.Add(tween);
         });
-        fjGD2K1G83.Add(runningTweenAnimal);
+        runningTweens.Add(runningTweenAnimal);
 
     }
 }

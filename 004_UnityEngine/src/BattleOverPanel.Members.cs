@@ -15,34 +15,34 @@ public partial class BattleOverPanel : UIControllerBase
 	#region 私有变量
 
 	//玩家列表页 / 结算页
-	private Transform NkHVfWYsmI;
-	private Transform sI2VzJnCnQ;
-	private Transform quyD7byGDL;
-	private Transform EE6DlO32dW;
-	private Transform HQMDZIpm6v;
-	private Transform R85DCu6cq1;
+	private Transform playerListPage;
+	private Transform resultPage;
+	private Transform winOverLayout;
+	private Transform winOverAwardLayout;
+	private Transform goldResultPanel;
+	private Transform plainResultPanel;
 	//星星 / 奖励槽: 0-2 基础, 3、4 额外
-	private List<Transform> TAuD4ebXlN = new List<Transform>();
-	private List<BattleAwardConfig> V3wDcBEK10;
-	private Text xYrDBXTIrD;
-	private Transform rnqDxLZsfk;
+	private List<Transform> starSlots = new List<Transform>();
+	private List<BattleAwardConfig> expAwardConfigs;
+	private Text goldCountText;
+	private Transform levelBox;
 	//经验条
-	private Slider e4vVXXNtwK;
-	private Text DR0VbLhqUA;
-	private Text z2MVUTtRhQ;
-	private Text GjeV50gwyc;
-	private Text Wc8VTKTo14;
+	private Slider expBar;
+	private Text curLevelText;
+	private Text nextLevelText;
+	private Text gainedExpText;
+	private Text expProgressText;
 	//按钮栏
-	private Transform W32VjO32w1;
-	private Button L3aVQ9SLL4;
-	private Button fF5V3uG5cA;
-	private Button yl8VoaMOqt;
+	private Transform buttonBar;
+	private Button okButton;
+	private Button backButton;
+	private Button doubleButton;
 	//倒计时
-	private Transform K9FVWAPU4h;
-	private List<Transform> t0bVGCJc15 = new List<Transform>();
-	private bool KCtDtNm7fc;
+	private Transform countDownLabel;
+	private List<Transform> countDownItems = new List<Transform>();
+	private bool canContinue;
 	//升级弹窗
-	private Transform wQ9DstVrFW;
+	private Transform levelUpPopup;
 	private Transform waitingTip;
 	private Transform awardRoot;
 	private GameObject awardItem;
@@ -51,35 +51,35 @@ public partial class BattleOverPanel : UIControllerBase
 	private Sprite enemyIcon;
 	private Sprite friendIcon;
 
-	private NtfBattleEnd tw4DwSMfED;
-	private AckSingleGameEnd gRcDL0IFB0;
-	private BattleAward VPNDKPUGNs;
-	private BattleResult UC1DDoAqSM;
+	private NtfBattleEnd battleEndNtf;
+	private AckSingleGameEnd singleGameEndAck;
+	private BattleAward myAward;
+	private BattleResult myResult;
 	//单人战斗是否得星
-	private bool pNjDNasoHs;
+	private bool singleGameHasStars;
 	//星星全部亮起
-	private bool BWWDfcw9wi;
+	private bool starsAllLit;
 	private bool _hasLeveledUp;
 	private bool isPractice;
 	private long enemyScore;
 	private long friendScore;
 	private List<Aircraft> scoredAircrafts = new List<Aircraft>();
 	private List<int> animalUpAddscoreList = new List<int>();
-	private List<GameObject> ISCDHNMw4A = new List<GameObject>();
+	private List<GameObject> awardCards = new List<GameObject>();
 	private List<GameObject> bKIDveYpRw = new List<GameObject>();
 	private List<GameObject> N7EDYaAe19 = new List<GameObject>();
 	private List<GameObject> iy8DV1bYsZ = new List<GameObject>();
 	private List<GameObject> ppiDqSjPc2 = new List<GameObject>();
 	private List<GameObject> htuDrnUhdY = new List<GameObject>();
-	private List<Tween> fjGD2K1G83 = new List<Tween>();
-	private List<Tween> dnqDdkfJkt = new List<Tween>();
+	private List<Tween> runningTweens = new List<Tween>();
+	private List<Tween> countUpTweens = new List<Tween>();
 
 	/// <summary>
 	/// The award labels scroll only when InitPanel found experience prizes.
 	/// </summary>
 	private bool _hideExpAwards
 	{
-		get { return V3wDcBEK10 == null || V3wDcBEK10.Count == 0; }
+		get { return expAwardConfigs == null || expAwardConfigs.Count == 0; }
 	}
 
 	/// <summary>
@@ -93,14 +93,14 @@ public partial class BattleOverPanel : UIControllerBase
 	#endregion
 
 	/// <summary>
-	/// Finds the children the other parts read, by their field names; runs in Create.
+	/// Finds the children the other parts read, by their child names; runs in Create.
 	/// </summary>
 	private void FindChildren()
 	{
-		NkHVfWYsmI = transform.Find("NkHVfWYsmI");
-		sI2VzJnCnQ = transform.Find("sI2VzJnCnQ");
-		K9FVWAPU4h = transform.Find("K9FVWAPU4h");
-		wQ9DstVrFW = transform.Find("wQ9DstVrFW");
+		playerListPage = transform.Find("NkHVfWYsmI");
+		resultPage = transform.Find("sI2VzJnCnQ");
+		countDownLabel = transform.Find("K9FVWAPU4h");
+		levelUpPopup = transform.Find("wQ9DstVrFW");
 		waitingTip = transform.Find("WaitingTip");
 		awardRoot = transform.Find("AwardRoot");
 		awardItemPrefab = AssetManager.Load<GameObject>(ResourcePath.UIItemPath + "AwardItem");
@@ -112,7 +112,7 @@ public partial class BattleOverPanel : UIControllerBase
 	/// <summary>
 	/// Opened with the continue button locked until a battle result arrives.
 	/// </summary>
-	private void GGPVpe39NG()
+	private void LockContinueButton()
 	{
 		continueButton.interactable = false;
 		continueArea.gameObject.SetActive(false);
@@ -121,7 +121,7 @@ public partial class BattleOverPanel : UIControllerBase
 	/// <summary>
 	/// After the prizes: the award labels and the experience bar.
 	/// </summary>
-	private void cV4VqWnmMY()
+	private void ShowExpAwardsAndBar()
 	{
 		StartCoroutine(LoadBattleData());
 	}
@@ -129,7 +129,7 @@ public partial class BattleOverPanel : UIControllerBase
 	/// <summary>
 	/// The campaign result with gold: the gold count and the experience bar, both after the stars.
 	/// </summary>
-	private IEnumerator D6JVHZqjQ4()
+	private IEnumerator ShowGoldAndExp()
 	{
 		StartCoroutine(PlayGoldAnimation());
 		yield return LoadBattleData();
@@ -138,7 +138,7 @@ public partial class BattleOverPanel : UIControllerBase
 	/// <summary>
 	/// After the experience bar: the level-up popup when a level was gained, then the button bar.
 	/// </summary>
-	private IEnumerator Pv2VYMgqef()
+	private IEnumerator ShowLevelUpAndButtons()
 	{
 		if (_hasLeveledUp)
 		{
@@ -150,24 +150,24 @@ public partial class BattleOverPanel : UIControllerBase
 
 	private void OnGoldAnimationFinished()
 	{
-		xYrDBXTIrD.text = gRcDL0IFB0.award.gold.ToString();
+		goldCountText.text = singleGameEndAck.award.gold.ToString();
 	}
 
 	//评价
-	private void FViVV6oCR3()
+	private void OnRateClick()
 	{
 		ratePanel.gameObject.SetActive(true);
 	}
 
 	//去评价: 评价后不再显示
-	private void eGtVK5herM()
+	private void OnRateYesClick()
 	{
 		ratePanel.gameObject.SetActive(false);
 		rateRoot.gameObject.SetActive(false);
 	}
 
 	//暂不评价
-	private void GyIV2ShFeG()
+	private void OnRateNoClick()
 	{
 		ratePanel.gameObject.SetActive(false);
 	}

@@ -201,10 +201,10 @@ public partial class BattleOverPanel : UIControllerBase
 	/// </summary>
 	private void AddButtonListeners()
 	{
-		rate.onClick.AddListener(FViVV6oCR3);
+		rate.onClick.AddListener(OnRateClick);
 		continueButton.onClick.AddListener(ShowPanel);
-		rateYesButton.onClick.AddListener(eGtVK5herM);
-		rateNoButton.onClick.AddListener(GyIV2ShFeG);
+		rateYesButton.onClick.AddListener(OnRateYesClick);
+		rateNoButton.onClick.AddListener(OnRateNoClick);
 	}
 
 	#endregion
