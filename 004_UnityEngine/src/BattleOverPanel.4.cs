@@ -237,7 +237,7 @@ public partial class BattleOverPanel : UIControllerBase
         }
         if ((expState.exp != 0L))
         {
-            this.expBar.DOValue((float)expState.exp, 1.5f, false).OnComplete(expState.CheckFinished);
+            this.expBar.DOValue(expState.exp, 1.5f, false).OnComplete(expState.CheckFinished);
             return;
         }
         if (this._hasLeveledUp)

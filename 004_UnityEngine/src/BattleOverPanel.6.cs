@@ -37,14 +37,14 @@ public partial class BattleOverPanel : UIControllerBase
             }
         }
 
-        List<Aircraft> enemyToKillKours = new List<Aircraft>();
-        List<Aircraft> tmpScore = new List<Aircraft>();
+        List<Aircraft> topKillers = new List<Aircraft>();
+        List<Aircraft> topImpactEscape = new List<Aircraft>();
 
         // The MinValue starts let the first aircraft with at least one kill become the leader.
-        int friendMinKill = int.MinValue;
-        int maxScore = int.MinValue;
-        int enemyMaxKill = int.MinValue;
-        int friendMinDeath = int.MinValue;
+        int bestNetKills = int.MinValue;
+        int maxImpactEscape = int.MinValue;
+        int bestKills = int.MinValue;
+        int bestDeaths = int.MinValue;
 
         if (!isPractice)
         {
@@ -53,43 +53,43 @@ public partial class BattleOverPanel : UIControllerBase
             {
                 // Net kills, for example 5 kills and 2 deaths give 3. Ties go to more kills, then
                 // to fewer deaths.
-                int killMinus = ac.Kills - ac.Deaths;
-                int life = ac.Escape + ac.Impact;
+                int netKills = ac.Kills - ac.Deaths;
+                int impactEscape = ac.Escape + ac.Impact;
 
-                bool better = killMinus > friendMinKill
-                    || (killMinus == friendMinKill
-                        && (ac.Kills > enemyMaxKill || (ac.Kills == enemyMaxKill && ac.Deaths < friendMinDeath)));
+                bool better = netKills > bestNetKills
+                    || (netKills == bestNetKills
+                        && (ac.Kills > bestKills || (ac.Kills == bestKills && ac.Deaths < bestDeaths)));
 
                 // A new leader needs at least one kill. Since the tie branch matches the stored
                 // kills, zero-kill players are never highlighted.
                 if (better && ac.Kills > 0)
                 {
-                    enemyToKillKours.Clear();
-                    enemyToKillKours.Add(ac);
-                    friendMinKill = killMinus;
-                    enemyMaxKill = ac.Kills;
-                    friendMinDeath = ac.Deaths;
+                    topKillers.Clear();
+                    topKillers.Add(ac);
+                    bestNetKills = netKills;
+                    bestKills = ac.Kills;
+                    bestDeaths = ac.Deaths;
                 }
-                else if (killMinus == friendMinKill && ac.Kills == enemyMaxKill && ac.Deaths == friendMinDeath)
+                else if (netKills == bestNetKills && ac.Kills == bestKills && ac.Deaths == bestDeaths)
                 {
-                    enemyToKillKours.Add(ac);
+                    topKillers.Add(ac);
                 }
 
                 // Keeps every aircraft sharing the top impact plus escape total, so ties all get
                 // highlighted.
-                if (life > maxScore)
+                if (impactEscape > maxImpactEscape)
                 {
-                    maxScore = life;
-                    tmpScore.Clear();
+                    maxImpactEscape = impactEscape;
+                    topImpactEscape.Clear();
                 }
-                if (life == maxScore)
-                    tmpScore.Add(ac);
+                if (impactEscape == maxImpactEscape)
+                    topImpactEscape.Add(ac);
             }
 
             // When the best total is 0, nobody is highlighted.
-            if (maxScore == 0)
+            if (maxImpactEscape == 0)
             {
-                tmpScore.Clear();
+                topImpactEscape.Clear();
             }
         }
 
@@ -101,13 +101,13 @@ public partial class BattleOverPanel : UIControllerBase
 
             UnityEngine.UI.Image rankIcon = item.Find("Rank/Icon").GetComponent<UnityEngine.UI.Image>();
             Text rankText = item.Find("Rank/Text").GetComponent<Text>();
-            UnityEngine.UI.Image enemyAvatarIcon = item.Find("Player/Avatar").GetComponent<UnityEngine.UI.Image>();
+            UnityEngine.UI.Image avatarIcon = item.Find("Player/Avatar").GetComponent<UnityEngine.UI.Image>();
             Text nameText = item.Find("Player/Name").GetComponent<Text>();
             Text scoreText = item.Find("Score").GetComponent<Text>();
             Text rewardText = item.Find("Reward").GetComponent<Text>();
             Text aircraftText = item.Find("Aircraft/Name").GetComponent<Text>();
-            Text enemyHit = item.Find("Hit").GetComponent<Text>();
-            Text enemyDie = item.Find("Death").GetComponent<Text>();
+            Text killsText = item.Find("Hit").GetComponent<Text>();
+            Text deathsText = item.Find("Death").GetComponent<Text>();
             Text impactText = item.Find("Impact").GetComponent<Text>();
             Text escapeText = item.Find("Escape").GetComponent<Text>();
 
@@ -119,26 +119,26 @@ public partial class BattleOverPanel : UIControllerBase
             nameText.text = ac.Name;
             AircraftConfig aircraftConfig = ConfigManager.GetAircraftConfig(ac.AircraftId);
             aircraftText.text = aircraftConfig.ShowName;
-            AvatarConfig avatorAircraft = ConfigManager.GetAvatarConfig(ac.Avatar);
-            enemyAvatarIcon.overrideSprite = AtlasManager.LoadSprite(avatorAircraft.IcoPath);
-            enemyHit.text = ac.Kills.ToString();
-            enemyDie.text = ac.Deaths.ToString();
+            AvatarConfig avatarConfig = ConfigManager.GetAvatarConfig(ac.Avatar);
+            avatarIcon.overrideSprite = AtlasManager.LoadSprite(avatarConfig.IcoPath);
+            killsText.text = ac.Kills.ToString();
+            deathsText.text = ac.Deaths.ToString();
             impactText.text = ac.Impact.ToString();
             escapeText.text = ac.Escape.ToString();
 
-            if (enemyToKillKours.Contains(ac))
+            if (topKillers.Contains(ac))
             {
                 // Color takes components from 0 to 1, so the byte values are divided by 255.
-                enemyHit.color = new Color(254 / 255f, 223 / 255f, 76 / 255f);
-                enemyDie.color = new Color(254 / 255f, 223 / 255f, 76 / 255f);
+                killsText.color = new Color(254 / 255f, 223 / 255f, 76 / 255f);
+                deathsText.color = new Color(254 / 255f, 223 / 255f, 76 / 255f);
             }
             else
             {
-                enemyHit.color = Color.white;
-                enemyDie.color = Color.white;
+                killsText.color = Color.white;
+                deathsText.color = Color.white;
             }
 
-            if (tmpScore.Contains(ac))
+            if (topImpactEscape.Contains(ac))
             {
                 impactText.color = new Color(254 / 255f, 223 / 255f, 76 / 255f);
                 escapeText.color = new Color(254 / 255f, 223 / 255f, 76 / 255f);
@@ -200,7 +200,7 @@ public partial class BattleOverPanel : UIControllerBase
                 case BattleState.Knockout:
                     // The finish time is the default. The sub-mode checks below may overwrite it,
                     // so their order decides the final text.
-                    scoreText.text = Utility.GetTimeStr((double)ac.TotleTime, false, false);
+                    scoreText.text = Utility.GetTimeStr(ac.TotleTime, false, false);
 
                     if (GameInfo.subMode == GameSubMode.DeathMatch)
                     {
