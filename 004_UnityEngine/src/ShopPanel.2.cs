@@ -13,18 +13,18 @@ public partial class ShopPanel : UIControllerBase
     private void InitializeButtonEvents()
     {
         // initialize button event
-        MQynxA6uk7e.onValueChanged.AddListener(OnNormalTabChanged);
-        KssnxkwH4eq.onValueChanged.AddListener(OnWingmanTabChanged);
-        YWlnx1TjRmc.onValueChanged.AddListener(OnDIYTabChanged);
-        z01nxIl207r.onValueChanged.AddListener(OnCurrencyTabChanged);
+        normalTabToggle.onValueChanged.AddListener(OnNormalTabChanged);
+        wingmanTabToggle.onValueChanged.AddListener(OnWingmanTabChanged);
+        diyTabToggle.onValueChanged.AddListener(OnDIYTabChanged);
+        currencyTabToggle.onValueChanged.AddListener(OnCurrencyTabChanged);
 
-        hYAnsldCQ5x.GetComponent<Button>().onClick.AddListener(OnRewardCloseClick);
-        fPUnsa5Jpth.onClick.AddListener(OnRewardOkClick);
-        TIXnxvgFMss.onClick.AddListener(HideItemDetails);
-        q6xnxoMBbYj.onClick.AddListener(CloseBoxPreview);
-        QpRnxz8sdOf.onClick.AddListener(OnOpenBoxClick);
-        fJLnx2Bdtqt.onClick.AddListener(CloseListPanel);
-        bpSnxXY7YN2.onClick.AddListener(ClosePreviewPanel);
+        emojiPackPopup.GetComponent<Button>().onClick.AddListener(OnRewardCloseClick);
+        emojiPackOkButton.onClick.AddListener(OnRewardOkClick);
+        hideItemDetailsButton.onClick.AddListener(HideItemDetails);
+        closeBoxPreviewButton.onClick.AddListener(CloseBoxPreview);
+        openBoxButton.onClick.AddListener(OnOpenBoxClick);
+        closeListButton.onClick.AddListener(CloseListPanel);
+        closePreviewButton.onClick.AddListener(ClosePreviewPanel);
     }
 
     public override void Show()
@@ -33,9 +33,9 @@ public partial class ShopPanel : UIControllerBase
         Utility.PanelTitleAnimation(titleText, panelAnimY, true);
 
         if (PlayerPrefData.NewBox == "1")
-            vcfnx83m7g4.gameObject.SetActive(true);
+            newBoxMark.gameObject.SetActive(true);
         else
-            vcfnx83m7g4.gameObject.SetActive(false);
+            newBoxMark.gameObject.SetActive(false);
 
         RefreshOwnedItems();
 
@@ -43,8 +43,8 @@ public partial class ShopPanel : UIControllerBase
         {
             // Setting isOn false then true makes sure the toggle's onValueChanged fires even if it
             // was already on, so the category view is rebuilt each time the panel opens.
-            MQynxA6uk7e.GetComponent<Toggle>().isOn = false;
-            MQynxA6uk7e.GetComponent<Toggle>().isOn = true;
+            normalTabToggle.GetComponent<Toggle>().isOn = false;
+            normalTabToggle.GetComponent<Toggle>().isOn = true;
         }
         else
         {
@@ -71,9 +71,9 @@ public partial class ShopPanel : UIControllerBase
     // Switch buttons
     private void RefreshView(bool isOn, bool isOn2, bool isOn3)
     {
-        n3RnxuA0vXH.gameObject.SetActive(isOn);
-        vcgnxrNRAM3.gameObject.SetActive(isOn2);
-        QOsnxtd5Yn1.gameObject.SetActive(isOn3);
+        normalPage.gameObject.SetActive(isOn);
+        wingmanPage.gameObject.SetActive(isOn2);
+        diyPage.gameObject.SetActive(isOn3);
     }
 
     private void TweenFontSize(Text text, int fontSize)
@@ -89,21 +89,21 @@ public partial class ShopPanel : UIControllerBase
         Transform parent = null;
 
         PlayerPrefData.NewBox = eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(67134);
-        vcfnx83m7g4.gameObject.SetActive(false);
+        newBoxMark.gameObject.SetActive(false);
 
         // Three boxes or fewer go under one container and more go under the other. Only the chosen
         // container stays active.
         if (Singleton<PlayerManager>.Instance.BoxList.Count <= 3)
         {
-            parent = jkknxw5MtDI;
-            fdnnxL11TcZ.gameObject.SetActive(false);
-            jkknxw5MtDI.gameObject.SetActive(true);
+            parent = fewBoxesContainer;
+            manyBoxesContainer.gameObject.SetActive(false);
+            fewBoxesContainer.gameObject.SetActive(true);
         }
         else
         {
-            parent = fdnnxL11TcZ;
-            fdnnxL11TcZ.gameObject.SetActive(true);
-            jkknxw5MtDI.gameObject.SetActive(false);
+            parent = manyBoxesContainer;
+            manyBoxesContainer.gameObject.SetActive(true);
+            fewBoxesContainer.gameObject.SetActive(false);
         }
 
         var boxList = Singleton<PlayerManager>.Instance.BoxList;
@@ -118,18 +118,18 @@ public partial class ShopPanel : UIControllerBase
 
 			// Box items are pooled. New ones are made only when the list is longer than the pool,
 			// and existing items are reused in order.
-			if (qaansvtTE7u.Count < boxList.Count)
+			if (boxItemPool.Count < boxList.Count)
 			{
 				GameObject obj = Instantiate(giftPrefab);
-				qaansvtTE7u.Add(obj);
+				boxItemPool.Add(obj);
 			}
 
-			qaansvtTE7u[index].transform.SetParent(parent, false);
-			qaansvtTE7u[index].gameObject.SetActive(true);
-            qaansvtTE7u[index].transform.Find("Name").GetComponent<Text>().text = randItemConfig.Name;
+			boxItemPool[index].transform.SetParent(parent, false);
+			boxItemPool[index].gameObject.SetActive(true);
+            boxItemPool[index].transform.Find("Name").GetComponent<Text>().text = randItemConfig.Name;
 
-			Transform obj1 = qaansvtTE7u[index].transform.Find("ShopItem");
-			Transform obj2 = qaansvtTE7u[index].transform.Find("Image/BigBox");
+			Transform obj1 = boxItemPool[index].transform.Find("ShopItem");
+			Transform obj2 = boxItemPool[index].transform.Find("Image/BigBox");
 			if ("Dice" == boxList[index])
 			{
 				obj1.gameObject.SetActive(false);
@@ -143,8 +143,8 @@ public partial class ShopPanel : UIControllerBase
 
 			// Old listeners are removed first so a reused item opens only its current box when
 			// clicked.
-			qaansvtTE7u[index].GetComponent<Button>().onClick.RemoveAllListeners();
-			qaansvtTE7u[index].GetComponent<Button>().onClick.AddListener(() =>
+			boxItemPool[index].GetComponent<Button>().onClick.RemoveAllListeners();
+			boxItemPool[index].GetComponent<Button>().onClick.AddListener(() =>
 			{
 				StartCoroutine(GetRandItemInfo(boxList[index]));
 			});
@@ -152,39 +152,39 @@ public partial class ShopPanel : UIControllerBase
 
 		// Pooled items past the current box count are hidden rather than destroyed. For example,
 		// with 5 pooled and 2 boxes, items 2 to 4 are hidden.
-		for (int j = boxList.Count; j < qaansvtTE7u.Count; j++)
+		for (int j = boxList.Count; j < boxItemPool.Count; j++)
 		{
-			qaansvtTE7u[j].gameObject.SetActive(false);
+			boxItemPool[j].gameObject.SetActive(false);
 		}
 
 		// When the list is empty, a message item is shown. It is created once and parented only at
 		// creation, so later it stays under its first container.
 		if (boxList.Count == 0)
 		{
-			if (ELonxObQGT4 == null)
+			if (noBoxTip == null)
 			{
-				ELonxObQGT4 = Instantiate(wFanxFsTS2j);
-				ELonxObQGT4.transform.SetParent(parent, false);
+				noBoxTip = Instantiate(noBoxTipPrefab);
+				noBoxTip.transform.SetParent(parent, false);
 			}
 			else
 			{
-				ELonxObQGT4.gameObject.SetActive(true);
+				noBoxTip.gameObject.SetActive(true);
 			}
 
-			Text text = ELonxObQGT4.transform.Find("Name").GetComponent<Text>();
+			Text text = noBoxTip.transform.Find("Name").GetComponent<Text>();
 			text.text = StringManager.GetString(eRPAhG2i5xJ5qs5I44B.nArnvK5Sa0f(94496));
 		}
-		else if (ELonxObQGT4 != null)
+		else if (noBoxTip != null)
 		{
-			ELonxObQGT4.gameObject.SetActive(false);
+			noBoxTip.gameObject.SetActive(false);
 		}
 	}
 
 	private void ShowBoxLockInfo(bool isShow)
 	{
-		sUrnsDo7hQc.gameObject.SetActive(isShow);
-		j4ynsmbyWw2.gameObject.SetActive(isShow);
-		TQMnsKWkTae.gameObject.SetActive(isShow);
+		boxLockInfoA.gameObject.SetActive(isShow);
+		boxLockInfoB.gameObject.SetActive(isShow);
+		boxLockInfoC.gameObject.SetActive(isShow);
 	}
 
 	private void HighlightBoxAnimation()
@@ -214,7 +214,7 @@ public partial class ShopPanel : UIControllerBase
 		}
 
 		ReqGetAward reqGetAward = new ReqGetAward();
-		reqGetAward.award_id = reInscUJAbg;
+		reqGetAward.award_id = selectedBoxId;
 		// The owned-vehicle snapshot is taken before the award request, so the reply can be
 		// compared with what was owned beforehand. The call is passed 5f.
 		Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqGetAward, AckGetAward>(reqGetAward, new AwardRequest { dictionaryVehicle = dictionaryVehicle, panel = this }.OnAckGetAward, 5f);
@@ -238,13 +238,13 @@ public partial class ShopPanel : UIControllerBase
 	public override void UpdateChild()
 	{
 		base.UpdateChild();
-		for (int i = 0; i < lyInsNSMJND.Count; i++)
+		for (int i = 0; i < ownedAircraftSecondsLeft.Count; i++)
 		{
 			// Only positive timers count down. Each frame subtracts Time.deltaTime, so a timer can
 			// end slightly below zero and then stops.
-			if(lyInsNSMJND[i] > 0)
+			if(ownedAircraftSecondsLeft[i] > 0)
 			{
-				lyInsNSMJND[i] -= Time.deltaTime;
+				ownedAircraftSecondsLeft[i] -= Time.deltaTime;
 				UpdateShopItemStatus();
 			}
 		}

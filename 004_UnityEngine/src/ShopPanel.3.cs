@@ -15,34 +15,34 @@ public partial class ShopPanel : UIControllerBase
         {
             return;
         }
-        // GLsns4XBFEC and HgknsCrWJIA are indexed in step, so they must have the same length and
+        // aircraftShopConfigs and aircraftShopItems are indexed in step, so they must have the same length and
         // order.
-        for (int i = 0; i < GLsns4XBFEC.Count; i++)
+        for (int i = 0; i < aircraftShopConfigs.Count; i++)
         {
             // The row's state comes from comparing localized strings, so SOLD_OUT, BUY and the
             // REMAINING_TIME format must give three distinct texts, or a row will land in the
             // wrong branch.
-            if (GetTimeStr(GLsns4XBFEC[i]) == StringManager.GetString(StringManager.SOLD_OUT))
+            if (GetTimeStr(aircraftShopConfigs[i]) == StringManager.GetString(StringManager.SOLD_OUT))
             {
-                HgknsCrWJIA[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
-                HgknsCrWJIA[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
-                HgknsCrWJIA[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
-                HgknsCrWJIA[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = GetTimeStr(GLsns4XBFEC[i]);
+                aircraftShopItems[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
+                aircraftShopItems[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
+                aircraftShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
+                aircraftShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = GetTimeStr(aircraftShopConfigs[i]);
                 continue;
             }
-            if (GetTimeStr(GLsns4XBFEC[i]) == StringManager.GetString(StringManager.BUY))
+            if (GetTimeStr(aircraftShopConfigs[i]) == StringManager.GetString(StringManager.BUY))
             {
-                HgknsCrWJIA[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(true);
-                HgknsCrWJIA[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = false;
-                HgknsCrWJIA[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = false;
+                aircraftShopItems[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(true);
+                aircraftShopItems[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = false;
+                aircraftShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = false;
                 continue;
             }
             // Anything else is a running countdown. The row hides its sell button and shows the
             // remaining time the same way a sold-out row does.
-            HgknsCrWJIA[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
-            HgknsCrWJIA[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
-            HgknsCrWJIA[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
-            HgknsCrWJIA[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = GetTimeStr(GLsns4XBFEC[i]);
+            aircraftShopItems[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
+            aircraftShopItems[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
+            aircraftShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
+            aircraftShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = GetTimeStr(aircraftShopConfigs[i]);
         }
     }
 
@@ -50,9 +50,9 @@ public partial class ShopPanel : UIControllerBase
     {
         string str = string.Empty;
         int indexAsInteger = -1;
-        for (int i = 0; i < mW4ns1p2KM6.Count; i++)
+        for (int i = 0; i < ownedAircraftIds.Count; i++)
         {
-            if (mW4ns1p2KM6[i] == shopConfig.ItemID)
+            if (ownedAircraftIds[i] == shopConfig.ItemID)
             {
                 indexAsInteger = i;
                 break;
@@ -69,7 +69,7 @@ public partial class ShopPanel : UIControllerBase
             // An item that appears in the owned list and whose stored value equals
             // GlobalData.perpetual is owned for good, so it reports SOLD_OUT instead of a
             // countdown.
-            if (GlobalData.perpetual == lyInsNSMJND[indexAsInteger])
+            if (GlobalData.perpetual == ownedAircraftSecondsLeft[indexAsInteger])
             {
                 str = StringManager.GetString(StringManager.SOLD_OUT);
             }
@@ -79,9 +79,9 @@ public partial class ShopPanel : UIControllerBase
                 // Utility.GetTimeStr, so a fractional part is dropped: 90.7 shows as 90 seconds.
                 // Zero or a negative value means the time has run out, so the item can be bought
                 // again.
-                if (lyInsNSMJND[indexAsInteger] > 0f)
+                if (ownedAircraftSecondsLeft[indexAsInteger] > 0f)
                 {
-                    str = string.Format(StringManager.GetString(StringManager.REMAINING_TIME), Utility.GetTimeStr((long)lyInsNSMJND[indexAsInteger]));
+                    str = string.Format(StringManager.GetString(StringManager.REMAINING_TIME), Utility.GetTimeStr((long)ownedAircraftSecondsLeft[indexAsInteger]));
                 }
                 else
                 {
@@ -94,22 +94,22 @@ public partial class ShopPanel : UIControllerBase
 
     void AddCounponItemStatus()
     {
-        // RefreshOwnedItems runs before the loop because the loop reads v8SnsLc1Vew.
+        // RefreshOwnedItems runs before the loop because the loop reads ownedEmojiPackIds.
         RefreshOwnedItems();
-        for (int i = 0; i < p3TnsBBfeac.Count; i++)
+        for (int i = 0; i < emojiShopConfigs.Count; i++)
         {
-            if (v8SnsLc1Vew.Contains(p3TnsBBfeac[i].ItemID))
+            if (ownedEmojiPackIds.Contains(emojiShopConfigs[i].ItemID))
             {
-                NJgnsZL6wiW[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
-                NJgnsZL6wiW[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
-                NJgnsZL6wiW[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = StringManager.GetString(StringManager.SOLD_OUT);
-                NJgnsZL6wiW[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
+                emojiShopItems[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
+                emojiShopItems[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
+                emojiShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = StringManager.GetString(StringManager.SOLD_OUT);
+                emojiShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
             }
             else
             {
-                NJgnsZL6wiW[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(true);
-                NJgnsZL6wiW[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = false;
-                NJgnsZL6wiW[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = false;
+                emojiShopItems[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(true);
+                emojiShopItems[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = false;
+                emojiShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = false;
             }
         }
     }
@@ -119,15 +119,15 @@ public partial class ShopPanel : UIControllerBase
         // This is stored before anything else because UpdateShopItemStatus reads it and returns
         // early unless it is the default index.
         panelIndex = lastIndex;
-        hYAnsldCQ5x.gameObject.SetActive(false);
+        emojiPackPopup.gameObject.SetActive(false);
         xEFnsY5DcNJ.alpha = 0;
         if (lastIndex == default(PanelIndex))
         {
-            for (int i = 0; i < GLsns4XBFEC.Count; i++)
+            for (int i = 0; i < aircraftShopConfigs.Count; i++)
             {
                 // AddItemClick runs before the status pass, so each row has its name, price and
                 // icon set before its buy state is shown.
-                AddItemClick(GLsns4XBFEC[i], HgknsCrWJIA[i], ItemType.Vehicle);
+                AddItemClick(aircraftShopConfigs[i], aircraftShopItems[i], ItemType.Vehicle);
             }
             UpdateShopItemStatus();
             return;
@@ -138,24 +138,24 @@ public partial class ShopPanel : UIControllerBase
             {
                 return;
             }
-            // p3TnsBBfeac and NJgnsZL6wiW are paired by index. An item whose ID is in v8SnsLc1Vew
+            // emojiShopConfigs and emojiShopItems are paired by index. An item whose ID is in ownedEmojiPackIds
             // is shown as sold out.
-            for (int i = 0; i < p3TnsBBfeac.Count; i++)
+            for (int i = 0; i < emojiShopConfigs.Count; i++)
             {
-                if (v8SnsLc1Vew.Contains(p3TnsBBfeac[i].ItemID))
+                if (ownedEmojiPackIds.Contains(emojiShopConfigs[i].ItemID))
                 {
-                    NJgnsZL6wiW[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
-                    NJgnsZL6wiW[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
-                    NJgnsZL6wiW[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = StringManager.GetString(StringManager.SOLD_OUT);
-                    NJgnsZL6wiW[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
+                    emojiShopItems[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = true;
+                    emojiShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = true;
+                    emojiShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().text = StringManager.GetString(StringManager.SOLD_OUT);
+                    emojiShopItems[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(false);
                 }
                 else
                 {
-                    NJgnsZL6wiW[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = false;
-                    NJgnsZL6wiW[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = false;
-                    NJgnsZL6wiW[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(true);
+                    emojiShopItems[i].transform.Find(StringManager.DISCOUNT_INFORMATION).GetComponent<Image>().enabled = false;
+                    emojiShopItems[i].transform.Find(StringManager.DURATION_INFORMATION).GetComponent<Text>().enabled = false;
+                    emojiShopItems[i].transform.Find(StringManager.SELL_BTN).gameObject.SetActive(true);
                 }
-                AddItemClick(p3TnsBBfeac[i], NJgnsZL6wiW[i], ItemType.Emoji);
+                AddItemClick(emojiShopConfigs[i], emojiShopItems[i], ItemType.Emoji);
             }
         }
         if (lastIndex == PanelIndex.Wingman)

@@ -9,27 +9,27 @@ using UnityEngineExt;
 
 public partial class ShopPanel : UIControllerBase
 {
-    private sealed partial class li
+    private sealed partial class PackShopEntry
     {
         public ShopConfig shopConfig;
-        public ShopPanel awd;
+        public ShopPanel panel;
     }
 
-    private sealed partial class lj
+    private sealed partial class PackOffer
     {
-        public li awe;
+        public PackShopEntry entry;
         public string str;
         public string[] price;
         public Action action;
     }
 
-    private sealed partial class lk
+    private sealed partial class PackPurchase
     {
         public string id;
         public int count;
         public int gold;
         public int diamond;
-        public ShopPanel awj;
+        public ShopPanel panel;
     }
 
     /// <summary>
@@ -38,9 +38,9 @@ public partial class ShopPanel : UIControllerBase
     /// </summary>
     void InitNormalShopItem(ShopConfig cs)
     {
-        var shop = new li();
+        var shop = new PackShopEntry();
         shop.shopConfig = cs;
-        shop.awd = this;
+        shop.panel = this;
         WqbnsIBCkNk.Clear();
 
         var emojiCount = 0;
@@ -57,19 +57,19 @@ public partial class ShopPanel : UIControllerBase
 
             var emojiConfig = ConfigManager.GetEmojiConfig(emojiIds[i]);
             var go = Instantiate(emojiPrefab);
-            go.transform.SetParent(DFMnsPeLCp1, false);
+            go.transform.SetParent(emojiGrid, false);
             go.transform.Find("Desc").GetComponent<Text>().text = string.Empty;
             go.GetComponent<Image>().overrideSprite = AtlasManager.LoadSprite(emojiConfig.Icon);
             emojiCount++;
         }
 
         var pack = ConfigManager.GetEmojiPackConfig(shop.shopConfig.ItemID);
-        dlFnsxwu9kv.text = pack.Desc;
-        Y0mnssXODte.text = pack.Name + String.Format(StringManager.GetString("ui_emoji_pack_count"), emojiCount);
+        emojiPackDescText.text = pack.Desc;
+        emojiPackNameText.text = pack.Name + String.Format(StringManager.GetString("ui_emoji_pack_count"), emojiCount);
 
         // Ownership is read before any early return so the button can be hidden at the end. It
         // depends on RefreshOwnedItems having filled the emoji set first.
-        var owned = v8SnsLc1Vew.Contains(shop.shopConfig.ItemID);
+        var owned = ownedEmojiPackIds.Contains(shop.shopConfig.ItemID);
 
         // Only type 4 (emoji packs) gets a price button; other types keep the description and
         // count set above and stop here.
@@ -78,13 +78,13 @@ public partial class ShopPanel : UIControllerBase
             return;
         }
 
-        var offer = new lj();
-        offer.awe = shop;
+        var offer = new PackOffer();
+        offer.entry = shop;
         offer.action = null;
-        hYAnsldCQ5x.gameObject.SetActive(true);
+        emojiPackPopup.gameObject.SetActive(true);
         if (!string.IsNullOrEmpty(shop.shopConfig.Price))
         {
-            HxXnsMDWh2p.gameObject.SetActive(true);
+            emojiPackPriceButton.gameObject.SetActive(true);
         }
 
         offer.price = Utility.GetMoney(shop.shopConfig.Price);
@@ -98,7 +98,7 @@ public partial class ShopPanel : UIControllerBase
             if (Singleton<PlayerManager>.Instance.PlayerData.gold >= int.Parse(offer.price[0]))
             {
                 offer.str = String.Format(StringManager.GetString("ui_purchase_confirm"), int.Parse(offer.price[0]), Utility.ColorText(Palette.Yellow_Common, shop.shopConfig.Name));
-                offer.action = offer.awf;
+                offer.action = offer.BuyWithGold;
             }
             else
             {
@@ -106,8 +106,8 @@ public partial class ShopPanel : UIControllerBase
                 offer.action = OpenGoldPanel;
             }
 
-            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = goldIcon;
-            HxXnsMDWh2p.transform.Find("Price").GetComponent<Text>().text = offer.price[0];
+            emojiPackPriceButton.transform.Find("Image").GetComponent<Image>().overrideSprite = goldIcon;
+            emojiPackPriceButton.transform.Find("Price").GetComponent<Text>().text = offer.price[0];
         }
         else if (shop.shopConfig.Price[0] == 'D')
         {
@@ -116,7 +116,7 @@ public partial class ShopPanel : UIControllerBase
             if (Singleton<PlayerManager>.Instance.PlayerData.diamond >= int.Parse(offer.price[1]))
             {
                 offer.str = String.Format(StringManager.GetString("ui_purchase_confirm_show"), int.Parse(offer.price[1]), Utility.ColorText(Palette.Yellow_Common, shop.shopConfig.Name));
-                offer.action = offer.awg;
+                offer.action = offer.BuyWithDiamond;
             }
             else
             {
@@ -124,35 +124,35 @@ public partial class ShopPanel : UIControllerBase
                 offer.action = OpenDiamondPanel;
             }
 
-            HxXnsMDWh2p.transform.Find("Image").GetComponent<Image>().overrideSprite = blueIcon;
-            HxXnsMDWh2p.transform.Find("Price").GetComponent<Text>().text = offer.price[1];
+            emojiPackPriceButton.transform.Find("Image").GetComponent<Image>().overrideSprite = blueIcon;
+            emojiPackPriceButton.transform.Find("Price").GetComponent<Text>().text = offer.price[1];
         }
 
         // Listeners are cleared first because this panel's button is reused for every pack shown;
         // without this, one click would fire earlier packs' offers too.
-        HxXnsMDWh2p.onClick.RemoveAllListeners();
-        HxXnsMDWh2p.onClick.AddListener(offer.awh);
+        emojiPackPriceButton.onClick.RemoveAllListeners();
+        emojiPackPriceButton.onClick.AddListener(offer.AskToBuy);
 
         // The button is configured even for owned packs and only hidden last, so its listener and
         // price stay current.
         if (owned)
         {
-            HxXnsMDWh2p.gameObject.SetActive(false);
+            emojiPackPriceButton.gameObject.SetActive(false);
         }
     }
 
     /// <summary>
-    /// The purchase record keeps the id, count and prices for the reply handler awm; the request
+    /// The purchase record keeps the id, count and prices for the reply handler OnAckBuyItem; the request
     /// waits up to 5 seconds.
     /// </summary>
     void BuyItem(string shopId, int count, long type, int gold, int diamond, int currency, ItemPackage package)
     {
-        var purchase = new lk();
+        var purchase = new PackPurchase();
         purchase.id = shopId;
         purchase.count = count;
         purchase.gold = gold;
         purchase.diamond = diamond;
-        purchase.awj = this;
+        purchase.panel = this;
 
         var request = new ReqBuyItem
         {
@@ -163,7 +163,7 @@ public partial class ShopPanel : UIControllerBase
             currency_price = currency,
             num = purchase.count
         };
-        Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqBuyItem, AckBuyItem>(request, purchase.awm, 5f);
+        Singleton<PlayerManager>.Instance.RequestAndReceiveMessage<ReqBuyItem, AckBuyItem>(request, purchase.OnAckBuyItem, 5f);
     }
 
     void InitShopItems()
@@ -172,13 +172,13 @@ public partial class ShopPanel : UIControllerBase
 
         // The shop id list is cached after the first load; the two item lists are not cleared
         // here, so a second call appends duplicates.
-        if (uoMnsAfwltw == null)
+        if (shopIds == null)
         {
-            uoMnsAfwltw = ConfigManager.GetShopIds();
+            shopIds = ConfigManager.GetShopIds();
         }
-        for (var d = 0; d < uoMnsAfwltw.Length; d++)
+        for (var d = 0; d < shopIds.Length; d++)
         {
-            s = uoMnsAfwltw[d];
+            s = shopIds[d];
             ShopConfig cs = ConfigManager.GetShopConfig(s);
 
             if (cs.Type == 2)
@@ -189,30 +189,30 @@ public partial class ShopPanel : UIControllerBase
                 // version against the aircraft's Version.
                 if (Utility.CompareVersion(version, ac.Version))
                 {
-                    GLsns4XBFEC.Add(cs);
+                    aircraftShopConfigs.Add(cs);
                 }
             }
             else if (cs.Type == 4)
             {
-                p3TnsBBfeac.Add(cs);
+                emojiShopConfigs.Add(cs);
             }
         }
 
         int j = 0;
-        while (j < GLsns4XBFEC.Count)
+        while (j < aircraftShopConfigs.Count)
         {
             GameObject item = Instantiate(aircraftPrefab);
             item.transform.SetParent(base.transform.Find("body/SuitBg/ScrollView/Viewport/Content"), false);
-            HgknsCrWJIA.Add(item);
+            aircraftShopItems.Add(item);
             j++;
         }
 
         int k = 0;
-        while (k < p3TnsBBfeac.Count)
+        while (k < emojiShopConfigs.Count)
         {
             GameObject item = Instantiate(weaponPrefab);
             item.transform.SetParent(base.transform.Find("body/NormalArea/Activity"), false);
-            NJgnsZL6wiW.Add(item);
+            emojiShopItems.Add(item);
             k++;
         }
     }
@@ -225,16 +225,16 @@ public partial class ShopPanel : UIControllerBase
 
         // All ownership sets are cleared first so that repeated refreshes never accumulate stale
         // ids.
-        mW4ns1p2KM6.Clear();
-        aI2ns8VoFn0.Clear();
-        lyInsNSMJND.Clear();
-        v8SnsLc1Vew.Clear();
-        n08nsw5jrkh.Clear();
+        ownedAircraftIds.Clear();
+        ownedPaintIds.Clear();
+        ownedAircraftSecondsLeft.Clear();
+        ownedEmojiPackIds.Clear();
+        ownedWingmanIds.Clear();
 
         vehicleDataList = Singleton<PlayerManager>.Instance.VehicleDataList;
         for (int i = 0; i < vehicleDataList.Count; i++)
         {
-            // Unusable vehicles are skipped entirely, so mW4ns1p2KM6 and lyInsNSMJND stay
+            // Unusable vehicles are skipped entirely, so ownedAircraftIds and ownedAircraftSecondsLeft stay
             // index-aligned: entry i of each is the same vehicle.
             if (!vehicleDataList[i].usable)
             {
@@ -242,7 +242,7 @@ public partial class ShopPanel : UIControllerBase
             }
 
             id = vehicleDataList[i].id;
-            mW4ns1p2KM6.Add(id);
+            ownedAircraftIds.Add(id);
 
             // expire_time 0 means no expiry and stores GlobalData.perpetual.
             if (vehicleDataList[i].expire_time == 0)
@@ -261,19 +261,19 @@ public partial class ShopPanel : UIControllerBase
                 }
             }
 
-            lyInsNSMJND.Add(time);
+            ownedAircraftSecondsLeft.Add(time);
         }
 
         Google.Protobuf.Collections.RepeatedField<EmojiData> EmojiDataList = Singleton<PlayerManager>.Instance.EmojiDataList;
         for (int i = 0; i < EmojiDataList.Count; i++)
         {
-            v8SnsLc1Vew.Add(EmojiDataList[i].id);
+            ownedEmojiPackIds.Add(EmojiDataList[i].id);
         }
 
         Google.Protobuf.Collections.RepeatedField<WingmanData> wingmanList = Singleton<PlayerManager>.Instance.WingmanDataList;
         for (int i = 0; i < wingmanList.Count; i++)
         {
-            n08nsw5jrkh.Add(wingmanList[i].id);
+            ownedWingmanIds.Add(wingmanList[i].id);
         }
     }
 
@@ -281,8 +281,8 @@ public partial class ShopPanel : UIControllerBase
     {
         // Every tab handler records its toggle as the current shop tab, even when it is switching
         // off; the tab turned on last overwrites it.
-        GlobalData.instance.shopTog = YWlnx1TjRmc;
-        Text text = YWlnx1TjRmc.GetComponentInChildren<Text>();
+        GlobalData.instance.shopTog = diyTabToggle;
+        Text text = diyTabToggle.GetComponentInChildren<Text>();
         if (isOn)
         {
             // The three flags passed to RefreshView are true only in the active tab's position;
@@ -303,10 +303,10 @@ public partial class ShopPanel : UIControllerBase
 
     void OnCurrencyTabChanged(bool isOn)
     {
-        GlobalData.instance.shopTog = z01nxIl207r;
-        mBvnxNpjsSX.gameObject.SetActive(isOn);
+        GlobalData.instance.shopTog = currencyTabToggle;
+        currencyPage.gameObject.SetActive(isOn);
         RefreshView(!isOn, !isOn, !isOn);
-        Text text = z01nxIl207r.GetComponentInChildren<Text>();
+        Text text = currencyTabToggle.GetComponentInChildren<Text>();
 
         if (isOn)
         {
@@ -323,8 +323,8 @@ public partial class ShopPanel : UIControllerBase
 
     void OnNormalTabChanged(bool isOn)
     {
-        GlobalData.instance.shopTog = MQynxA6uk7e;
-        Text text = MQynxA6uk7e.GetComponentInChildren<Text>();
+        GlobalData.instance.shopTog = normalTabToggle;
+        Text text = normalTabToggle.GetComponentInChildren<Text>();
         if (isOn)
         {
             RefreshView(isOn, !isOn, !isOn);
@@ -341,8 +341,8 @@ public partial class ShopPanel : UIControllerBase
 
     void OnWingmanTabChanged(bool isOn)
     {
-        GlobalData.instance.shopTog = KssnxkwH4eq;
-        Text text = KssnxkwH4eq.GetComponentInChildren<Text>();
+        GlobalData.instance.shopTog = wingmanTabToggle;
+        Text text = wingmanTabToggle.GetComponentInChildren<Text>();
         if (isOn)
         {
             RefreshView(!isOn, isOn, !isOn);

@@ -9,12 +9,12 @@ public partial class ShopPanel : UIControllerBase
 {
     private void OnRewardOkClick()
     {
-        hYAnsldCQ5x.gameObject.SetActive(false);
+        emojiPackPopup.gameObject.SetActive(false);
         // Destroy is deferred to the end of the frame, so childCount and the child indices stay
         // stable while this loop runs forward.
-        for (var a = 0; a < DFMnsPeLCp1.childCount; a++)
+        for (var a = 0; a < emojiGrid.childCount; a++)
         {
-            Destroy(DFMnsPeLCp1.GetChild(a).gameObject);
+            Destroy(emojiGrid.GetChild(a).gameObject);
         }
 
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
@@ -22,30 +22,30 @@ public partial class ShopPanel : UIControllerBase
 
     private void OnRewardCloseClick()
     {
-        hYAnsldCQ5x.gameObject.SetActive(false);
+        emojiPackPopup.gameObject.SetActive(false);
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         // The children are removed only at the end of the frame, so the same forward index walk
         // reaches every slot.
-        for (var a = 0; a < DFMnsPeLCp1.childCount; a++)
+        for (var a = 0; a < emojiGrid.childCount; a++)
         {
-            UnityEngine.Object.Destroy(DFMnsPeLCp1.GetChild(a).gameObject);
+            UnityEngine.Object.Destroy(emojiGrid.GetChild(a).gameObject);
         }
     }
 
     private void HideItemDetails()
     {
-        vmonxyME71b.gameObject.SetActive(false);
+        itemDetails.gameObject.SetActive(false);
         // The slots are hidden, not destroyed, so the same children can be shown again on the next
         // open.
-        for (var a = 0; a < VxEnx0aThPW.childCount; a++)
+        for (var a = 0; a < itemDetailSlots.childCount; a++)
         {
-            VxEnx0aThPW.GetChild(a).gameObject.SetActive(false);
+            itemDetailSlots.GetChild(a).gameObject.SetActive(false);
         }
     }
 
     private void OnOpenBoxClick()
     {
-        QpRnxz8sdOf.enabled = false;
+        openBoxButton.enabled = false;
         pRvnxeyih9o.gameObject.SetActive(true);
         MqqnxQyMgX0.gameObject.SetActive(true);
         CacheVehicleSheetData();
@@ -54,7 +54,7 @@ public partial class ShopPanel : UIControllerBase
 
     private void CloseBoxPreview()
     {
-        MNrnx3jVuUd.gameObject.SetActive(false);
+        boxPreview.gameObject.SetActive(false);
         targetAircraftA.gameObject.SetActive(false);
         ShowBoxLockInfo(false);
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
@@ -70,7 +70,7 @@ public partial class ShopPanel : UIControllerBase
             ShowBoxLockInfo(false);
         }
 
-        onsnxKvxElf.gameObject.SetActive(false);
+        listPanel.gameObject.SetActive(false);
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
     }
 
@@ -82,7 +82,7 @@ public partial class ShopPanel : UIControllerBase
             ShowBoxLockInfo(false);
         }
 
-        yqZnx9miV9v.gameObject.SetActive(false);
+        previewPanel.gameObject.SetActive(false);
         GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
     }
 
@@ -149,15 +149,15 @@ public partial class ShopPanel : UIControllerBase
         {
             // The selected id is stored before the coroutine starts. The routine takes it as its
             // id and keeps that value even if another box is picked later.
-            scope.panel.reInscUJAbg = scope.boxList[index];
-            scope.panel.QpRnxz8sdOf.enabled = true;
-            scope.panel.MNrnx3jVuUd.gameObject.SetActive(true);
-            scope.panel.q6xnxoMBbYj.gameObject.SetActive(true);
+            scope.panel.selectedBoxId = scope.boxList[index];
+            scope.panel.openBoxButton.enabled = true;
+            scope.panel.boxPreview.gameObject.SetActive(true);
+            scope.panel.closeBoxPreviewButton.gameObject.SetActive(true);
             scope.panel.ShowBoxLockInfo(true);
             // Only the Select path starts this preview routine, and closing calls
             // ShowBoxLockInfo(false).
-            scope.panel.StartCoroutine(scope.panel.EPTnlbKHwOR(scope.panel.reInscUJAbg));
-            scope.panel.iqvnsnZaQqp.text = randItemConfig.Name;
+            scope.panel.StartCoroutine(scope.panel.PreviewBox(scope.panel.selectedBoxId));
+            scope.panel.boxNameText.text = randItemConfig.Name;
             GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
         }
     }
@@ -359,7 +359,7 @@ public partial class ShopPanel : UIControllerBase
             // with nothing logged.
             if (ack.error_code == ItemError.Success)
             {
-                panel.q6xnxoMBbYj.gameObject.SetActive(false);
+                panel.closeBoxPreviewButton.gameObject.SetActive(false);
                 // The award list is shown and also sent to analytics. Both read the same list, so
                 // neither should change it.
                 panel.StartCoroutine(panel.ShowRandItemInfoPanel(ack.award_list, ack.diamond, ack.gold, dictionaryVehicle));

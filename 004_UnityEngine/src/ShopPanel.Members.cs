@@ -14,73 +14,73 @@ public partial class ShopPanel : UIControllerBase
 {
     #region Tabs
     //普通(战机)、僚机、DIY、货币(宝箱) 四个页签
-    private Toggle MQynxA6uk7e;
-    private Toggle KssnxkwH4eq;
-    private Toggle YWlnx1TjRmc;
-    private Toggle z01nxIl207r;
+    private Toggle normalTabToggle;
+    private Toggle wingmanTabToggle;
+    private Toggle diyTabToggle;
+    private Toggle currencyTabToggle;
     //RefreshView 切换的三个页面
-    private Transform n3RnxuA0vXH;
-    private Transform vcgnxrNRAM3;
-    private Transform QOsnxtd5Yn1;
+    private Transform normalPage;
+    private Transform wingmanPage;
+    private Transform diyPage;
     //货币页签打开时显示
-    private Transform mBvnxNpjsSX;
+    private Transform currencyPage;
     private CanvasGroup xEFnsY5DcNJ;
     #endregion
 
     #region Emoji pack popup
-    private Transform hYAnsldCQ5x;
-    private Transform DFMnsPeLCp1;
-    private Text dlFnsxwu9kv;
-    private Text Y0mnssXODte;
-    private Button HxXnsMDWh2p;
-    private Button fPUnsa5Jpth;
+    private Transform emojiPackPopup;
+    private Transform emojiGrid;
+    private Text emojiPackDescText;
+    private Text emojiPackNameText;
+    private Button emojiPackPriceButton;
+    private Button emojiPackOkButton;
     private List<GameObject> WqbnsIBCkNk = new List<GameObject>();
     #endregion
 
     #region Boxes
     //新宝箱标记
-    private Transform vcfnx83m7g4;
+    private Transform newBoxMark;
     //三个以内 / 三个以上的宝箱容器
-    private Transform jkknxw5MtDI;
-    private Transform fdnnxL11TcZ;
-    private List<GameObject> qaansvtTE7u = new List<GameObject>();
+    private Transform fewBoxesContainer;
+    private Transform manyBoxesContainer;
+    private List<GameObject> boxItemPool = new List<GameObject>();
     private List<GameObject> VKHns0RSg7W = new List<GameObject>();
     //没有宝箱时的提示
-    private GameObject wFanxFsTS2j;
-    private GameObject ELonxObQGT4;
+    private GameObject noBoxTipPrefab;
+    private GameObject noBoxTip;
     //选中的宝箱 id
-    private string reInscUJAbg;
-    private Transform sUrnsDo7hQc;
-    private Transform j4ynsmbyWw2;
-    private Transform TQMnsKWkTae;
-    private Transform MNrnx3jVuUd;
-    private Text iqvnsnZaQqp;
-    private Button QpRnxz8sdOf;
-    private Button q6xnxoMBbYj;
+    private string selectedBoxId;
+    private Transform boxLockInfoA;
+    private Transform boxLockInfoB;
+    private Transform boxLockInfoC;
+    private Transform boxPreview;
+    private Text boxNameText;
+    private Button openBoxButton;
+    private Button closeBoxPreviewButton;
     private Transform pRvnxeyih9o;
     private Transform MqqnxQyMgX0;
-    private Transform vmonxyME71b;
-    private Transform VxEnx0aThPW;
-    private Transform onsnxKvxElf;
-    private Transform yqZnx9miV9v;
-    private Button TIXnxvgFMss;
-    private Button fJLnx2Bdtqt;
-    private Button bpSnxXY7YN2;
+    private Transform itemDetails;
+    private Transform itemDetailSlots;
+    private Transform listPanel;
+    private Transform previewPanel;
+    private Button hideItemDetailsButton;
+    private Button closeListButton;
+    private Button closePreviewButton;
     #endregion
 
     #region Shop items
-    private string[] uoMnsAfwltw;
+    private string[] shopIds;
     //战机(Type 2)与表情包(Type 4)的商品及其条目
-    private List<ShopConfig> GLsns4XBFEC = new List<ShopConfig>();
-    private List<GameObject> HgknsCrWJIA = new List<GameObject>();
-    private List<ShopConfig> p3TnsBBfeac = new List<ShopConfig>();
-    private List<GameObject> NJgnsZL6wiW = new List<GameObject>();
+    private List<ShopConfig> aircraftShopConfigs = new List<ShopConfig>();
+    private List<GameObject> aircraftShopItems = new List<GameObject>();
+    private List<ShopConfig> emojiShopConfigs = new List<ShopConfig>();
+    private List<GameObject> emojiShopItems = new List<GameObject>();
     //拥有的战机 id 与剩余秒数(同序), 表情包、涂装、僚机 id
-    private List<string> mW4ns1p2KM6 = new List<string>();
-    private List<float> lyInsNSMJND = new List<float>();
-    private List<string> v8SnsLc1Vew = new List<string>();
-    private List<string> aI2ns8VoFn0 = new List<string>();
-    private List<string> n08nsw5jrkh = new List<string>();
+    private List<string> ownedAircraftIds = new List<string>();
+    private List<float> ownedAircraftSecondsLeft = new List<float>();
+    private List<string> ownedEmojiPackIds = new List<string>();
+    private List<string> ownedPaintIds = new List<string>();
+    private List<string> ownedWingmanIds = new List<string>();
     #endregion
 
     #region Reward popup
@@ -109,49 +109,49 @@ public partial class ShopPanel : UIControllerBase
     #endregion
 
     /// <summary>
-    /// Finds the children the other parts read, by their field names; runs in Create before the
+    /// Finds the children the other parts read, by their child names; runs in Create before the
     /// shop items are built.
     /// </summary>
     private void FindChildren()
     {
-        MQynxA6uk7e = transform.Find("MQynxA6uk7e").GetComponent<Toggle>();
-        KssnxkwH4eq = transform.Find("KssnxkwH4eq").GetComponent<Toggle>();
-        YWlnx1TjRmc = transform.Find("YWlnx1TjRmc").GetComponent<Toggle>();
-        z01nxIl207r = transform.Find("z01nxIl207r").GetComponent<Toggle>();
-        n3RnxuA0vXH = transform.Find("n3RnxuA0vXH");
-        vcgnxrNRAM3 = transform.Find("vcgnxrNRAM3");
-        QOsnxtd5Yn1 = transform.Find("QOsnxtd5Yn1");
-        mBvnxNpjsSX = transform.Find("mBvnxNpjsSX");
+        normalTabToggle = transform.Find("MQynxA6uk7e").GetComponent<Toggle>();
+        wingmanTabToggle = transform.Find("KssnxkwH4eq").GetComponent<Toggle>();
+        diyTabToggle = transform.Find("YWlnx1TjRmc").GetComponent<Toggle>();
+        currencyTabToggle = transform.Find("z01nxIl207r").GetComponent<Toggle>();
+        normalPage = transform.Find("n3RnxuA0vXH");
+        wingmanPage = transform.Find("vcgnxrNRAM3");
+        diyPage = transform.Find("QOsnxtd5Yn1");
+        currencyPage = transform.Find("mBvnxNpjsSX");
         xEFnsY5DcNJ = transform.Find("xEFnsY5DcNJ").GetComponent<CanvasGroup>();
 
-        hYAnsldCQ5x = transform.Find("hYAnsldCQ5x");
-        DFMnsPeLCp1 = hYAnsldCQ5x.Find("DFMnsPeLCp1");
-        dlFnsxwu9kv = hYAnsldCQ5x.Find("dlFnsxwu9kv").GetComponent<Text>();
-        Y0mnssXODte = hYAnsldCQ5x.Find("Y0mnssXODte").GetComponent<Text>();
-        HxXnsMDWh2p = hYAnsldCQ5x.Find("HxXnsMDWh2p").GetComponent<Button>();
-        fPUnsa5Jpth = transform.Find("fPUnsa5Jpth").GetComponent<Button>();
+        emojiPackPopup = transform.Find("hYAnsldCQ5x");
+        emojiGrid = emojiPackPopup.Find("DFMnsPeLCp1");
+        emojiPackDescText = emojiPackPopup.Find("dlFnsxwu9kv").GetComponent<Text>();
+        emojiPackNameText = emojiPackPopup.Find("Y0mnssXODte").GetComponent<Text>();
+        emojiPackPriceButton = emojiPackPopup.Find("HxXnsMDWh2p").GetComponent<Button>();
+        emojiPackOkButton = transform.Find("fPUnsa5Jpth").GetComponent<Button>();
         emojiPrefab = AssetManager.Load<GameObject>(ResourcePath.UIItemPath + "EmojiItem");
 
-        vcfnx83m7g4 = transform.Find("vcfnx83m7g4");
-        jkknxw5MtDI = transform.Find("jkknxw5MtDI");
-        fdnnxL11TcZ = transform.Find("fdnnxL11TcZ");
-        wFanxFsTS2j = AssetManager.Load<GameObject>(ResourcePath.UIItemPath + "wFanxFsTS2j");
-        sUrnsDo7hQc = transform.Find("sUrnsDo7hQc");
-        j4ynsmbyWw2 = transform.Find("j4ynsmbyWw2");
-        TQMnsKWkTae = transform.Find("TQMnsKWkTae");
-        MNrnx3jVuUd = transform.Find("MNrnx3jVuUd");
-        iqvnsnZaQqp = transform.Find("iqvnsnZaQqp").GetComponent<Text>();
-        QpRnxz8sdOf = transform.Find("QpRnxz8sdOf").GetComponent<Button>();
-        q6xnxoMBbYj = transform.Find("q6xnxoMBbYj").GetComponent<Button>();
+        newBoxMark = transform.Find("vcfnx83m7g4");
+        fewBoxesContainer = transform.Find("jkknxw5MtDI");
+        manyBoxesContainer = transform.Find("fdnnxL11TcZ");
+        noBoxTipPrefab = AssetManager.Load<GameObject>(ResourcePath.UIItemPath + "wFanxFsTS2j");
+        boxLockInfoA = transform.Find("sUrnsDo7hQc");
+        boxLockInfoB = transform.Find("j4ynsmbyWw2");
+        boxLockInfoC = transform.Find("TQMnsKWkTae");
+        boxPreview = transform.Find("MNrnx3jVuUd");
+        boxNameText = transform.Find("iqvnsnZaQqp").GetComponent<Text>();
+        openBoxButton = transform.Find("QpRnxz8sdOf").GetComponent<Button>();
+        closeBoxPreviewButton = transform.Find("q6xnxoMBbYj").GetComponent<Button>();
         pRvnxeyih9o = transform.Find("pRvnxeyih9o");
         MqqnxQyMgX0 = transform.Find("MqqnxQyMgX0");
-        vmonxyME71b = transform.Find("vmonxyME71b");
-        VxEnx0aThPW = transform.Find("VxEnx0aThPW");
-        onsnxKvxElf = transform.Find("onsnxKvxElf");
-        yqZnx9miV9v = transform.Find("yqZnx9miV9v");
-        TIXnxvgFMss = transform.Find("TIXnxvgFMss").GetComponent<Button>();
-        fJLnx2Bdtqt = transform.Find("fJLnx2Bdtqt").GetComponent<Button>();
-        bpSnxXY7YN2 = transform.Find("bpSnxXY7YN2").GetComponent<Button>();
+        itemDetails = transform.Find("vmonxyME71b");
+        itemDetailSlots = transform.Find("VxEnx0aThPW");
+        listPanel = transform.Find("onsnxKvxElf");
+        previewPanel = transform.Find("yqZnx9miV9v");
+        hideItemDetailsButton = transform.Find("TIXnxvgFMss").GetComponent<Button>();
+        closeListButton = transform.Find("fJLnx2Bdtqt").GetComponent<Button>();
+        closePreviewButton = transform.Find("bpSnxXY7YN2").GetComponent<Button>();
 
         rewardRoot = transform.Find("RewardRoot").gameObject;
         loadingMask = rewardRoot.transform.Find("LoadingMask").gameObject;
@@ -221,13 +221,13 @@ public partial class ShopPanel : UIControllerBase
             }
         }
         string vehicleId = Singleton<PlayerManager>.Instance.PlayerInfo.vehicle_id;
-        vcgnxrNRAM3.GetComponent<WingmanEquipPanel>().GetData(vehicleId, Singleton<PlayerManager>.Instance.DictionaryVehicle[vehicleId]);
+        wingmanPage.GetComponent<WingmanEquipPanel>().GetData(vehicleId, Singleton<PlayerManager>.Instance.DictionaryVehicle[vehicleId]);
     }
 
     /// <summary>
     /// The box preview coroutine for one box id (BoxPreviewRoutine).
     /// </summary>
-    private IEnumerator EPTnlbKHwOR(string id)
+    private IEnumerator PreviewBox(string id)
     {
         return new BoxPreviewRoutine { id = id, panel = this };
     }
@@ -301,46 +301,46 @@ public partial class ShopPanel : UIControllerBase
         CloseReward();
     }
 
-    private sealed partial class lj
+    private sealed partial class PackOffer
     {
         /// <summary>
         /// Buys one pack at its gold price.
         /// </summary>
-        public void awf()
+        public void BuyWithGold()
         {
-            awe.awd.BuyItem(awe.shopConfig.ID, 1, awe.shopConfig.Type, int.Parse(price[0]), 0, 0, ItemPackage.Single);
+            entry.panel.BuyItem(entry.shopConfig.ID, 1, entry.shopConfig.Type, int.Parse(price[0]), 0, 0, ItemPackage.Single);
         }
 
         /// <summary>
         /// Buys one pack at its diamond price.
         /// </summary>
-        public void awg()
+        public void BuyWithDiamond()
         {
-            awe.awd.BuyItem(awe.shopConfig.ID, 1, awe.shopConfig.Type, 0, int.Parse(price[1]), 0, ItemPackage.Single);
+            entry.panel.BuyItem(entry.shopConfig.ID, 1, entry.shopConfig.Type, 0, int.Parse(price[1]), 0, ItemPackage.Single);
         }
 
         /// <summary>
         /// The pack's price button: asks with the offer's text and runs its action on yes.
         /// </summary>
-        public void awh()
+        public void AskToBuy()
         {
             UIManager.ShowPopup(PopupType.ChoosePopup, str, action);
         }
     }
 
-    private sealed partial class lk
+    private sealed partial class PackPurchase
     {
         /// <summary>
         /// The buy reply: on success the pack's price button goes; short of money opens the coin
         /// panel.
         /// </summary>
-        public void awm(AckBuyItem ack)
+        public void OnAckBuyItem(AckBuyItem ack)
         {
             if (ack.error_code == ItemError.Success)
             {
                 UIManager.ShowPopup(PopupType.HintPopup, StringManager.GetString("购买成功"), null, null, false);
                 GameAnalytics.Buy(id, count, gold != 0 ? gold : diamond);
-                awj.HxXnsMDWh2p.gameObject.SetActive(false);
+                panel.emojiPackPriceButton.gameObject.SetActive(false);
             }
             else if (ack.error_code == ItemError.LackOfGold)
             {
