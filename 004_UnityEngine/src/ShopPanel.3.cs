@@ -10,8 +10,7 @@ public partial class ShopPanel : UIControllerBase
     {
         // Only the default panel's item rows are handled here. For any other panel index the
         // method does nothing.
-        PanelIndex index = panelIndex;
-        if (index != default(PanelIndex))
+        if (panelIndex != default(PanelIndex))
         {
             return;
         }

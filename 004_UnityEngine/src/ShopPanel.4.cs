@@ -73,7 +73,7 @@ public partial class ShopPanel : UIControllerBase
 
         // Only type 4 (emoji packs) gets a price button; other types keep the description and
         // count set above and stop here.
-        if (shop.shopConfig.Type != 4)
+        if (shop.shopConfig.Type != ShopTypeEmoji)
         {
             return;
         }
@@ -157,7 +157,7 @@ public partial class ShopPanel : UIControllerBase
         var request = new ReqBuyItem
         {
             shop_id = purchase.id,
-            type = (ItemType)(int)type,
+            type = (ItemType)type,
             gold_price = purchase.gold,
             diamond_price = purchase.diamond,
             currency_price = currency,
@@ -181,7 +181,7 @@ public partial class ShopPanel : UIControllerBase
             s = shopIds[d];
             ShopConfig cs = ConfigManager.GetShopConfig(s);
 
-            if (cs.Type == 2)
+            if (cs.Type == ShopTypeAircraft)
             {
                 string version = Utility.GetClientVersion();
                 AircraftConfig ac = ConfigManager.GetAircraftConfig(cs.ItemID);
@@ -192,7 +192,7 @@ public partial class ShopPanel : UIControllerBase
                     aircraftShopConfigs.Add(cs);
                 }
             }
-            else if (cs.Type == 4)
+            else if (cs.Type == ShopTypeEmoji)
             {
                 emojiShopConfigs.Add(cs);
             }
