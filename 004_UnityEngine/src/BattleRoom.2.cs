@@ -71,9 +71,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
         {
             // The race is started before the aircraft are enabled.
             StartGame(a.launch_time,a.keeper_id);
-            for (int i = 0; i < TkhnkM1tc36.Count; i++)
+            for (int i = 0; i < m_leftPlayerIds.Count; i++)
             {
-                EnableAircraft(TkhnkM1tc36[i]);
+                EnableAircraft(m_leftPlayerIds[i]);
             }
         }
         else if (GameInfo.gameType == GameType.PVE)
@@ -460,7 +460,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // Only the local player's finish shows the battle-over panel.
         if (aircraft != null && aircraft.IsSelfPlayer())
         {
-            ojxnki7hHk6 = Time.time;
+            m_finishOrLeaveTime = Time.time;
             StartCoroutine(ShowBattleOverPanel(null));
         }
     }
@@ -516,7 +516,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
     public void StopCampaign(bool ok,bool quit)
     {
         GameAnalytics.FinishLevel(SingletonTemplate<MySceneManager>.Instance.m_campaignConfig.ID, ok);
-        ojxnki7hHk6 = Time.time;
+        m_finishOrLeaveTime = Time.time;
         Aircraft airplane = Aircraft.Self;
         // NPCs are cleared before the result is built from the local aircraft.
         Singleton<NpcManager>.Instance.Clear();
@@ -598,11 +598,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
         {
             Debug.Log("-----------server time-----" + " Current time" + Singleton<PlayerManager>.Instance.ServerTime + " baseTime " + baseTime);
             // Holds the remaining seconds, rounded; at 2400 ms elapsed with count 10 it is 8.
-            ojxnki7hHk6 = (float)Math.Round(count - (Singleton<PlayerManager>.Instance.ServerTime - baseTime) / 1000.0f, 0);
+            m_finishOrLeaveTime = (float)Math.Round(count - (Singleton<PlayerManager>.Instance.ServerTime - baseTime) / 1000.0f, 0);
             yield return null;
         }
-        ojxnki7hHk6 = 0;
-        if (ojxnki7hHk6 == 0)
+        m_finishOrLeaveTime = 0;
+        if (m_finishOrLeaveTime == 0)
         {
             UnityEngine.Object.Destroy(g_shiner_frame.gameObject);
 

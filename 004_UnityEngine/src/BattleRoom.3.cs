@@ -115,7 +115,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
     [MethodImpl(MethodImplOptions.NoInlining)]
     void rpc_ntf_leave_battle(NtfLeaveBattle bat)
     {
-        TkhnkM1tc36.Add(bat.player_id);
+        m_leftPlayerIds.Add(bat.player_id);
         Unit unit = GetUnitByID(bat.player_id);
         if (bat.player_id == PlayerManager.Instance.PlayerID)
         {
@@ -136,7 +136,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
                 return;
             }
         }
-        cRcnkF8fb2l.Add(bat.player_id);
+        m_leftBeforeFlyIds.Add(bat.player_id);
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Destroy(long dropID)
@@ -155,9 +155,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
     void rpc_ntf_reconnect_battle(NtfReconnectBattle bat)
     {
         long id = bat.player_id;
-        if (TkhnkM1tc36.Contains(id))
+        if (m_leftPlayerIds.Contains(id))
         {
-            TkhnkM1tc36.Remove(id);
+            m_leftPlayerIds.Remove(id);
         }
         Unit unit = GetUnitByID(id);
         if (unit == null)
@@ -190,9 +190,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
                 RequireLoad(Singleton<PlayerManager>.Instance.PlayerID, 1, SingletonTemplate<MySceneManager>.Instance.roundDistance);
             }
         }
-        if (cRcnkF8fb2l.Contains(id))
+        if (m_leftBeforeFlyIds.Contains(id))
         {
-            cRcnkF8fb2l.Remove(id);
+            m_leftBeforeFlyIds.Remove(id);
         }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -224,7 +224,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
     {
         isFirstPlayerFinished = false;
         m_aircraftControl = null;
-        TkhnkM1tc36.Clear();
+        m_leftPlayerIds.Clear();
         m_aircraftsUnsorted.Clear();
         m_aircrafts.Clear();
 
@@ -233,7 +233,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
         SingletonTemplate<PVEGameModeManager>.Inst().OnDisable();
         m_turrets.Clear();
         m_keeper = null;
-        cRcnkF8fb2l.Clear();
+        m_leftBeforeFlyIds.Clear();
 
         m_AIspeedFactor = 1f;
         m_AIleadTime = 0f;

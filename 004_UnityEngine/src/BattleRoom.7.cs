@@ -112,9 +112,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
 				for (int i = 0; i < m_aircrafts.Count; i++)
 				{
 					var identID = m_aircrafts[i].IdentID;
-					// Aircraft whose IdentID is in cRcnkF8fb2l go through Destroy instead of
+					// Aircraft whose IdentID is in m_leftBeforeFlyIds go through Destroy instead of
 					// StartFly.
-					if (cRcnkF8fb2l.Contains(identID))
+					if (m_leftBeforeFlyIds.Contains(identID))
 					{
 						Destroy(identID);
 					}
@@ -142,7 +142,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
 
 	private IEnumerator WaitShowBattleOver(UnityAction dataAction)
 	{
-		float waitTime = GlobalVar.FinishAnimationSeconds + ojxnki7hHk6 - Time.time;
+		float waitTime = GlobalVar.FinishAnimationSeconds + m_finishOrLeaveTime - Time.time;
 		// If the wait has already passed, the panel shows in the same frame.
 		if (waitTime > 0)
 		{

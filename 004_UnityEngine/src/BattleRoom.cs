@@ -71,11 +71,11 @@ public partial class BattleRoom : Singleton<BattleRoom>
     public long KeeperId;
     private List<long> m_idList;
     /// <summary>Ids of players who left the battle; a reconnect takes them out again.</summary>
-    private List<long> TkhnkM1tc36 = new List<long>();
+    private List<long> m_leftPlayerIds = new List<long>();
     /// <summary>Ids of players who left before flying; they are hidden when the start countdown ends.</summary>
-    private List<long> cRcnkF8fb2l = new List<long>();
+    private List<long> m_leftBeforeFlyIds = new List<long>();
     /// <summary>Time.time of the local finish, then the seconds left of the leave countdown.</summary>
-    private float ojxnki7hHk6;
+    private float m_finishOrLeaveTime;
     private GameObject m_aircraftRoot;
     private bool showOverState;
     private GameObject g_shiner_frame;
