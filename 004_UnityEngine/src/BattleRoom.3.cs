@@ -128,9 +128,9 @@ public partial class BattleRoom : Singleton<BattleRoom>
         if (unit != null)
         {
             Aircraft aircraft = unit as Aircraft;
-            // Aircraft in state 2 or higher are hidden at once. Others are kept in the pending
+            // Aircraft in state Fly or later are hidden at once. Others are kept in the pending
             // set, and a reconnect removes them from both sets.
-            if (aircraft != null && (int)aircraft.State >= 2)
+            if (aircraft != null && aircraft.State >= BattleState.Fly)
             {
                 Destroy(bat.player_id);
                 return;
@@ -276,14 +276,14 @@ public partial class BattleRoom : Singleton<BattleRoom>
         // Once the leading aircraft reaches state 4 or higher, the order is no longer changed.
         if ((int)m_aircrafts[0].State >= 4) { return; }
 
-        // Aircraft in state 3 or lower sort ahead of the rest. Among them, the higher score comes
-        // first and ties go to the earlier kickedTime. The rest are ordered by score alone, so
+        // Aircraft in state Die or earlier sort ahead of the rest. Among them, the higher score
+        // comes first and ties go to the earlier kickedTime. The rest are ordered by score alone, so
         // scores 120 and 90 put 120 first.
         m_aircrafts.Sort((a, b) =>
         {
-            if ((int)a.State <= 3)
+            if (a.State <= BattleState.Die)
             {
-                if ((int)b.State <= 3)
+                if (b.State <= BattleState.Die)
                 {
                     int num = b.Score - a.Score;
                     if (num == 0) return a.kickedTime.CompareTo(b.kickedTime);
@@ -296,7 +296,7 @@ public partial class BattleRoom : Singleton<BattleRoom>
             }
             else
             {
-                if ((int)b.State <= 3) return 1;
+                if (b.State <= BattleState.Die) return 1;
                 return b.Score.CompareTo(a.Score);
             }
         });

@@ -238,8 +238,8 @@ public partial class BattleRoom : Singleton<BattleRoom>
         }
 
         // Ranking is recomputed every 20th frame, not every frame. It runs only in the battle
-        // scene and once the player's aircraft state value is at least 2.
-        if (SingletonTemplate<MySceneManager>.Inst().m_currentSceneType == SceneType.Battle && Aircraft.Self && (int)Aircraft.Self.State >= 2)
+        // scene and once the player's aircraft state is at least Fly.
+        if (SingletonTemplate<MySceneManager>.Inst().m_currentSceneType == SceneType.Battle && Aircraft.Self && Aircraft.Self.State >= BattleState.Fly)
         {
             if (GameInfo.subMode == GameSubMode.ArenaMode)
             {
