@@ -22,7 +22,7 @@ public class DebugMgr : MonoBehaviour
     SceneType curScene;
 
     bool showed;
-    List<VXqfpjxGjR1eL4JU3Ci.EDiy7BxcLm0au1muwem> Interactions;
+    List<DebugInteraction> Interactions;
     Vector2 ScrollSpeed;
     bool isForceInput;
 
