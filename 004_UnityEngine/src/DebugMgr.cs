@@ -28,7 +28,7 @@ public class DebugMgr : MonoBehaviour
 
     [HideInInspector]
     Dropdown dropDownIpv4;
-    Dropdown dropDownIpv6;
+    Dropdown dropDownMap;
     bool bAddEvent;
 
     private void Awake()
@@ -42,9 +42,9 @@ public class DebugMgr : MonoBehaviour
 
         curScene = SingletonTemplate<MySceneManager>.Inst().m_currentSceneType;
         dropDownIpv4 = transform.Find("IpAddress_Canvas/Ip_Dropdown").GetComponent<Dropdown>();
-        dropDownIpv6 = transform.Find("IpAddressIPv6_Canvas/Ip_Dropdown").GetComponent<Dropdown>();
+        dropDownMap = transform.Find("IpAddressIPv6_Canvas/Ip_Dropdown").GetComponent<Dropdown>();
         dropDownIpv4.gameObject.SetActive(false);
-        dropDownIpv6.gameObject.SetActive(false);
+        dropDownMap.gameObject.SetActive(false);
         // The panel's two buttons, named after what they do.
         transform.Find("ShowDebug").GetComponent<Button>().onClick.AddListener(ClickShowDebug);
         transform.Find("ClearDebug").GetComponent<Button>().onClick.AddListener(ClearDebug);
@@ -121,25 +121,25 @@ public class DebugMgr : MonoBehaviour
 
         string[] arr = ConfigManager.GetMapIds();
 
-        List<string> ips = new List<string>();
+        List<string> mapIds = new List<string>();
 
         foreach (var map in arr)
         {
-            ips.Add(map);
+            mapIds.Add(map);
         }
 
         // MapIndex counts positions in this filtered list, so removing entries shifts the saved
         // index.
-        ips.Remove("NewMap3");
+        mapIds.Remove("NewMap3");
 
-        dropDownIpv6.ClearOptions();
-        dropDownIpv6.AddOptions(ips);
+        dropDownMap.ClearOptions();
+        dropDownMap.AddOptions(mapIds);
 
         // This is restored before the listener is attached, for the same reason as the server
         // dropdown.
-        dropDownIpv6.value = PlayerPrefData.MapIndex;
-        dropDownIpv6.onValueChanged.RemoveAllListeners();
-        dropDownIpv6.onValueChanged.AddListener(OnClickMapSelect);
+        dropDownMap.value = PlayerPrefData.MapIndex;
+        dropDownMap.onValueChanged.RemoveAllListeners();
+        dropDownMap.onValueChanged.AddListener(OnClickMapSelect);
     }
 
     // Update is called once per frame
@@ -235,7 +235,7 @@ public class DebugMgr : MonoBehaviour
         // Each item flips on its own, so they stay in step only because Awake hides all three.
         canvas.gameObject.SetActive(!canvas.gameObject.activeSelf);
         dropDownIpv4.gameObject.SetActive(!dropDownIpv4.gameObject.activeSelf);
-        dropDownIpv6.gameObject.SetActive(!dropDownIpv6.gameObject.activeSelf);
+        dropDownMap.gameObject.SetActive(!dropDownMap.gameObject.activeSelf);
 
         // The map list is refreshed only on opening, since config may load after Start.
         if (!canvas.gameObject.activeSelf)
@@ -280,6 +280,6 @@ public class DebugMgr : MonoBehaviour
     {
         PlayerPrefData.MapIndex = bindex;
         // By the time this runs, value equals bindex.
-        PlayerPrefData.MapID = dropDownIpv6.options[dropDownIpv6.value].text;
+        PlayerPrefData.MapID = dropDownMap.options[dropDownMap.value].text;
     }
 }
