@@ -749,11 +749,11 @@ public class BattleWaring : MonoBehaviour
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    void MoveNewsUp(Transform a)
+    void MoveNewsUp(Transform row)
     {
         // Every listed row moves by the same step in 0.2 seconds. The step is subtracted from the
         // y position.
-        a.DOLocalMoveY(a.localPosition.y - mNewsMoveStep, 0.2f);
+        row.DOLocalMoveY(row.localPosition.y - mNewsMoveStep, 0.2f);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
