@@ -1,8 +1,8 @@
 using UnityEngine;
 
-namespace EYyKs2xluDNI8wlj1ZR
+namespace RaceIntro
 {
-    class zqglLux3fGmsDMpdSss : UnityEngine.MonoBehaviour
+    class RaceGridStart : UnityEngine.MonoBehaviour
     {
         struct Waypoint
         {
@@ -26,7 +26,7 @@ namespace EYyKs2xluDNI8wlj1ZR
         UnityEngine.Coroutine cameraCoroutine;
         UnityEngine.Transform spawnPoint;
 
-        public void ny1v3PRksF(UnityEngine.Vector3 position, UnityEngine.Vector3 forward)
+        public void PlaceOnGrid(UnityEngine.Vector3 position, UnityEngine.Vector3 forward)
         {
             aircraft = gameObject.GetComponent<AircraftControl>();
             spawnPoint = MySceneManager.RacePath.SpawnPoint;
