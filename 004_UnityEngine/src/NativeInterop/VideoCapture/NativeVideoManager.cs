@@ -1,8 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using pUMVLkxBIBMKUZMY8UB;
-using Kg4oJHx7yQyY3tRHymT;
-using qFJYrsx2n0TudSlwwSR;
 using VcTi7a2zy7oRaQljq3F;
 using yPM8wkBYjO6ott1tAqh;
 using q3oGRUBFrgPw4Da2qeO;
@@ -10,7 +7,7 @@ using EQ6YsYNn6ZdntIylFlO;
 using AOT;
 using yllD7CVrNF8Xx6Mae1c;
 
-namespace mvg3lyxe90IBf0Yybgv
+namespace NativeInterop.VideoCapture
 {
 	/// <summary>
 	/// Wraps the native video capture calls; each call passes the services handle, and async

@@ -6,7 +6,7 @@ using xxCOjGBUERm58QTsJcc;
 using xiSJXlkkK25dFjATkfY;
 using EQ6YsYNn6ZdntIylFlO;
 
-namespace Kg4oJHx7yQyY3tRHymT
+namespace NativeInterop.VideoCapture
 {
 	/// <summary>
 	/// Wraps a native capture state response; FromPointer yields null for a zero pointer.

@@ -6,7 +6,7 @@ using xxCOjGBUERm58QTsJcc;
 using xiSJXlkkK25dFjATkfY;
 using EQ6YsYNn6ZdntIylFlO;
 
-namespace pUMVLkxBIBMKUZMY8UB
+namespace NativeInterop.VideoCapture
 {
 	/// <summary>
 	/// Wraps a native capabilities response; FromPointer returns null for a zero pointer, so

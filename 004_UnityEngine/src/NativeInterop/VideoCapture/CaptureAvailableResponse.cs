@@ -5,7 +5,7 @@ using xxCOjGBUERm58QTsJcc;
 using xiSJXlkkK25dFjATkfY;
 using EQ6YsYNn6ZdntIylFlO;
 
-namespace qFJYrsx2n0TudSlwwSR
+namespace NativeInterop.VideoCapture
 {
 	/// <summary>
 	/// Wraps a native availability response; FromPointer yields null for a zero pointer.
