@@ -3,9 +3,8 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using xxCOjGBUERm58QTsJcc;
 using wCLTuO7EgnrGROV6ZOP;
-using y5YJlY7UdGRTsuEAkQf;
 
-namespace lrmBSM7F0Lx5P96SEoZ;
+namespace NativeInterop.Matches;
 
 /// <summary>
 /// Each setter writes straight to the native builder and returns this, so calls can be chained in

@@ -8,7 +8,7 @@ using xxCOjGBUERm58QTsJcc;
 using xiSJXlkkK25dFjATkfY;
 using aa0bStNAWGlSHerEAdY;
 
-namespace zPK2uF7iF63kDEXubEb
+namespace NativeInterop.Matches
 {
 	/// <summary>
 	/// Read-only view over a native match config handle; every getter forwards to the native layer

@@ -1,13 +1,12 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using zPK2uF7iF63kDEXubEb;
 using xxCOjGBUERm58QTsJcc;
 using xiSJXlkkK25dFjATkfY;
 using wCLTuO7EgnrGROV6ZOP;
 using q89YcENL01aDowrnwwo;
 
-namespace N8Mv3Yxyu9kB2pyZh3F
+namespace NativeInterop.Matches
 {
 	/// <summary>
 	/// Fluent builder over a native builder handle; each setter writes straight into native state

@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using xxCOjGBUERm58QTsJcc;
 
-namespace y5YJlY7UdGRTsuEAkQf;
+namespace NativeInterop.Matches;
 
 /// <summary>
 /// Managed wrapper over a native configuration handle; the native object is released through the
