@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace mr3ETTxdpOsmpU8Twkq
+namespace Identity
 {
     internal class IdentityValidator : SingletonTemplate<IdentityValidator>
     {
