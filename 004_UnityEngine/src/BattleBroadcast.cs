@@ -30,14 +30,14 @@ public class BattleBroadcast : MonoBehaviour
     Font fontTitle;
     Font fontMiscellaneous;
     /// <summary>
-    /// Counter per aircraft. The victim's entry is incremented and the attacker's is reset to 0,
-    /// and a value of 4 or more shows the streak note. Only aircraft registered in Start are keys,
+    /// Counter per aircraft. The killer's entry is incremented and the killed aircraft's is reset to
+    /// 0, and a value of 4 or more shows the streak note. Only aircraft registered in Start are keys,
     /// so any other aircraft throws KeyNotFoundException here.
     /// </summary>
     Dictionary<Aircraft,int> killDic = new Dictionary<Aircraft, int>();
     /// <summary>
-    /// For each aircraft, the victims it has killed and not yet been revenged on. A kill by one of
-    /// those victims back on the aircraft counts as revenge.
+    /// For each aircraft, the aircraft that have killed it and not yet been revenged on. A kill of
+    /// one of them by this aircraft counts as revenge.
     /// </summary>
     Dictionary<Aircraft,List<Aircraft>> m_KillDic = new Dictionary<Aircraft, List<Aircraft>>();
     void Start()
@@ -201,150 +201,150 @@ public class BattleBroadcast : MonoBehaviour
         }
     }
     //击杀更新处理
-    void Aircraft_onKilled(Aircraft attacker,Unit target,string skillId,Protocols.DeathType deathType)
+    void Aircraft_onKilled(Aircraft killed,Unit killer,string skillId,Protocols.DeathType deathType)
     {
-        // In strafe mode kills of aircraft are not announced. Kills of other units still are.
-        if(target is Aircraft && GameInfo.StrafeMode)
+        // In strafe mode kills by aircraft are not announced. Kills by other units still are.
+        if(killer is Aircraft && GameInfo.StrafeMode)
         {
             return;
         }
         GameObject go = Instantiate(m_Broadcast);
         go.transform.SetParent(m_broadcast, false);
-        Image victimTeamBkg = go.transform.Find("LeftTeamBkg").GetComponent<Image>();
-        Text victimName = go.transform.Find("KillerPonentName/Text").GetComponent<Text>();
+        Image killerTeamBkg = go.transform.Find("LeftTeamBkg").GetComponent<Image>();
+        Text killerName = go.transform.Find("KillerPonentName/Text").GetComponent<Text>();
         Image deathTypeIcon = go.transform.Find("SkillIcon").GetComponent<Image>();
-        Text AtkName = go.transform.Find("RightName/Text").GetComponent<Text>();
-        Image atkTeamBkg = go.transform.Find("RightTeamBkg").GetComponent<Image>();
+        Text killedName = go.transform.Find("RightName/Text").GetComponent<Text>();
+        Image killedTeamBkg = go.transform.Find("RightTeamBkg").GetComponent<Image>();
         Text killInfo = go.transform.Find("KillInfo").GetComponent<Text>();
         killInfo.text = string.Empty;
         go.SetActive(false);
-        Aircraft victim = target as Aircraft;
+        Aircraft killerAircraft = killer as Aircraft;
 
         // With no team background sprite, the image is hidden and shifted left by its width to
         // close the gap.
-        if(victimTeamBkg.sprite == null)
+        if(killerTeamBkg.sprite == null)
         {
-            Vector3 pos = victimTeamBkg.rectTransform.localPosition;
-            victimTeamBkg.rectTransform.localPosition = new Vector3(pos.x - victimTeamBkg.rectTransform.sizeDelta.x, pos.y, pos.z);
-            victimTeamBkg.enabled = false;
+            Vector3 pos = killerTeamBkg.rectTransform.localPosition;
+            killerTeamBkg.rectTransform.localPosition = new Vector3(pos.x - killerTeamBkg.rectTransform.sizeDelta.x, pos.y, pos.z);
+            killerTeamBkg.enabled = false;
         }
-        if(atkTeamBkg.sprite == null)
+        if(killedTeamBkg.sprite == null)
         {
-            Vector3 pos = atkTeamBkg.rectTransform.localPosition;
-            atkTeamBkg.rectTransform.localPosition = new Vector3(pos.x - victimTeamBkg.rectTransform.sizeDelta.x, pos.y, pos.z);
-            atkTeamBkg.enabled = false;
+            Vector3 pos = killedTeamBkg.rectTransform.localPosition;
+            killedTeamBkg.rectTransform.localPosition = new Vector3(pos.x - killerTeamBkg.rectTransform.sizeDelta.x, pos.y, pos.z);
+            killedTeamBkg.enabled = false;
         }
 
         if(GameInfo.teamType == TeamType.Team)
         {
-            if(target == null)
+            if(killer == null)
             {
-                victimName.text = string.Empty;
+                killerName.text = string.Empty;
             }
-            else if(target.TeamID == Aircraft.Self.TeamID)
+            else if(killer.TeamID == Aircraft.Self.TeamID)
             {
-                victimName.text = Utility.ColorText(Palette.Lightblue_Battle, target.Name);
+                killerName.text = Utility.ColorText(Palette.Lightblue_Battle, killer.Name);
             }
-            else if(target is Keeper)
+            else if(killer is Keeper)
             {
-                victimName.text = Utility.ColorText(Palette.Purple, target.Name);
-            }
-            else
-            {
-                victimName.text = Utility.ColorText(Palette.lightRad_Battle, target.Name);
-            }
-            if(attacker.TeamID == Aircraft.Self.TeamID)
-            {
-                AtkName.text = Utility.ColorText(Palette.Lightblue_Battle, attacker.Name);
+                killerName.text = Utility.ColorText(Palette.Purple, killer.Name);
             }
             else
             {
-                AtkName.text = Utility.ColorText(Palette.lightRad_Battle, attacker.Name);
+                killerName.text = Utility.ColorText(Palette.lightRad_Battle, killer.Name);
+            }
+            if(killed.TeamID == Aircraft.Self.TeamID)
+            {
+                killedName.text = Utility.ColorText(Palette.Lightblue_Battle, killed.Name);
+            }
+            else
+            {
+                killedName.text = Utility.ColorText(Palette.lightRad_Battle, killed.Name);
             }
         }
         else
         {
-            if(attacker != null)
+            if(killed != null)
             {
-                if(attacker.IdentID == Aircraft.Self.IdentID)
+                if(killed.IdentID == Aircraft.Self.IdentID)
                 {
-                    AtkName.text = Utility.ColorText(Palette.White, attacker.Name);
+                    killedName.text = Utility.ColorText(Palette.White, killed.Name);
                 }
                 else
                 {
-                    AtkName.text = Utility.ColorText(Palette.lightRad_Battle, attacker.Name);
+                    killedName.text = Utility.ColorText(Palette.lightRad_Battle, killed.Name);
                 }
             }
-            if(target == null)
+            if(killer == null)
             {
-                victimName.text = string.Empty;
+                killerName.text = string.Empty;
             }
-            else if(target.IdentID == Aircraft.Self.IdentID)
+            else if(killer.IdentID == Aircraft.Self.IdentID)
             {
-                victimName.text = Utility.ColorText(Palette.White, target.Name);
+                killerName.text = Utility.ColorText(Palette.White, killer.Name);
             }
-            else if(target is Keeper)
+            else if(killer is Keeper)
             {
-                victimName.text = Utility.ColorText(Palette.Purple, target.Name);
+                killerName.text = Utility.ColorText(Palette.Purple, killer.Name);
             }
             else
             {
-                victimName.text = Utility.ColorText(Palette.lightRad_Battle, target.Name);
+                killerName.text = Utility.ColorText(Palette.lightRad_Battle, killer.Name);
             }
         }
 
         // The later notes overwrite the earlier ones, so the order is first blood, then revenge,
         // then streak. A streak of 4 or more wins over the others.
-        if(victim)
+        if(killerAircraft)
         {
-            killDic[victim]++;
+            killDic[killerAircraft]++;
             if(GlobalData.instance.firstBlood)
             {
                 killInfo.text = Utility.ColorText(Palette.Yellow_Battle, StringManager.GetString("第一滴血"));
             }
-            if(attacker != null)
+            if(killed != null)
             {
-                m_KillDic[attacker].Add(victim);
+                m_KillDic[killed].Add(killerAircraft);
             }
-            // The victim had earlier killed this attacker, so this kill is revenge. The pair is
-            // removed so the revenge is announced only once.
-            if(m_KillDic[victim].Contains(attacker))
+            // The killed aircraft had earlier killed this killer, so this kill is revenge. The pair
+            // is removed so the revenge is announced only once.
+            if(m_KillDic[killerAircraft].Contains(killed))
             {
                 killInfo.text = Utility.ColorText(Palette.Yellow_Battle, StringManager.GetString("无"));
-                m_KillDic[victim].Remove(attacker);
+                m_KillDic[killerAircraft].Remove(killed);
             }
-            if(killDic[victim] >= 4)
+            if(killDic[killerAircraft] >= 4)
             {
-                killInfo.text = Utility.ColorText(Palette.Yellow_Battle, string.Format(StringManager.GetString("连杀<size=24> {0}</size>"), killDic[victim]));
-            }
-        }
-        if(attacker != null)
-        {
-            // The attacker's counter is reset after the victim's is incremented, so a self-kill
-            // ends at 0.
-            killDic[attacker] = 0;
-            AtkName.font = fontMiscellaneous;
-            if(attacker.IdentID == Aircraft.Self.IdentID)
-            {
-                AtkName.font = fontTitle;
+                killInfo.text = Utility.ColorText(Palette.Yellow_Battle, string.Format(StringManager.GetString("连杀<size=24> {0}</size>"), killDic[killerAircraft]));
             }
         }
-        if(target != null)
+        if(killed != null)
         {
-            victimName.font = fontMiscellaneous;
-            if(target.IdentID == Aircraft.Self.IdentID)
+            // The killed aircraft's counter is reset after the killer's is incremented, so a
+            // self-kill ends at 0.
+            killDic[killed] = 0;
+            killedName.font = fontMiscellaneous;
+            if(killed.IdentID == Aircraft.Self.IdentID)
             {
-                victimName.font = fontTitle;
+                killedName.font = fontTitle;
+            }
+        }
+        if(killer != null)
+        {
+            killerName.font = fontMiscellaneous;
+            if(killer.IdentID == Aircraft.Self.IdentID)
+            {
+                killerName.font = fontTitle;
             }
         }
         // Adds to the stagger before the coroutine starts. The entry's own wait is the total minus
         // its own step.
         duration += delayappear;
-        // With no skill, a null target shows the suicide icon and any other target shows the
+        // With no skill, a null killer shows the suicide icon and any other killer shows the
         // impact icon. An unknown skill id keeps the prefab's icon.
         if(string.IsNullOrEmpty(skillId))
         {
-            if(target == null)
+            if(killer == null)
             {
                 deathTypeIcon.overrideSprite = AtlasManager.LoadSprite(ResourcePath.suicide);
             }
