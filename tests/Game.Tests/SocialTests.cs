@@ -103,8 +103,10 @@ public class SocialTests
     {
         using var session = new PlayerSession();
         var (a, b) = PlayBoth(session,
-            OpenSocial("test@test.com") + AddById("10002") + "wait 120\nshow",
-            OpenSocial("friend@test.com") + $"click {Social}/Content/Tab/Request\nwait 40\nclick {RequestItem}/AgreeButton\nwait 10\n" +
+            OpenSocial("test@test.com") + AddById("10002") + "wait 180\nshow",
+            // The friend opens its requests once the tester's has arrived, as a loaded machine may start the tester later; the
+            // tester waits for the answer as long again.
+            OpenSocial("friend@test.com") + $"wait 60\nclick {Social}/Content/Tab/Request\nwait 40\nclick {RequestItem}/AgreeButton\nwait 10\n" +
                 "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nclick GameMain/1-BasePanel/MainPanel(Clone)/Bottom/FriendButton\nwait 10\nshow");
 
         Assert.Contains("operation\": \"AcceptRequst\" }", session.ServerLog);
