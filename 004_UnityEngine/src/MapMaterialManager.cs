@@ -131,15 +131,21 @@ public class MapMaterialManager
         // The surface is read from the first vertex of the triangle alone; the colours of the
         // other two vertices are ignored.
         var color = mesh.vertexColor[mesh.triangle[triangleIndex * 3]];
+        MapMaterialInfo info = InfoOfAlpha(color.a);
+        return mConfigs[info.id];
+    }
+
+    /// <summary>The row of infos that a vertex alpha selects.</summary>
+    static MapMaterialInfo InfoOfAlpha(float alpha)
+    {
         // Vertex alpha packs two values: at 0.5 or above it marks a whitened surface, and the
         // remainder below 0.5 selects the row in infos.
-        var whiteness = color.a >= 0.5f ? 1f : 0;
+        var whiteness = alpha >= 0.5f ? 1f : 0;
         // Example: alpha 0.53 gives whiteness 1, so (0.53 - 0.5) * 256 = 7.68, which rounds to row
         // 8; alpha 0.03 also gives row 8.
-        var index = Mathf.RoundToInt((color.a - whiteness * 0.5f) * 256f);
+        var index = Mathf.RoundToInt((alpha - whiteness * 0.5f) * 256f);
         index = Mathf.Clamp(index, 0, infos.Count - 1);
-        MapMaterialInfo info = infos[index];
-        return mConfigs[info.id];
+        return infos[index];
     }
     /// <summary>
     /// 得到材质
@@ -158,11 +164,7 @@ public class MapMaterialManager
 
         var mesh = mMeshs[collider];
         var vertexColor = mesh.vertexColor[mesh.triangle[triangleIndex * 3]];
-        // As in GetPhysicMaterial, the 0.5 whiteness offset is removed before the alpha selects
-        // the row.
-        var index = Mathf.RoundToInt((vertexColor.a - (vertexColor.a >= 0.5f ? 0.5f : 0f)) * 256);
-        index = Mathf.Clamp(index, 0, infos.Count - 1);
-        MapMaterialInfo info = infos[index];
+        MapMaterialInfo info = InfoOfAlpha(vertexColor.a);
         Material mapMaterial = null;
         MeshRenderer meshRenderer = collider.GetComponent<MeshRenderer>();
         if (meshRenderer)
@@ -256,10 +258,7 @@ public class MapMaterialManager
     {
         // There is no cache check here, so a collider missing from mMeshs throws at this lookup.
         var mesh = mMeshs[collider];
-        var alpha = mesh.vertexColor[mesh.triangle[triangleIndex * 3]].a;
-        var index = Mathf.RoundToInt((alpha - (alpha >= 0.5f ? 0.5f : 0f)) * 256);
-        index = Mathf.Clamp(index, 0, infos.Count - 1);
-        MapMaterialInfo info = infos[index];
+        MapMaterialInfo info = InfoOfAlpha(mesh.vertexColor[mesh.triangle[triangleIndex * 3]].a);
 
         return info.color0;
     }
