@@ -103,11 +103,17 @@ static class Program
 		return 0;
 	}
 
+	/// <summary>The object at the path; one not there yet is waited for up to 150 frames, as a player waits for a screen to come up.</summary>
 	static GameObject Find(string[] words, int count)
 	{
 		if (words.Length < count)
 			return null;
 		GameObject go = EngineHost.Find(words[1]);
+		for (int i = 0; go == null && i < 150 && !EngineHost.QuitRequested; i++)
+		{
+			Frames(1);
+			go = EngineHost.Find(words[1]);
+		}
 		if (go == null)
 			Console.WriteLine("no object at " + words[1]);
 		return go;
