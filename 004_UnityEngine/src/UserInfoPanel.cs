@@ -409,7 +409,7 @@ public class UserInfoPanel : UIControllerBase
 					m_SelectedAvatarID = m_AvatarConfigs[temp].ID;
 					// Selecting a locked avatar disables the confirm button unless the name and
 					// avatar both match the current ones.
-					ModifyPlayerNameAndAvatar(m_UnlockedAvatarIDList.Contains(m_SelectedAvatarID) && !string.IsNullOrEmpty(m_PlayerName) && m_PlayerName.Length <= 16 && Utility.GetStringLength(m_PlayerName) <= 16);
+					ModifyPlayerNameAndAvatar(m_UnlockedAvatarIDList.Contains(m_SelectedAvatarID) && PlayerNameIsValid());
 					GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
 				}
 			});
@@ -431,7 +431,7 @@ public class UserInfoPanel : UIControllerBase
 			m_PlayerNoticeText.text = StringManager.GetString("2520031001");
 			m_ChangeAvatar.interactable = false;
 		}
-		else if (m_PlayerName.Length <= 0 || m_PlayerName.Length > 16)
+		else if (!PlayerNameIsValid())
 		{
 			m_ChangeAvatar.interactable = false;
 		}
@@ -449,6 +449,12 @@ public class UserInfoPanel : UIControllerBase
 				ModifyPlayerNameAndAvatar(m_UnlockedAvatarIDList.Contains(m_SelectedAvatarID));
 			}
 		}
+	}
+
+	/// <summary>The name is not empty and within 16 by both counts.</summary>
+	private bool PlayerNameIsValid()
+	{
+		return !string.IsNullOrEmpty(m_PlayerName) && m_PlayerName.Length <= 16 && Utility.GetStringLength(m_PlayerName) <= 16;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
