@@ -172,17 +172,21 @@ public class BattleTests
     {
         using var session = new PlayerSession();
         // The rocker pushed up pitches the nose down; the ground under the own lane lies just below the flight height.
-        string output = session.Play(Fly + "drag " + Controls + "Rocker 600,300\nwait 1\ndrag " + Controls + "Rocker 600,260\nwait 40\nkey F12\nwait 2\nshow\nwait 100\nwhere " + Self
-            + "\nwait 15\nwhere " + Self);
+        // It comes back ReliveTime after its death, which falls some frames earlier or later with the start: look every frame.
+        string output = session.Play(Fly + "drag " + Controls + "Rocker 600,300\nwait 1\ndrag " + Controls + "Rocker 600,260\nwait 40\nkey F12\nwait 2\nshow\nwait 70\n"
+            + string.Concat(Enumerable.Repeat("wait 1\nwhere " + Self + "\n", 60)));
 
         // The dive into the ground's steep face sinks the aircraft: full crash damage, dead.
         Assert.Contains("HP \"HP:0/1000\"", Shown(output, "Line0", 0));
         Assert.Contains("ChatContent \"<color=#BA9AFF>my.task2venator.die</color>\"", Shown(output, "BattleWaring", 0));
-        var respawned = Where(output, output.IndexOf("> wait 15\n"));
+        // The first where on the path (x 0) is the respawned aircraft's.
+        int back = output.IndexOf(Self + " at (0.00, ");
+        Assert.True(back > 0, output);
+        var respawned = Where(output, output.IndexOf('\n', back));
         Assert.Equal(0f, respawned.at[0]);
         // Back in flight it moves on along the path to the finish.
         Assert.True(Where(output).at[2] > respawned.at[2]);
-        Assert.Contains("Self finished", output.Substring(output.IndexOf("> wait 15\n")));
+        Assert.Contains("Self finished", output.Substring(back));
     }
 
     [Fact]
