@@ -21,8 +21,12 @@ public partial class BattleOverPanel : UIControllerBase
         {
             if (animalUpAddscoreList[index] <= 0)
             {
-                // A card with zero or negative growth skips the count-up, so if it is the last
-                // card PlayExpAnimation is never reached.
+                // A card with zero or negative growth skips the count-up; the last card still
+                // starts the experience animation.
+                if (index == awardCards.Count - 1)
+                {
+                    PlayExpAnimation(Singleton<PlayerManager>.Instance.PlayerInfo.level - Singleton<PlayerManager>.Instance.LastLevel, Singleton<PlayerManager>.Instance.PlayerInfo.experience, Singleton<PlayerManager>.Instance.LastLevel);
+                }
                 return;
             }
             var runningAnimalGrowthText = award.transform.Find("AnimalGrowth").GetComponent<Text>();

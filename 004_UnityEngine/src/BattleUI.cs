@@ -113,7 +113,7 @@ public class BattleUI:UIControllerBase
 
 		m_firstNameText = base.transform.Find("Player").GetComponent<Text>();
 		m_rankNameTransforms.Add(m_firstNameText.transform);
-		m_secondNameText = base.transform.Find("Player").GetComponent<Text>();
+		m_secondNameText = base.transform.Find("Player/Playername1").GetComponent<Text>();
 		m_rankNameTransforms.Add(m_secondNameText.transform);
 		m_thirdNameText = base.transform.Find("Player/Playername2").GetComponent<Text>();
 		m_rankNameTransforms.Add(m_thirdNameText.transform);

@@ -296,10 +296,10 @@ public class BattleUIBtn : MonoBehaviour
             return;
         }
 
-        // In BattleRoyale, a slot that is still cooling down is left as it is, so the mask drawn
-        // by SetStarus or SetRightStatus earlier in the same Update stays visible and the button
-        // stays in whatever state it already had.
-        if (GameInfo.subMode == GameSubMode.BattleRoyale && skillSlot.CDrate() != 1f)
+        // In strafe mode and BattleRoyale, a slot that is still cooling down is left as it is, so
+        // the mask drawn by SetStarus or SetRightStatus earlier in the same Update stays visible
+        // and the button stays in whatever state it already had.
+        if ((GameInfo.StrafeMode || GameInfo.subMode == GameSubMode.BattleRoyale) && skillSlot.CDrate() != 1f)
             return;
 
         // Runs after the status pass in Update, so for ready slots this hides the mask again and
@@ -481,6 +481,8 @@ public class BattleUIBtn : MonoBehaviour
             // button is held: press starts firing and release stops it.
             if (config.Id != ResourcePath.StrafePath)
             {
+                // A button that last held the gun loses its press handler too.
+                EventTriggerListener.RemoveComponent(target.gameObject);
                 target.GetComponent<Button>().onClick.RemoveAllListeners();
                 target.GetComponent<Button>().onClick.AddListener(() =>
                 {
@@ -920,7 +922,7 @@ public class BattleUIBtn : MonoBehaviour
             speedUp2_Right0.localPosition = new Vector3(radious - Screen.width / 2, speedUp2_Right0.localPosition.y, speedUp2_Right0.localPosition.z);
             speedUp2_Left1.localPosition = new Vector3(Screen.width / 2 - radious, speedUp2_Left1.localPosition.y, speedUp2_Left1.localPosition.z);
             speedUp2_Right1.localPosition = new Vector3(Screen.width / 2 - radious, speedUp2_Right1.localPosition.y, speedUp2_Right1.localPosition.z);
-            speedUp2_SpeedUpL.localPosition = new Vector3(speedUp2_Left1.localPosition.x + 220f, speedUp2_SpeedUpL.localPosition.y, speedUp2_SpeedUpL.localPosition.z);
+            speedUp2_SpeedUpL.localPosition = new Vector3(speedUp2_Left0.localPosition.x + 220f, speedUp2_SpeedUpL.localPosition.y, speedUp2_SpeedUpL.localPosition.z);
             speedUp2_SpeedUpR.localPosition = new Vector3(speedUp2_Right1.localPosition.x - 220f, speedUp2_SpeedUpR.localPosition.y, speedUp2_SpeedUpR.localPosition.z);
 
             speedUp1_Left.localPosition = new Vector3(radious - Screen.width / 2, speedUp1_Left.localPosition.y, speedUp1_Left.localPosition.z);

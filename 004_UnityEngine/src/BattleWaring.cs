@@ -89,6 +89,8 @@ public class BattleWaring : MonoBehaviour
         mSeq = DOTween.Sequence();
         mRedNews = AssetManager.Load<GameObject>(ResourcePath.UIItemPath + "redbox");
         mGreenNews = AssetManager.Load<GameObject>(ResourcePath.UIItemPath + "whitebox");
+        // Each new row moves the listed ones one row height on.
+        mNewsMoveStep = mRedNews.GetComponent<RectTransform>().rect.height;
         mwin = transform.parent.Find("win");
         mKOInfoText = transform.parent.parent.Find("ChatContent_Template").GetComponent<Text>();
 

@@ -219,8 +219,8 @@ public class DeepLink : MonoBehaviour
             using (var _ = intentObj.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TITLE"), message + " : " + url))
             { }
 
-            // EXTRA_TEXT holds only the message; the url goes only into EXTRA_TITLE.
-            using (var _ = intentObj.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message)) { }
+            // EXTRA_TEXT, the part that is shared, holds the message and the link.
+            using (var _ = intentObj.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), message + " : " + url)) { }
 
             using (AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             using (AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity"))

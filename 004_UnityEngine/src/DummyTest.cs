@@ -13,8 +13,8 @@ public class DummyTest : MonoBehaviour
     private Vector3 serverVelocity;
     private bool hasReceivedMove;
     private float lastMoveTime;
-    private float maxExtrapolationTime;
-    private float staleTimeout;
+    private float maxExtrapolationTime = 0.5f;
+    private float staleTimeout = 1f;
     private bool isStale;
     private float latency;
     private bool reservedFlag;
@@ -26,7 +26,7 @@ public class DummyTest : MonoBehaviour
     private int sampleCount;
     private float firstMoveTime;
     private float averageDelay;
-    private float correctionTime;
+    private float correctionTime = 0.2f;
     private float rttVariance;
     private int rtt;
     private Vector3 simulatedPosition;

@@ -144,9 +144,10 @@ public class Keeper : Unit
         gameObject.SetActive(false);
 
         isKeperBOSS = GameInfo.subMode == GameSubMode.BossMode;
+        // Every keeper, boss or not, respawns with this HP; only the boss starts with it.
+        maxHP = ConfigManager.GetConstConfig().KeeperBossHP;
         if (isKeperBOSS)
         {
-            maxHP = ConfigManager.GetConstConfig().KeeperBossHP;
             hp = maxHP;
             skill_ids = SingletonTemplate<MySceneManager>.Instance.m_campaignConfig.EnemySkills.Split(new char[1] { ',' });
             isFleeing = false;

@@ -52,6 +52,7 @@ public class MatchWaitPanel : UIControllerBase
         // another loop turning the same icon.
         StartCoroutine(RenewUGCTeam());
 
+        mMatchId = GlobalData.TeamID;
         mTimeCount = 0f;
         mClickedTimeCount = 0f;
         // The cancel button starts hidden on each Show and the delay count restarts, so it
@@ -118,7 +119,6 @@ public class MatchWaitPanel : UIControllerBase
     /// </summary>
     private void OnCancelClicked()
     {
-        // mMatchId is never assigned in this class, so it is always 0 when sent.
         PlayerManager.Instance.StopMatch(mMatchId);
         GameMain.PlaySound(GlobalVar.AudioId.Inside);
     }

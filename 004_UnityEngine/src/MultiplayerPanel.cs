@@ -88,9 +88,9 @@ public class MultiplayerPanel : UIControllerBase
             foreach (var param in idList)
             {
                 GameSubModeConfig gameMode = ConfigManager.GetGameSubModeConfig(param);
-                // Only modes whose Icon is "Recommend" are listed; if none match, no items are
+                // Only modes enabled for multiplayer are listed; if none match, no items are
                 // built.
-                if (gameMode.Icon == "Recommend")
+                if (gameMode.MultiGameEnable == 1)
                 {
                     mModeDatas.Add(gameMode);
                 }

@@ -704,11 +704,15 @@ public class MultiplayerReadyPanel : UIControllerBase
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnClickButton_Match(GameSubMode gameSubMode)
     {
-        // Only the classic sub mode sends a match request. Other modes only reset the battle-end
-        // flag and play a sound.
+        // The classic sub mode sends a single match request and the score sub mode a score match
+        // request. Other modes only reset the battle-end flag and play a sound.
         if (gameSubMode == GameSubMode.IndividualMode)
         {
             EnterSingleMatch();
+        }
+        else if (gameSubMode == GameSubMode.ArenaMode)
+        {
+            EnterScoreMatch();
         }
         Singleton<BattleRoom>.Instance.IsBattleEnd = false;
         GameMain.PlaySound(GlobalVar.AudioId.Inside);

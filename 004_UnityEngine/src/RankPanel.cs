@@ -58,7 +58,7 @@ public class RankPanel : UIControllerBase {
     private List<Sprite> _rankIconList = new List<Sprite>();
 
     //好友列表
-    private RepeatedField<Protocols.FriendData> _friendList;
+    private RepeatedField<Protocols.FriendData> _friendList = new RepeatedField<Protocols.FriendData>();
     //按周积分排序的好友排行榜
     private RepeatedField<Protocols.FriendData> _weekFriendRank = new RepeatedField<Protocols.FriendData>();
     //按赛季积分排序的好友排行榜
@@ -153,8 +153,8 @@ public class RankPanel : UIControllerBase {
     public override void Show()
     {
         base.Show();
-        // The friend list is requested on every show. Popups need _friendList, which stays null
-        // until the reply arrives.
+        // The friend list is requested on every show. Until the reply arrives, popups see an
+        // empty _friendList.
         Utility.PanelTitleAnimation(_title, _titleStartPosY, true);
         RequestFriendList();
 
@@ -237,7 +237,7 @@ public class RankPanel : UIControllerBase {
             for (int j = _seasonFriendRank.Count - 1; j > i; j--)
             {
                 // Reads scoreDataOfSeason.score. The player's own entry gets this from the
-                // player's score list, which may be null when no ArenaMode entry exists.
+                // player's score list, or an empty score when no ArenaMode entry exists.
                 if (_seasonFriendRank[j].scoreDataOfSeason.score > _seasonFriendRank[j - 1].scoreDataOfSeason.score)
                 {
                     _tempRank = _seasonFriendRank[j];
@@ -676,7 +676,6 @@ public class RankPanel : UIControllerBase {
         _userEventPopup = UIManager.GetController(UIInfo.UserEventPopup).GetComponent<UserEventPopup>();
         pos = _clickItem.transform.position + new Vector3(20f, 3f, 0f);
 
-        // Assumes _friendList has arrived. If it is still null, the foreach throws.
         foreach (var item in _friendList)
         {
             if (item.info.id == _currentPlayerInfo.id)
@@ -804,8 +803,8 @@ public class RankPanel : UIControllerBase {
         }
 
         //自己的周积分和赛季积分
-        ScoreData seasonData = null;
-        ScoreData weekData = null;
+        ScoreData seasonData = new ScoreData();
+        ScoreData weekData = new ScoreData();
         RepeatedField<ScoreData> _weeklyScores = Singleton<PlayerManager>.Instance.WeekScoreDataList;
         RepeatedField<ScoreData> _seasonScores = Singleton<PlayerManager>.Instance.TotalScoreDataList;
         // If there are several ArenaMode entries, the last one wins.

@@ -82,17 +82,18 @@ public partial class ShopPanel : UIControllerBase
         offer.entry = shop;
         offer.action = null;
         emojiPackPopup.gameObject.SetActive(true);
-        if (!string.IsNullOrEmpty(shop.shopConfig.Price))
+        // A pack without a price has no price button.
+        emojiPackPriceButton.gameObject.SetActive(!string.IsNullOrEmpty(shop.shopConfig.Price));
+        if (string.IsNullOrEmpty(shop.shopConfig.Price))
         {
-            emojiPackPriceButton.gameObject.SetActive(true);
+            return;
         }
 
         offer.price = Utility.GetMoney(shop.shopConfig.Price);
         offer.str = string.Empty;
 
-        // Price is assumed non-empty here: an empty Price passes the IsNullOrEmpty check above but
-        // indexing [0] throws. The first letter picks the currency, 'G' for gold and 'D' for
-        // diamonds; any other letter leaves str empty and action null.
+        // The first letter picks the currency, 'G' for gold and 'D' for diamonds; any other letter
+        // leaves str empty and action null.
         if (shop.shopConfig.Price[0] == 'G')
         {
             if (Singleton<PlayerManager>.Instance.PlayerData.gold >= int.Parse(offer.price[0]))

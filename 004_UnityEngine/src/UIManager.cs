@@ -508,7 +508,7 @@ public class UIManager : MonoBehaviour
                 }
                 m_currentController = m_ActiveUIForPop[panelInfo.name];
             }
-            else if (panelInfo != m_currentController.panelInfo && m_ActiveUIForBase.ContainsKey(panelInfo.name))
+            else if (panelInfo != m_currentController?.panelInfo && m_ActiveUIForBase.ContainsKey(panelInfo.name))
             {
                 m_currentController = m_ActiveUIForBase[panelInfo.name];
             }
@@ -516,8 +516,8 @@ public class UIManager : MonoBehaviour
             m_currentController.Hide();
 
             // A recorded screen restores the screen pushed when it opened; afterwards the current
-            // controller always falls back to the last non-pop screen, so closing a pop returns
-            // focus to the screen beneath it.
+            // controller falls back to the last non-pop screen, so closing a pop returns focus to
+            // the screen beneath it. A screen closed with none beneath is current no more.
             if (m_stkUIHistory.Count > 0 && panelInfo.bRecord)
             {
                 handle = m_stkUIHistory.Pop();
@@ -526,7 +526,7 @@ public class UIManager : MonoBehaviour
                 m_NoPopcurrentController = handle;
             }
 
-            m_currentController = m_NoPopcurrentController;
+            m_currentController = m_NoPopcurrentController != m_currentController ? m_NoPopcurrentController : null;
         }
 
         uiChanged.Invoke();

@@ -403,6 +403,25 @@ public class BattleRulesTests : IDisposable
     }
 
     [Fact]
+    public void AKeeperOutsideTheBossLevelRespawnsWithItsHitPointsAndStaysUp()
+    {
+        // The lead level's keeper, which PVEGameModeManager brings in 30 s after the start.
+        GameInfo.subMode = GameSubMode.PioneerMode;
+        MySceneManager.RacePath = new RacePathNew(StraightPath(2000), null, 1);
+        Singleton<BattleRoom>.Instance.m_aircrafts.Add(Spawn(5, 1));
+        GameObject body = UnityEngine.Object.Instantiate(AssetManager.Load<GameObject>("Aircrafts/Keepers/Keeper"));
+        body.SetActive(false);
+        Keeper keeper = body.AddComponent<Keeper>();
+        keeper.Init("405", -1);
+        Assert.False(keeper.IsValid());
+
+        keeper.Respawn(Vector3.zero, Vector3.zero);
+        EngineHost.Run(2);
+        Assert.Equal(5000f, keeper.HP);
+        Assert.True(keeper.IsValid() && body.activeSelf);
+    }
+
+    [Fact]
     public void ADroneOfTheLoadoutInterceptsAMissileTrackingItsOwnerAndTakesTheHit()
     {
         AircraftControl owner = Flying("Wingman1", 1000, out WingPlaneDefender[] drones), enemy = Spawn(2, 2, 1000, "", true);

@@ -84,6 +84,8 @@ public class PveModeTests
         Assert.Contains("ModeText \"Knockout\"", Show(output, 0));
         string battle = Show(output, 1);
         Assert.DoesNotMatch("starNum \"(Destroyed|Time in the lead)", battle);
+        // The rank list's second place has a name text of its own.
+        Assert.Matches("Playername1 \"[^\"]+\"", battle);
         // The knockout countdown (KnockOutCoutDown's ticks) and the last plane (a slower SJ-2) knocked out in the news.
         Assert.Matches("ChatContent_Template \"<color=#FFFFFF>Elimination in [0-9]+s</color>\"", battle);
         Assert.Contains("ChatContent \"<color=#FF28FF>SJ-2 Raptor</color><color=#FFFFFF>attention.please</color>\"", battle);

@@ -67,6 +67,8 @@ wait 60");
         string second = session.Play("wait 60\nshow");
 
         Assert.Contains("btnRefuse", first);
+        // The version reply ends the wait: no cover is left over the popup.
+        Assert.DoesNotContain("Cover_Normal", first);
         Assert.Contains("Scene loaded: Login", first);
         Assert.DoesNotContain("VersionHintPopup(Clone)", second);
         Assert.Contains("LoginPanel(Clone)", second);

@@ -23,8 +23,8 @@ namespace Modules.Network
             m_active = autorun;
             _versionHintPopup = Resources.Load<GameObject>("Prefabs/Popups/VersionHintPopup");
             // The popup is created only in the interactive path, and it needs StartUpPanel in the
-            // scene. In autorun mode versionHintPopup stays null, so the update branches that use
-            // it expect a non-autorun start.
+            // scene. In autorun mode versionHintPopup stays null: the update branches offer
+            // nothing and the Login scene loads.
             if (!autorun)
             {
                 parent = GameObject.Find("StartUpPanel").transform;
@@ -127,10 +127,9 @@ namespace Modules.Network
                     }
                     break;
                 case PeerEventType.Receive:
-                    // The mask comes back on each received message and is not hidden again here.
-                    // Only Connect, a final connect failure, an encryption failure or an exception
-                    // removes it.
-                    ShowMask();
+                    // A received message ends the wait, so the mask goes and the popup that the
+                    // reply may show can be used.
+                    HideMask();
                     break;
                 case PeerEventType.EncryptionFailed:
                     HideMask();
@@ -186,7 +185,7 @@ namespace Modules.Network
                         }
                         else
                         {
-                            versionHintPopup.GetInfo(StringManager.GetString("20080"), OpenMarket, () =>
+                            versionHintPopup?.GetInfo(StringManager.GetString("20080"), OpenMarket, () =>
                             {
                                 // Skipping records the server's current version. Later checks then
                                 // compare that stored value instead of the installed one and stop
@@ -194,13 +193,13 @@ namespace Modules.Network
                                 PlayerPrefData.ServiceVersion = ack.currentVersion;
                                 GameMain.Instance.StartCoroutine(GameMain.Instance.UpdataAssets());
                             }, false);
-                            _versionHintObj.gameObject.SetActive(true);
+                            _versionHintObj?.gameObject.SetActive(true);
                         }
                     }
                     else
                     {
-                        versionHintPopup.GetInfo(StringManager.GetString("20019"), OpenMarket, () => Application.Quit(), false);
-                        _versionHintObj.gameObject.SetActive(true);
+                        versionHintPopup?.GetInfo(StringManager.GetString("20019"), OpenMarket, () => Application.Quit(), false);
+                        _versionHintObj?.gameObject.SetActive(true);
                     }
                 }
                 else if (ack.error_code == VersionError.Maintaining)
