@@ -65,7 +65,7 @@ public class BattleUI:UIControllerBase
 
 	Tween m_tracking;
 	private float m_barTweenTime = 0.1f;
-	private float m_warningDuration;
+	private float m_warningDuration = 0.3f;
 
 	List<Aircraft> m_aircrafts;
 	List<GameObject> m_trackTips = new List<GameObject>();

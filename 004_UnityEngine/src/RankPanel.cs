@@ -183,8 +183,12 @@ public class RankPanel : UIControllerBase {
             _currentTypeToggle = _great;
         }
 
-        // Setting isOn fires the toggle handlers, which refresh the list. If the toggle is already
-        // on, no event fires.
+        // Setting isOn fires the toggle handlers, which refresh the list. If both toggles are
+        // already on, no event fires, so the list is refreshed here.
+        if (_currentCycleToggle.isOn && _currentTypeToggle.isOn)
+        {
+            RefreshRank(Protocols.GameSubMode.ArenaMode, _currentScoreCycle, _currentRankType);
+        }
         _currentCycleToggle.isOn = true;
         _currentTypeToggle.isOn = true;
 
@@ -308,10 +312,14 @@ public class RankPanel : UIControllerBase {
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void OnReceivedRankList(Protocols.GameSubMode subMode)
     {
+        // A global reply that arrives under the friend type is not drawn over the friend list.
+        if (_currentRankType != RankType.Global)
+        {
+            return;
+        }
         // Assumes the sub mode is in TopRank, because the indexer throws on a missing key.
         _desktopCount = Singleton<PlayerManager>.Instance.TopRank[subMode].Count;
         RepeatedField<Protocols.TopRankInfo> topRank = Singleton<PlayerManager>.Instance.TopRank[subMode];
-        // Redraws with the current cycle even if the friend type is selected.
         SetFriend(topRank, subMode, _currentScoreCycle);
     }
 
@@ -358,10 +366,10 @@ public class RankPanel : UIControllerBase {
             _allItems[index].GetComponent<Button>().onClick.RemoveAllListeners();
             _allItems[index].GetComponent<Button>().onClick.AddListener(() =>
             {
-                // The closure reads friendList at click time, so it sees that collection's
-                // contents when clicked.
+                // The closure keeps the row's own entry, so a friend list rebuilt shorter
+                // since the draw is not indexed past its end.
                 _clickItem = _allItems[index];
-                _currentPlayerInfo = friendList[index].info;
+                _currentPlayerInfo = info;
                 ShowUserEventPopup();
                 GameMain.PlaySound(GlobalVar.AudioId.Inside, false);
             });

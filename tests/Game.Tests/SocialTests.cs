@@ -197,7 +197,10 @@ public class SocialTests
         const string Rank = "GameMain/1-BasePanel/RankListPanel(Clone)";
         string output = session.Play(
             LogIn("test@test.com") + $"click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10\nshow\nclick {Rank}/RankTog/WeekTog\nwait 10\nshow\n" +
-            $"click {Rank}/RankTog/WineTog\nwait 2\nshow\nclick {Rank}/RankTog/SeasonTog\nwait 2\nshow");
+            $"click {Rank}/RankTog/WineTog\nwait 2\nshow\nclick {Rank}/RankTog/SeasonTog\nwait 2\nshow\n" +
+            // The friend list chosen while the global one is asked for; then the board shown again with its tabs on.
+            $"click {Rank}/RankTog/GreatTog\nclick {Rank}/RankTog/WineTog\nwait 10\nshow\nclick {Rank}/RankTog/GreatTog\nwait 10\n" +
+            "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 10\nclick GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10");
 
         string[] shows = output.Split("> show");
         Assert.Matches("Name \"Tester\"(.|\n)*Score \"120\"(.|\n)*Name \"Wingmate\"(.|\n)*Score \"80\"", Node("> show" + shows[1], Rank + "/Content"));
@@ -206,8 +209,30 @@ public class SocialTests
         Assert.Contains("Score \"30\"", friends);
         Assert.DoesNotContain("Wingmate", friends);
         // The season tab, left for the week, is chosen again: the friends' season scores, one cycle tab on.
-        Assert.Contains("Score \"120\"", Node(output, Rank + "/Content"));
-        Assert.Contains("SeasonTog (on)", Node(output, Rank + "/RankTog"));
-        Assert.DoesNotContain("WeekTog (on)", Node(output, Rank + "/RankTog"));
+        string season = Earlier(output);
+        Assert.Contains("Score \"120\"", Node(season, Rank + "/Content"));
+        Assert.Contains("SeasonTog (on)", Node(season, Rank + "/RankTog"));
+        Assert.DoesNotContain("WeekTog (on)", Node(season, Rank + "/RankTog"));
+        // The global reply that comes after the friend tab is chosen is not drawn over the friends.
+        Assert.DoesNotContain("Wingmate", Node(output, Rank + "/Content"));
+        // Each show of the board and each global tab chosen asks for the global list, the last show too: six.
+        Assert.Equal(6, Regex.Matches(session.ServerLog, "<- ReqTopRank").Count);
+    }
+
+    [Fact]
+    public void AFriendDeletedOnTheBoardIsOfferedAsAStrangerAfterTheBoardIsShownAgain()
+    {
+        using var session = new PlayerSession(true, "--seed-friends", "true");
+        const string Rank = "GameMain/1-BasePanel/RankListPanel(Clone)", Open = "click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10\n";
+        string output = session.Play(LogIn("test@test.com") + Open + $"click {Rank}/RankTog/WineTog\nwait 5\nclick {Rank}/Content/RankItem(Clone)#1\nwait 2\n" +
+            "click GameMain/2-PopPanel/UserEventPopup(Clone)/BtnGroup/Btn2\nwait 2\nclick GameMain/2-PopPanel/ChoosePopup(Clone)/BtnOk\nwait 10\n" +
+            "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 10\n" + Open + $"click {Rank}/Content/RankItem(Clone)#1\nwait 2\nshow");
+
+        Assert.Contains("<- ReqProcessFriend { \"id\": \"10002\", \"operation\": \"Unfriend\" }", session.ServerLog);
+        // The row drawn before the shorter list arrived still opens its popup: add and profile, no delete.
+        Assert.DoesNotContain("Exception", output);
+        string options = Node(output, "GameMain/2-PopPanel/UserEventPopup(Clone)/BtnGroup");
+        Assert.Contains("Btn1", options);
+        Assert.DoesNotContain("Btn2", options);
     }
 }
