@@ -23,6 +23,11 @@ public class SocialTests
     /// <summary>Opens the social screen from the lobby.</summary>
     const string OpenFriends = "click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/FriendButton\nwait 5\n";
 
+    const string Rank = "GameMain/1-BasePanel/RankListPanel(Clone)";
+
+    /// <summary>Opens the leaderboards from the lobby.</summary>
+    const string OpenRanks = "click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10\n";
+
     static string OpenSocial(string account) => LogIn(account) + OpenFriends;
 
     static string AddById(string id) =>
@@ -194,13 +199,12 @@ public class SocialTests
     public void LeaderboardsRankPlayersByScore()
     {
         using var session = new PlayerSession();
-        const string Rank = "GameMain/1-BasePanel/RankListPanel(Clone)";
         string output = session.Play(
-            LogIn("test@test.com") + $"click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10\nshow\nclick {Rank}/RankTog/WeekTog\nwait 10\nshow\n" +
+            LogIn("test@test.com") + OpenRanks + $"show\nclick {Rank}/RankTog/WeekTog\nwait 10\nshow\n" +
             $"click {Rank}/RankTog/WineTog\nwait 2\nshow\nclick {Rank}/RankTog/SeasonTog\nwait 2\nshow\n" +
             // The friend list chosen while the global one is asked for; then the board shown again with its tabs on.
             $"click {Rank}/RankTog/GreatTog\nclick {Rank}/RankTog/WineTog\nwait 10\nshow\nclick {Rank}/RankTog/GreatTog\nwait 10\n" +
-            "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 10\nclick GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10");
+            "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 10\n" + OpenRanks);
 
         string[] shows = output.Split("> show");
         Assert.Matches("Name \"Tester\"(.|\n)*Score \"120\"(.|\n)*Name \"Wingmate\"(.|\n)*Score \"80\"", Node("> show" + shows[1], Rank + "/Content"));
@@ -223,10 +227,9 @@ public class SocialTests
     public void AFriendDeletedOnTheBoardIsOfferedAsAStrangerAfterTheBoardIsShownAgain()
     {
         using var session = new PlayerSession(true, "--seed-friends", "true");
-        const string Rank = "GameMain/1-BasePanel/RankListPanel(Clone)", Open = "click GameMain/1-BasePanel/MainPanel(Clone)/Bottom/RankListButton\nwait 10\n";
-        string output = session.Play(LogIn("test@test.com") + Open + $"click {Rank}/RankTog/WineTog\nwait 5\nclick {Rank}/Content/RankItem(Clone)#1\nwait 2\n" +
+        string output = session.Play(LogIn("test@test.com") + OpenRanks + $"click {Rank}/RankTog/WineTog\nwait 5\nclick {Rank}/Content/RankItem(Clone)#1\nwait 2\n" +
             "click GameMain/2-PopPanel/UserEventPopup(Clone)/BtnGroup/Btn2\nwait 2\nclick GameMain/2-PopPanel/ChoosePopup(Clone)/BtnOk\nwait 10\n" +
-            "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 10\n" + Open + $"click {Rank}/Content/RankItem(Clone)#1\nwait 2\nshow");
+            "click GameMain/2-PopPanel/TitlePanel(Clone)/TitleContext/BackBtn\nwait 10\n" + OpenRanks + $"click {Rank}/Content/RankItem(Clone)#1\nwait 2\nshow");
 
         Assert.Contains("<- ReqProcessFriend { \"id\": \"10002\", \"operation\": \"Unfriend\" }", session.ServerLog);
         // The row drawn before the shorter list arrived still opens its popup: add and profile, no delete.
